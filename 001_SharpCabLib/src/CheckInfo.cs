@@ -1,0 +1,5 @@
+internal struct CheckInfo
+{
+    private SharpCabLib.Compression.XZ.CheckType checkType;
+    private long size;
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Text;
+
+namespace ZenviNex.Formatters
+{
+    public class BigEndianArrayMetadataFormatter : ObjectFormatInfo
+    {
+        /// <summary>
+        /// Converts the Array data into its string representation.
+        /// </summary>
+        /// <param name="format">The format to use. -or- A null reference (Nothing in Visual Basic)
+        /// to use the default format defined for the type of the <see cref="T:System.IFormattable"></see> implementation.</param>
+        /// <param name="itemArray">The array to convert.</param>
+        /// <param name="provider">The provider to use to format the value. -or- A null reference
+        /// (Nothing in Visual Basic) to obtain the numeric format information from the
+        /// current locale setting of the operating system.</param>
+        /// <returns>A <see cref="System.String"/> containing the value of the current instance in the specified format.</returns>
+        protected override string FormatArrayData(string format, Array itemArray, IFormatProvider provider)
+        {
+            // Skip simple cases
+            byte[] byteArray = itemArray as byte[];
+            // Otherwise work like the base does
+            if (byteArray != null)
+            {
+                // Create our format string
+                string valueFormat = ApplicationUtilities.CreateFormatString(format, 0);
+                // Convert to a formatted string and return
+                return String.Format(provider, valueFormat, Encoding.ASCII.GetString(byteArray).TrimEnd('\0'));
+            }
+            // Otherwise work like the base does
+            return base.FormatArrayData(format, itemArray, provider);
+        }
+    }
+}

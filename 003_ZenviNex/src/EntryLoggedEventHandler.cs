@@ -1,0 +1,7 @@
+namespace ZenviNex
+{
+	/// <summary>
+	/// Signature for ILoggingHandler.EntryLogged subscribers.
+	/// </summary>
+	public delegate void EntryLoggedEventHandler( object sender, EntryEventArgs e );
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler for file events.
+/// </summary>
+internal delegate void FileEventHandler(object sender, CultureEventArgs e);

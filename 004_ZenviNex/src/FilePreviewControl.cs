@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+
+using ZenviNex;
+
+internal sealed partial class FilePreviewControl : DialogBase
+{
+}

@@ -1,0 +1,960 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
+
+/// <summary>
+/// Contains the static (shared in Visual Basic) helper methods used by the application.
+/// </summary>
+internal sealed class FileUtilities {
+
+    private FileUtilities() {
+    }
+
+    // handles encoding depending on whether its unicode or ansi.
+    internal static string DecodeStringFromBytes(byte[] bytes, Encoding encoding) {
+        string str = null;
+        using (MemoryStream ms = new MemoryStream(bytes)) {
+            using (BinaryReader reader = new BinaryReader(ms, encoding)) {
+                str = ResourceParser.ReadNullTerminatedString(reader);
+            }
+        }
+        return str;
+    }
+
+    // returns the list of files/folders from the HDROP packet.
+    internal static string[] GetDroppedFilePaths(IntPtr hDrop) {
+        string[] dropped = null;
+        StringBuilder dragQueryFileName   = new StringBuilder(260);
+        // find out how many files we have to process.
+        int fileCount                     = NativeMethods.DragQueryFile(hDrop, -1, null, 0);
+        if (fileCount <= 0) {
+            return dropped;
+        }
+        dropped = new string[fileCount];
+        for(int i = 0; i < fileCount; i++) {
+            if (NativeMethods.DragQueryFile(hDrop, i , dragQueryFileName, dragQueryFileName.Capacity) != 0) {
+                // put the filename into our array
+                dropped[i] = dragQueryFileName.ToString();
+            }
+        }
+
+        return dropped;
+    }
+
+    internal static IntRange ReadFileTime(BinaryReader reader) {
+        IntRange record = new IntRange();
+
+        record.Start = reader.ReadInt32();
+        record.End   = reader.ReadInt32();
+
+        return record;
+    }
+
+    internal static DateTime ToDateTimeFromFileTime(IntRange record) {
+        long fileTime = (((long) record.End) << 32 | (uint) record.Start);
+        if (fileTime < 0)
+            return DateTime.MinValue;
+        if (fileTime > 2650467743999999999)
+            return DateTime.MaxValue;
+        return DateTime.FromFileTimeUtc(fileTime);
+    }
+
+    internal static DateTime ToLocalDateTimeFromFileTime(IntRange record) {
+        return FileUtilities.ToDateTimeFromFileTime(record).ToLocalTime();
+    }
+
+    private static DataPacket ReadDataPacket(BinaryReader reader) {
+        DataPacket packet = new DataPacket();
+
+        packet.Length = reader.ReadUInt16();
+        packet.Data   = reader.ReadBytes(packet.Length - 2);
+
+        return packet;
+    }
+
+    private static void WriteDataPacket(BinaryWriter writer, DataPacket packet) {
+        writer.Write(packet.Length);
+        writer.Write(packet.Data);
+    }
+
+    private static IList ReadDataPackets(BinaryReader reader) {
+        IList list = new ArrayList();
+
+        while(true) {
+            if (reader.PeekChar() == 0x00) {
+                reader.ReadChar();
+                break;
+            }
+            list.Add(FileUtilities.ReadDataPacket(reader));
+        }
+
+        return list;
+    }
+
+    private static void WriteDataPackets(BinaryWriter writer, IList list) {
+        IEnumerator enumerator = list.GetEnumerator();
+        try {
+            while(enumerator.MoveNext()) {
+                DataPacket packet = (DataPacket) enumerator.Current;
+                FileUtilities.WriteDataPacket(writer, packet);
+            }
+        } finally {
+            IDisposable disposable = enumerator as IDisposable;
+            if (disposable != null) {
+                disposable.Dispose();
+            }
+        }
+
+        writer.Write((char) '\0');
+    }
+
+    private static MatrixRecord ReadMatrixRecord(BinaryReader reader) {
+        MatrixRecord record = new MatrixRecord();
+
+        record.Cell0 = reader.ReadInt32();
+        record.Cell1 = reader.ReadInt32();
+        record.Cell2 = reader.ReadInt32();
+        record.Cell3 = reader.ReadInt32();
+        record.Cell4 = reader.ReadInt32();
+        record.Cell5 = reader.ReadInt32();
+        record.Cell6 = reader.ReadInt32();
+        record.Cell7 = reader.ReadInt32();
+
+        return record;
+    }
+
+    private static FileInfoRecord ReadFileInfoRecord(BinaryReader reader, bool unicode) {
+        FileInfoRecord record = new FileInfoRecord();
+
+        record.Flags      = reader.ReadInt32();
+        record.ClassId    = new Guid(reader.ReadBytes(0x10));
+        record.Size       = new Size(reader.ReadInt32(), reader.ReadInt32());
+        record.Position   = new Point(reader.ReadInt32(), reader.ReadInt32());
+        record.Attributes = reader.ReadInt32();
+
+        record.CreateTime = FileUtilities.ToLocalDateTimeFromFileTime(FileUtilities.ReadFileTime(reader));
+        record.AccessTime = FileUtilities.ToLocalDateTimeFromFileTime(FileUtilities.ReadFileTime(reader));
+        record.WriteTime  = FileUtilities.ToLocalDateTimeFromFileTime(FileUtilities.ReadFileTime(reader));
+
+        // 32-bit values.
+        record.SizeHigh = reader.ReadUInt32();
+        record.SizeLow  = reader.ReadUInt32();
+
+        if (unicode) {
+            record.Name = FileUtilities.DecodeStringFromBytes(reader.ReadBytes(520), Encoding.Unicode);
+        } else {
+            record.Name = FileUtilities.DecodeStringFromBytes(reader.ReadBytes(260), Encoding.Default);
+        }
+
+        return record;
+    }
+
+    internal static ICollection ReadItemCollection(Stream stream, bool unicode) {
+        IList list = null;
+
+        using (BinaryReader reader = new BinaryReader(stream)) {
+            int headerCount = reader.ReadInt32();
+            list = new ArrayList();
+            for(int i = 0; i < headerCount; i++) {
+                list.Add(FileUtilities.ReadFileInfoRecord(reader, unicode));
+            }
+        }
+
+        ZenviNex.CollectionFormatInfo formatInfo = ZenviNex.CollectionFormatInfo.CurrentInfo;
+        formatInfo.Prefix    = null;
+        formatInfo.Postfix   = null;
+        formatInfo.Separator = Environment.NewLine;
+
+        return new FormattedList(list, formatInfo);
+    }
+
+    // used when we pass in an inline byte array
+    internal static ICollection ReadTrimmedLines(byte[] decompressBuffer) {
+        if (decompressBuffer == null) {
+            return null;
+        }
+
+        string description = Encoding.Default.GetString(decompressBuffer);
+        description = description.TrimEnd('\0');
+
+        ZenviNex.CollectionFormatInfo formatInfo = ZenviNex.CollectionFormatInfo.CurrentInfo;
+        formatInfo.Prefix    = null;
+        formatInfo.Postfix   = null;
+        formatInfo.Separator = Environment.NewLine;
+        return new FormattedList(description.Split('\0'), formatInfo);
+    }
+
+    internal static FileHeader ReadFileHeader(Stream stream) {
+        // the Stream is expected to already be placed at the beginning of the header.
+        FileHeader record;
+        record = new FileHeader();
+
+        using (BinaryReader reader = new BinaryReader(stream, Encoding.Unicode)) {
+            long offsetStart = stream.Position;
+            record.NameValueHeader = FileUtilities.ReadHeaderInfo(reader);
+
+            if (record.NameValueHeader.NameValuePair1Offset != 0) {
+                stream.Position = (offsetStart + record.NameValueHeader.NameValuePair1Offset);
+                record.Comments = ResourceParser.ReadNullTerminatedString(reader);
+            }
+
+            if (record.NameValueHeader.NameValuePair2Offset != 0) {
+                stream.Position = (offsetStart + record.NameValueHeader.NameValuePair2Offset);
+                record.Filename = ResourceParser.ReadNullTerminatedString(reader);
+            }
+        }
+
+        return record;
+    }
+
+    private static HeaderInfo ReadHeaderInfo(BinaryReader reader) {
+        HeaderInfo entryHeader = new HeaderInfo();
+
+        entryHeader.RecordId        = reader.ReadInt32();
+        entryHeader.DirectoryEntry  = new Guid(reader.ReadBytes(0x10));
+        entryHeader.DisplayIcon     = reader.ReadInt32();
+        entryHeader.DisplayPosition = new Size(reader.ReadInt32(), reader.ReadInt32());
+        entryHeader.EntryAttributes = new Point(reader.ReadInt32(), reader.ReadInt32());
+        entryHeader.ItemStart       = reader.ReadInt32();
+        entryHeader.NameValuePair1Offset = reader.ReadInt32();
+        entryHeader.NameValuePair2Offset = reader.ReadInt32();
+
+        return entryHeader;
+    }
+
+    internal static ICollection ReadEntryCollection(Stream sMatch) {
+        ObjectRecord[] entries;
+        using(BinaryReader reader = new BinaryReader(sMatch, Encoding.Unicode)) {
+            uint itemCount              = reader.ReadUInt32();
+            IList headercollection      = new ArrayList();
+
+            for(uint i = 0; i < itemCount; i++) {
+                headercollection.Add(FileUtilities.ReadMatrixRecord(reader));
+            }
+
+            entries = new ObjectRecord[headercollection.Count];
+            for(int i = 0; i < headercollection.Count; i++) {
+                MatrixRecord header = (MatrixRecord) headercollection[i];
+                entries[i].Id       = header.Cell0;
+                entries[i].Kind     = header.Cell1;
+                entries[i].Size     = header.Cell2;
+                entries[i].Offset   = header.Cell3;
+
+                if (header.Cell4 != 0) {
+                    sMatch.Seek((long) header.Cell4, SeekOrigin.Begin);
+                    entries[i].Comment = ResourceParser.ReadNullTerminatedString(reader);
+                }
+
+                if (header.Cell5 != 0) {
+                    sMatch.Seek((long) header.Cell5, SeekOrigin.Begin);
+                    entries[i].Description = ResourceParser.ReadNullTerminatedString(reader);
+                }
+
+                if (header.Cell6 != 0) {
+                    sMatch.Seek((long) header.Cell6, SeekOrigin.Begin);
+                    entries[i].TempDirectory = ResourceParser.ReadNullTerminatedString(reader);
+                }
+
+                if (header.Cell7 != 0) {
+                    sMatch.Seek((long) header.Cell7, SeekOrigin.Begin);
+                    entries[i].Drive = ResourceParser.ReadNullTerminatedString(reader);
+                }
+            }
+        }
+
+        ZenviNex.CollectionFormatInfo formatInfo = ZenviNex.CollectionFormatInfo.CurrentInfo;
+        formatInfo.Prefix    = null;
+        formatInfo.Postfix   = null;
+        formatInfo.Separator = Environment.NewLine;
+        return new FormattedList(entries, formatInfo);
+    }
+
+    internal static IList ReadSegmentList(Stream stream, uint offset) {
+        stream.Seek((long) offset, SeekOrigin.Begin);
+        BinaryReader reader = new BinaryReader(stream, Encoding.Unicode);
+        return FileUtilities.ReadDataPackets(reader);
+    }
+
+    internal static ICollection ReadTableCollection(Stream stream) {
+        IList rows = new ArrayList();
+
+        using (BinaryReader reader = new BinaryReader(stream, Encoding.Unicode)) {
+            uint rowCount   = reader.ReadUInt32();
+            if (stream.CanSeek && rowCount >= (stream.Length - stream.Position) / 4) {
+                throw new EndOfStreamException();
+            }
+            uint[] offsets  = new uint[rowCount + 1];
+            for(int i = 0; i <= rowCount; i++) {
+                offsets[i] = reader.ReadUInt32();
+            }
+
+            IList header = FileUtilities.ReadSegmentList(stream, offsets[0]);
+            for(int i = 1; i <= rowCount; i++) {
+                rows.Add(FileUtilities.CombineLists(header, FileUtilities.ReadSegmentList(stream, offsets[i])));
+            }
+        }
+
+        return new ReadOnlyRowCollection(rows);
+    }
+
+    internal static IList CombineLists(IList first, IList second) {
+        ArrayList combined = new ArrayList();
+        combined.AddRange(first);
+        combined.AddRange(second);
+        return combined;
+    }
+
+    #region environment shims
+    // Checks to see if the platform is a Windows system.
+    internal static bool IsWindowsPlatform() {
+        PlatformID OS = Environment.OSVersion.Platform;
+        switch (OS) {
+            case PlatformID.Win32S:
+            case PlatformID.Win32Windows:
+            case PlatformID.Win32NT:
+            case PlatformID.WinCE:
+                return true;
+            default:
+                return false;
+        }
+    }
+
+    internal static string RoundTripDefaultEncoding(string oldString) {
+        Encoding ANSI = Encoding.Default;
+        return ANSI.GetString(ANSI.GetBytes(oldString));
+    }
+
+    // convert from a shell-normalized string to WIN32 shortpath
+    internal static string GetShortPathName(string path) {
+        int pbufSize = NativeMethods.GetShortPathName(path, null, 0);
+        if (pbufSize == 0) {
+            return null;
+        }
+
+        StringBuilder buffer = new StringBuilder(pbufSize);
+        pbufSize = NativeMethods.GetShortPathName(path, buffer, pbufSize);
+        if (pbufSize == 0) {
+            return null;
+        }
+
+        return buffer.ToString();
+    }
+
+    private static NativeMethods.ShellFileInfo ReadShellFileInfo(BinaryReader reader) {
+        NativeMethods.ShellFileInfo shinfo = new NativeMethods.ShellFileInfo();
+
+        shinfo.hIcon         = new IntPtr(reader.ReadInt32());
+        shinfo.iIcon         = reader.ReadInt32();
+        shinfo.dwAttributes  = reader.ReadInt32();
+        shinfo.szDisplayName = new string(reader.ReadChars(260)).TrimEnd('\0');
+        shinfo.szTypeName    = new string(reader.ReadChars(80)).TrimEnd('\0');
+
+        return shinfo;
+    }
+
+    private static NativeMethods.ShellFileInfo GetShellFileInfo(string path, FileAttributes dwFileAttributes, int flags) {
+        NativeMethods.ShellFileInfo shinfo = new NativeMethods.ShellFileInfo();
+        if (!FileUtilities.IsWindowsPlatform()) {
+            return shinfo;
+        }
+
+        NativeMethods.SHGetFileInfo(
+            path,
+            (int) dwFileAttributes,
+            ref shinfo,
+            Marshal.SizeOf(shinfo),
+            flags
+        );
+        return shinfo;
+    }
+
+    internal static string GetShellDisplayName(string path, bool useFileAttributes) {
+        return FileUtilities.GetShellFileInfo(path, FileAttributes.Normal, (useFileAttributes ? 0x410 : 0x400)).szTypeName;
+    }
+
+    internal static string GetShellTypeName(string path, bool useFileAttributes) {
+        return FileUtilities.GetShellFileInfo(path, FileAttributes.Normal, (useFileAttributes ? 0x210 : 0x200)).szDisplayName;
+    }
+
+    internal static string GetFileTypeDescription(string filename) {
+
+        NativeMethods.ShellFileInfo shinfo = new NativeMethods.ShellFileInfo();
+
+        IntPtr hSuccess = NativeMethods.SHGetFileInfo(filename,
+            0x80, ref shinfo,
+            Marshal.SizeOf(shinfo), 0x2000);
+
+        if (hSuccess.Equals(IntPtr.Zero)) {
+            return null;
+        }
+
+        int exeInfo   = hSuccess.ToInt32();
+        int hiWord    = (int)((exeInfo & 0xFFFF0000L) >> 16);
+        short loWord  = (short)(exeInfo & 0x0000FFFF);
+
+        string exeType      = Encoding.ASCII.GetString(BitConverter.GetBytes(loWord));
+        string resourceName = ZenviNex.ResourceHelper.GetResourceName(StringTable.LookupString(-1936339128));
+        if (hiWord == 0) {
+            if (exeType == StringTable.LookupString(-1936339094)) {
+                return ZenviNex.ApplicationUtilities.FormatResourceString(resourceName, StringTable.LookupString(-1936339085), new object[] { exeType });
+            }
+            return ZenviNex.ApplicationUtilities.FormatResourceString(resourceName, StringTable.LookupString(-1936339079), new object[] { exeType });
+        } else {
+            return ZenviNex.ApplicationUtilities.FormatResourceString(resourceName, StringTable.LookupString(-1936339189), new object[] { exeType });
+        }
+    }
+
+    // small helpers to compare strings, in array
+    internal static bool ContainsItemMatch(string filename, string[] fileformat) {
+        if (filename == null) {
+            return false;
+        }
+        if (fileformat == null) {
+            return true;
+        }
+        return ZenviNex.CollectionUtilities.Find(fileformat, new ItemMatcher(filename)) != null;
+    }
+
+    internal static bool ContainsTextMatch(string filename, string[] fileformat) {
+        if (filename == null) {
+            return false;
+        }
+        if (fileformat == null) {
+            return true;
+        }
+        return ZenviNex.CollectionUtilities.Find(fileformat, new PrefixPredicate(filename)) != null;
+    }
+
+    internal static bool ContainsPatternMatch(string filename, string[] fileformat) {
+        if (filename == null) {
+            return false;
+        }
+        if (fileformat == null) {
+            return true;
+        }
+        return ZenviNex.CollectionUtilities.Find(fileformat, new SuffixPredicate(filename)) != null;
+    }
+
+    internal static char[] GetInvalidPathChars() {
+        return Path.InvalidPathChars;
+    }
+
+    internal static char[] GetInvalidSearchChars() {
+        char[] invalidChars;
+        char[] illegal           = FileUtilities.GetInvalidPathChars();
+        if (FileUtilities.IsWindowsPlatform()) {
+            invalidChars     = new char[illegal.Length + 5];
+            invalidChars[0]  = ':';
+            invalidChars[1]  = '*';
+            invalidChars[2]  = '?';
+            invalidChars[3]  = '\\';
+            invalidChars[4]  = '/';
+            Array.Copy(illegal, 0, invalidChars, 5, illegal.Length);
+        } else {
+            invalidChars     = new char[illegal.Length + 1];
+            invalidChars[0]  = '/';
+            Array.Copy(illegal, 0, invalidChars, 1, illegal.Length);
+        }
+
+        return invalidChars;
+    }
+    #endregion
+    #region filename pattern matching
+    internal static string EscapeInvalidChars(string str, char[] badChars) {
+        string invalidChars = new String(badChars);
+        StringBuilder sb    = new StringBuilder();
+        int q               = 0;
+        while(q < str.Length) {
+            char c = str[q];
+            if (invalidChars.IndexOf(c) < 0) {
+                sb.Append(c);
+            } else {
+                switch(c) {
+                    case '<':
+                        sb.Append(StringTable.LookupString(-1936339171));
+                        break;
+
+                    case '>':
+                        sb.Append(StringTable.LookupString(-1936339168));
+                        break;
+
+                    case '"':
+                        sb.Append(StringTable.LookupString(-1936339145));
+                        break;
+
+                    case '\'':
+                        sb.Append(StringTable.LookupString(-1936339144));
+                        break;
+
+                    case '&':
+                        sb.Append(StringTable.LookupString(-1936338995));
+                        break;
+
+                    case ':':
+                    case '*':
+                    case '?':
+                    case '/':
+                    case '\\':
+                    case '|':
+                        sb.AppendFormat(StringTable.LookupString(-1936338991), (byte) c);
+                        break;
+
+                    default:
+                        if (char.IsControl(c)) {
+                            sb.AppendFormat(StringTable.LookupString(-1936338991), (byte) c);
+                        } else {
+                            sb.Append(c);
+                        }
+                        break;
+                }
+            }
+            q++;
+        }
+
+        return sb.ToString();
+    }
+
+
+    internal static string TrimQuotes(string directory) {
+        if (directory == null) {
+            return null;
+        }
+
+        int length = (directory.Length - 1);
+        if ((directory.Length > 1) && (directory[0] == '"') && (directory[length] == '"')) {
+            return directory.Substring(1, length - 1);
+        }
+
+        return directory;
+    }
+
+    internal static int GetFileKind(string filename) {
+        if (filename == null) {
+            return 15;
+        }
+        if (ContainsPatternMatch(filename, new string[] {
+                StringTable.LookupString(-1936338962), StringTable.LookupString(-1936338955),
+                StringTable.LookupString(-1936338952), StringTable.LookupString(-1936339057),
+                StringTable.LookupString(-1936339054), StringTable.LookupString(-1936339047),
+                StringTable.LookupString(-1936339028), StringTable.LookupString(-1936339021) })) {
+            return 7;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936391253), StringTable.LookupString(-1936339898) })) {
+            return 8;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936469487) })) {
+            return 12;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936511483) })) {
+            return 14;
+        }
+        if (ContainsPatternMatch(filename, ImageUtilities.Labels)) {
+            return 2;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936339891), StringTable.LookupString(-1936339888), StringTable.LookupString(-1936350633) })) {
+            return 18;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936376002) })) {
+            return 19;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936391286) })) {
+            return 20;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936461254) })) {
+            return 21;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936661009), StringTable.LookupString(-1936661006), StringTable.LookupString(-1936661114) })) {
+            return 23;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936381352), StringTable.LookupString(-1936376533) })) {
+            return 24;
+        }
+        if (ContainsPatternMatch(filename, ImageUtilities.Tags)) {
+            return 25;
+        }
+        if (ContainsPatternMatch(filename, ImageUtilities.Messages)) {
+            return 26;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936661213) })) {
+            return 27;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936375924) })) {
+            return 30;
+        }
+        if (ContainsPatternMatch(filename, ImageTypes.SupportedExtensions)) {
+            return 31;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936380518), StringTable.LookupString(-1936380511) })) {
+            return 36;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936380352) })) {
+            return 37;
+        }
+        if (ContainsPatternMatch(filename, new string[] {
+                StringTable.LookupString(-1936380329), StringTable.LookupString(-1936380296),
+                StringTable.LookupString(-1936380130), StringTable.LookupString(-1936379582),
+                StringTable.LookupString(-1936380401) })) {
+            return 38;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936376540) })) {
+            return 39;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936380491) })) {
+            return 40;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936381386) })) {
+            return 41;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936339865) })) {
+            return 15;
+        }
+        if (ContainsPatternMatch(filename, new string[] {
+                StringTable.LookupString(-1936377582), StringTable.LookupString(-1936379148),
+                StringTable.LookupString(-1936661110), StringTable.LookupString(-1936661103) })) {
+            return 5;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936519629), StringTable.LookupString(-1936519482) })) {
+            return 44;
+        }
+        if (ContainsPatternMatch(filename, FileSystemEntry.SupportedExtensions)) {
+            return 42;
+        }
+        if (ContainsPatternMatch(filename, BlobResource.SupportedExtensions)) {
+            return 45;
+        }
+        if (ContainsPatternMatch(filename, new string[] {
+                StringTable.LookupString(-1936371036), StringTable.LookupString(-1936371029),
+                StringTable.LookupString(-1936371010), StringTable.LookupString(-1936370875),
+                StringTable.LookupString(-1936370872), StringTable.LookupString(-1936370849) })) {
+            return 46;
+        }
+        if (ContainsPatternMatch(filename, BlobResource.AlternateExtensions)) {
+            return 47;
+        }
+        if (ContainsPatternMatch(filename, SwfExtractorBase.SupportedExtensions)) {
+            return 20;
+        }
+        if (ContainsPatternMatch(filename, ResourceEntry2.SupportedTypeNames)) {
+            return 43;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936339864) })) {
+            return 50;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936661762) })) {
+            return 49;
+        }
+        if (ContainsPatternMatch(filename, VirtualDiskSource.Extensions)) {
+            return 49;
+        }
+        if (ContainsPatternMatch(filename, new string[] { StringTable.LookupString(-1936509693) })) {
+            return 35;
+        }
+        if (ContainsPatternMatch(filename, ResourceLoader2.MarkerNames)) {
+            return 35;
+        }
+        if (ContainsPatternMatch(filename, ResourceLoader2.ReservedPaths)) {
+            return 11;
+        }
+        if (filename.IndexOfAny(GetInvalidPathChars()) < 0 && ContainsTextMatch(Path.GetFileName(filename), ResourceLoader2.ExactFileNames)) {
+            return 11;
+        }
+        return 10;
+    }
+
+    internal static long GetDirectorySize(DirectoryInfo di) {
+        long DirSize = 0;
+
+        // process each directory recursively, compute size
+        FileInfo[] DirFiles = di.GetFiles();
+        foreach(FileInfo fi in DirFiles) {
+            DirSize += fi.Length;
+        }
+
+        DirectoryInfo[] DirChildren = di.GetDirectories();
+        foreach(DirectoryInfo dcd in DirChildren) {
+            DirSize += GetDirectorySize(dcd);
+        }
+
+        return DirSize;
+    }
+    #endregion
+    #region file io
+
+    internal static byte[] ReadStreamWithProgress(Stream stream, string statusText, ProcessCallback progressCallback) {
+        byte[] bytes    = null;
+        bool success    = true;
+        ExtractionProgress progress = new ExtractionProgress(statusText);
+        if (progressCallback != null) {
+            progressCallback.Invoke(progress);
+            success = progress.GetContinue();
+        }
+        if (success) {
+            progress.SetCancelled(true);
+            MemoryStream dest = stream as MemoryStream;
+            if (dest == null) {
+                using (dest = new MemoryStream()) {
+                    if (stream.CanSeek) {
+                        success = FileUtilities.CopyStreamWithProgress(stream, dest, progress, progressCallback, stream.Length);
+                    } else {
+                        success = FileUtilities.CopyStreamWithProgress(stream, dest, progress, progressCallback, 0x100L);
+                    }
+                    if (success) {
+                        bytes = dest.ToArray();
+                    }
+                }
+            } else {
+                bytes = dest.ToArray();
+                progress.SetBytesDone(bytes.LongLength);
+            }
+            progress.SetFinished(true);
+            if (progressCallback != null) {
+                progressCallback.Invoke(progress);
+                success = progress.GetContinue();
+            }
+        }
+        return bytes;
+    }
+
+    internal static bool CopyStreamWithProgress(Stream source, Stream dest, ExtractionProgress progress, ProcessCallback progressCallback, long blockSize) {
+        int bytesRead;
+        if (!progress.GetContinue()) {
+            return false;
+        }
+        byte[] buffer = new byte[blockSize];
+        while ((bytesRead = source.Read(buffer, 0, buffer.Length)) > 0) {
+            if (dest != null) {
+                dest.Write(buffer, 0, bytesRead);
+            }
+            progress.SetBytesDone(progress.GetBytesDone() + bytesRead);
+            if (progressCallback != null) {
+                progressCallback.Invoke(progress);
+                if (!progress.GetContinue()) {
+                    return false;
+                }
+            }
+        }
+        return true;
+    }
+
+    internal static bool DeleteFileIfExists(string path) {
+        if (File.Exists(path)) {
+            FileAttributes attributes1 = File.GetAttributes(path);
+            if ((attributes1 & FileAttributes.ReadOnly) != 0) {
+                File.SetAttributes(path, attributes1 & ~FileAttributes.ReadOnly);
+            }
+            File.Delete(path);
+            return true;
+        }
+        return false;
+    }
+
+    internal static bool CopyFileWithProgress(string source, string dest, ItemCallback statusCallback, ProcessCallback progressCallback) {
+        bool cancel       = false;
+        bool success      = true;
+
+        if (statusCallback != null) {
+            FileEventArgs e = new FileEventArgs(dest);
+            statusCallback.Invoke(e);
+            success  = e.GetContinue();
+            cancel   = e.Cancel;
+        }
+
+        if (success) {
+            ExtractionProgress args2 = new ExtractionProgress(dest);
+
+            if (progressCallback != null) {
+                progressCallback.Invoke(args2);
+                success  = args2.GetContinue();
+                cancel   = args2.Cancel;
+            }
+
+            if (success) {
+                try {
+
+                    args2.SetCancelled(true);
+
+                    File.Copy(source, dest, true);
+
+                    FileInfo info = new FileInfo(dest);
+                    args2.SetBytesDone(info.Length);
+                    args2.SetFinished(true);
+
+                } catch(Exception e) {
+                    args2.SetError(e);
+                } finally {
+                    if (progressCallback != null) {
+                        progressCallback.Invoke(args2);
+                        success   = args2.GetContinue();
+                        cancel    = args2.Cancel;
+                    }
+                }
+            }
+        }
+
+        if (cancel) {
+            return false;
+        }
+
+        return true;
+    }
+
+    internal static bool CopyDirectoryWithProgress(string source, string dest, ItemCallback statusCallback, ProcessCallback progressCallback) {
+        string[] directories;
+        string[] files;
+
+        bool cancel            = false;
+        bool success           = true;
+
+        directories            = Directory.GetDirectories(source);
+        foreach(string directory in directories) {
+            success            = true;
+            string destDir     = Path.Combine(dest, Path.GetFileName(directory));
+
+            if (statusCallback != null) {
+                FileEventArgs e = new FileEventArgs(destDir, true);
+                statusCallback.Invoke(e);
+                success         = e.GetContinue();
+                cancel          = e.Cancel;
+            }
+
+            if (success) {
+                if (!CopyDirectoryWithProgress(directory, destDir, statusCallback, progressCallback)) {
+                    return false;
+                }
+            }
+
+            if (cancel) {
+                return false;
+            }
+        }
+
+        files                  = Directory.GetFiles(source);
+        ExtractionProgress args2 = new ExtractionProgress(dest, true);
+
+        if (progressCallback != null) {
+            progressCallback.Invoke(args2);
+            success  = args2.GetContinue();
+            cancel   = args2.Cancel;
+        }
+
+        try {
+            args2.SetCancelled(true);
+
+            if (!Directory.Exists(dest)) {
+                Directory.CreateDirectory(dest);
+            }
+
+            DateTime dateTime1 = Directory.GetLastWriteTime(source);
+            DateTime dateTime2 = Directory.GetLastWriteTime(dest);
+            if (dateTime2 != dateTime1) {
+                FileUtilities.TrySetLastWriteTime(dest, dateTime1);
+            }
+
+            args2.SetFinished(true);
+
+        } catch(Exception e) {
+            args2.SetError(e);
+        } finally {
+            if (progressCallback != null) {
+                progressCallback.Invoke(args2);
+                success   = args2.GetContinue();
+                cancel    = args2.Cancel;
+            }
+        }
+
+        if (cancel) {
+            return false;
+        }
+
+        foreach(string file in files) {
+            string destFile    = Path.Combine(dest, Path.GetFileName(file));
+            if (!CopyFileWithProgress(file, destFile, statusCallback, progressCallback)) {
+                return false;
+            }
+        }
+
+        return true;
+    }
+    #endregion
+    #region directory io
+
+    // set various timestamp attributes for a directory (create, modify, etc)
+    internal static bool TrySetCreationTime(string path, DateTime creationTime) {
+        try {
+            Directory.SetCreationTime(path, creationTime);
+            return true;
+        } catch {
+        }
+        return false;
+    }
+
+    internal static bool TrySetLastWriteTime(string path, DateTime lastWriteTime) {
+        try {
+            Directory.SetLastWriteTime(path, lastWriteTime);
+            return true;
+        } catch {
+        }
+        return false;
+    }
+
+    internal static bool TrySetLastAccessTime(string path, DateTime lastAccessTime) {
+        try {
+            Directory.SetLastAccessTime(path, lastAccessTime);
+            return true;
+        } catch {
+        }
+        return false;
+    }
+
+    #endregion
+
+    #region misc tasks
+
+    internal static uint GetPageSize() {
+        if (IsWindowsPlatform()) {
+            NativeMethods.SystemInfo sysinfo;
+            NativeMethods.GetSystemInfo(out sysinfo);
+            return sysinfo.dwPageSize;
+        }
+
+        return 0x1;
+    }
+
+    // builds a unique file name in the given (or temporary) directory
+    internal static string CreateUniqueTempFileName(string directory, string prefix, string tempSuffix, bool keepFile) {
+        string outputDirectory  = directory;
+        if (outputDirectory == null) {
+            outputDirectory     = Path.GetTempPath();
+        }
+        string randomFilename   = Path.GetTempFileName();
+        string baseName         = Path.GetFileNameWithoutExtension(randomFilename);
+        string suffix   = tempSuffix;
+        if (suffix == null) {
+            suffix              = Path.GetExtension(randomFilename);
+        }
+
+        Random rand     = new Random();
+        string outputPath  = null;
+
+        do {
+            outputPath      = Path.Combine(outputDirectory, prefix + baseName + rand.Next().ToString(StringTable.LookupString(-1936488857)) + suffix);
+        } while(File.Exists(outputPath));
+
+        try {
+            if (keepFile) {
+                File.Move(randomFilename, outputPath);
+            } else {
+                File.Delete(randomFilename);
+            }
+        } catch (Exception e) {
+            File.Delete(randomFilename);
+            throw new System.IO.IOException(e.Message);
+        }
+
+        return outputPath;
+    }
+    #endregion
+}

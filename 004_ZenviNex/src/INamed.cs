@@ -1,0 +1,7 @@
+/// <summary>
+/// Supplies a display name.
+/// </summary>
+internal interface INamed
+{
+    string GetName();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Signals that the entry under a key changed.
+/// </summary>
+internal interface ISelectionNotifier
+{
+    void NotifyChanged(StringPair key);
+}

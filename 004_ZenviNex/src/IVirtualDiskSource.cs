@@ -1,0 +1,9 @@
+using DiscUtils;
+
+/// <summary>
+/// Gives access to a disk image through DiscUtils.
+/// </summary>
+internal interface IVirtualDiskSource
+{
+    VirtualDisk GetVirtualDisk();
+}

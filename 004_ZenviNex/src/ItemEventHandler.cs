@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler for per-file events.
+/// </summary>
+internal delegate void ItemEventHandler(object sender, FileEventArgs e);

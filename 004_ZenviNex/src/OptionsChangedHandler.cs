@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler raised when options change.
+/// </summary>
+internal delegate void OptionsChangedHandler(object sender, OptionsChangedArgs e);

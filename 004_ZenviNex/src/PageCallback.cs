@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback for page-level cancellation details.
+/// </summary>
+internal delegate void PageCallback(CancelEventDetails details);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback for extraction progress.
+/// </summary>
+internal delegate void ProcessCallback(ExtractionProgress progress);

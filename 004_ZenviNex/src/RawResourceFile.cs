@@ -1,0 +1,45 @@
+using System.IO;
+
+/// <summary>
+/// Holds a resource file's bytes unparsed, starting at offset zero.
+/// </summary>
+internal sealed class RawResourceFile : BinaryDocumentBase
+{
+	public RawResourceFile(byte[] data) : base(data, 0)
+	{
+	}
+
+	public static IBlockSource Load(Stream stream)
+	{
+		return LoadFromStream(stream, null, null);
+	}
+
+	public static IBlockSource LoadFromStream(Stream stream, string path, ProcessCallback status)
+	{
+		byte[] dataBytes = FileUtilities.ReadStreamWithProgress(stream, path, status);
+		// A null read result yields null rather than an empty document.
+		if (dataBytes is null)
+		{
+			return null;
+		}
+		return new RawResourceFile(dataBytes);
+	}
+
+	public static IBlockSource LoadFromPath(string path)
+	{
+		return LoadFromFile(path, null);
+	}
+
+	public static IBlockSource LoadFromFile(string path, ProcessCallback status)
+	{
+		IBlockSource dto = null;
+		// The stream is disposed when loading returns or throws; the path only feeds progress
+		// reporting.
+		using (Stream stream = File.OpenRead(path))
+		{
+			string _path = path;
+			dto = LoadFromStream(stream, _path, status);
+		}
+		return dto;
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler for status events.
+/// </summary>
+internal delegate void StatusEventHandler(object sender, ItemEventArgs e);
