@@ -202,19 +202,19 @@ namespace ZenviNex
 						case LoggingSeverity.Information:
 							// The format uses the category as argument 1 and the value as argument
 							// 0.
-							if (sl.IsInfoEnabled) sl.InfoFormat(this.format, GetCategory(name), e.Value);
+							if (sl.IsInfoEnabled) sl.InfoFormat(this.format, e.Value, GetCategory(name));
 							break;
 						case LoggingSeverity.Warning:
-							if (sl.IsWarnEnabled) sl.WarnFormat(this.format, GetCategory(name), e.Value);
+							if (sl.IsWarnEnabled) sl.WarnFormat(this.format, e.Value, GetCategory(name));
 							break;
 						case LoggingSeverity.Fatal:
-							if (sl.IsErrorEnabled) sl.ErrorFormat(this.format, GetCategory(name), e.Value);
+							if (sl.IsErrorEnabled) sl.ErrorFormat(this.format, e.Value, GetCategory(name));
 							break;
 						case LoggingSeverity.Emergency:
-							if (sl.IsFatalEnabled) sl.FatalFormat(this.format, GetCategory(name), e.Value);
+							if (sl.IsFatalEnabled) sl.FatalFormat(this.format, e.Value, GetCategory(name));
 							break;
 						default:
-							if (sl.IsDebugEnabled) sl.DebugFormat(this.format, GetCategory(name), e.Value);
+							if (sl.IsDebugEnabled) sl.DebugFormat(this.format, e.Value, GetCategory(name));
 							break;
 					}
 				}

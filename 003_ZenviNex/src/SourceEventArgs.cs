@@ -5,7 +5,7 @@ namespace ZenviNex
 	/// <summary>
 	/// Encapsulates a source object together with its associated data.
 	/// </summary>
-	internal sealed class SourceEventArgs : EventArgs
+	internal sealed class SourceEventArgs<g> : EventArgs
 	{
 		#region Fields
 
