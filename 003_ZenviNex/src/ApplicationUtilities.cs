@@ -201,6 +201,15 @@ namespace ZenviNex
 			return string.Format(CultureInfo.CurrentCulture, format, args);
 		}
 
+		/// <summary>
+		/// Resolves a message key through the application's string table (ZenviNex.Strings); a key
+		/// with no entry is returned as it is.
+		/// </summary>
+		public static string ResolveString(string key)
+		{
+			return GetResourceString(GetResourceName(null, "Strings"), key) ?? key;
+		}
+
 	#endregion
 
 	#region Assembly Probing Methods

@@ -96,7 +96,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // typeLabel
         // 
         this.typeLabel.AutoSize = true;
-        this.typeLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileCreationDate"));
+        this.typeLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileCreationDate"));
         this.typeLabel.Location = new System.Drawing.Point(104, 48);
         this.typeLabel.Name = "typeLabel";
         this.typeLabel.Size = new System.Drawing.Size(0, 16);
@@ -114,7 +114,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // signatureLabel
         // 
         this.signatureLabel.AutoSize = true;
-        this.signatureLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileConnectionSpaceSignature"));
+        this.signatureLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileConnectionSpaceSignature"));
         this.signatureLabel.Location = new System.Drawing.Point(320, 80);
         this.signatureLabel.Name = "signatureLabel";
         this.signatureLabel.Size = new System.Drawing.Size(0, 16);
@@ -132,7 +132,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // profileSignatureLabel
         // 
         this.profileSignatureLabel.AutoSize = true;
-        this.profileSignatureLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileSignature"));
+        this.profileSignatureLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileSignature"));
         this.profileSignatureLabel.Location = new System.Drawing.Point(104, 16);
         this.profileSignatureLabel.Name = "profileSignatureLabel";
         this.profileSignatureLabel.Size = new System.Drawing.Size(0, 16);
@@ -150,7 +150,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // deviceManufacturerLabel
         // 
         this.deviceManufacturerLabel.AutoSize = true;
-        this.deviceManufacturerLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileCMMPackerName"));
+        this.deviceManufacturerLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileCMMPackerName"));
         this.deviceManufacturerLabel.Location = new System.Drawing.Point(104, 64);
         this.deviceManufacturerLabel.Name = "deviceManufacturerLabel";
         this.deviceManufacturerLabel.Size = new System.Drawing.Size(0, 16);
@@ -168,7 +168,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // profileVersionLabel
         // 
         this.profileVersionLabel.AutoSize = true;
-        this.profileVersionLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileDeviceModel"));
+        this.profileVersionLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileDeviceModel"));
         this.profileVersionLabel.Location = new System.Drawing.Point(104, 80);
         this.profileVersionLabel.Name = "profileVersionLabel";
         this.profileVersionLabel.Size = new System.Drawing.Size(0, 16);
@@ -186,7 +186,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // RenderingIntentLabel
         // 
         this.RenderingIntentLabel.AutoSize = true;
-        this.RenderingIntentLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileType"));
+        this.RenderingIntentLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileType"));
         this.RenderingIntentLabel.Location = new System.Drawing.Point(104, 96);
         this.RenderingIntentLabel.Name = "RenderingIntentLabel";
         this.RenderingIntentLabel.Size = new System.Drawing.Size(0, 16);
@@ -204,7 +204,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // deviceAttributesLabel
         // 
         this.deviceAttributesLabel.AutoSize = true;
-        this.deviceAttributesLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileVesion"));
+        this.deviceAttributesLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileVesion"));
         this.deviceAttributesLabel.Location = new System.Drawing.Point(104, 112);
         this.deviceAttributesLabel.Name = "deviceAttributesLabel";
         this.deviceAttributesLabel.Size = new System.Drawing.Size(0, 16);
@@ -222,7 +222,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // xYZIlluminatorYLabel
         // 
         this.xYZIlluminatorYLabel.AutoSize = true;
-        this.xYZIlluminatorYLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileAttributes"));
+        this.xYZIlluminatorYLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileAttributes"));
         this.xYZIlluminatorYLabel.Location = new System.Drawing.Point(104, 128);
         this.xYZIlluminatorYLabel.Name = "xYZIlluminatorYLabel";
         this.xYZIlluminatorYLabel.Size = new System.Drawing.Size(0, 16);
@@ -240,7 +240,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // rSignature
         // 
         this.rSignature.AutoSize = true;
-        this.rSignature.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "IlluminatorX"));
+        this.rSignature.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.IlluminatorX"));
         this.rSignature.Location = new System.Drawing.Point(320, 32);
         this.rSignature.Name = "rSignature";
         this.rSignature.Size = new System.Drawing.Size(0, 16);
@@ -258,7 +258,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // bLabel
         // 
         this.bLabel.AutoSize = true;
-        this.bLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "IlluminatorY"));
+        this.bLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.IlluminatorY"));
         this.bLabel.Location = new System.Drawing.Point(320, 48);
         this.bLabel.Name = "bLabel";
         this.bLabel.Size = new System.Drawing.Size(0, 16);
@@ -276,7 +276,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // rSignatureLabel
         // 
         this.rSignatureLabel.AutoSize = true;
-        this.rSignatureLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileSource"));
+        this.rSignatureLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileSource"));
         this.rSignatureLabel.Location = new System.Drawing.Point(320, 96);
         this.rSignatureLabel.Name = "rSignatureLabel";
         this.rSignatureLabel.Size = new System.Drawing.Size(0, 16);
@@ -294,7 +294,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // bSignatureLabel
         // 
         this.bSignatureLabel.AutoSize = true;
-        this.bSignatureLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileRenderingIntent"));
+        this.bSignatureLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileRenderingIntent"));
         this.bSignatureLabel.Location = new System.Drawing.Point(104, 32);
         this.bSignatureLabel.Name = "bSignatureLabel";
         this.bSignatureLabel.Size = new System.Drawing.Size(0, 16);
@@ -330,7 +330,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // deviceValueLabel
         // 
         this.deviceValueLabel.AutoSize = true;
-        this.deviceValueLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileCMMCreator"));
+        this.deviceValueLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileCMMCreator"));
         this.deviceValueLabel.Location = new System.Drawing.Point(320, 112);
         this.deviceValueLabel.Name = "rSignatureLabe";
         this.deviceValueLabel.Size = new System.Drawing.Size(0, 16);
@@ -348,7 +348,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         // flagsValueLabel
         // 
         this.flagsValueLabel.AutoSize = true;
-        this.flagsValueLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ProfileAttributes"));
+        this.flagsValueLabel.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.ProfileAttributes"));
         this.flagsValueLabel.Location = new System.Drawing.Point(320, 128);
         this.flagsValueLabel.Name = "rSignatureLabelhej";
         this.flagsValueLabel.Size = new System.Drawing.Size(0, 16);
@@ -386,7 +386,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
         this.Controls.Add(this.signatureLabel);
         this.Controls.Add(this.dataLabel);
         this.Controls.Add(this.typeLabel);
-        this.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "Visible"));
+        this.DataBindings.Add(new System.Windows.Forms.Binding("Text", this._iccProfileDataSet, "ICCProfile.Visible"));
         this.Size = new System.Drawing.Size(327, 150);
         ((System.ComponentModel.ISupportInitialize)(this._iccProfileDataSet)).EndInit();
         this.ResumeLayout(false);

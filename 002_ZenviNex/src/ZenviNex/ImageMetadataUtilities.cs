@@ -292,6 +292,82 @@ namespace ZenviNex
 			return header;
 		}
 		
+		/// <summary>
+		/// Reads an ICC profile into the XML of an ICCProfileDataSet: one ICCHeader row per header
+		/// field and per tag, and the ICCProfile row of header values. Each tag is read by the
+		/// converter and shown by the formatter that IccProfileMetadataTag.xml names for its type; a
+		/// type with no entry is shown as hex bytes. The labels come from the IccMetadataTag table.
+		/// </summary>
+		internal static string FormatIccProfile(byte[] profile)
+		{
+			ResourceManager labels = ApplicationUtilities.GetResourceManager(renderingIntentFormatterBaseName);
+			ICCProfileTagFormatterDataSet tagTypes = LoadIccProfileTagDataSet();
+			IFormatProvider itemFormat = new ZenviNex.Formatters.ItemMetadataFormatter();
+			
+			using (ICCProfileDataSet dataSet = new ICCProfileDataSet())
+			using (BinaryReader reader = new BinaryReader(new MemoryStream(profile), Encoding.ASCII))
+			{
+				ImageMetadata header = ReadIccHeader(reader);
+				
+				string version = String.Format("{0}.{1}.{2}", header.Thumbnail[0], header.Thumbnail[1] >> 4, header.Thumbnail[1] & 0x0F);
+				
+				object[] fields = {
+					"ProfileSize", header.Id, "ProfileCMMType", header.Make, "ProfileVersion", version,
+					"ProfileClass", header.Model, "ProfileColorSpace", header.Software, "ProfileConnectionSpace", header.Artist,
+					"ProfileCreationDate", header.CaptureTime, "ProfileSignature", header.Copyright, "ProfilePlatform", header.Description,
+					"ProfileFlags", header.ExposureProgram, "ProfileManufacturer", header.Lens, "ProfileModel", header.SerialNumber,
+					"ProfileAttributes", header.FileSize, "ProfileRenderingIntent", header.Orientation,
+					"ProfileIlluminant", header.ColorTriplet, "ProfileCreator", header.Notes };
+				
+				for (int i = 0; i < fields.Length; i += 2)
+				{
+					string name = (string) fields[i];
+					dataSet.ICCHeader.AddICCHeaderRow(name, labels.GetString(name) ?? name, String.Format(itemFormat, "{0}", fields[i + 1]));
+				}
+				
+				dataSet.ICCProfile.Rows.Add(new object[] {
+					header.CaptureTime, header.Artist, header.Copyright, header.Make, header.SerialNumber, header.Model, version,
+					header.FileSize, header.ColorTriplet.First.ToString(null, null), header.ColorTriplet.Second.ToString(null, null),
+					header.Description, header.Orientation, header.Notes, true });
+				
+				Dimensions[] records = new Dimensions[BigEndianReader.ReadInt32(reader.ReadBytes(4), 0)];
+				
+				for (int i = 0; i < records.Length; i++)
+				{
+					records[i] = ReadSignatureRecord(reader);
+				}
+				
+				foreach (Dimensions record in records)
+				{
+					reader.BaseStream.Position = record.Columns;
+					
+					TaggedBlock block = ReadTagBlock(reader, record.Rows);
+					ICCProfileTagFormatterDataSet.IccTagTypeRow tagType = tagTypes.IccTagType.FindBySignature(block.Title.TrimEnd());
+					string value;
+					
+					if (tagType == null)
+					{
+						value = String.Format(new ZenviNex.Formatters.HexDataMetadataFormatter(), "{0:X2}", block.Payload);
+					}
+					else
+					{
+						ZenviNex.Converters.IByteArrayConverter converter = (ZenviNex.Converters.IByteArrayConverter) Activator.CreateInstance(Type.GetType(ApplicationUtilities.GetResourceName(typeof(ZenviNex.Converters.IByteArrayConverter), tagType.GetConverter())));
+						IFormatProvider tagFormat = (IFormatProvider) Activator.CreateInstance(Type.GetType(ApplicationUtilities.GetResourceName(typeof(ZenviNex.Formatters.ObjectFormatInfo), tagType.GetFormatter())));
+						
+						value = String.Format(tagFormat, "{0}", converter.ConvertFromBytes(block.Payload, 8, block.Payload.Length - 8));
+					}
+					
+					dataSet.ICCHeader.AddICCHeaderRow(record.Label, labels.GetString(record.Label) ?? record.Label, value);
+				}
+				
+				using (StringWriter writer = new StringWriter())
+				{
+					dataSet.WriteXml(writer);
+					return writer.ToString();
+				}
+			}
+		}
+		
 		internal static MetadataModelTagDataSet LoadModelTagDataSet(string filename)
 		{
 			string resourceName = ApplicationUtilities.GetResourceName(null, filename);

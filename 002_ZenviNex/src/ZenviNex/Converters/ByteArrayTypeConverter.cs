@@ -3,7 +3,6 @@ using System.Text;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
-using ZenviNex.Utilities;
 
 namespace ZenviNex.Converters
 {

@@ -13,9 +13,9 @@ namespace ZenviNex.Converters
         {
             ImageInfo info = new ImageInfo();
             info.Kind = BigEndianReader.ReadInt32(value, startIndex);
-            info.Origin.X = new Fixed16(BigEndianReader.ReadInt32(value, startIndex + 4));
-            info.Origin.Y = new Fixed16(BigEndianReader.ReadInt32(value, startIndex + 8));
-            info.Origin.Z = new Fixed16(BigEndianReader.ReadInt32(value, startIndex + 12));
+            info.Origin.First = new Fixed16(BigEndianReader.ReadInt32(value, startIndex + 4));
+            info.Origin.Second = new Fixed16(BigEndianReader.ReadInt32(value, startIndex + 8));
+            info.Origin.Third = new Fixed16(BigEndianReader.ReadInt32(value, startIndex + 12));
             info.Flags = BigEndianReader.ReadInt32(value, startIndex + 16);
             info.Rating = new FixedU16(BigEndianReader.ReadUInt32(value, startIndex + 20));
             info.Index = BigEndianReader.ReadInt32(value, startIndex + 24);

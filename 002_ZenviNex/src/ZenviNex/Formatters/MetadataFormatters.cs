@@ -458,6 +458,17 @@ namespace ZenviNex.Formatters {
       }
 
       /// <summary>
+      /// Shows an ICC profile (the bytes of tag 0x8773) as the XML of an ICCProfileDataSet.
+      /// </summary>
+      protected override string FormatArrayData(string format, System.Array itemArray, IFormatProvider provider) {
+         byte[] profile = itemArray as byte[];
+         if(profile == null) {
+            return base.FormatArrayData(format, itemArray, provider);
+         }
+         return ImageMetadataUtilities.FormatIccProfile(profile);
+      }
+
+      /// <summary>
       /// Each ICC field has its own resource table, resolved once per type.
       /// </summary>
       static readonly string IccPhotographicRootName = ApplicationUtilities.GetResourceName(typeof(IccProfileMetadataFormatter), ResourceStrings.GetString(826179503));
