@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 /// <summary>
 /// 固定小数点数（符号なし32bit整数、小数部16bit）の生の値、比較、等値、文字列化

@@ -161,7 +161,7 @@ public class MetadataTests
     {
         using (var bitmap = new System.Drawing.Bitmap(1, 1))
         {
-            // The name of the EXIF tag table.
+            // The separators of its default array formatter, then the name of the EXIF tag table.
             Assert.Throws<ArgumentNullException>(() => ImageMetadataAssembler.FillImageMetadata(new ImageInfoDataSet().ImageMetadata, bitmap));
         }
         // The names of the ICC formatter's resource tables, read when the type is first used.
