@@ -551,7 +551,7 @@ internal sealed class MainForm3 : System.Windows.Forms.Form
     {
         if (this._deviceSession == null)
         {
-            this._deviceSession = ControllerFactory.jbt();
+            this._deviceSession = ControllerFactory.CreateDeviceSession();
         }
         
         return this._deviceSession;
@@ -562,7 +562,7 @@ internal sealed class MainForm3 : System.Windows.Forms.Form
         this.lblCopyright.Text = ZenviNex.ApplicationUtilities.GetProductCopyright();
         IDeviceSession deviceSession = this.GetDeviceSession();
         // The handler is added on every load, and the Closed handler is what removes it.
-        deviceSession.__n2c42f75dbab7b6a2f89cf37d(new ViewEventHandler(this.OnLogEventArgsLogged));
+        deviceSession.AddViewListener(new ViewEventHandler(this.OnLogEventArgsLogged));
         this.ApplyVisualStyles();
         // This runs after visual styles are applied, so the styled size becomes the floor.
         // Restored bounds applied next cannot shrink the window below it.
@@ -709,13 +709,13 @@ internal sealed class MainForm3 : System.Windows.Forms.Form
                 {
                     artifact = new DocumentMetadata();
                 }
-                artifact.fvn(purpose);
-                artifact.fvl(releaseTo);
-                artifact.fvp(details);
-                artifact.fvv(DateTime.Now);
+                artifact.SetTitle(purpose);
+                artifact.SetSubject(releaseTo);
+                artifact.SetComment(details);
+                artifact.SetTimestamp(DateTime.Now);
                 // The item is stored before the save dialog opens, so it is kept even if the
                 // export is cancelled.
-                locator.__ndec5878347d3e4a95e8be475(productInfo, artifact);
+                locator.SetItem(productInfo, artifact);
                 
                 if (this.saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
@@ -745,7 +745,7 @@ internal sealed class MainForm3 : System.Windows.Forms.Form
         
         try
         {
-            LicenseManager licenseManager = this.GetDeviceSession().__nf2e2010b94a5df0c6afecc60() as LicenseManager;
+            LicenseManager licenseManager = this.GetDeviceSession().GetPropertyMap() as LicenseManager;
             licenseManager.SaveSettings(logFilePath);
             
             // The shared cache is cleared before reconnecting, so the reconnect does not reuse

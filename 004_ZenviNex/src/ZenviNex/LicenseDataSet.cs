@@ -25,6 +25,14 @@ namespace ZenviNex {
         /// </summary>
         private global::System.Data.SchemaSerializationMode _schemaSerializationMode = global::System.Data.SchemaSerializationMode.IncludeSchema;
 
+        /// <summary>
+        /// Names of the License columns that identify a licence.
+        /// </summary>
+        public static class LicenseColumns {
+            public const string ProductName = "ProductName";
+            public const string ProductVersion = "ProductVersion";
+        }
+
         #region Constructor
         [global::System.Diagnostics.DebuggerNonUserCode()]
         public LicenseDataSet() {

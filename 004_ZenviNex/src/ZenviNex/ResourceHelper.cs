@@ -1,5 +1,3 @@
-using ZenviNex.Utils;
-
 namespace ZenviNex;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System.Collections.Specialized;
 
-using ZenviNex.Utils;
-
 namespace ZenviNex;
 
 /// <summary>

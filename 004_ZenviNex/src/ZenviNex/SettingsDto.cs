@@ -1,8 +1,6 @@
 using System.Collections.Specialized;
 using System.Xml.Serialization;
 
-using ZenviNex.Utils;
-
 namespace ZenviNex;
 
 /// <summary>

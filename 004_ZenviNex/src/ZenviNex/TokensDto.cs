@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
 
-using ZenviNex.Utils;
-
 namespace ZenviNex;
 
 /// <summary>

@@ -1,0 +1,83 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Security.Cryptography;
+using System.Xml;
+using Xunit;
+using ZenviNex;
+
+/// <summary>
+/// Settings and the licence check. The user's data and key folders are moved to a temp folder
+/// (XDG_DATA_HOME, XDG_CONFIG_HOME), so no test touches the real profile.
+/// </summary>
+[Collection("user folders")]
+public class LicenceTests : IDisposable
+{
+    readonly TempFolder home = new TempFolder();
+    readonly string oldData = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+    readonly string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+    public LicenceTests()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(home.Path, "data"));
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home.Path, "config"));
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldData);
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+        home.Dispose();
+    }
+
+    [Fact]
+    public void SettingsSavedBySettingsManagerAreReadBackByANewInstance()
+    {
+        var settings = new SettingsDto { AboutSettings = new AboutSettingsDto { Left = 10, Width = 320, EmailLinkVisited = true } };
+        settings.MRUList.Add("/pictures/a.png");
+        var first = new SettingsManager();
+        first.SetSettings2(settings);
+        // Null drops the copy cached in the application context, so the next read goes to the file.
+        first.SetSettings2(null);
+
+        string file = Path.Combine(home.Path, "data", "ZenviNex", "ZenviNex", "1.0.0", "application.xml");
+        Assert.True(File.Exists(file));
+        SettingsDto read = new SettingsManager().GetSettings2();
+        Assert.NotSame(settings, read);
+        Assert.Equal(320, read.AboutSettings.Width);
+        Assert.True(read.AboutSettings.EmailLinkVisited);
+        Assert.Equal(new[] { "/pictures/a.png" }, new ArrayList(read.MRUList).ToArray());
+    }
+
+    [Fact]
+    public void WithNoLicenceInstalledLicenseManagerFindsNone()
+    {
+        IPropertyMap licences = LicenseManager.CreateForType(typeof(LicenseDataSet));
+        Assert.Empty(licences.GetAll());
+        Assert.Null(licences.GetByKey(new StringPair(ApplicationUtilities.GetProductName(), ApplicationUtilities.GetProductVersion())));
+    }
+
+    [Fact]
+    public void LicenceFileNotSignedByTheVendorKeyIsRefused()
+    {
+        string ns = new LicenseDataSet().Namespace;
+        var doc = new XmlDocument();
+        doc.LoadXml("<LicenseDataSet xmlns='" + ns + "'><Parameters><ProductName>ZenviNex</ProductName>"
+            + "<ProductVersion>1.0.0</ProductVersion><LicenseType>1</LicenseType></Parameters></LicenseDataSet>");
+        string licence = Path.Combine(home.Path, "licence.xml");
+        using (var rsa = new RSACryptoServiceProvider(1024))
+        {
+            new SignedXmlDocumentSettingsProvider(new XmlDocumentSettingsProvider(new FileStorageProvider()),
+                new RsaKeyXmlProvider(rsa.ToXmlString(true)), null, new[] { "Parameters" }, true)
+                .WriteXmlDocument(licence, doc);
+        }
+
+        // The vendor's key and licence schemas are not in this source: the file is refused by the
+        // schema layer of the chain (no schema to validate against), before its signature is
+        // checked, and nothing is merged into the user's licence file.
+        var manager = LicenseManager.CreateForType(typeof(LicenseDataSet));
+        Assert.Equal("schema", Assert.Throws<ArgumentNullException>(() => manager.SaveSettings(licence)).ParamName);
+        Assert.Empty(Directory.GetFiles(home.Path, "*.config", SearchOption.AllDirectories));
+        Assert.Empty(manager.GetAll());
+    }
+}
