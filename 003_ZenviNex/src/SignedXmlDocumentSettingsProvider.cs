@@ -179,7 +179,11 @@ namespace ZenviNex
             if (signedElement == null)
                 throw new ArgumentNullException(@"signedElement");
 
-            SignedXml signedXml = new SignedXml(signedElement);
+            // The element is signed in a document of its own, as VerifyElement checks it, so an
+            // empty URI below covers this element and not the whole document it sits in.
+            XmlDocument ownDocument = new XmlDocument();
+            ownDocument.LoadXml(signedElement.OuterXml);
+            SignedXml signedXml = new SignedXml(ownDocument);
             signedXml.SigningKey = key;
             // Exclusive canonicalization keeps the signature independent of namespace declarations
             // inherited from ancestors, so it survives being verified in a separate document.
@@ -188,7 +192,7 @@ namespace ZenviNex
             String id = signedElement.GetAttribute(@"Id");
 
             Reference reference = new Reference();
-            // An empty URI references the whole containing document; an Id attribute narrows the
+            // An empty URI references the element's own document; an Id attribute narrows the
             // reference to that element.
             if (id.Length == 0)
                 reference.Uri = String.Empty;

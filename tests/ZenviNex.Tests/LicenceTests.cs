@@ -80,4 +80,32 @@ public class LicenceTests : IDisposable
         Assert.Empty(Directory.GetFiles(home.Path, "*.config", SearchOption.AllDirectories));
         Assert.Empty(manager.GetAll());
     }
+
+    [Fact]
+    public void UsageRecordAlteredOnDiskIsRefusedOnTheNextRead()
+    {
+        // RegistrationStore itself stops at a hidden lookup (README); this is its record set
+        // through the signature layer of its chain, each Registration element signed on its own.
+        using (var rsa = new RSACryptoServiceProvider(1024))
+        {
+            var storage = new FileStorageProvider(null, home.Path, "xml");
+            var records = new XmlDataSetSettingsProvider(new SignedXmlDocumentSettingsProvider(new XmlDocumentSettingsProvider(storage),
+                new RsaKeyXmlProvider(rsa.ToXmlString(true)), null, new[] { "Registration" }, false));
+            var set = new RegistrationDataSet();
+            var row = set.Registration.NewRegistrationRow();
+            row.ProductName = "ZenviNex";
+            row.ProductVersion = "1.0.0";
+            row.Created = DateTime.Now;
+            row.UsageCount = 4;
+            set.Registration.AddRegistrationRow(row);
+            records.SetSettings(typeof(RegistrationDataSet), "usage", set);
+
+            var read = (RegistrationDataSet)records.GetSettings(typeof(RegistrationDataSet), "usage");
+            Assert.Equal(4, read.Registration.GetRegistrationRow("ZenviNex", "1.0.0").UsageCount);
+
+            string file = storage.GetPath("usage");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<UsageCount>4<", "<UsageCount>0<"));
+            Assert.Throws<DigitalSignatureException>(() => records.GetSettings(typeof(RegistrationDataSet), "usage"));
+        }
+    }
 }
