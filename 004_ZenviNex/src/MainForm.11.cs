@@ -771,7 +771,7 @@ internal sealed partial class MainForm : Form
     /// </summary>
     private bool ExecuteCommand(ContextBase imageHandler)
     {
-        if (GetActiveLayout().GetSide() == AnchorSide.None)
+        if (GetActiveLayout().GetDeviceInfo() == AnchorSide.None)
         {
             MessageBox.Show(this, 
                 ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936616159)), 

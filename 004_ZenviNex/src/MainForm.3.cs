@@ -500,7 +500,7 @@ internal sealed partial class MainForm : Form
 
             // Background commands need a docked layout. With no anchor side, the user is warned
             // and nothing is queued.
-            if (this.GetDockLayout().GetAnchorSide() == AnchorSide.None) {
+            if (this.GetDockLayout().GetDeviceInfo() == AnchorSide.None) {
                 MessageBox.Show(this, ApplicationUtilities.GetResourceString(resourceBaseName,
                     StringTable.LookupString(-1936616159)), caption,
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -622,7 +622,7 @@ internal sealed partial class MainForm : Form
     {
         try
         {
-            if (this.GetDockLayout().GetAnchorSide() == AnchorSide.None) {
+            if (this.GetDockLayout().GetDeviceInfo() == AnchorSide.None) {
                 MessageBox.Show(this, ApplicationUtilities.GetResourceString(resourceBaseName,
                     StringTable.LookupString(-1936616159)), command.GetTitle(),
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -712,7 +712,7 @@ internal sealed partial class MainForm : Form
     {
         try
         {
-            if (this.GetDockLayout().GetAnchorSide() == AnchorSide.None) {
+            if (this.GetDockLayout().GetDeviceInfo() == AnchorSide.None) {
                 MessageBox.Show(this, ApplicationUtilities.GetResourceString(resourceBaseName,
                     StringTable.LookupString(-1936616159)), command.GetTitle(),
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -866,7 +866,7 @@ internal sealed partial class MainForm : Form
     {
         try
         {
-            if (this.GetDockLayout().GetAnchorSide() == AnchorSide.None) {
+            if (this.GetDockLayout().GetDeviceInfo() == AnchorSide.None) {
                 MessageBox.Show(this, ApplicationUtilities.GetResourceString(resourceBaseName,
                     StringTable.LookupString(-1936616159)), caption,
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -896,7 +896,7 @@ internal sealed partial class MainForm : Form
     {
         try
         {
-            if (this.GetDockLayout().GetAnchorSide() == AnchorSide.None) {
+            if (this.GetDockLayout().GetDeviceInfo() == AnchorSide.None) {
                 MessageBox.Show(this, ApplicationUtilities.GetResourceString(resourceBaseName,
                     StringTable.LookupString(-1936616159)), caption,
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

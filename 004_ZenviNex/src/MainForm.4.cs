@@ -12,7 +12,7 @@ internal sealed partial class MainForm : Form
 	{
 		try
 		{
-			if (GetCommandArgsManager().GetSide() == AnchorSide.None)
+			if (GetCommandArgsManager().GetDeviceInfo() == AnchorSide.None)
 			{
 				MessageBox.Show(this, 
 					ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936616159)), 
@@ -48,7 +48,7 @@ internal sealed partial class MainForm : Form
 	{
 		try
 		{
-			if (GetCommandArgsManager().GetSide() == AnchorSide.None)
+			if (GetCommandArgsManager().GetDeviceInfo() == AnchorSide.None)
 			{
 				MessageBox.Show(this, 
 					ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936616159)), 

@@ -627,7 +627,7 @@ internal sealed partial class MainForm : Form
                 }
             }
             clearRecentItem.MergeMenu(editContextMenu);
-            clearRecentItem.Enabled = GetPreferences().GetDockSide() != AnchorSide.None;
+            clearRecentItem.Enabled = GetPreferences().GetDeviceInfo() != AnchorSide.None;
         }
         else
         {

@@ -541,7 +541,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 		try
 		{
 			StringPair key = GetCurrentKey();
-			ISettingsCollection settings = GetHost().GetSettingsCollection();
+			ISettingsCollection settings = GetHost().GetSettings();
 			DocumentMetadata metadata = settings.GetItem(key);
 
 			SettingsForm5 dlg = new SettingsForm5();
@@ -563,13 +563,13 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				metadata.SetTimestamp(DateTime.Now);
 				settings.SetItem(key, metadata);
 
-				// Cancelling the Save dialog still keeps the edited metadata and marks the host as
-				// modified.
+				// Cancelling the Save dialog still keeps the edited metadata and checks the licence
+				// again.
 				if (saveFileDialog.ShowDialog() == DialogResult.OK)
 				{
 					SaveToFile(saveFileDialog.FileName);
 				}
-				GetHost().SetModified(true);
+				GetHost().TryConnect(true);
 			}
 		}
 		catch (Exception ex)
@@ -583,7 +583,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 		try
 		{
 			StringPair key = GetCurrentKey();
-			ISelectionNotifier notifier = GetHost().GetSelectionNotifier();
+			ISelectionNotifier notifier = GetHost().GetNotifier();
 			notifier.NotifyChanged(key);
 		}
 		catch (Exception ex)
@@ -595,7 +595,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 	private void SaveToFile(string fileName)
 	{
 		StringPair key = GetCurrentKey();
-		ISettingsCollection settings = GetHost().GetSettingsCollection();
+		ISettingsCollection settings = GetHost().GetSettings();
 		settings.SetName(key, fileName);
 	}
 
@@ -605,12 +605,12 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 			StringTable.LookupString(-1936537990));
 		try
 		{
-			LicenseManager manager = GetHost().GetLicenseService() as LicenseManager;
+			LicenseManager manager = GetHost().GetPropertyMap() as LicenseManager;
 			manager.SaveSettings(fileName);
 			// The shared cache is cleared after the licence settings are written, so later checks
 			// read the new file.
 			ValidatingLicenseProvider.ClearSharedCache();
-			GetHost().SetModified(true);
+			GetHost().TryConnect(true);
 		}
 		catch (Exception ex)
 		{

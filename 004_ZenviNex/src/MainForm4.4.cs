@@ -431,7 +431,7 @@ internal sealed partial class MainForm4 : Form
 	{
 		// With no layout anchor set, the command is refused with a warning and never queued or
 		// given handlers.
-		if (this.GetLayoutStore().__neb064d57daa654bc16da9149() == AnchorSide.None)
+		if (this.GetLayoutStore().GetDeviceInfo() == AnchorSide.None)
 		{
 			MessageBox.Show(
 				this,
@@ -471,7 +471,7 @@ internal sealed partial class MainForm4 : Form
 	{
 		try
 		{
-			if (this.GetLayoutStore().__neb064d57daa654bc16da9149() == AnchorSide.None)
+			if (this.GetLayoutStore().GetDeviceInfo() == AnchorSide.None)
 			{
 				MessageBox.Show(
 					this,
@@ -496,7 +496,7 @@ internal sealed partial class MainForm4 : Form
 	{
 		try
 		{
-			if (this.GetLayoutStore().__neb064d57daa654bc16da9149() == AnchorSide.None)
+			if (this.GetLayoutStore().GetDeviceInfo() == AnchorSide.None)
 			{
 				MessageBox.Show(
 					this,
