@@ -33,7 +33,7 @@ internal sealed class CabFileReader {
     long headersSize;
     ByteRange[] dataBlocks;
     public CabFileReader(System.IO.Stream stream) {
-        ICSharpCode.SharpZipLib.Checksums.Crc32 headerChecksum = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+        ICSharpCode.SharpZipLib.Checksum.Crc32 headerChecksum = new ICSharpCode.SharpZipLib.Checksum.Crc32();
         // The checksum is seeded with one zero byte before any header byte, so it only matches
         // when computed the same way. That extra byte is also why the offsets below add 1.
         headerChecksum.Update(new byte[1], 0, 1);

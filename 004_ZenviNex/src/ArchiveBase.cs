@@ -29,7 +29,7 @@ internal abstract class ArchiveBase : IDisposable, IDirectoryWalker
     public abstract System.Collections.ICollection Search(string path, string[] patterns);
     public abstract object Run(object entry, int kind, IImageLoader loader, ItemCallback itemCallback, ProcessCallback progress);
     public abstract bool TryRun(System.Collections.ICollection entries, string targetDirectory, ItemCallback itemCallback, ProcessCallback progress);
-    public abstract void Initialize();
+    public abstract void Refresh();
     public abstract void Close();
     /// <summary>
     /// Close runs only on an explicit Dispose. The finalizer only marks the object disposed, so
@@ -401,7 +401,7 @@ internal abstract class ArchiveBase : IDisposable, IDirectoryWalker
                                 stream.Position = 0;
                                 using (var rarReader = new RarArchive(stream, null))
                                 {
-                                    rarReader.Initialize();
+                                    rarReader.Refresh();
                                     type = rarReader.GetCurrentPath();
                                 }
                             }
@@ -410,7 +410,7 @@ internal abstract class ArchiveBase : IDisposable, IDirectoryWalker
                                 stream.Position = 0;
                                 using (var rarReader = new RarArchive(stream, null))
                                 {
-                                    rarReader.Initialize();
+                                    rarReader.Refresh();
                                     type = rarReader.GetCurrentPath();
                                 }
                             }

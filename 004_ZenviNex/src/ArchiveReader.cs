@@ -62,7 +62,7 @@ internal sealed class ArchiveReader : ArchiveBase
 
 	#region Overriden Methods
 
-	public override void Reset()
+	public override void Refresh()
 	{
 	}
 
@@ -264,7 +264,7 @@ internal sealed class ArchiveReader : ArchiveBase
 				FileEventArgs ag = new FileEventArgs(path);
 				actionOnAbort(ag);
 				// The callback may decline extraction, e.g. when a password prompt is cancelled.
-				okay = ag.OkayToExtract();
+				okay = ag.ShouldContinue();
 			}
 
 			if (okay)
@@ -316,7 +316,7 @@ internal sealed class ArchiveReader : ArchiveBase
 						FileEventArgs ag = new
 							FileEventArgs(dirPath, true);
 						actionOnAbort(ag);
-						okay = ag.OkayToExtract();
+						okay = ag.ShouldContinue();
 						// A cancel on a folder prompt stops the whole batch after that folder is
 						// handled.
 						cancel = ag.Cancel;
@@ -387,7 +387,7 @@ internal sealed class ArchiveReader : ArchiveBase
 					FileEventArgs ag = new
 						FileEventArgs(tempOutPath);
 					actionOnAbort(ag);
-					okay = ag.OkayToExtract();
+					okay = ag.ShouldContinue();
 					cancel = ag.Cancel;
 				}
 
@@ -399,7 +399,7 @@ internal sealed class ArchiveReader : ArchiveBase
 					if (actionOnExtracted != null)
 					{
 						actionOnExtracted(ie);
-						okay = ie.OkayToExtract();
+						okay = ie.ShouldContinue();
 						cancel = ie.Cancel;
 					}
 
@@ -458,7 +458,7 @@ internal sealed class ArchiveReader : ArchiveBase
 							// Called again in finally so the callback always sees the final state,
 							// including errors.
 							actionOnExtracted(ie);
-							okay = ie.OkayToExtract();
+							okay = ie.ShouldContinue();
 							cancel = ie.Cancel;
 						}
 					}

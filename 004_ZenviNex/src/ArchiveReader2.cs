@@ -589,7 +589,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         // The callback runs once before writing. The write below then proceeds whatever Cancel was
         // set to.
         callback(e);
-        e.moc();
+        e.ShouldContinue();
         flag = !e.Cancel;
       }
       try
@@ -612,7 +612,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         if (callback != null)
         {
           callback(e);
-          e.moc();
+          e.ShouldContinue();
           flag = !e.Cancel;
         }
       }
@@ -634,7 +634,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
       if (callback != null)
       {
         callback(e);
-        e.moc();
+        e.ShouldContinue();
         flag = !e.Cancel;
       }
       try
@@ -658,7 +658,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         if (callback != null)
         {
           callback(e);
-          e.moc();
+          e.ShouldContinue();
           flag = !e.Cancel;
         }
       }
@@ -680,7 +680,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
       if (callback != null)
       {
         callback(e);
-        e.moc();
+        e.ShouldContinue();
         flag = !e.Cancel;
       }
       try
@@ -705,7 +705,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         if (callback != null)
         {
           callback(e);
-          e.moc();
+          e.ShouldContinue();
           flag = !e.Cancel;
         }
       }
@@ -727,7 +727,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
       if (callback != null)
       {
         callback(e);
-        e.moc();
+        e.ShouldContinue();
         flag = !e.Cancel;
       }
       try
@@ -750,7 +750,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         if (callback != null)
         {
           callback(e);
-          e.moc();
+          e.ShouldContinue();
           flag = !e.Cancel;
         }
       }
@@ -772,7 +772,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
       if (callback != null)
       {
         callback(e);
-        e.moc();
+        e.ShouldContinue();
         flag = !e.Cancel;
       }
       try
@@ -795,7 +795,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         if (callback != null)
         {
           callback(e);
-          e.moc();
+          e.ShouldContinue();
           flag = !e.Cancel;
         }
       }
@@ -817,7 +817,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
       if (callback != null)
       {
         callback(e);
-        e.moc();
+        e.ShouldContinue();
         flag = !e.Cancel;
       }
       try
@@ -841,7 +841,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         if (callback != null)
         {
           callback(e);
-          e.moc();
+          e.ShouldContinue();
           flag = !e.Cancel;
         }
       }
@@ -863,7 +863,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
       if (callback != null)
       {
         callback(e);
-        e.moc();
+        e.ShouldContinue();
         flag = !e.Cancel;
       }
       try
@@ -886,7 +886,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         if (callback != null)
         {
           callback(e);
-          e.moc();
+          e.ShouldContinue();
           flag = !e.Cancel;
         }
       }

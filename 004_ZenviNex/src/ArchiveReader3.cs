@@ -47,7 +47,7 @@ internal sealed class ArchiveReader3 : ArchiveBase
   }
 
   /// <summary>Reads the list of entries of the archive.</summary>
-  public override void Open()
+  public override void Refresh()
   {
     if (_stream == null)
       throw new ArgumentNullException();

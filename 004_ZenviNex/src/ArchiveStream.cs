@@ -156,7 +156,7 @@ internal sealed class ArchiveStream : ICloneable, IDisposable {
       memStream = new MemoryStream();
       this.dataStream.Position = 0;
       StreamCopier copier = new StreamCopier(this.dataStream);
-      if (copier.__ndb1c74b11efc7d604f100b1a(memStream, null, null)) {
+      if (copier.CopyTo(memStream, null, null)) {
         memStream.Position = 0;
         return new ArchiveStream(memStream);
       }

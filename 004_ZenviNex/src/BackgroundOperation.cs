@@ -198,7 +198,7 @@ internal abstract class BackgroundOperation : IDisposable
 	/// </summary>
 	protected bool ConfirmProceed(FileEventArgs e)
 	{
-		IDictionary info = e.GetInfo();
+		IDictionary info = e.GetOptions();
 		if (info == null)
 			return true;
 

@@ -135,7 +135,7 @@ internal class BatchCommand : ContextBase
         if (GetEnabled())
         {
             e.Cancel = true;
-            e.SetSucceeded(false);
+            e.SetContinue(false);
         }
 
         RaiseProcessing(new CommandEventArgs(this, e));
@@ -146,7 +146,7 @@ internal class BatchCommand : ContextBase
         if (GetEnabled())
         {
             e.Cancel = true;
-            e.SetSucceeded(false);
+            e.SetContinue(false);
         }
 
         RaiseFinished(new CommandArgs(this, e));
@@ -186,7 +186,7 @@ internal class BatchCommand : ContextBase
         {
             FileEventArgs args = e.GetProgress();
             args.Cancel = true;
-            args.SetSucceeded(false);
+            args.SetContinue(false);
         }
 
         RaiseProcessing(e);
@@ -198,7 +198,7 @@ internal class BatchCommand : ContextBase
         {
             ExtractionProgress progress = e.GetProgress();
             progress.Cancel = true;
-            progress.SetSucceeded(false);
+            progress.SetContinue(false);
         }
 
         RaiseFinished(e);

@@ -68,7 +68,7 @@ sealed class Bzip2FileSource : ArchiveBase
     /// The entry name is the file name minus its last extension, with ".tar" appended when the path
     /// matches either lookup pattern.
     /// </summary>
-    public override void SetFileName()
+    public override void Refresh()
     {
         if (this.archiveFilePath == null)
         {

@@ -249,7 +249,7 @@ internal sealed class CabArchive: ArchiveBase
 
 	#region Disposal
 	
-	public override void __n17eabb6dbfa1765ff7ea2587() {}
+	public override void Refresh() {}
 	#endregion
 
 	#region Closing
@@ -446,7 +446,7 @@ internal sealed class CabArchive: ArchiveBase
 			if (onItem != null) { // Notify the delegate, if available
 				FileEventArgs args = new FileEventArgs(node.Name);
 				onItem(args);
-				proceed = args.moc();
+				proceed = args.ShouldContinue();
 			}
 			
 			if (proceed) {
@@ -571,7 +571,7 @@ internal sealed class CabArchive: ArchiveBase
 			if (onItem != null) {
 				FileEventArgs args = new FileEventArgs(targetPath, isDirectory);
 				onItem(args);
-				proceed = args.moc();
+				proceed = args.ShouldContinue();
 				cancel = args.Cancel;
 			}
 			
@@ -579,7 +579,7 @@ internal sealed class CabArchive: ArchiveBase
 				ExtractionProgress progress = new ExtractionProgress(targetPath, isDirectory);
 				if (onProgress != null) {
 					onProgress(progress);
-					proceed = progress.moc();
+					proceed = progress.ShouldContinue();
 					cancel   = progress.Cancel;
 				}
 				
@@ -587,14 +587,14 @@ internal sealed class CabArchive: ArchiveBase
 					// Start event
 					progress.SetCancelled(true);
 					StreamCopier source = new StreamSection(stream, entry.InflatedSize, entry.Offset);
-					proceed = source.CopySection(null, progress, onProgress);
+					proceed = source.CopyTo(null, progress, onProgress);
 					progress.SetFinished(true);
 				} catch (Exception ex) {
 					progress.SetError(ex);
 				} finally {
 					if (onProgress != null) {
 						onProgress(progress);
-						proceed = progress.moc();
+						proceed = progress.ShouldContinue();
 						cancel   = progress.Cancel;
 					}
 				}
@@ -631,7 +631,7 @@ internal sealed class CabArchive: ArchiveBase
 				if (onItem != null) {
 					FileEventArgs args = new FileEventArgs(targetPath, true);
 					onItem(args);
-					proceed = args.moc();
+					proceed = args.ShouldContinue();
 					cancel = args.Cancel;
 				}
 				
@@ -639,7 +639,7 @@ internal sealed class CabArchive: ArchiveBase
 					ExtractionProgress progress = new ExtractionProgress(targetPath, true);
 					if (onProgress != null) {
 						onProgress(progress);
-						proceed = progress.moc();
+						proceed = progress.ShouldContinue();
 						cancel   = progress.Cancel;
 					}
 					
@@ -668,7 +668,7 @@ internal sealed class CabArchive: ArchiveBase
 					} finally {
 						if (onProgress != null) {
 							onProgress(progress);
-							proceed = progress.moc();
+							proceed = progress.ShouldContinue();
 							cancel   = progress.Cancel;
 						}
 					}
@@ -680,7 +680,7 @@ internal sealed class CabArchive: ArchiveBase
 				if (onItem != null) {
 					FileEventArgs args = new FileEventArgs(targetPath);
 					onItem(args);
-					proceed = args.moc();
+					proceed = args.ShouldContinue();
 					cancel = args.Cancel;
 				}
 				
@@ -688,7 +688,7 @@ internal sealed class CabArchive: ArchiveBase
 					ExtractionProgress progress = new ExtractionProgress(targetPath);
 					if (onProgress != null) {
 						onProgress(progress);
-						proceed = progress.moc();
+						proceed = progress.ShouldContinue();
 						cancel   = progress.Cancel;
 					}
 					
@@ -708,7 +708,7 @@ internal sealed class CabArchive: ArchiveBase
 						FileUtilities.DeleteFileIfExists(targetPath); // Delete an existing file first
 						using (FileStream output = File.Create(targetPath)) {
 							StreamCopier source = new StreamSection(stream, entry.InflatedSize, entry.Offset - stream.Position);
-							proceed = source.CopySection(output, progress, onProgress);
+							proceed = source.CopyTo(output, progress, onProgress);
 						}
 						
 						if (proceed) {
@@ -743,7 +743,7 @@ internal sealed class CabArchive: ArchiveBase
 					} finally {
 						if (onProgress != null) {
 							onProgress(progress);
-							proceed = progress.moc();
+							proceed = progress.ShouldContinue();
 							cancel   = progress.Cancel;
 						}
 					}

@@ -125,7 +125,7 @@ internal sealed class CabExtractor : IImageLoader {
     // loading always proceeds.
     if (progress != null) {
       progress(status);
-      proceed = status.moc();
+      proceed = status.ShouldContinue();
     }
 
     if (proceed) {

@@ -667,7 +667,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 		if ( progressHandler != null )
 		{
 			progressHandler(progressChangedArgs) ; 
-			bResult = progressChangedArgs.moc();
+			bResult = progressChangedArgs.ShouldContinue();
 			result = !progressChangedArgs.Cancel;
 		}
 
@@ -737,7 +737,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 									// The copy can stop midway through progress cancellation. In
 									// that case bResult turns false and the partial file is
 									// deleted below.
-									bResult = rw.__ndb1c74b11efc7d604f100b1a(stream, progressChangedArgs, progressHandler);
+									bResult = rw.CopyTo(stream, progressChangedArgs, progressHandler);
 								}
 								else
 								{
@@ -771,7 +771,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 				if (progressHandler != null)
 				{
 					progressHandler(progressChangedArgs) ; 
-					bResult = progressChangedArgs.moc() ;
+					bResult = progressChangedArgs.ShouldContinue() ;
 					result = !progressChangedArgs.Cancel;
 				}
 			}
@@ -832,7 +832,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 				{
 					FileEventArgs progressChangedArgs = new FileEventArgs(fileName3);
 					itemCallback(progressChangedArgs);
-					bResult = progressChangedArgs.moc();
+					bResult = progressChangedArgs.ShouldContinue();
 					cancel = progressChangedArgs.Cancel;
 				}
 				if (bResult && !this.SaveFile(displayName3, fileName3, progressCallback))

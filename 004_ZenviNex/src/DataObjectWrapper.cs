@@ -847,7 +847,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
                 if (itemCallback != null) {
                     FileEventArgs ate = new FileEventArgs(dirPath, true);
                     itemCallback(ate);
-                    result = ate.ShouldProceed();
+                    result = ate.ShouldContinue();
                     cancel = ate.Cancel;
                 }
 
@@ -875,7 +875,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         ExtractionProgress fe = new ExtractionProgress(dirPath, true);
         if (progress != null) {
             progress(fe);
-            fe.ShouldProceed();
+            fe.ShouldContinue();
             result = !fe.Cancel;
         }
 
@@ -891,7 +891,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         } finally {
             if (progress != null) {
                 progress(fe);
-                fe.ShouldProceed();
+                fe.ShouldContinue();
                 result = !fe.Cancel;
             }
         }
@@ -984,7 +984,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         if (itemCallback != null) {
             FileEventArgs oEvent = new FileEventArgs(fullName);
             itemCallback(oEvent);
-            handled = oEvent.ShouldProceed();
+            handled = oEvent.ShouldContinue();
             cancel = oEvent.Cancel;
         }
 
@@ -992,7 +992,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
             ExtractionProgress oEvent = new ExtractionProgress(fullName);
             if (progress != null) {
                 progress(oEvent);
-                handled = oEvent.ShouldProceed();
+                handled = oEvent.ShouldContinue();
                 cancel = oEvent.Cancel;
             }
 
@@ -1007,7 +1007,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
                 } finally {
                     if (progress != null) {
                         progress(oEvent);
-                        handled = oEvent.ShouldProceed();
+                        handled = oEvent.ShouldContinue();
                         cancel = oEvent.Cancel;
                     }
                 }
@@ -1029,7 +1029,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         if (itemCallback != null) {
             FileEventArgs oEvent = new FileEventArgs(fullName);
             itemCallback(oEvent);
-            handled = oEvent.ShouldProceed();
+            handled = oEvent.ShouldContinue();
             cancel = oEvent.Cancel;
         }
 
@@ -1069,7 +1069,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         if (itemCallback != null) {
             FileEventArgs oEvent = new FileEventArgs(streamName);
             itemCallback(oEvent);
-            handled = oEvent.ShouldProceed();
+            handled = oEvent.ShouldContinue();
             cancel = oEvent.Cancel;
         }
 
@@ -1109,7 +1109,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         if (itemCallback != null) {
             FileEventArgs oEvent = new FileEventArgs(storageName);
             itemCallback(oEvent);
-            handled = oEvent.ShouldProceed();
+            handled = oEvent.ShouldContinue();
             cancel = oEvent.Cancel;
         }
 
@@ -1143,7 +1143,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         if (itemCallback != null) {
             FileEventArgs oEvent = new FileEventArgs(fullName);
             itemCallback(oEvent);
-            handled = oEvent.ShouldProceed();
+            handled = oEvent.ShouldContinue();
             cancel = oEvent.Cancel;
         }
 
@@ -1174,7 +1174,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         if (itemCallback != null) {
             FileEventArgs oEvent = new FileEventArgs(fullName);
             itemCallback(oEvent);
-            handled = oEvent.ShouldProceed();
+            handled = oEvent.ShouldContinue();
             cancel = oEvent.Cancel;
         }
 
@@ -1199,7 +1199,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         if (itemCallback != null) {
             FileEventArgs oEvent = new FileEventArgs(fullName);
             itemCallback(oEvent);
-            handled = oEvent.ShouldProceed();
+            handled = oEvent.ShouldContinue();
             cancel = oEvent.Cancel;
         }
 

@@ -137,7 +137,7 @@ internal sealed class DefaultResourceLoader : IImageLoader
 		if (progressCallback != null)
 		{
 			progressCallback(progress);
-			flag = progress.moc();
+			flag = progress.ShouldContinue();
 		}
 		if (flag)
 		{
@@ -166,7 +166,7 @@ internal sealed class DefaultResourceLoader : IImageLoader
 				if (progressCallback != null)
 				{
 					progressCallback(progress);
-					flag = progress.moc();
+					flag = progress.ShouldContinue();
 				}
 			}
 		}

@@ -373,7 +373,7 @@ internal abstract class DiscFileSystemBase : ArchiveBase
                 IDictionary metadata = null;
                 var args = new FileEventArgs(path, false, metadata);
                 itemCallback(args);
-                accepted = args.IsAccepted();
+                accepted = args.ShouldContinue();
             }
 
             if (accepted == true)
@@ -414,7 +414,7 @@ internal abstract class DiscFileSystemBase : ArchiveBase
             {
                 var args = new FileEventArgs(target, true);
                 itemCallback(args);
-                accepted = args.IsAccepted();
+                accepted = args.ShouldContinue();
                 cancelled = args.Cancel;
             }
 
@@ -471,7 +471,7 @@ internal abstract class DiscFileSystemBase : ArchiveBase
                 {
                     var args = new FileEventArgs(target, true);
                     itemCallback(args);
-                    accepted = args.IsAccepted();
+                    accepted = args.ShouldContinue();
                     cancelled = args.Cancel;
                 }
 
@@ -490,7 +490,7 @@ internal abstract class DiscFileSystemBase : ArchiveBase
                     if (progressCallback != null)
                     {
                         progressCallback(progress);
-                        accepted = progress.IsAccepted();
+                        accepted = progress.ShouldContinue();
                         cancelled = progress.Cancel;
                     }
 
@@ -514,7 +514,7 @@ internal abstract class DiscFileSystemBase : ArchiveBase
                         if (progressCallback != null)
                         {
                             progressCallback(progress);
-                            accepted = progress.IsAccepted();
+                            accepted = progress.ShouldContinue();
                             cancelled = progress.Cancel;
                         }
                     }
@@ -533,7 +533,7 @@ internal abstract class DiscFileSystemBase : ArchiveBase
                     IDictionary metadata = null;
                     var args = new FileEventArgs(target, false, metadata);
                     itemCallback(args);
-                    accepted = args.IsAccepted();
+                    accepted = args.ShouldContinue();
                     cancelled = args.Cancel;
                 }
 
@@ -543,7 +543,7 @@ internal abstract class DiscFileSystemBase : ArchiveBase
                     if (progressCallback != null)
                     {
                         progressCallback(progress);
-                        accepted = progress.IsAccepted();
+                        accepted = progress.ShouldContinue();
                         cancelled = progress.Cancel;
                     }
 
@@ -595,7 +595,7 @@ internal abstract class DiscFileSystemBase : ArchiveBase
                             if (progressCallback != null)
                             {
                                 progressCallback(progress);
-                                accepted = progress.IsAccepted();
+                                accepted = progress.ShouldContinue();
                                 cancelled = progress.Cancel;
                             }
                         }

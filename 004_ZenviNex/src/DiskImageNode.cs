@@ -198,7 +198,7 @@ sealed class DiskImageNode : IFileSet, IDisposable
         if (processCallback != null)
         {
             processCallback(progress);
-            accept = progress.GetAccept();
+            accept = progress.ShouldContinue();
             proceed = !progress.Cancel;
         }
         if (accept)
@@ -216,7 +216,7 @@ sealed class DiskImageNode : IFileSet, IDisposable
                     using (Stream target = File.Create(filePath))
                     {
                         StreamCopier copier = new StreamCopier(stream);
-                        accept = copier.Copy(target, progress, processCallback);
+                        accept = copier.CopyTo(target, progress, processCallback);
                     }
                 }
                 // The copier returns false when the listener declines midway; the partly written
@@ -246,7 +246,7 @@ sealed class DiskImageNode : IFileSet, IDisposable
                 if (processCallback != null)
                 {
                     processCallback(progress);
-                    accept = progress.GetAccept();
+                    accept = progress.ShouldContinue();
                     proceed = !progress.Cancel;
                 }
             }
@@ -583,7 +583,7 @@ sealed class DiskImageNode : IFileSet, IDisposable
             {
                 FileEventArgs eventArgs = new FileEventArgs(filePath);
                 itemCallback(eventArgs);
-                accept = eventArgs.GetAccept();
+                accept = eventArgs.ShouldContinue();
                 // A cancel from the item callback still lets this item be copied when it was
                 // accepted; the loop stops after it.
                 complete = eventArgs.Cancel;

@@ -253,7 +253,7 @@ internal abstract class FileSystemEntry : IFileSet, IDisposable
 				// The callback can decline this folder, which leaves copy false, and it can ask to
 				// stop. A stop takes effect only after this folder is handled.
 				callback(args);
-				copy = args.moc();
+				copy = args.ShouldContinue();
 				cancel = args.Cancel;
 			}
 			if (copy && !FileUtilities.CopyDirectoryWithProgress(directory, destination, callback, progress))

@@ -745,7 +745,7 @@ internal abstract class ImageTypes : IFileSet, System.IDisposable
 			{
 				FileEventArgs fileEventArgs = new FileEventArgs(fileName);
 				onBeforeResourceDataCopy(fileEventArgs);
-				flag = fileEventArgs.ShouldProceed();
+				flag = fileEventArgs.ShouldContinue();
 				cancel = fileEventArgs.Cancel;
 			}
 			// A false from SaveResource means the progress callback cancelled, so the remaining
@@ -774,7 +774,7 @@ internal abstract class ImageTypes : IFileSet, System.IDisposable
 		if(onResourceDataCopied != null)
 		{
 			onResourceDataCopied(resourceDataCopyStatus);
-			flag = resourceDataCopyStatus.ShouldProceed();
+			flag = resourceDataCopyStatus.ShouldContinue();
 			result = !resourceDataCopyStatus.Cancel;
 		}
 		if (flag)
@@ -886,7 +886,7 @@ internal abstract class ImageTypes : IFileSet, System.IDisposable
 				if (onResourceDataCopied != null)
 				{
 					onResourceDataCopied(resourceDataCopyStatus);
-					flag = resourceDataCopyStatus.ShouldProceed();
+					flag = resourceDataCopyStatus.ShouldContinue();
 					result = !resourceDataCopyStatus.Cancel;
 				}
 			}

@@ -111,7 +111,7 @@ internal sealed class LzmaFolderReader : ArchiveBase {
   /// <summary>
   /// Reads the header of the compressed stream and prepares its single entry.
   /// </summary>
-  public override void __n17eabb6dbfa1765ff7ea2587() {
+  public override void Refresh() {
     if (this.inputStream == null) { 
       return;
     }

@@ -799,7 +799,7 @@ internal sealed partial class MainForm : Form
             FileEventArgs runBar = e.GetProgress();
 
             // Only pending items need confirming. Others pass through unchanged.
-            if (!runBar.IsPending())
+            if (!runBar.ShouldContinue())
             {
                 return;
             }
@@ -808,7 +808,7 @@ internal sealed partial class MainForm : Form
             {
                 // A declined confirmation clears the pending flag, so the item will not be handled
                 // as pending.
-                runBar.SetPending(false);
+                runBar.SetContinue(false);
             }
         }
         catch (Exception ce)

@@ -757,12 +757,12 @@ internal sealed partial class MainForm : Form
             FileEventArgs fileArgs = e.GetProgress();
             // Only items that ask for a prompt are shown to the user. If the user declines, the
             // prompt flag is cleared.
-            if (!fileArgs.IsPromptRequired()) {
+            if (!fileArgs.ShouldContinue()) {
                 return;
             }
 
             if (!this.ConfirmSettingsPrompt(fileArgs)) {
-                fileArgs.SetPromptRequired(false);
+                fileArgs.SetContinue(false);
             }
         }
         catch (Exception exc)

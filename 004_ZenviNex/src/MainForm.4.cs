@@ -103,11 +103,11 @@ internal sealed partial class MainForm : Form
 		try
 		{
 			FileEventArgs fileArgs = e.GetProgress();
-			if (fileArgs.IsEnabled())
+			if (fileArgs.ShouldContinue())
 			{
 				if (!this.ConfirmSettingsPrompt(fileArgs))
 				{
-					fileArgs.SetEnabled(false);
+					fileArgs.SetContinue(false);
 				}
 			}
 		}
@@ -381,13 +381,13 @@ internal sealed partial class MainForm : Form
 	{
 		try
 		{
-			if (!trf.IsEnabled())
+			if (!trf.ShouldContinue())
 			{
 				return;
 			}
 			if (!this.ConfirmSettingsPrompt(trf))
 			{
-				trf.SetEnabled(false);
+				trf.SetContinue(false);
 			}
 		}
 		catch(Exception ex)
@@ -461,7 +461,7 @@ internal sealed partial class MainForm : Form
 
 	private bool ConfirmSettingsPrompt(FileEventArgs trf)
 	{
-		IDictionary settings = trf.GetSettings();
+		IDictionary settings = trf.GetOptions();
 		if (settings == null)
 		{
 			return true;

@@ -351,11 +351,11 @@ internal sealed partial class MainForm4 : Form
 		try
 		{
 			FileEventArgs progress = e.GetProgress();
-			if (progress.moc())
+			if (progress.ShouldContinue())
 			{
 				if (!this.axk(progress))
 				{
-					progress.mod(false);
+					progress.SetContinue(false);
 				}
 			}
 		}
@@ -540,11 +540,11 @@ internal sealed partial class MainForm4 : Form
 		try
 		{
 			FileEventArgs progress = e.GetProgress();
-			if (progress.moc())
+			if (progress.ShouldContinue())
 			{
 				if (!this.axk(progress))
 				{
-					progress.mod(false);
+					progress.SetContinue(false);
 				}
 			}
 		}

@@ -643,7 +643,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             if (progressCallback != null)
             {
                 progressCallback.Invoke(progress);
-                progress.moc();
+                progress.ShouldContinue();
                 succeeded = !progress.Cancel;
             }
 
@@ -670,7 +670,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 if (progressCallback != null)
                 {
                     progressCallback.Invoke(progress);
-                    progress.moc();
+                    progress.ShouldContinue();
                     succeeded = !progress.Cancel;
                 }
             }
@@ -693,7 +693,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             if (progressCallback != null)
             {
                 progressCallback.Invoke(progress);
-                progress.moc();
+                progress.ShouldContinue();
                 succeeded = !progress.Cancel;
             }
 
@@ -719,7 +719,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 if (progressCallback != null)
                 {
                     progressCallback.Invoke(progress);
-                    progress.moc();
+                    progress.ShouldContinue();
                     succeeded = !progress.Cancel;
                 }
             }
@@ -743,7 +743,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             if (progressCallback != null)
             {
                 progressCallback.Invoke(progress);
-                progress.moc();
+                progress.ShouldContinue();
                 succeeded = !progress.Cancel;
             }
 
@@ -769,7 +769,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 if (progressCallback != null)
                 {
                     progressCallback.Invoke(progress);
-                    progress.moc();
+                    progress.ShouldContinue();
                     succeeded = !progress.Cancel;
                 }
             }
@@ -789,7 +789,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             if (progressCallback != null)
             {
                 progressCallback.Invoke(progress);
-                progress.moc();
+                progress.ShouldContinue();
                 succeeded = !progress.Cancel;
             }
 
@@ -815,7 +815,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 if (progressCallback != null)
                 {
                     progressCallback.Invoke(progress);
-                    progress.moc();
+                    progress.ShouldContinue();
                     succeeded = !progress.Cancel;
                 }
             }
@@ -835,7 +835,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             if (progressCallback != null)
             {
                 progressCallback.Invoke(progress);
-                progress.moc();
+                progress.ShouldContinue();
                 succeeded = !progress.Cancel;
             }
 
@@ -861,7 +861,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 if (progressCallback != null)
                 {
                     progressCallback.Invoke(progress);
-                    progress.moc();
+                    progress.ShouldContinue();
                     succeeded = !progress.Cancel;
                 }
             }
@@ -881,7 +881,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             if (progressCallback != null)
             {
                 progressCallback.Invoke(progress);
-                progress.moc();
+                progress.ShouldContinue();
                 succeeded = !progress.Cancel;
             }
 
@@ -907,7 +907,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 if (progressCallback != null)
                 {
                     progressCallback.Invoke(progress);
-                    progress.moc();
+                    progress.ShouldContinue();
                     succeeded = !progress.Cancel;
                 }
             }
@@ -927,7 +927,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             if (progressCallback != null)
             {
                 progressCallback.Invoke(progress);
-                progress.moc();
+                progress.ShouldContinue();
                 succeeded = !progress.Cancel;
             }
 
@@ -953,7 +953,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 if (progressCallback != null)
                 {
                     progressCallback.Invoke(progress);
-                    progress.moc();
+                    progress.ShouldContinue();
                     succeeded = !progress.Cancel;
                 }
             }

@@ -47,7 +47,7 @@ internal sealed class PpmdArchive : ArchiveBase
 	}
 	#endregion //Paths
 
-	public override void Abort() 
+	public override void Refresh() 
 	{
 		// we are ignoring this.
 	}
@@ -92,7 +92,7 @@ internal sealed class PpmdArchive : ArchiveBase
 			if (itemCallback != null) {
 				FileEventArgs args = new FileEventArgs(entryName);
 				itemCallback.Invoke(args);
-				exec = args.ShouldExecute();
+				exec = args.ShouldContinue();
 			}
 			if (exec) {
 				// The entry stream stays open only while ExtractEntry runs and is disposed when it
@@ -123,7 +123,7 @@ internal sealed class PpmdArchive : ArchiveBase
 				if (itemCallback != null) {
 					FileEventArgs args = new FileEventArgs(targetName, true);
 					itemCallback.Invoke(args);
-					exec = args.ShouldExecute();
+					exec = args.ShouldContinue();
 					isCanceled = args.Cancel;
 				}
 				// The directory is extracted before the cancel flag is checked, so a callback that
@@ -219,7 +219,7 @@ internal sealed class PpmdArchive : ArchiveBase
 						FileEventArgs dxargs = new FileEventArgs(destinationFileName, true);
 						itemCallback.Invoke(dxargs);
 
-						exec = dxargs.ShouldExecute();
+						exec = dxargs.ShouldContinue();
 						isCanceled = dxargs.Cancel;
 					}
 					if (exec) {
@@ -227,7 +227,7 @@ internal sealed class PpmdArchive : ArchiveBase
 						if (processCallback != null) {
 							processCallback.Invoke(args);
 
-							exec = args.ShouldExecute();
+							exec = args.ShouldContinue();
 							isCanceled = args.Cancel;
 						}
 						try {
@@ -257,7 +257,7 @@ internal sealed class PpmdArchive : ArchiveBase
 							if (processCallback != null) {
 								processCallback.Invoke(args);
 
-								exec = args.ShouldExecute();
+								exec = args.ShouldContinue();
 								isCanceled = args.Cancel;
 							}
 						}
@@ -269,7 +269,7 @@ internal sealed class PpmdArchive : ArchiveBase
 						FileEventArgs retx = new FileEventArgs(destinationFileName, false);
 						itemCallback.Invoke(retx);
 
-						exec = retx.ShouldExecute();
+						exec = retx.ShouldContinue();
 						isCanceled = retx.Cancel;
 					}
 					if (exec) {
@@ -277,7 +277,7 @@ internal sealed class PpmdArchive : ArchiveBase
 						if (processCallback != null) {
 							processCallback.Invoke(args);
 
-							exec = args.ShouldExecute();
+							exec = args.ShouldContinue();
 							isCanceled = args.Cancel;
 						}
 						if (exec) {
@@ -304,7 +304,7 @@ internal sealed class PpmdArchive : ArchiveBase
 										// Copy returns false when the progress callback stops it.
 										// The partial file is then deleted below instead of being
 										// kept.
-										exec = coder.Copy(ods, args, processCallback);
+										exec = coder.CopyTo(ods, args, processCallback);
 									}
 								}
 								if (exec) {
@@ -337,7 +337,7 @@ internal sealed class PpmdArchive : ArchiveBase
 								if (processCallback != null) {
 									processCallback.Invoke(args);
 
-									exec = args.ShouldExecute();
+									exec = args.ShouldContinue();
 									isCanceled = args.Cancel;
 								}
 							}

@@ -96,7 +96,7 @@ internal sealed class RarArchive : ArchiveBase {
 		}
 	}
 
-	public override void Open() {
+	public override void Refresh() {
 		// An SFX offset of zero means a plain archive read from its start.
 		if (temporaryStream != null) {
 			if (sfxOffset != 0L) {
@@ -142,8 +142,8 @@ internal sealed class RarArchive : ArchiveBase {
 					// window's top byte (low). It must equal the low 16 bits of a CRC32 over the
 					// following 11 header bytes.
 					short  crc   = (short)((reader.ReadByte()<<8)|(int)(window>>56));
-					ICSharpCode.SharpZipLib.Checksums.Crc32 check =
-						new ICSharpCode.SharpZipLib.Checksums.Crc32();
+					ICSharpCode.SharpZipLib.Checksum.Crc32 check =
+						new ICSharpCode.SharpZipLib.Checksum.Crc32();
 					byte[] data  = reader.ReadBytes(11);
 					byte   type  = data[0];
 					check.Update(data);
@@ -557,7 +557,7 @@ internal sealed class RarArchive : ArchiveBase {
 						fData.SetCancelled(true);
 						StreamCopier strm = new StreamSection(stream, entry.Size,
 							((RarBlock)entry).Offset);
-						extraction = strm.CopySection(null, fData, progrFunc);
+						extraction = strm.CopyTo(null, fData, progrFunc);
 						fData.SetFinished(true);
 					} catch (Exception e) {
 						fData.SetError(e);
@@ -707,7 +707,7 @@ internal sealed class RarArchive : ArchiveBase {
 									StreamCopier strm = 
 										new HashCheckedStream(rarStream, entry.Size,
 										streamOffset-rarStream.Position, hash, key);
-									extraction         = strm.CopySection(file, fData, progrFunc);
+									extraction         = strm.CopyTo(file, fData, progrFunc);
 								} else {
 									String link    = redirectionRecord.Name;
 									if (Path.IsPathRooted(link)) {
@@ -732,7 +732,7 @@ internal sealed class RarArchive : ArchiveBase {
 										using (FileStream linkStrm = File.OpenRead(path)) {
 											StreamCopier strm =
 												new StreamCopier(linkStrm, entry.Size);
-											extraction = strm.CopySection(file, fData, progrFunc);
+											extraction = strm.CopyTo(file, fData, progrFunc);
 										}
 									}
 								}

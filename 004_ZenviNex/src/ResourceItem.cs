@@ -437,7 +437,7 @@ internal sealed class ResourceItem : IFileSet, IDisposable
 			{
 				FileEventArgs args = new FileEventArgs(text);
 				itemCallback(args);
-				flag2 = args.moc();
+				flag2 = args.ShouldContinue();
 				flag = args.Cancel;
 			}
 			if (flag2 && !reader.__n5c0b82ac2a4776bb39ccadf5(key, text, folder, progressCallback))

@@ -84,9 +84,9 @@ sealed class SevenZipArchive : ArchiveBase
 			OnExtracting(eventArgs);
 
 			e.Cancel = eventArgs.Cancel;
-			e.Skip = !eventArgs.Verified;
+			e.Skip = !eventArgs.ShouldContinue();
 
-			arguments = eventArgs.Arguments;
+			arguments = eventArgs.GetOptions();
 			if (arguments != null)
 			{
 				// The password is given both to the event and to the archive, so later entry reads
@@ -97,7 +97,7 @@ sealed class SevenZipArchive : ArchiveBase
 		}
 	}
 
-	public override void Open() {
+	public override void Refresh() {
 		if (data != null) {
 			// An offset of 0 means the archive starts at the beginning of the file or stream.
 			if (offset != 0L) {
@@ -270,7 +270,7 @@ sealed class SevenZipArchive : ArchiveBase
 						}
 						var e = new FileEventArgs(name, false, arguments);
 						onReporting(e);
-						toContinue = e.Verified;
+						toContinue = e.ShouldContinue();
 
 						if (arguments != null)
 						{
@@ -348,7 +348,7 @@ sealed class SevenZipArchive : ArchiveBase
 					{
 						FileEventArgs e = new FileEventArgs(target, true);
 						onReporting(e);
-						toContinue = e.Verified;
+						toContinue = e.ShouldContinue();
 						cancel = e.Cancel;
 					}
 					if (toContinue)
@@ -486,7 +486,7 @@ sealed class SevenZipArchive : ArchiveBase
 				{
 					FileEventArgs e2 = new FileEventArgs(path, true);
 					onReporting(e2);
-					toContinue = e2.Verified;
+					toContinue = e2.ShouldContinue();
 					cancel = e2.Cancel;
 				}
 				if (toContinue)
@@ -495,7 +495,7 @@ sealed class SevenZipArchive : ArchiveBase
 					if (onCompleting != null)
 					{
 						onCompleting(info);
-						toContinue = info.Verified;
+						toContinue = info.ShouldContinue();
 						cancel = info.Cancel;
 					}
 					try
@@ -538,7 +538,7 @@ sealed class SevenZipArchive : ArchiveBase
 						if (onCompleting != null)
 						{
 							onCompleting(info);
-							toContinue = info.Verified;
+							toContinue = info.ShouldContinue();
 							cancel = info.Cancel;
 						}
 					}
@@ -559,7 +559,7 @@ sealed class SevenZipArchive : ArchiveBase
 					}
 					var e2 = new FileEventArgs(path, false, arguments);
 					onReporting(e2);
-					toContinue = e2.Verified;
+					toContinue = e2.ShouldContinue();
 					cancel = e2.Cancel;
 
 					if (arguments != null)
@@ -574,7 +574,7 @@ sealed class SevenZipArchive : ArchiveBase
 					if (onCompleting != null)
 					{
 						onCompleting(info);
-						toContinue = info.Verified;
+						toContinue = info.ShouldContinue();
 						cancel = info.Cancel;
 					}
 					if (toContinue)
@@ -603,7 +603,7 @@ sealed class SevenZipArchive : ArchiveBase
 									// behind that offset. With a CRC the copy is checked; without
 									// one it is copied plainly.
 									StreamCopier ic = entry.CrcDefined ? new CrcSlicedStream(input, entry.Size, offset - input.Position, entry.Crc) as StreamCopier : new StreamSection(input, entry.Size, offset - input.Position);
-									toContinue = ic.CopySection(output, info, onCompleting);
+									toContinue = ic.CopyTo(output, info, onCompleting);
 								}
 							}
 							if (toContinue)
@@ -649,7 +649,7 @@ sealed class SevenZipArchive : ArchiveBase
 							if (onCompleting != null)
 							{
 								onCompleting(info);
-								toContinue = info.Verified;
+								toContinue = info.ShouldContinue();
 								cancel = info.Cancel;
 							}
 						}
@@ -743,7 +743,7 @@ sealed class SevenZipArchive : ArchiveBase
 					// stored start-header CRC sits at offset+8 and covers the next-header offset,
 					// size and CRC that follow it.
 					long crc = reader.ReadInt32() & 0x00000000FFFFFFFFL;
-					ICSharpCode.SharpZipLib.Checksums.Crc32 crc32 = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+					ICSharpCode.SharpZipLib.Checksum.Crc32 crc32 = new ICSharpCode.SharpZipLib.Checksum.Crc32();
 					byte[] values = reader.ReadBytes(20);
 					long nextOffset = BitConverter.ToInt64(values, 0);
 					long nextSize = BitConverter.ToInt64(values, 8);

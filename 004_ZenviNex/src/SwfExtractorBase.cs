@@ -858,7 +858,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
             {
                 FileEventArgs item2 = new FileEventArgs(fileName);
                 callback(item2);
-                valid = item2.moc();
+                valid = item2.ShouldContinue();
                 action = item2.Cancel;
             }
 
@@ -1355,7 +1355,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
         if (progress != null)
         {
             progress(item);
-            flag2 = item.moc();
+            flag2 = item.ShouldContinue();
             flag1 = !item.Cancel;
         }
 
@@ -1401,7 +1401,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
                 if (progress != null)
                 {
                     progress(item);
-                    flag2 = item.moc();
+                    flag2 = item.ShouldContinue();
                     flag1 = !item.Cancel;
                 }
             }

@@ -19,13 +19,13 @@ internal sealed class VerifiedCabStream : StreamSection
         _check = argCheck;
     }
 
-    protected override bool ExtractVerified(Stream src, Stream argSout, ExtractionProgress progress, ProcessCallback callback)
+    protected override bool VerifyHash(Stream src, Stream argSout, ExtractionProgress progress, ProcessCallback callback)
     {
         if (_check != null) {
             using (SharpCabLib.CheckedInputStream checkedStream = new SharpCabLib.CheckedInputStream(argSout, _peekedData, _check)) {
                 // A failed extraction returns false before Verify runs, so a partial stream is
                 // never checked.
-                if (!base.ExtractVerified(src, checkedStream, progress, callback)) {
+                if (!base.VerifyHash(src, checkedStream, progress, callback)) {
                     return false;
                 }
                 // Verify runs after all data has passed through the checked stream and while it is
@@ -35,6 +35,6 @@ internal sealed class VerifiedCabStream : StreamSection
             return true;
         }
         // Without a check, data is extracted unverified.
-        return base.ExtractVerified(src, argSout, progress, callback);
+        return base.VerifyHash(src, argSout, progress, callback);
     }
 }

@@ -408,14 +408,14 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 						if (callback != null) {
 							FileEventArgs args = new FileEventArgs(target);
 							callback(args);
-							flag = args.moc();
+							flag = args.ShouldContinue();
 							result = !args.Cancel;
 						}
 						if (flag) {
 							ExtractionProgress extraction = new ExtractionProgress(target);
 							if (progress != null) {
 								progress(extraction);
-								flag = extraction.moc();
+								flag = extraction.ShouldContinue();
 								result = !extraction.Cancel;
 							}
 							try {
@@ -447,7 +447,7 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 								// result.
 								if (progress != null) {
 									progress(extraction);
-									flag = extraction.moc();
+									flag = extraction.ShouldContinue();
 									result = !extraction.Cancel;
 								}
 							}
@@ -457,7 +457,7 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 						if (callback != null) {
 							FileEventArgs args2 = new FileEventArgs(target, true);
 							callback(args2);
-							proceed = args2.moc();
+							proceed = args2.ShouldContinue();
 							result = !args2.Cancel;
 						}
 						if (proceed && !SaveItemTree(iItem, target, callback, progress)) {
@@ -487,7 +487,7 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 			// Here result holds the callback's choice and flag holds Cancel; only flag ends the
 			// method, so a progress listener that declines without cancelling still lets the
 			// children be copied.
-			result = extraction.moc();
+			result = extraction.ShouldContinue();
 			flag = extraction.Cancel;
 		}
 		try {
@@ -501,7 +501,7 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 		} finally {
 			if (progress != null) {
 				progress(extraction);
-				result = extraction.moc();
+				result = extraction.ShouldContinue();
 				flag = extraction.Cancel;
 			}
 		}
@@ -529,14 +529,14 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 							if (callback != null) {
 								FileEventArgs args = new FileEventArgs(text);
 								callback(args);
-								flag2 = args.moc();
+								flag2 = args.ShouldContinue();
 								flag = args.Cancel;
 							}
 							if (flag2) {
 								ExtractionProgress itemExtraction = new ExtractionProgress(text);
 								if (progress != null) {
 									progress(itemExtraction);
-									flag2 = itemExtraction.moc();
+									flag2 = itemExtraction.ShouldContinue();
 									flag = itemExtraction.Cancel;
 								}
 								try {
@@ -555,7 +555,7 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 								} finally {
 									if (progress != null) {
 										progress(itemExtraction);
-										flag2 = itemExtraction.moc();
+										flag2 = itemExtraction.ShouldContinue();
 										flag = itemExtraction.Cancel;
 									}
 								}
@@ -567,7 +567,7 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 							if (callback != null) {
 								FileEventArgs args2 = new FileEventArgs(text, true);
 								callback(args2);
-								result = args2.moc();
+								result = args2.ShouldContinue();
 								flag = args2.Cancel;
 							}
 							if (result && !SaveItemTree(item, text, callback, progress)) {

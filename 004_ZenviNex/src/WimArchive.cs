@@ -293,7 +293,7 @@ internal sealed class WimArchive : ArchiveBase
 				IDictionary metadata = null;
 				FileEventArgs args = new FileEventArgs(path, false, metadata);
 				itemCallback(args);
-				accept = args.moc();
+				accept = args.ShouldContinue();
 			}
 			if (accept)
 			{
@@ -320,7 +320,7 @@ internal sealed class WimArchive : ArchiveBase
 					IDictionary metadata = null;
 					FileEventArgs args = new FileEventArgs(path, false, metadata);
 					itemCallback(args);
-					accept = args.moc();
+					accept = args.ShouldContinue();
 				}
 				if (accept)
 				{
@@ -386,7 +386,7 @@ internal sealed class WimArchive : ArchiveBase
 					string targetPath = Path.Combine(x, path.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar));
 					FileEventArgs args = new FileEventArgs(targetPath, true);
 					y(args);
-					accept = args.moc();
+					accept = args.ShouldContinue();
 					cancel = args.Cancel;
 				}
 				// Cancel is checked after ExtractEntry, so the current directory is still
@@ -449,7 +449,7 @@ internal sealed class WimArchive : ArchiveBase
 				{
 					FileEventArgs args = new FileEventArgs(targetPath, true);
 					itemCallback(args);
-					accept = args.moc();
+					accept = args.ShouldContinue();
 					cancel = args.Cancel;
 				}
 				if (accept)
@@ -472,7 +472,7 @@ internal sealed class WimArchive : ArchiveBase
 					if (progress != null)
 					{
 						progress(extractionProgress);
-						accept = extractionProgress.moc();
+						accept = extractionProgress.ShouldContinue();
 						cancel = extractionProgress.Cancel;
 					}
 					try
@@ -516,7 +516,7 @@ internal sealed class WimArchive : ArchiveBase
 						if (progress != null)
 						{
 							progress(extractionProgress);
-							accept = extractionProgress.moc();
+							accept = extractionProgress.ShouldContinue();
 							cancel = extractionProgress.Cancel;
 						}
 					}
@@ -536,7 +536,7 @@ internal sealed class WimArchive : ArchiveBase
 					IDictionary metadata = null;
 					FileEventArgs args = new FileEventArgs(targetPath, false, metadata);
 					itemCallback(args);
-					accept = args.moc();
+					accept = args.ShouldContinue();
 					cancel = args.Cancel;
 				}
 				if (accept)
@@ -545,7 +545,7 @@ internal sealed class WimArchive : ArchiveBase
 					if (progress != null)
 					{
 						progress(extractionProgress);
-						accept = extractionProgress.moc();
+						accept = extractionProgress.ShouldContinue();
 						cancel = extractionProgress.Cancel;
 					}
 					if (accept)
@@ -577,7 +577,7 @@ internal sealed class WimArchive : ArchiveBase
 												StreamCopier source = new VerifiedCabStream(input, input.Length, e.Hash.GetBytes(), (ICheck)new HashCheck(algorithm));
 												// CopySection returns false on cancellation. The
 												// partial file is then deleted below.
-												accept = source.CopySection(output, extractionProgress, progress);
+												accept = source.CopyTo(output, extractionProgress, progress);
 											}
 										}
 									}
@@ -618,7 +618,7 @@ internal sealed class WimArchive : ArchiveBase
 							if (progress != null)
 							{
 								progress(extractionProgress);
-								accept = extractionProgress.moc();
+								accept = extractionProgress.ShouldContinue();
 								cancel = extractionProgress.Cancel;
 							}
 						}
@@ -747,7 +747,7 @@ internal sealed class WimArchive : ArchiveBase
 		{
 			// Cancellation is checked before any byte is read. The input stream is still disposed
 			// through the using block.
-			if (!y.moc())
+			if (!y.ShouldContinue())
 			{
 				return false;
 			}
@@ -763,7 +763,7 @@ internal sealed class WimArchive : ArchiveBase
 					if (progress != null)
 					{
 						progress(y);
-						if (!y.moc())
+						if (!y.ShouldContinue())
 						{
 							return false;
 						}

@@ -48,7 +48,7 @@ internal sealed class XarArchive : ArchiveBase {
 	#endregion
 
 	#region Archive Members
-	public override void Open() {
+	public override void Refresh() {
 	}
 
 	/// <summary>
@@ -197,7 +197,7 @@ internal sealed class XarArchive : ArchiveBase {
 				if(itemCallback != null) {
 					FileEventArgs args = new FileEventArgs(name, false, (IDictionary)null);
 					itemCallback(args);
-					proceed = args.ShouldProceed();
+					proceed = args.ShouldContinue();
 				}
 				if(proceed) {
 					using(Stream input = archive.GetInputStream(entry)) {
@@ -228,7 +228,7 @@ internal sealed class XarArchive : ArchiveBase {
 					string target = Path.Combine(targetDirectory, name.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar));
 					FileEventArgs args = new FileEventArgs(target, true);
 					itemCallback(args);
-					proceed = args.ShouldProceed();
+					proceed = args.ShouldContinue();
 					cancelled = args.Cancel;
 				}
 				if(proceed && !ExtractEntry(entry, name, targetDirectory, itemCallback, progressCallback))
@@ -302,7 +302,7 @@ internal sealed class XarArchive : ArchiveBase {
 				if(itemCallback != null) {
 					FileEventArgs args = new FileEventArgs(target, true);
 					itemCallback(args);
-					proceed = args.ShouldProceed();
+					proceed = args.ShouldContinue();
 					cancelled = args.Cancel;
 				}
 				if(proceed) {
@@ -342,7 +342,7 @@ internal sealed class XarArchive : ArchiveBase {
 				if(itemCallback != null) {
 					FileEventArgs args = new FileEventArgs(target);
 					itemCallback(args);
-					proceed = args.ShouldProceed();
+					proceed = args.ShouldContinue();
 					cancelled = args.Cancel;
 				}
 				if(proceed) {

@@ -44,7 +44,7 @@ internal sealed class XarArchiveFactory : IImageLoader {
 		ExtractionProgress progress = new ExtractionProgress(fileName);
 		if(progressCallback != null) {
 			progressCallback(progress);
-			proceed = progress.ShouldProceed();
+			proceed = progress.ShouldContinue();
 		}
 		if(proceed) {
 			// Nothing here catches a load failure, so an exception is passed on without a final

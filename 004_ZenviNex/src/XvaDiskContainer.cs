@@ -371,7 +371,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
 
                     idl(sp);
 
-                    ok = sp.moc();
+                    ok = sp.ShouldContinue();
 
                     cancelled = sp.Cancel;
                 }
@@ -417,7 +417,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
 
             progressIndicationCallback(sp);
 
-            ok = sp.moc();
+            ok = sp.ShouldContinue();
 
             goOn = !sp.Cancel;
         }
@@ -445,7 +445,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
                             StreamCopier ss = new StreamCopier(stream);
                             //source=stream,destination=virtualDiskContent
 
-                            ok = ss.__ndb1c74b11efc7d604f100b1a(virtualDiskContent, sp, progressIndicationCallback);
+                            ok = ss.CopyTo(virtualDiskContent, sp, progressIndicationCallback);
 
                         }
                     }
@@ -483,7 +483,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
 
                     progressIndicationCallback(sp);
 
-                    ok = sp.moc();
+                    ok = sp.ShouldContinue();
 
                     goOn = !sp.Cancel ;
                 }

@@ -73,7 +73,7 @@ internal sealed class ZCompressedFile : ArchiveBase
         return result;
     }
 
-    public override void Initialize()
+    public override void Refresh()
     {
         if (fileName != null)
         {

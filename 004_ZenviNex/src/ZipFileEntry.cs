@@ -108,7 +108,7 @@ internal sealed class ZipFileEntry : ArchiveBase
     /// Reads the gzip header. It must run before GetEntryName, GetCurrentPath or Search, which read
     /// the entry it builds. It starts at the stream's current position.
     /// </summary>
-    public override void __n17eabb6dbfa1765ff7ea2587()
+    public override void Refresh()
     {
         if (this.stream == null)
             return;

@@ -71,7 +71,7 @@ internal sealed class ZipFileSystem : ArchiveBase
         keys[10] = StringTable.LookupString(-1936662416);
         ZipFileSystem.metadataKeys = keys;
     }
-    public override void Reset()
+    public override void Refresh()
     {
     }
 
@@ -242,7 +242,7 @@ internal sealed class ZipFileSystem : ArchiveBase
                     }
                     FileEventArgs entryOpeningEventArg = new FileEventArgs(str, false, hashtables);
                     itemCallback(entryOpeningEventArg);
-                    flag = entryOpeningEventArg.CanContinue();
+                    flag = entryOpeningEventArg.ShouldContinue();
                     if (hashtables != null)
                     {
                         this.archive.Password = hashtables[StringTable.LookupString(-1936697105)] as string;
@@ -284,7 +284,7 @@ internal sealed class ZipFileSystem : ArchiveBase
                 {
                     FileEventArgs entryOpeningEventArg = new FileEventArgs(str1, true);
                     itemCallback(entryOpeningEventArg);
-                    flag1 = entryOpeningEventArg.CanContinue();
+                    flag1 = entryOpeningEventArg.ShouldContinue();
                     flag = entryOpeningEventArg.Cancel;
                 }
                 if (flag1 && !this.ExtractDirectory(str, targetDirectory, itemCallback, processCallback))
@@ -363,7 +363,7 @@ internal sealed class ZipFileSystem : ArchiveBase
                     {
                         FileEventArgs entryOpeningEventArg = new FileEventArgs(str, true);
                         itemCallback(entryOpeningEventArg);
-                        flag1 = entryOpeningEventArg.CanContinue();
+                        flag1 = entryOpeningEventArg.ShouldContinue();
                         flag = entryOpeningEventArg.Cancel;
                     }
                     if (flag1)
@@ -372,7 +372,7 @@ internal sealed class ZipFileSystem : ArchiveBase
                         if (processCallback != null)
                         {
                             processCallback(directoryCreatingEventArg);
-                            flag1 = directoryCreatingEventArg.CanContinue();
+                            flag1 = directoryCreatingEventArg.ShouldContinue();
                             flag = directoryCreatingEventArg.Cancel;
                         }
                         try
@@ -402,7 +402,7 @@ internal sealed class ZipFileSystem : ArchiveBase
                             if (processCallback != null)
                             {
                                 processCallback(directoryCreatingEventArg);
-                                flag1 = directoryCreatingEventArg.CanContinue();
+                                flag1 = directoryCreatingEventArg.ShouldContinue();
                                 flag = directoryCreatingEventArg.Cancel;
                             }
                         }
@@ -421,7 +421,7 @@ internal sealed class ZipFileSystem : ArchiveBase
                         }
                         FileEventArgs entryOpeningEventArg1 = new FileEventArgs(str, false, hashtables);
                         itemCallback(entryOpeningEventArg1);
-                        labelFlag = entryOpeningEventArg1.CanContinue();
+                        labelFlag = entryOpeningEventArg1.ShouldContinue();
                         flag = entryOpeningEventArg1.Cancel;
                         if (hashtables != null)
                         {
@@ -435,7 +435,7 @@ internal sealed class ZipFileSystem : ArchiveBase
                         if (processCallback != null)
                         {
                             processCallback(fileCreatingEventArg);
-                            labelFlag = fileCreatingEventArg.CanContinue();
+                            labelFlag = fileCreatingEventArg.ShouldContinue();
                             flag = fileCreatingEventArg.Cancel;
                         }
                         if (labelFlag)
@@ -487,7 +487,7 @@ internal sealed class ZipFileSystem : ArchiveBase
                                 if (processCallback != null)
                                 {
                                     processCallback(fileCreatingEventArg);
-                                    labelFlag = fileCreatingEventArg.CanContinue();
+                                    labelFlag = fileCreatingEventArg.ShouldContinue();
                                     flag = fileCreatingEventArg.Cancel;
                                 }
                             }
@@ -550,27 +550,27 @@ internal sealed class ZipFileSystem : ArchiveBase
     public static bool CopyWithCrc(Stream source, Stream destination, ExtractionProgress progress, ProcessCallback callback, long bufferSize,
     long expectedCrc)
     {
-        if (!progress.CanContinue())
+        if (!progress.ShouldContinue())
         {
             return false;
         }
         else
         {
             int num = 0;
-            ICSharpCode.SharpZipLib.Checksums.Crc32 crc32 = new
-            ICSharpCode.SharpZipLib.Checksums.Crc32();
+            ICSharpCode.SharpZipLib.Checksum.Crc32 crc32 = new
+            ICSharpCode.SharpZipLib.Checksum.Crc32();
             byte[] numArray = new byte[bufferSize];
             while (true)
             {
                 if ((num = source.Read(numArray, 0, numArray.Length)) == 0)
                     break;
-                crc32.Update(numArray, 0, num);
+                crc32.Update(new ArraySegment<byte>(numArray, 0, num));
                 destination.Write(numArray, 0, num);
                 progress.SetBytesDone(progress.GetBytesDone() + (long)num);
                 if (callback != null)
                 {
                     callback(progress);
-                    if (!progress.CanContinue())
+                    if (!progress.ShouldContinue())
                     {
                         return false;
                     }

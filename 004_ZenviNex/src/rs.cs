@@ -106,9 +106,9 @@ internal class ResourceEntry2 : IFileSet, System.IDisposable {
         IDirectoryWalker result = OpenWalker();
         if(result != null) {
             result.AddItemListener(new ItemEventHandler(OnItem));
-            // The listener is attached before Open so that items raised while opening still reach
+            // The listener is attached before Refresh so that items raised while opening still reach
             // itemCallback.
-            result.Open();
+            result.Refresh();
         }
         return result;
     }
