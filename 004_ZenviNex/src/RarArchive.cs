@@ -306,9 +306,9 @@ internal sealed class RarArchive : ArchiveBase {
 		infos[StringTable.LookupString(-1936661683)] = builder.ToString();
 		infos[StringTable.LookupString(-1936662466)] = entry.Version;
 		switch (entry.HostOs) {
-		case (int)HostSystemID.oS_MsDos:
-		case (int)HostSystemID.oS_Os2:
-		case (int)HostSystemID.oS_Windows:
+		case (int)HostSystemID.Msdos:
+		case (int)HostSystemID.OS2:
+		case (int)HostSystemID.Win32:
 			if (entry.Attributes != 0) {
 				// Attributes are shown only for hosts with DOS-style attributes. The mask keeps
 				// the low 15 bits.

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections;
+using SharpCabLib.Rar;
 using SharpCabLib.SevenZip;
 using ZenviNex;
 

@@ -256,7 +256,7 @@ internal sealed class WimArchive : ArchiveBase
 		if (item != null)
 		{
 			CompressionMethod compressionMethod = item.Compression;
-			if (compressionMethod != CompressionMethod.None && compressionMethod != CompressionMethod.Xpress && compressionMethod != CompressionMethod.Lzx)
+			if (compressionMethod != CompressionMethod.None && compressionMethod != CompressionMethod.XPress && compressionMethod != CompressionMethod.LZX)
 			{
 				return false;
 			}

@@ -1,7 +1,6 @@
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using SharpCabLib.Compression;
-using SharpCabLib.Filesystem;
 
 namespace SharpCabLib.Rar
 {

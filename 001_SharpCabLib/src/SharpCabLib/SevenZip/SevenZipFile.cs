@@ -1,7 +1,5 @@
 namespace SharpCabLib.SevenZip
 {
-    public delegate void AskingPasswordEventHandler(object sender, AskingPasswordEventArgs e);
-
     /// <summary>
     /// Values are long because some method ids, such as Aes, use more than 16 bits; keep the base
     /// type when adding members.

@@ -1,9 +1,6 @@
 using System.Xml.Serialization;
 using ICSharpCode.SharpZipLib.Zip;
 using SharpCabLib.Compression;
-using SharpCabLib.Filesystem;
-using LZXDecompressor = SharpCabLib.Compression.LZX.Decompressor;
-using XpressDecompressor = SharpCabLib.Compression.Xpress.Decompressor;
 
 namespace SharpCabLib.Wim
 {
