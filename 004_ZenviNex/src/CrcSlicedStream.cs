@@ -8,13 +8,13 @@ using SharpCabLib.Check;
 /// </summary>
 internal sealed class CrcSlicedStream : StreamSection
 {
-    private readonly uint crc;
+    private readonly int crc;
 
-    public CrcSlicedStream(Stream stream, int crc) : this(stream, -1L, 0L, (uint)crc)
+    public CrcSlicedStream(Stream stream, int crc) : this(stream, -1L, 0L, crc)
     {
     }
 
-    public CrcSlicedStream(Stream stream, long length, long offset, uint crc) : base(stream, length, offset)
+    public CrcSlicedStream(Stream stream, long length, long offset, int crc) : base(stream, length, offset)
     {
         this.crc = crc;
     }

@@ -430,7 +430,7 @@ sealed class SevenZipArchive : ArchiveBase
 
 	protected bool ExtractEntry(string file, string path, ItemCallback onReporting, ProcessCallback onCompleting)
 	{
-		if (archive == null) return false;
+		if (this.archive == null) return false;
 
 		SevenZipFile archive = this.archive;
 

@@ -280,7 +280,8 @@ internal sealed class ZipFileEntry : ArchiveBase
         {
             // Disposing the decompressor must leave the shared stream open for later calls.
             inputStream.IsStreamOwner = false;
-            @object = this.ExtractEntry(new StreamCopier((Stream)inputStream), inputStream.Length, overlord.ToString(), index, loader, itemCallback, progress);
+            // GZipInputStream.Length throws (SharpZipLib 1.x); the size is only a capacity hint.
+            @object = this.ExtractEntry(new StreamCopier((Stream)inputStream), -1L, overlord.ToString(), index, loader, itemCallback, progress);
         }
         return @object;
     }
