@@ -7,7 +7,6 @@ using System.Text;
 using SharpCabLib;
 using SharpCabLib.Check;
 using SharpCabLib.Wim;
-using ZenviNex.Utilities;
 
 internal sealed class WimArchive : ArchiveBase
 {
@@ -575,7 +574,7 @@ internal sealed class WimArchive : ArchiveBase
 											using (HashAlgorithm algorithm = new SHA1Managed())
 											{
 												StreamCopier source = new VerifiedCabStream(input, input.Length, e.Hash.GetBytes(), (ICheck)new HashCheck(algorithm));
-												// CopySection returns false on cancellation. The
+												// CopyTo returns false on cancellation. The
 												// partial file is then deleted below.
 												accept = source.CopyTo(output, extractionProgress, progress);
 											}
