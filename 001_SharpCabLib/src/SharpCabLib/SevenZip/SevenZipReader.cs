@@ -106,11 +106,15 @@ namespace SharpCabLib.SevenZip
         }
 
         /// <summary>
-        /// The unpacked bytes of a folder; a wrong password gives an exception or data that fails
-        /// its CRC.
+        /// The unpacked bytes of a folder, null for -1 (an entry without data); a wrong password
+        /// gives an exception or data that fails its CRC.
         /// </summary>
         public Stream GetFolderStream(int folderIndex)
         {
+            if (folderIndex < 0)
+            {
+                return null;
+            }
             if (Password != openedWith)
             {
                 Load();
