@@ -40,10 +40,10 @@ namespace SharpCabLib.Wim
             XmlData = new WimResource(reader, flags);
             WimResource boot = new WimResource(reader, flags);
             BootIndex = reader.ReadInt32();
-            stream.Position = table.Offset;
+            BinaryReader rows = new BinaryReader(new MemoryStream(Read(table), false));
             for (long i = 0; i < table.OriginalSize / 50; i++)
             {
-                WimOffsetTableEntry entry = new WimOffsetTableEntry(new WimResource(reader, flags), reader.ReadUInt16(), reader.ReadInt32(), new WimHashValue(reader.ReadBytes(20)));
+                WimOffsetTableEntry entry = new WimOffsetTableEntry(new WimResource(rows, flags), rows.ReadUInt16(), rows.ReadInt32(), new WimHashValue(rows.ReadBytes(20)));
                 if (entry.Resource.IsMetadata)
                 {
                     images.Add(new WimImage(images.Count + 1, ReadTree(entry.Resource)));
