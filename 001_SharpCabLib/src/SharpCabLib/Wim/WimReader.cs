@@ -8,14 +8,14 @@ namespace SharpCabLib.Wim
     /// <summary>
     /// Reads a Windows imaging (.wim) file: the 208-byte header, the offset table that maps SHA-1
     /// hashes to resources, the XML data and each image's metadata resource (security data, then
-    /// the directory entry tree). Resources stored without compression are read here; LZX and
-    /// XPRESS resources are listed but not unpacked.
+    /// the directory entry tree). Stored, XPRESS and LZX resources are read; LZMS ones are not.
     /// </summary>
     public class WimFile
     {
         private Stream stream;
         private readonly Hashtable offsetTable = new Hashtable();
         private readonly ArrayList images = new ArrayList();
+        private readonly int chunkSize;
 
         public WimFile(string fileName) : this(File.OpenRead(fileName))
         {
@@ -32,7 +32,8 @@ namespace SharpCabLib.Wim
             }
             reader.ReadBytes(8);
             int flags = reader.ReadInt32();
-            reader.ReadBytes(20);
+            chunkSize = reader.ReadInt32();
+            reader.ReadBytes(16);
             reader.ReadInt16();
             reader.ReadInt16();
             int imageCount = reader.ReadInt32();
@@ -131,7 +132,7 @@ namespace SharpCabLib.Wim
         public bool IsCompressionMethodSupported(WimEntry entry)
         {
             WimOffsetTableEntry location = FindOffsetTableEntry(entry);
-            return location == null || location.Resource.CompressionFormat == CompressionMethod.None;
+            return location == null || location.Resource.CompressionFormat != CompressionMethod.LZMS;
         }
 
         /// <summary>
@@ -154,17 +155,62 @@ namespace SharpCabLib.Wim
 
         private byte[] Read(WimResource resource)
         {
-            if (resource.CompressionFormat != CompressionMethod.None)
-            {
-                throw new CabException("Unsupported WIM compression: " + resource.CompressionFormat);
-            }
             stream.Position = resource.Offset;
-            byte[] data = new BinaryReader(stream).ReadBytes((int)resource.OriginalSize);
-            if (data.Length != resource.OriginalSize)
+            byte[] data = new BinaryReader(stream).ReadBytes((int)resource.CompressedSize);
+            if (data.Length != resource.CompressedSize)
             {
                 throw new CabException("The WIM file is truncated.");
             }
-            return data;
+            if (resource.CompressionFormat == CompressionMethod.None)
+            {
+                return data;
+            }
+            if (resource.CompressionFormat != CompressionMethod.XPress && resource.CompressionFormat != CompressionMethod.LZX)
+            {
+                throw new CabException("Unsupported WIM compression: " + resource.CompressionFormat);
+            }
+            // A chunk table (offsets of chunks 1 to n-1 after the table) precedes the chunks;
+            // a chunk as long as its output is stored as is.
+            int chunks = (int)((resource.OriginalSize + chunkSize - 1) / chunkSize);
+            int entrySize = resource.OriginalSize > uint.MaxValue ? 8 : 4;
+            int tableLength = (chunks - 1) * entrySize;
+            byte[] output = new byte[resource.OriginalSize];
+            byte[] chunk = new byte[chunkSize];
+            for (int i = 0; i < chunks; i++)
+            {
+                long start = i == 0 ? 0 : entrySize == 4 ? BitConverter.ToUInt32(data, (i - 1) * 4) : BitConverter.ToInt64(data, (i - 1) * 8);
+                long next = i == chunks - 1 ? data.Length - tableLength : entrySize == 4 ? BitConverter.ToUInt32(data, i * 4) : BitConverter.ToInt64(data, i * 8);
+                int outputLength = (int)Math.Min(chunkSize, resource.OriginalSize - (long)i * chunkSize);
+                int packed = (int)(next - start);
+                if (packed == outputLength)
+                {
+                    Array.Copy(data, tableLength + start, output, (long)i * chunkSize, outputLength);
+                }
+                else if (resource.CompressionFormat == CompressionMethod.XPress)
+                {
+                    XpressDecompressor.Decompress(data, (int)(tableLength + start), packed, chunk, outputLength);
+                    Array.Copy(chunk, 0, output, (long)i * chunkSize, outputLength);
+                }
+                else
+                {
+                    // Each LZX chunk is a stream of its own: a 32 KiB window and the fixed x86
+                    // call translation of WIM files.
+                    using (LzxDecompressor lzx = new LzxDecompressor(new MemoryStream(data, (int)(tableLength + start), packed, false), 15, true))
+                    {
+                        int done = 0, count;
+                        while (done < outputLength && (count = lzx.Decompress(chunk, 0, outputLength - done)) > 0)
+                        {
+                            Array.Copy(chunk, 0, output, (long)i * chunkSize + done, count);
+                            done += count;
+                        }
+                        if (done != outputLength)
+                        {
+                            throw new CabException("Bad LZX data.");
+                        }
+                    }
+                }
+            }
+            return output;
         }
 
         /// <summary>

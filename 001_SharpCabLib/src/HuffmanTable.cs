@@ -1,0 +1,158 @@
+using System;
+using SharpCabLib;
+
+/// <summary>
+/// One LZX Huffman tree: its code lengths (aga), kept from block to block, and a lookup table
+/// over the top 16 bits of the decoder's bit buffer. Trees other than the pretree read their
+/// lengths as deltas through the pretree.
+/// </summary>
+internal sealed class HuffmanTable
+{
+	private const int LookupBits = 16;
+	public readonly byte[] aga;
+	private readonly int tableBits;
+	private readonly LzxDecompressor owner;
+	private readonly HuffmanTable pretree;
+	private ushort[] table;
+
+	public HuffmanTable(int symbols, int tableBits, LzxDecompressor owner, HuffmanTable pretree)
+	{
+		this.aga = new byte[symbols];
+		this.tableBits = tableBits;
+		this.owner = owner;
+		this.pretree = pretree;
+	}
+
+	/// <summary>
+	/// Clears the code lengths, as at the start of a stream.
+	/// </summary>
+	public void ago()
+	{
+		Array.Clear(this.aga, 0, this.aga.Length);
+		this.table = null;
+	}
+
+	/// <summary>
+	/// Drops the lookup table at the start of a block; the lengths stay for the deltas.
+	/// </summary>
+	public void ags()
+	{
+		this.table = null;
+	}
+
+	/// <summary>
+	/// Reads the lengths of symbols first to last - 1: a pretree of 20 four-bit lengths, then
+	/// pretree codes that change a length by a delta (0-16) or give runs (17: 4-19 zeros, 18:
+	/// 20-51 zeros, 19: 4-5 times one delta).
+	/// </summary>
+	public void agq(int first, int last)
+	{
+		for (int i = 0; i < this.pretree.aga.Length; i++)
+		{
+			this.pretree.aga[i] = (byte)this.owner.ReadBits(4);
+		}
+		this.pretree.agr();
+		int x = first;
+		while (x < last)
+		{
+			int z = this.pretree.agt(this.owner.GetBitBuffer());
+			if (z == 17)
+			{
+				int run = this.owner.ReadBits(4) + 4;
+				for (; run > 0 && x < last; run--)
+				{
+					this.aga[x++] = 0;
+				}
+			}
+			else if (z == 18)
+			{
+				int run = this.owner.ReadBits(5) + 20;
+				for (; run > 0 && x < last; run--)
+				{
+					this.aga[x++] = 0;
+				}
+			}
+			else if (z == 19)
+			{
+				int run = this.owner.ReadBits(1) + 4;
+				z = this.pretree.agt(this.owner.GetBitBuffer());
+				byte length = (byte)((this.aga[x] + 17 - z) % 17);
+				for (; run > 0 && x < last; run--)
+				{
+					this.aga[x++] = length;
+				}
+			}
+			else
+			{
+				this.aga[x] = (byte)((this.aga[x] + 17 - z) % 17);
+				x++;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Reads the aligned-offset tree: eight three-bit lengths.
+	/// </summary>
+	public void agp()
+	{
+		for (int i = 0; i < this.aga.Length; i++)
+		{
+			this.aga[i] = (byte)this.owner.ReadBits(3);
+		}
+	}
+
+	/// <summary>
+	/// Builds the lookup table from the lengths (canonical codes: by length, then by symbol).
+	/// A tree without codes is allowed; one with too many codes is not.
+	/// </summary>
+	public void agr()
+	{
+		this.table = new ushort[1 << LookupBits];
+		int code = 0;
+		for (int length = 1; length <= LookupBits; length++)
+		{
+			for (int symbol = 0; symbol < this.aga.Length; symbol++)
+			{
+				if (this.aga[symbol] == length)
+				{
+					int start = code << (LookupBits - length);
+					int count = 1 << (LookupBits - length);
+					if (start + count > this.table.Length)
+					{
+						throw new CabException("Bad LZX code lengths.");
+					}
+					for (int i = 0; i < count; i++)
+					{
+						this.table[start + i] = (ushort)symbol;
+					}
+					code++;
+				}
+			}
+			code <<= 1;
+		}
+	}
+
+	/// <summary>
+	/// Decodes one symbol from the top of the bit buffer and consumes its code.
+	/// </summary>
+	public int agt(int bitBuffer)
+	{
+		int symbol = this.table[BitOps.baa(bitBuffer, 32 - LookupBits)];
+		this.owner.ConsumeBits(this.aga[symbol]);
+		return symbol;
+	}
+}
+
+/// <summary>
+/// Bit helpers for the decoders.
+/// </summary>
+internal static class BitOps
+{
+	/// <summary>
+	/// Shifts right without carrying the sign bit.
+	/// </summary>
+	public static int baa(int value, int shift)
+	{
+		return (int)((uint)value >> shift);
+	}
+}
