@@ -9,8 +9,9 @@ namespace SharpCabLib.MSCab
 {
     /// <summary>
     /// Reads a Microsoft cabinet (.cab): the header, its folders (each one compressed stream of
-    /// CFDATA blocks) and the files that lie in them. Stored and MSZIP folders are unpacked here;
-    /// a block whose checksum does not match throws CabException.
+    /// CFDATA blocks) and the files that lie in them ('/' separated names). Stored, MSZIP and LZX
+    /// folders are unpacked, Quantum ones not; a block whose checksum does not match throws
+    /// CabException.
     /// </summary>
     public class CabFile : IDisposable
     {
@@ -93,7 +94,7 @@ namespace SharpCabLib.MSCab
                 int date = reader.ReadUInt16();
                 entry.Timestamp = (date << 16) | reader.ReadUInt16();
                 entry.Attributes = reader.ReadInt16();
-                entry.Name = ReadString(reader, (entry.Attributes & 0x80) != 0);
+                entry.Name = ReadString(reader, (entry.Attributes & 0x80) != 0).Replace('\\', '/');
                 // 0xFFFD and 0xFFFF: continued from the previous cabinet (first folder);
                 // 0xFFFE and 0xFFFF: continued in the next one (last folder).
                 entry.SplitBefore = index == 0xFFFD || index == 0xFFFF;
@@ -184,11 +185,14 @@ namespace SharpCabLib.MSCab
         public Stream GetFolderStream(CabFolder folder)
         {
             CompressionMethod method = (CompressionMethod)(folder.Method & 0x000F);
-            if (method != CompressionMethod.None && method != CompressionMethod.MSZip)
+            if (method == CompressionMethod.Quantum)
             {
                 throw new CabException("Unsupported cabinet compression: " + method);
             }
             MemoryStream output = new MemoryStream();
+            // LZX runs over the blocks as one stream, each block one frame of output.
+            MemoryStream lzxInput = new MemoryStream();
+            ArrayList frames = new ArrayList();
             BinaryReader reader = new BinaryReader(stream);
             stream.Position = start + folder.DataOffset;
             for (int i = 0; i < folder.BlockCount; i++)
@@ -209,9 +213,31 @@ namespace SharpCabLib.MSCab
                 {
                     output.Write(data, 0, data.Length);
                 }
-                else
+                else if (method == CompressionMethod.MSZip)
                 {
                     InflateBlock(data, output);
+                }
+                else
+                {
+                    lzxInput.Write(data, 0, data.Length);
+                    frames.Add(header[2] | (header[3] << 8));
+                }
+            }
+            if (method == CompressionMethod.LZX)
+            {
+                lzxInput.Position = 0;
+                using (LzxDecompressor lzx = new LzxDecompressor(lzxInput, (folder.Method >> 8) & 0x1F, false))
+                {
+                    byte[] frame = new byte[32768];
+                    foreach (int length in frames)
+                    {
+                        int count = lzx.Decompress(frame, 0, length);
+                        if (count != length)
+                        {
+                            throw new CabException("Bad LZX data in the cabinet.");
+                        }
+                        output.Write(frame, 0, count);
+                    }
                 }
             }
             output.Position = 0;
@@ -344,8 +370,7 @@ namespace SharpCabLib.MSCab
         {
             get
             {
-                CompressionMethod method = (CompressionMethod)(Method & 0x000F);
-                return method == CompressionMethod.None || method == CompressionMethod.MSZip;
+                return (CompressionMethod)(Method & 0x000F) != CompressionMethod.Quantum;
             }
         }
 
