@@ -47,7 +47,6 @@ namespace SharpCabLib.SevenZip
             stream.Position = offset;
             MemoryStream copy = new MemoryStream();
             stream.CopyTo(copy);
-            stream.Close();
             Open(copy);
         }
 
