@@ -80,7 +80,7 @@ namespace SharpCabLib.Rar
                     Load();
                     return;
                 }
-                catch (System.Security.Cryptography.CryptographicException)
+                catch (SharpCompress.Common.CryptographicException)
                 {
                     AskingPasswordEventArgs e = new AskingPasswordEventArgs();
                     if (AskingPassword != null)

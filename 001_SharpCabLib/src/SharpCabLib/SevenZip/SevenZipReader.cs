@@ -61,7 +61,7 @@ namespace SharpCabLib.SevenZip
                     Load();
                     return;
                 }
-                catch (System.Security.Cryptography.CryptographicException)
+                catch (SharpCompress.Common.CryptographicException)
                 {
                     Folder folder = new Folder();
                     folder.IsCrypted = true;
@@ -185,6 +185,10 @@ namespace SharpCabLib.SevenZip
         public readonly object CreationTime;
         public readonly object LastWriteTime;
         public readonly object LastAccessTime;
+        /// <summary>
+        /// The packing method; empty for an entry without data or an encrypted one, whose
+        /// method SharpCompress does not tell.
+        /// </summary>
         public readonly ICollection Coders;
         /// <summary>
         /// -1 for an entry without data.
@@ -206,7 +210,7 @@ namespace SharpCabLib.SevenZip
             CreationTime = Local(source.CreatedTime);
             LastWriteTime = Local(source.LastModifiedTime);
             LastAccessTime = Local(source.LastAccessedTime);
-            Coders = new string[] { source.CompressionType.ToString() };
+            Coders = EmptyStream || IsCrypted ? new string[0] : new string[] { source.CompressionType.ToString() };
         }
 
         public bool EmptyStream
