@@ -382,6 +382,11 @@ namespace SharpCabLib.Rar
                 }
             }
             HostOS = (HostSystemID)Header<byte>(source, "HostOs");
+            if (format == 1)
+            {
+                // RAR 5 numbers its hosts 0 (Windows) and 1 (Unix).
+                HostOS = HostOS == 0 ? HostSystemID.Win32 : HostSystemID.Unix;
+            }
             Position = Header<long>(source, "DataStartPosition");
             Offset = Position;
             CreationTime = Time(source.CreatedTime);
