@@ -7,7 +7,6 @@ using System.Text;
 using SharpCabLib;
 using SharpCabLib.Check;
 using SharpCabLib.Wim;
-using ZenviNex.Utilities;
 
 internal sealed class WimArchive : ArchiveBase
 {
@@ -256,7 +255,7 @@ internal sealed class WimArchive : ArchiveBase
 		if (item != null)
 		{
 			CompressionMethod compressionMethod = item.Compression;
-			if (compressionMethod != CompressionMethod.None && compressionMethod != CompressionMethod.Xpress && compressionMethod != CompressionMethod.Lzx)
+			if (compressionMethod != CompressionMethod.None && compressionMethod != CompressionMethod.XPress && compressionMethod != CompressionMethod.LZX)
 			{
 				return false;
 			}
@@ -293,7 +292,7 @@ internal sealed class WimArchive : ArchiveBase
 				IDictionary metadata = null;
 				FileEventArgs args = new FileEventArgs(path, false, metadata);
 				itemCallback(args);
-				accept = args.moc();
+				accept = args.ShouldContinue();
 			}
 			if (accept)
 			{
@@ -320,7 +319,7 @@ internal sealed class WimArchive : ArchiveBase
 					IDictionary metadata = null;
 					FileEventArgs args = new FileEventArgs(path, false, metadata);
 					itemCallback(args);
-					accept = args.moc();
+					accept = args.ShouldContinue();
 				}
 				if (accept)
 				{
@@ -386,7 +385,7 @@ internal sealed class WimArchive : ArchiveBase
 					string targetPath = Path.Combine(x, path.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar));
 					FileEventArgs args = new FileEventArgs(targetPath, true);
 					y(args);
-					accept = args.moc();
+					accept = args.ShouldContinue();
 					cancel = args.Cancel;
 				}
 				// Cancel is checked after ExtractEntry, so the current directory is still
@@ -449,7 +448,7 @@ internal sealed class WimArchive : ArchiveBase
 				{
 					FileEventArgs args = new FileEventArgs(targetPath, true);
 					itemCallback(args);
-					accept = args.moc();
+					accept = args.ShouldContinue();
 					cancel = args.Cancel;
 				}
 				if (accept)
@@ -472,7 +471,7 @@ internal sealed class WimArchive : ArchiveBase
 					if (progress != null)
 					{
 						progress(extractionProgress);
-						accept = extractionProgress.moc();
+						accept = extractionProgress.ShouldContinue();
 						cancel = extractionProgress.Cancel;
 					}
 					try
@@ -516,7 +515,7 @@ internal sealed class WimArchive : ArchiveBase
 						if (progress != null)
 						{
 							progress(extractionProgress);
-							accept = extractionProgress.moc();
+							accept = extractionProgress.ShouldContinue();
 							cancel = extractionProgress.Cancel;
 						}
 					}
@@ -536,7 +535,7 @@ internal sealed class WimArchive : ArchiveBase
 					IDictionary metadata = null;
 					FileEventArgs args = new FileEventArgs(targetPath, false, metadata);
 					itemCallback(args);
-					accept = args.moc();
+					accept = args.ShouldContinue();
 					cancel = args.Cancel;
 				}
 				if (accept)
@@ -545,7 +544,7 @@ internal sealed class WimArchive : ArchiveBase
 					if (progress != null)
 					{
 						progress(extractionProgress);
-						accept = extractionProgress.moc();
+						accept = extractionProgress.ShouldContinue();
 						cancel = extractionProgress.Cancel;
 					}
 					if (accept)
@@ -575,9 +574,9 @@ internal sealed class WimArchive : ArchiveBase
 											using (HashAlgorithm algorithm = new SHA1Managed())
 											{
 												StreamCopier source = new VerifiedCabStream(input, input.Length, e.Hash.GetBytes(), (ICheck)new HashCheck(algorithm));
-												// CopySection returns false on cancellation. The
+												// CopyTo returns false on cancellation. The
 												// partial file is then deleted below.
-												accept = source.CopySection(output, extractionProgress, progress);
+												accept = source.CopyTo(output, extractionProgress, progress);
 											}
 										}
 									}
@@ -618,7 +617,7 @@ internal sealed class WimArchive : ArchiveBase
 							if (progress != null)
 							{
 								progress(extractionProgress);
-								accept = extractionProgress.moc();
+								accept = extractionProgress.ShouldContinue();
 								cancel = extractionProgress.Cancel;
 							}
 						}
@@ -747,7 +746,7 @@ internal sealed class WimArchive : ArchiveBase
 		{
 			// Cancellation is checked before any byte is read. The input stream is still disposed
 			// through the using block.
-			if (!y.moc())
+			if (!y.ShouldContinue())
 			{
 				return false;
 			}
@@ -763,7 +762,7 @@ internal sealed class WimArchive : ArchiveBase
 					if (progress != null)
 					{
 						progress(y);
-						if (!y.moc())
+						if (!y.ShouldContinue())
 						{
 							return false;
 						}

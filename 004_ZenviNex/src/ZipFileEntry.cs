@@ -108,7 +108,7 @@ internal sealed class ZipFileEntry : ArchiveBase
     /// Reads the gzip header. It must run before GetEntryName, GetCurrentPath or Search, which read
     /// the entry it builds. It starts at the stream's current position.
     /// </summary>
-    public override void __n17eabb6dbfa1765ff7ea2587()
+    public override void Refresh()
     {
         if (this.stream == null)
             return;
@@ -280,7 +280,8 @@ internal sealed class ZipFileEntry : ArchiveBase
         {
             // Disposing the decompressor must leave the shared stream open for later calls.
             inputStream.IsStreamOwner = false;
-            @object = this.ExtractEntry(new StreamCopier((Stream)inputStream), inputStream.Length, overlord.ToString(), index, loader, itemCallback, progress);
+            // GZipInputStream.Length throws (SharpZipLib 1.x); the size is only a capacity hint.
+            @object = this.ExtractEntry(new StreamCopier((Stream)inputStream), -1L, overlord.ToString(), index, loader, itemCallback, progress);
         }
         return @object;
     }
