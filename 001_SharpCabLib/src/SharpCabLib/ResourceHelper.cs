@@ -3,8 +3,8 @@ using System.Resources;
 namespace SharpCabLib
 {
     /// <summary>
-    /// The library's error messages, read by key from its message resource. That resource is
-    /// not in this source, so a lookup stops here (MissingManifestResourceException).
+    /// The library's error messages, read by key from its message table
+    /// (001_SharpCabLib/Resources/Messages.resx).
     /// </summary>
     internal static class ResourceHelper
     {
