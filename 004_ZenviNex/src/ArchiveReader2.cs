@@ -437,7 +437,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
     if (data == null)
       return (object) null;
     IImageLoader imageLoader = loader ?? ContextFactory.jan();
-    MemoryStream stream = StreamHelper.imd(this, data);
+    MemoryStream stream = StreamHelper.CreateResourceStream(this, data);
     return imageLoader.ConvertStream((Stream) stream, icon.Alias, callback, progress, new object[0]);
   }
 
@@ -447,7 +447,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
     if (data == null)
       return (object) null;
     IImageLoader imageLoader = loader ?? ContextFactory.jao();
-    MemoryStream stream = StreamHelper.imd(this, data);
+    MemoryStream stream = StreamHelper.CreateResourceStream(this, data);
     return imageLoader.ConvertStream((Stream) stream, icon.Alias, callback, progress, new object[0]);
   }
 
@@ -457,7 +457,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
     if (data == null)
       return (object) null;
     IImageLoader imageLoader = loader ?? ContextFactory.jan();
-    MemoryStream stream = StreamHelper.imb(1, data);
+    MemoryStream stream = StreamHelper.CreateImageStream(1, data);
     return imageLoader.ConvertStream((Stream) stream, icon.Alias, callback, progress, new object[0]);
   }
 
@@ -467,7 +467,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
     if (data == null)
       return (object) null;
     IImageLoader imageLoader = loader ?? ContextFactory.jan();
-    MemoryStream stream = StreamHelper.imb(2, data);
+    MemoryStream stream = StreamHelper.CreateImageStream(2, data);
     return imageLoader.ConvertStream((Stream) stream, icon.Alias, callback, progress, new object[0]);
   }
 
@@ -490,7 +490,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
       return (object) null;
     object imageObject;
     using (MemoryStream stream = new MemoryStream(data))
-      imageObject = StreamHelper.ima(stream, loader);
+      imageObject = StreamHelper.ReadDib(stream, loader);
     return imageObject;
   }
 
@@ -733,7 +733,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
       try
       {
         e.SetCancelled(true);
-        using (MemoryStream memoryStream = StreamHelper.imb(1, resource))
+        using (MemoryStream memoryStream = StreamHelper.CreateImageStream(1, resource))
         {
           using (FileStream fileStream = File.Create(filePath))
             memoryStream.WriteTo((Stream) fileStream);
@@ -778,7 +778,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
       try
       {
         e.SetCancelled(true);
-        using (MemoryStream memoryStream = StreamHelper.imb(2, resource))
+        using (MemoryStream memoryStream = StreamHelper.CreateImageStream(2, resource))
         {
           using (FileStream fileStream = File.Create(filePath))
             memoryStream.WriteTo((Stream) fileStream);
@@ -824,7 +824,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
       {
         e.SetCancelled(true);
         // imd receives this reader as well as the data, unlike the other converters.
-        using (MemoryStream memoryStream = StreamHelper.imd(this, resource))
+        using (MemoryStream memoryStream = StreamHelper.CreateResourceStream(this, resource))
         {
           using (FileStream fileStream = File.Create(filePath))
             memoryStream.WriteTo((Stream) fileStream);
@@ -869,7 +869,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
       try
       {
         e.SetCancelled(true);
-        using (MemoryStream memoryStream = StreamHelper.imd(this, resource))
+        using (MemoryStream memoryStream = StreamHelper.CreateResourceStream(this, resource))
         {
           using (FileStream fileStream = File.Create(filePath))
             memoryStream.WriteTo((Stream) fileStream);

@@ -376,7 +376,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 	{
 		if (DataFormats.Dib.Equals(format) || StringTable.LookupString(-1936696565).Equals(format) || StringTable.LookupString(-1936696543).Equals(format) || StringTable.LookupString(-1936392149).Equals(format) || StringTable.LookupString(-1936392134).Equals(format))
 		{
-			IImageFrame frame = StreamHelper.ima(stream, imgHandler);
+			IImageFrame frame = StreamHelper.ReadDib(stream, imgHandler);
 			if (frame != null)
 				return frame;
 		}
@@ -490,7 +490,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 	{
 		if (DataFormats.Dib.Equals(format) || StringTable.LookupString(-1936696565).Equals(format) || StringTable.LookupString(-1936696543).Equals(format) || StringTable.LookupString(-1936392149).Equals(format) || StringTable.LookupString(-1936392134).Equals(format))
 		{
-			IImageFrame frame = StreamHelper.ima(stream, imgHandler);
+			IImageFrame frame = StreamHelper.ReadDib(stream, imgHandler);
 			if (frame != null)
 				return frame;
 		}

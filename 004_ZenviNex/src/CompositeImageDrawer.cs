@@ -19,10 +19,10 @@ internal sealed class CompositeImageDrawer : ImageDrawBase {
 		this.items = items;
 	}
 	
-	public override void DrawImage (Graphics graphics, Image image, int x, int y, System.Drawing.Imaging.ImageAttributes attributes) {
+	public override void Draw (Graphics graphics, Image image, int x, int y, System.Drawing.Imaging.ImageAttributes attributes) {
 		// The base image is drawn first so that selected items render on top of it with the same
 		// attributes.
-		base.DrawImage (graphics, image, x, y, attributes);
+		base.Draw (graphics, image, x, y, attributes);
 		
 		// A null list skips the overlays and draws only the base image; null entries and
 		// unselected items are skipped one by one.

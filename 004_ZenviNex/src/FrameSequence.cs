@@ -86,7 +86,7 @@ internal sealed class FrameSequence : FrameSequenceBase
             {
                 byte[] buffer = maker.GetContentBytes();
 
-                int type = StreamHelper.ink(buffer);
+                int type = StreamHelper.GetSignature(buffer);
                 switch (type)
                 {
                     case 1:

@@ -26,7 +26,7 @@ internal sealed partial class IconImage2 : ImageFrameBase
         {
             // The copy is made from the frame index, so each frame decodes from its own stream
             // rather than the shared byte array.
-            Stream pixels = StreamHelper.MakeStreamCopy(bytes, frame);
+            Stream pixels = StreamHelper.GetIconFrameStream(bytes, frame);
             return CreateFromStream(pixels, null, null); 
         }
         // Without stored bytes the frame is rebuilt from the live icon, and the frame number plays
@@ -54,7 +54,7 @@ internal sealed partial class IconImage2 : ImageFrameBase
         {
             // The icon is rebuilt from a fresh stream so the Icon never depends on a stream that
             // is disposed when this block ends.
-            using (MemoryStream inputStream = StreamHelper.MakeStreamCopy(bytes, GetHeight()))
+            using (MemoryStream inputStream = StreamHelper.GetIconFrameStream(bytes, GetHeight()))
             using (MemoryStream icoStream = StreamHelper.CreateMemoryStream(inputStream.ToArray()))
             {
                 icon = new Icon(icoStream);

@@ -27,15 +27,15 @@ internal sealed class ImageStackRenderer: ImageDrawBase
         images   = _images;
     }
 
-    public override void DrawImages(Graphics graphics, Image image, int offsetX, int offsetY, ImageAttributes nullImageAttributes)
+    public override void Draw(Graphics graphics, Image image, int offsetX, int offsetY, ImageAttributes nullImageAttributes)
     {
-        base.DrawImages(graphics, image, offsetX, offsetY, nullImageAttributes);
+        base.Draw(graphics, image, offsetX, offsetY, nullImageAttributes);
         if (images != null)
         {
             Size sizTile;
 
-            RectangleF recSource = ceh;
-            Rectangle  recTarget = cei;
+            RectangleF recSource = sourceRect;
+            Rectangle  recTarget = destinationRect;
             GraphicsUnit gpt     = GraphicsUnit.Pixel;
             foreach (Image imagex in images)
             {

@@ -492,7 +492,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
             imageLoader = ContextFactory.jan();
-        MemoryStream newStream = StreamHelper.imd(this, data);
+        MemoryStream newStream = StreamHelper.CreateResourceStream(this, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
 
@@ -505,7 +505,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
             imageLoader = ContextFactory.jao();
-        MemoryStream newStream = StreamHelper.imd(this, data);
+        MemoryStream newStream = StreamHelper.CreateResourceStream(this, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
 
@@ -518,7 +518,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
             imageLoader = ContextFactory.jan();
-        MemoryStream newStream = StreamHelper.imb(1, data);
+        MemoryStream newStream = StreamHelper.CreateImageStream(1, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
 
@@ -531,7 +531,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
             imageLoader = ContextFactory.jan();
-        MemoryStream newStream = StreamHelper.imb(2, data);
+        MemoryStream newStream = StreamHelper.CreateImageStream(2, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
 
@@ -545,7 +545,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
         // it staying open.
         using (MemoryStream newStream = new MemoryStream(data))
         {
-            newImage = StreamHelper.ima(newStream, loader);
+            newImage = StreamHelper.ReadDib(newStream, loader);
         }
         return newImage;
     }
@@ -797,7 +797,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             {
                 progress.SetCancelled(true);
 
-                using (MemoryStream newStream = StreamHelper.imb(1, data))
+                using (MemoryStream newStream = StreamHelper.CreateImageStream(1, data))
                 using (FileStream fileStream = File.Create(destinationFile))
                 {
                     newStream.WriteTo(fileStream);
@@ -843,7 +843,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             {
                 progress.SetCancelled(true);
 
-                using (MemoryStream newStream = StreamHelper.imb(2, data))
+                using (MemoryStream newStream = StreamHelper.CreateImageStream(2, data))
                 using (FileStream fileStream = File.Create(destinationFile))
                 {
                     newStream.WriteTo(fileStream);
@@ -889,7 +889,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             {
                 progress.SetCancelled(true);
 
-                using (MemoryStream newStream = StreamHelper.imd(this, data))
+                using (MemoryStream newStream = StreamHelper.CreateResourceStream(this, data))
                 using (FileStream fileStream = File.Create(destinationFile))
                 {
                     newStream.WriteTo(fileStream);
@@ -935,7 +935,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             {
                 progress.SetCancelled(true);
 
-                using (MemoryStream newStream = StreamHelper.imd(this, data))
+                using (MemoryStream newStream = StreamHelper.CreateResourceStream(this, data))
                 using (FileStream fileStream = File.Create(destinationFile))
                 {
                     newStream.WriteTo(fileStream);

@@ -1007,30 +1007,30 @@ internal sealed class MessageProcessor : IDisposable
 			else
 			{
 				StreamHelper.BitmapInfoHeader infoHeader = new StreamHelper.BitmapInfoHeader();
-				infoHeader.iqp = Marshal.SizeOf(typeof(StreamHelper.BitmapInfoHeader));
-				infoHeader.iqq = header.Flags;
-				infoHeader.iqr = header.Length;
-				infoHeader.iqs = 1;
-				infoHeader.iqt = header.Channels;
-				infoHeader.iqu = 0;
-				infoHeader.iqv = 0;
+				infoHeader.Size = Marshal.SizeOf(typeof(StreamHelper.BitmapInfoHeader));
+				infoHeader.Width = header.Flags;
+				infoHeader.Height = header.Length;
+				infoHeader.Planes = 1;
+				infoHeader.BitCount = header.Channels;
+				infoHeader.Compression = 0;
+				infoHeader.SizeImage = 0;
 				// Resolution from the source, taken as dots per inch, becomes pixels per metre.
 				// Example: 300 / 0.0254 gives about 11811.
-				infoHeader.iqw = (int)(header.Id / 0.0254);
-				infoHeader.iqx = (int)(header.Version / 0.0254);
-				infoHeader.iqy = 0;
-				infoHeader.iqz = 0;
+				infoHeader.XPelsPerMeter = (int)(header.Id / 0.0254);
+				infoHeader.YPelsPerMeter = (int)(header.Version / 0.0254);
+				infoHeader.ClrUsed = 0;
+				infoHeader.ClrImportant = 0;
 
-				if (infoHeader.iqv == 0)
+				if (infoHeader.SizeImage == 0)
 				{
 					// Row size is padded to a multiple of 32 bits, then multiplied by the height.
 					// Example: width 101 at 24 bits is 2424 bits, padded to 2432, so 304 bytes per
 					// row and 304 × height bytes in all.
-					infoHeader.iqv = ((infoHeader.iqq * infoHeader.iqt + 31 & ~31) >> 3) * infoHeader.iqr;
+					infoHeader.SizeImage = ((infoHeader.Width * infoHeader.BitCount + 31 & ~31) >> 3) * infoHeader.Height;
 
-					if (infoHeader.iqu != 0)
+					if (infoHeader.Compression != 0)
 					{
-						infoHeader.iqv = infoHeader.iqv * 3 / 2;
+						infoHeader.SizeImage = infoHeader.SizeImage * 3 / 2;
 					}
 				}
 
@@ -1066,8 +1066,8 @@ internal sealed class MessageProcessor : IDisposable
 						{
 							// The colour counts must match the entries written below, since that
 							// table sits between the header and the pixels.
-							infoHeader.iqy = palColors.Count;
-							infoHeader.iqz = palColors.Count;
+							infoHeader.ClrUsed = palColors.Count;
+							infoHeader.ClrImportant = palColors.Count;
 
 							ColorPalette palette = ImageUtilities.CreatePalette(palColors.Count);
 							entries = palette.Entries;
@@ -1125,7 +1125,7 @@ internal sealed class MessageProcessor : IDisposable
 
 					// Rewound so reading starts at the header written above.
 					xdcfile.Position = 0L;
-					IImageFrame simg = StreamHelper.ima(xdcfile, loader);
+					IImageFrame simg = StreamHelper.ReadDib(xdcfile, loader);
 					if (imageAdded != null)
 						imageAdded(this, new KeyValueEventArgs(null, simg));
 					images.Add(simg);
@@ -1167,7 +1167,7 @@ internal sealed class MessageProcessor : IDisposable
 				throw new System.BadImageFormatException(ResourceParser.FormatSystemMessage(last, new string[] { file }), file);
 			}
 
-			IImageFrame simg = new ImageWrapper(StreamHelper.imq(iHBitmap, IntPtr.Zero, PixelFormat.Format32bppArgb));
+			IImageFrame simg = new ImageWrapper(StreamHelper.BitmapFromHBitmap(iHBitmap, IntPtr.Zero, PixelFormat.Format32bppArgb));
 			// The GDI handle is deleted as soon as imq returns; this method keeps nothing that
 			// refers to it.
 			NativeMethods.DeleteObject(iHBitmap);
@@ -1204,7 +1204,7 @@ internal sealed class MessageProcessor : IDisposable
 
 			IntPtr bmp = StreamHelper.imu(header.Flags, header.Length, header.Channels, fileBuffer, bmi, fileBuffer);
 
-			images.Add(new ImageWrapper(StreamHelper.imq(bmp, IntPtr.Zero, PixelFormat.Format32bppArgb)));
+			images.Add(new ImageWrapper(StreamHelper.BitmapFromHBitmap(bmp, IntPtr.Zero, PixelFormat.Format32bppArgb)));
 
 			NativeMethods.DeleteObject(bmp);
 		}
@@ -1215,7 +1215,7 @@ internal sealed class MessageProcessor : IDisposable
 
 			using (System.IO.MemoryStream ms = new System.IO.MemoryStream(bytes))
 			{
-				IImageFrame myimg = StreamHelper.ima(ms, loader);
+				IImageFrame myimg = StreamHelper.ReadDib(ms, loader);
 				if (imageAdded != null)
 					imageAdded(this, new KeyValueEventArgs(null, myimg));
 				images.Add(myimg);
@@ -1676,7 +1676,7 @@ internal sealed class MessageProcessor : IDisposable
 						CloseSource();
 						return result;
 					}
-					result.Add(new ImageWrapper(StreamHelper.imq(hnaHandle, IntPtr.Zero, PixelFormat.Format32bppArgb)));
+					result.Add(new ImageWrapper(StreamHelper.BitmapFromHBitmap(hnaHandle, IntPtr.Zero, PixelFormat.Format32bppArgb)));
 					break;
 
 				case TwXfermechType.FILE:
