@@ -104,7 +104,7 @@ internal class BatchCommand : ContextBase
             }
 
             // The path is given as both the source and the name of the entry.
-            EntryCommand cmd = new EntryCommand(files, path, path, GetCurrentPath(), loader, filter, isSilent);
+            EntryCommand cmd = new EntryCommand(files, path, path, GetDisplayName(), loader, filter, isSilent);
 
             // Handlers are attached before Perform so the first progress and validation notices
             // reach the batch.

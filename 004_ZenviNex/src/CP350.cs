@@ -622,7 +622,7 @@ internal sealed class DefaultImageLoader : ContextBase
     {
     }
 
-    protected override IImageFrame CreateImage(ZenviNex.ICustomContext context)
+    protected override IImageFrame Resolve(ZenviNex.ICustomContext context)
     {
         // Every image this loader creates comes from the frame factory's GetRotated90.
         return GetFrame().GetFactory().GetRotated90();

@@ -11,7 +11,7 @@ using ZenviNex;
         /// The primary frame is created by the owning frame's factory; the context argument is not
         /// used.
         /// </summary>
-        protected override IImageFrame CreatePrimaryRecord(ICustomContext context)
+        protected override IImageFrame Resolve(ICustomContext context)
         {
             return GetFrame().GetFactory().CreatePrimary();
         }
@@ -27,7 +27,7 @@ using ZenviNex;
         /// <summary>
         /// Mirrors the primary factory but creates the secondary frame.
         /// </summary>
-        protected override IImageFrame CreateSecondaryRecord(ICustomContext context)
+        protected override IImageFrame Resolve(ICustomContext context)
         {
             return GetFrame().GetFactory().CreateSecondary();
         }

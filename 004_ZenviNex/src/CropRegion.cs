@@ -63,9 +63,9 @@ internal sealed class CropRegion : ContextBase
     /// The stored values go to GetCropped unchecked, so bounds against the source frame are left to
     /// the factory.
     /// </summary>
-    protected override IImageFrame CreateSurface(ICustomContext context)
+    protected override IImageFrame Resolve(ICustomContext context)
     {
-        IImageFactory factory = GetSource().GetFactory();
+        IImageFactory factory = GetFrame().GetFactory();
         return factory.GetCropped(_originX, _originY, _width, _height);
     }
 }

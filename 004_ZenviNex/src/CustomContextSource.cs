@@ -19,8 +19,8 @@ internal sealed class CustomContextSource : ContextBase
     /// <summary>
     /// The custom context argument is not used; every call resolves to the same grayscale frame.
     /// </summary>
-    protected override IImageFrame ResolveFrame(ZenviNex.ICustomContext first)
+    protected override IImageFrame Resolve(ZenviNex.ICustomContext first)
     {
-        return esj().GetFactory().GetGrayscale();
+        return GetFrame().GetFactory().GetGrayscale();
     }
 }

@@ -109,9 +109,9 @@ internal sealed class BoxShape : ContextBase
     this.depth = value;
   }
 
-  protected override IImageFrame Create(ZenviNex.ICustomContext context)
+  protected override IImageFrame Resolve(ZenviNex.ICustomContext context)
   {
     // The three values go to the colour adjustment in width, height, depth order.
-    return new ImageProcessor(this.esj()).GetColorAdjusted(this.width, this.height, this.depth);
+    return new ImageProcessor(this.GetFrame()).GetColorAdjusted(this.width, this.height, this.depth);
   }
 }

@@ -90,11 +90,11 @@ internal sealed class FrameSequence : FrameSequenceBase
                 switch (type)
                 {
                     case 1:
-                        return IconImage.cck(buffer);
+                        return IconImage.FromBytes(buffer);
                     case 2:
-                        return IconImage2.dsx(buffer);
+                        return IconImage2.Load(buffer);
                     default:
-                        return ImageWrapper.dra(buffer);
+                        return ImageWrapper.FromBytes(buffer);
                 }
             }
         }

@@ -30,6 +30,21 @@ internal sealed partial class IconImage : ImageFrameBase
         return FromBytes(data);
     }
 
+    /// <summary>
+    /// The frame keeps the bytes, so every image of the file stays available.
+    /// </summary>
+    public static IImageFrame FromBytes(byte[] data)
+    {
+        if (data == null)
+        {
+            return null;
+        }
+        using (System.IO.MemoryStream stream = new System.IO.MemoryStream(data))
+        {
+            return new IconImage(new System.Drawing.Icon(stream), null, data, false);
+        }
+    }
+
     protected override int GetFrameCount()
     {
         // A count of zero or less from the icon falls back to the base count.
@@ -45,7 +60,7 @@ internal sealed partial class IconImage : ImageFrameBase
     {
         // With raw bytes, each frame is re-read from its own sub-stream; without them, every index
         // yields a copy of the same icon.
-        byte[] data = GetThumbnailData();
+        byte[] data = GetRawData();
         if (data != null)
         {
             System.IO.Stream frameStream = StreamHelper.GetIconFrameStream(data, index);
@@ -61,7 +76,7 @@ internal sealed partial class IconImage : ImageFrameBase
         if (format.Equals(GetThumbnail().RawFormat))
         {
             System.Drawing.Icon icon;
-            byte[] data = GetThumbnailData();
+            byte[] data = GetRawData();
             if (data == null)
             {
                 icon = GetIconImage();
@@ -86,7 +101,7 @@ internal sealed partial class IconImage : ImageFrameBase
 
     protected override bool WriteRawBytes(System.IO.Stream output)
     {
-        byte[] data = GetThumbnailData();
+        byte[] data = GetRawData();
         if (data != null)
         {
             // The original bytes are written unchanged, which keeps every frame instead of
@@ -99,7 +114,7 @@ internal sealed partial class IconImage : ImageFrameBase
 
     protected override bool WriteMemoryTo(System.IO.Stream output)
     {
-        byte[] data = GetThumbnailData();
+        byte[] data = GetRawData();
         if (data != null)
         {
             using (System.IO.MemoryStream memory = StreamHelper.CreateMemoryStream(data))
@@ -113,7 +128,7 @@ internal sealed partial class IconImage : ImageFrameBase
 
     public override object Clone()
     {
-        byte[] data = GetThumbnailData();
+        byte[] data = GetRawData();
         if (data != null)
         {
             // Cloning from bytes yields an independent frame; without bytes, only the current icon

@@ -19,9 +19,24 @@ internal sealed partial class IconImage2 : ImageFrameBase
         return Load(bytes);
     }
 
-    protected override IImageFrame LoadFrame(int frame)
+    /// <summary>
+    /// The frame keeps the bytes, so every image of the file stays available.
+    /// </summary>
+    public static IImageFrame Load(byte[] bytes)
     {
-        byte[] bytes = GetThumbnailData();
+        if (bytes == null)
+        {
+            return null;
+        }
+        using (MemoryStream stream = new MemoryStream(bytes))
+        {
+            return new IconImage2(new Icon(stream), null, bytes, false);
+        }
+    }
+
+    protected override IImageFrame CreateFrame(int frame)
+    {
+        byte[] bytes = GetRawData();
         if (bytes != null)
         {
             // The copy is made from the frame index, so each frame decodes from its own stream
@@ -44,7 +59,7 @@ internal sealed partial class IconImage2 : ImageFrameBase
             return base.ResizeImage(width, height, resampleMode);
         }
         Icon icon;
-        byte[] bytes = GetThumbnailData();
+        byte[] bytes = GetRawData();
 
         if (bytes == null)
         {
@@ -69,9 +84,9 @@ internal sealed partial class IconImage2 : ImageFrameBase
         return new ImageWrapper(image);
     }
     
-    protected override bool WriteToStream(Stream stream)
+    protected override bool WriteMemoryTo(Stream stream)
     {
-        byte[] bytes = GetThumbnailData();
+        byte[] bytes = GetRawData();
         if (bytes != null)
         {
             // The original bytes are written unchanged, not re-encoded, so the output matches the
@@ -81,18 +96,18 @@ internal sealed partial class IconImage2 : ImageFrameBase
             }
             return true;
         }
-        return base.WriteToStream(stream);
+        return base.WriteMemoryTo(stream);
     }
 
-    protected override bool WriteRawData(Stream stream)
+    protected override bool WriteRawBytes(Stream stream)
     {
-        byte[] bytes = GetThumbnailData();
+        byte[] bytes = GetRawData();
         if (bytes != null)
         {
             stream.Write(bytes, 0, bytes.Length);
             return true;
         }
-        return base.WriteRawData(stream);
+        return base.WriteRawBytes(stream);
     }
 
     protected override string GetDisplayName()
@@ -123,14 +138,14 @@ internal sealed partial class IconImage2 : ImageFrameBase
         // behind.
         using (Stream stream = File.Create(fileName))
         {
-            isSaved = WriteRawData(stream);
+            isSaved = WriteRawBytes(stream);
         }
         return isSaved;
     }
 
     public override Point GetOrigin()
     {
-        byte[] bytes = GetThumbnailData();
+        byte[] bytes = GetRawData();
         if (bytes != null)
         {
             // With stored bytes the origin is taken from them; otherwise the base class decides.
@@ -141,7 +156,7 @@ internal sealed partial class IconImage2 : ImageFrameBase
 
     public override object Clone()
     {
-        byte[] bytes = GetThumbnailData();
+        byte[] bytes = GetRawData();
         if (bytes != null)
         {
             // Cloning reloads from the bytes so the copy shares no Icon or stream with this frame.

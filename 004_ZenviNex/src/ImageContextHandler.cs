@@ -11,7 +11,7 @@ internal sealed class ImageContextHandler : ContextBase
 	/// The root context is always a fresh frame from the wrapped frame's factory; the context
 	/// argument is not used.
 	/// </summary>
-	protected override IImageFrame CreateRootContext(ICustomContext context)
+	protected override IImageFrame Resolve(ICustomContext context)
 	{
 		return GetFrame().GetFactory().CreateFrame();
 	}

@@ -34,7 +34,7 @@ internal sealed class ImagePropertyFiller
 		// Only a loaded frame is asked for its image, so unloaded frames contribute no format row.
 		if (image != null && image.IsLoaded())
 		{
-			FillImageProperties(self.ImageProperties, image.GetImage());
+			FillImageProperties(self.ImageProperties, image.GetThumbnail());
 		}
 	}
 

@@ -63,8 +63,8 @@ internal sealed partial class MainForm : Form
 	{
 		command.AddResultHandler(new Command.CommandResultEventHandler(HandleCommandResult2));
 		command.AddExceptionHandler(new Command.CommandExceptionEventHandler(OnCommandException2));
-		command.AddStartingHandler(new CancelEventHandler(OnCommandValidating));
-		command.AddCompletingHandler(new CancelEventHandler(OnDocumentClosing));
+		command.AddValidatingHandler(new CancelEventHandler(OnCommandValidating));
+		command.AddClosingHandler(new CancelEventHandler(OnDocumentClosing));
 		command.AddProcessing(new CommandBase.StateChangedHandler(OnItemChanged));
 		command.AddFinished(new CommandBase.SelectionChangedHandler(OnCommandFailed));
 	}
@@ -75,16 +75,16 @@ internal sealed partial class MainForm : Form
 		command.RemoveFinished(new CommandBase.SelectionChangedHandler(OnCommandFailed));
 		command.RemoveResultHandler(new Command.CommandResultEventHandler(HandleCommandResult2));
 		command.RemoveExceptionHandler(new Command.CommandExceptionEventHandler(OnCommandException2));
-		command.RemoveStartingHandler(new CancelEventHandler(OnCommandValidating));
-		command.RemoveCompletingHandler(new CancelEventHandler(OnDocumentClosing));
+		command.RemoveValidatingHandler(new CancelEventHandler(OnCommandValidating));
+		command.RemoveClosingHandler(new CancelEventHandler(OnDocumentClosing));
 	}
 
 	private void WireCommandEventsNoResult(BatchCommand command)
 	{
 		command.AddResultHandler(new Command.CommandResultEventHandler(HandleCommandResult2));
 		command.AddExceptionHandler(new Command.CommandExceptionEventHandler(OnCommandCompleted));
-		command.AddStartingHandler(new CancelEventHandler(OnCommandValidating));
-		command.AddCompletingHandler(new CancelEventHandler(OnDocumentClosed));
+		command.AddValidatingHandler(new CancelEventHandler(OnCommandValidating));
+		command.AddClosingHandler(new CancelEventHandler(OnDocumentClosed));
 		command.AddFinished(new CommandBase.SelectionChangedHandler(OnCommandFailed));
 	}
 
@@ -93,8 +93,8 @@ internal sealed partial class MainForm : Form
 		command.RemoveFinished(new CommandBase.SelectionChangedHandler(OnCommandFailed));
 		command.RemoveResultHandler(new Command.CommandResultEventHandler(HandleCommandResult2));
 		command.RemoveExceptionHandler(new Command.CommandExceptionEventHandler(OnCommandCompleted));
-		command.RemoveStartingHandler(new CancelEventHandler(OnCommandValidating));
-		command.RemoveCompletingHandler(new CancelEventHandler(OnDocumentClosed));
+		command.RemoveValidatingHandler(new CancelEventHandler(OnCommandValidating));
+		command.RemoveClosingHandler(new CancelEventHandler(OnDocumentClosed));
 	}
 
 	#endregion
@@ -182,7 +182,7 @@ internal sealed partial class MainForm : Form
 	private void WireItemEvents(ItemCommand command)
 	{
 		command.AddExceptionHandler(new Command.CommandExceptionEventHandler(OnCommandCompleted));
-		command.AddStartingHandler(new CancelEventHandler(OnCommandValidating));
+		command.AddValidatingHandler(new CancelEventHandler(OnCommandValidating));
 		command.AddCompletingHandler(new CancelEventHandler(HandleItemCancel));
 		command.AddResultHandler(new Command.CommandResultEventHandler(HandleCommandResult2));
 	}
@@ -191,7 +191,7 @@ internal sealed partial class MainForm : Form
 	{
 		command.RemoveResultHandler(new Command.CommandResultEventHandler(HandleCommandResult2));
 		command.RemoveExceptionHandler(new Command.CommandExceptionEventHandler(OnCommandCompleted));
-		command.RemoveStartingHandler(new CancelEventHandler(OnCommandValidating));
+		command.RemoveValidatingHandler(new CancelEventHandler(OnCommandValidating));
 		command.RemoveCompletingHandler(new CancelEventHandler(HandleItemCancel));
 	}
 

@@ -260,7 +260,7 @@ internal sealed partial class MainForm4 : Form
 			ContextBase context = sender as ContextBase;
 			if (context != null)
 			{
-				this.SetStatusText(string.Format(this.GetWarningText(), context.__n085c3ed9142b9bb00d885ca8()));
+				this.SetStatusText(string.Format(this.GetWarningText(), context.GetDisplayName()));
 			}
 		}
 		catch (Exception ex)
@@ -277,7 +277,7 @@ internal sealed partial class MainForm4 : Form
 			ContextBase context = sender as ContextBase;
 			// The cast is not null-checked, so a sender that is not a ContextBase throws and the
 			// exception is logged by the catch below.
-			string title = context.esk();
+			string title = context.GetCaption();
 			CommandBase command = e.Command as CommandBase;
 			if (command != null)
 			{

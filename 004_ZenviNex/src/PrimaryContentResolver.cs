@@ -9,8 +9,8 @@ internal sealed class PrimaryContentResolver : ContextBase
   public PrimaryContentResolver(IImageFrame image, string fileName, string directory) : base(image, fileName, directory)
   {}
 
-  protected override IImageFrame OnRead(ZenviNex.ICustomContext customContext)
+  protected override IImageFrame Resolve(ZenviNex.ICustomContext customContext)
   {
-    return this.GetImage().GetFactory().CreatePrimary();
+    return this.GetFrame().GetFactory().CreatePrimary();
   }
 }

@@ -12,7 +12,7 @@ internal sealed class RangeEnumerator : IEnumerator
   public RangeEnumerator(IImageFrame source)
   {
     this.source = source;
-    this.frameCount = source.__n9ae8fabddd8b89b91303f10a();
+    this.frameCount = source.GetFrameCount();
     // The default range ends at the last frame; with zero frames it is -1, so MoveNext returns
     // false at once.
     this.endIndex = this.frameCount - 1;
@@ -22,7 +22,7 @@ internal sealed class RangeEnumerator : IEnumerator
   public RangeEnumerator(IImageFrame source, int startIndex, int endIndex)
   {
     this.source = source;
-    this.frameCount = source.__n9ae8fabddd8b89b91303f10a();
+    this.frameCount = source.GetFrameCount();
     this.startIndex = startIndex;
     this.endIndex = endIndex;
     this.Reset();

@@ -9,8 +9,8 @@ internal sealed class SecondaryContentResolver : ContextBase
   public SecondaryContentResolver(IImageFrame image, string fileName, string directory) : base(image, fileName, directory)
   {}
 
-  protected override IImageFrame OnRead(ZenviNex.ICustomContext customContext)
+  protected override IImageFrame Resolve(ZenviNex.ICustomContext customContext)
   {
-    return this.GetImage().GetFactory().CreateSecondary();
+    return this.GetFrame().GetFactory().CreateSecondary();
   }
 }

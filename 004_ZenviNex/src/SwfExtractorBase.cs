@@ -164,7 +164,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
                         if (head == 727905304031613065UL
                                     || (head & 0xFFFFFFFFFFFFUL) == 106898385160519UL)
                         {
-                            return ImageWrapper.dra(data);
+                            return ImageWrapper.FromBytes(data);
                         }
 
                         System.IO.MemoryStream memory = new System.IO.MemoryStream();
@@ -237,7 +237,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
                     if (head2 == 727905304031613065UL
                                 || (head2 & 0xFFFFFFFFFFFFUL) == 106898385160519UL)
                     {
-                        return ImageWrapper.dra(buffer);
+                        return ImageWrapper.FromBytes(buffer);
                     }
 
                     System.IO.MemoryStream stream = new System.IO.MemoryStream();

@@ -9,7 +9,7 @@ internal sealed class ThumbnailItem : ContextBase
     {
     }
 
-    protected override IImageFrame CreateThumbnail(ZenviNex.ICustomContext context)
+    protected override IImageFrame Resolve(ZenviNex.ICustomContext context)
     {
         // An existing copy of the frame is preferred to rendering a new thumbnail.
         IImageFrame copy = GetFrame().GetCopy();

@@ -532,7 +532,7 @@ internal sealed class IndexedNode: ContextBase {
     /// Each resolve dithers the current source frame using the stored index.
     /// </summary>
     protected override IImageFrame Resolve(ZenviNex.ICustomContext context) {
-        ImageProcessor processor = new ImageProcessor(GetSourceFrame());
+        ImageProcessor processor = new ImageProcessor(GetFrame());
         return processor.Dither(index);
     }
 }
@@ -554,13 +554,13 @@ internal sealed class KindedNode: TaggedEntry {
     protected override IImageFrame Resolve(ZenviNex.ICustomContext context) {
         IImageFrame result = null;
         using (StreamHelper.Decoder decoder = new StreamHelper.Decoder(kind)) {
-            if (!decoder.Prepare(GetSourceFrame(), new PageCallback(HandleValidating))) {
+            if (!decoder.Prepare(GetFrame(), new PageCallback(HandleValidating))) {
                 return null;
             }
             if (!PerformEach(context, decoder, GetTargets())) {
                 return null;
             }
-            if (!IsCanceled()) {
+            if (!GetEnabled()) {
                 string fileName = GetLabel();
                 using (System.IO.Stream stream = CreateStream(fileName)) {
                     decoder.WriteTo(stream);
