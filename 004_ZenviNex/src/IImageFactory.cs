@@ -30,7 +30,7 @@ internal interface IImageFactory
     IImageFrame GetContrasted();
     IImageFrame GetBrightened();
     /// <summary>
-    /// Takes integer levels for each channel.
+    /// Takes the new width and height and an interpolation mode number.
     /// </summary>
-    IImageFrame GetLevels(int red, int green, int blue);
+    IImageFrame GetResized(int width, int height, int interpolation);
 }

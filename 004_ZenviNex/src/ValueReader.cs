@@ -115,7 +115,7 @@ internal sealed class ValueReader : StreamBufferBase, IDisposable
 			}
 		}
 	}
-	public override void __nafded649199c266acbf54bd8()
+	public override void Flush()
 	{
 		stream.Position = GetPosition();
 		bufferLength = 0;
