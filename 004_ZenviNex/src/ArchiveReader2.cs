@@ -250,9 +250,9 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         return (object) new XmlResourceFile(data);
       if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.ReservedPaths))
         return (object) new TextDocument(data);
-      // With no loader supplied, the default from jat is used. Its supported extensions decide
+      // With no loader supplied, the loader from CreateLoader is used. Its supported extensions decide
       // whether the data goes to the loader or falls back to text.
-      imageLoader = ContextFactory.jat();
+      imageLoader = ContextFactory.CreateLoader();
       if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions()) && FileUtilities.ContainsTextMatch(alias, ResourceLoader2.ExactFileNames))
         return (object) new TextDocument(data);
     }
@@ -286,7 +286,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         return (object) new XmlResourceFile(data);
       if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.ReservedPaths))
         return (object) new TextDocument(data);
-      imageLoader = ContextFactory.jat();
+      imageLoader = ContextFactory.CreateLoader();
       if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions()) && FileUtilities.ContainsTextMatch(alias, ResourceLoader2.ExactFileNames))
         return (object) new TextDocument(data);
     }
@@ -314,7 +314,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         return (object) new HtmlDataResult(data);
       if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
         return (object) new BinaryDocument(data);
-      imageLoader = ContextFactory.jat();
+      imageLoader = ContextFactory.CreateLoader();
       if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions()))
       {
         // Without a loader-supported extension, an alias with the looked-up prefix becomes HTML
@@ -352,7 +352,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         return (object) new XmlResourceFile(data);
       if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.ReservedPaths))
         return (object) new TextDocument(data);
-      imageLoader = ContextFactory.jat();
+      imageLoader = ContextFactory.CreateLoader();
       // The first four bytes are read as a little-endian Int32, and at least four bytes are
       // required before that read.
       if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions()) && data.Length >= 4 && BitConverter.ToInt32(data, 0) == 809914452)
@@ -436,7 +436,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
     byte[] data = this.ReadEntryData(icon);
     if (data == null)
       return (object) null;
-    IImageLoader imageLoader = loader ?? ContextFactory.jan();
+    IImageLoader imageLoader = loader ?? ContextFactory.CreateLoader();
     MemoryStream stream = StreamHelper.CreateResourceStream(this, data);
     return imageLoader.ConvertStream((Stream) stream, icon.Alias, callback, progress, new object[0]);
   }
@@ -446,7 +446,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
     byte[] data = this.ReadEntryData(icon);
     if (data == null)
       return (object) null;
-    IImageLoader imageLoader = loader ?? ContextFactory.jao();
+    IImageLoader imageLoader = loader ?? ContextFactory.CreateLoader();
     MemoryStream stream = StreamHelper.CreateResourceStream(this, data);
     return imageLoader.ConvertStream((Stream) stream, icon.Alias, callback, progress, new object[0]);
   }
@@ -456,7 +456,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
     byte[] data = this.ReadEntryData(icon);
     if (data == null)
       return (object) null;
-    IImageLoader imageLoader = loader ?? ContextFactory.jan();
+    IImageLoader imageLoader = loader ?? ContextFactory.CreateLoader();
     MemoryStream stream = StreamHelper.CreateImageStream(1, data);
     return imageLoader.ConvertStream((Stream) stream, icon.Alias, callback, progress, new object[0]);
   }
@@ -466,7 +466,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
     byte[] data = this.ReadEntryData(icon);
     if (data == null)
       return (object) null;
-    IImageLoader imageLoader = loader ?? ContextFactory.jan();
+    IImageLoader imageLoader = loader ?? ContextFactory.CreateLoader();
     MemoryStream stream = StreamHelper.CreateImageStream(2, data);
     return imageLoader.ConvertStream((Stream) stream, icon.Alias, callback, progress, new object[0]);
   }
@@ -500,7 +500,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
     if (data == null)
       return (object) null;
     string alias = FileUtilities.TrimQuotes(icon.Alias);
-    IImageLoader imageLoader = loader ?? ContextFactory.jat();
+    IImageLoader imageLoader = loader ?? ContextFactory.CreateLoader();
     return imageLoader.ConvertBytes(data, callback, new object[1]{ (object) alias });
   }
 

@@ -123,7 +123,7 @@ internal class BatchCommand : ContextBase
 
     protected virtual IImageLoader CreateDefaultFactory()
     {
-        return ContextFactory.Create();
+        return ContextFactory.CreateLoader();
     }
 
     /// <summary>

@@ -132,7 +132,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 				if (bytes != null)
 				{
 					if (imgHandler == null)
-						imgHandler = ContextFactory.jak() ;
+						imgHandler = ContextFactory.CreateLoader() ;
 					return imgHandler.ConvertBytes(bytes , xmlPluginHandler , new object[] { format }) ;
 				}
 
@@ -141,7 +141,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 					return this.ReadStreamFallback(format , imgHandler , memoryStream , xmlPluginHandler , progressHandler) ; 
 
 				if (imgHandler == null)
-					imgHandler = ContextFactory.jak() ;
+					imgHandler = ContextFactory.CreateLoader() ;
 				// Payloads of no known shape are serialized to bytes with WriteValue and then
 				// offered to the image loader. The result is whatever the loader makes of those
 				// bytes.
@@ -462,7 +462,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 			if (DataFormats.EnhancedMetafile.Equals(format) || StringTable.LookupString(-1936376228).Equals(format))
 			{
 				if (imgHandler == null)
-					imgHandler = ContextFactory.jak();
+					imgHandler = ContextFactory.CreateLoader();
 				IImageFrame plugInValue = imgHandler.ConvertStream(stream, format, xmlExtensionHandler, progressHandler, new object[0]);
 				if (plugInValue != null)
 					return plugInValue;
@@ -470,7 +470,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 			else if (DataFormats.Tiff.Equals(format) || format.StartsWith(StringTable.LookupString(-1936376212)) || format.StartsWith(StringTable.LookupString(-1936376206)) || format.StartsWith(StringTable.LookupString(-1936376200)))
 			{
 				if (imgHandler == null)
-					imgHandler = ContextFactory.jak();
+					imgHandler = ContextFactory.CreateLoader();
 				return imgHandler.ConvertStream(stream, format, xmlExtensionHandler, progressHandler, new object[0]);
 			}
 			else if (imgHandler != null)
@@ -536,7 +536,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 			if (DataFormats.EnhancedMetafile.Equals(format) || StringTable.LookupString(-1936376228).Equals(format))
 			{
 				if (imgHandler == null)
-					imgHandler = ContextFactory.jak();
+					imgHandler = ContextFactory.CreateLoader();
 				IImageFrame plugInValue = imgHandler.ConvertStream(stream, format, xmlExtensionHandler, progressHandler, new object[0]);
 				if (plugInValue != null)
 					return plugInValue;
@@ -544,13 +544,13 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 			else if (DataFormats.Tiff.Equals(format) || format.StartsWith(StringTable.LookupString(-1936376212)) || format.StartsWith(StringTable.LookupString(-1936376206)) || format.StartsWith(StringTable.LookupString(-1936376200)))
 			{
 				if (imgHandler == null)
-					imgHandler = ContextFactory.jak();
+					imgHandler = ContextFactory.CreateLoader();
 				return imgHandler.ConvertStream(stream, format, xmlExtensionHandler, progressHandler, new object[0]);
 			}
 		}
 
 		if (imgHandler == null)
-			imgHandler = ContextFactory.jak() ;
+			imgHandler = ContextFactory.CreateLoader() ;
 		return imgHandler.ConvertStream(stream , format , xmlExtensionHandler , progressHandler , new object[0]);
 	}
 

@@ -59,7 +59,7 @@ sealed class ResourceStore: NativeModule
 		if (data != null)
 		{
 			if (reader == null)
-				reader = ContextFactory.PixelFormatOrDefault();
+				reader = ContextFactory.CreateLoader();
 			MemoryStream s = StreamHelper.CreateResourceStream(this, data);
 			return reader.ConvertStream(s, structFormat.Name, itemCallback, processCallback, new object[0]);
 		}
@@ -71,7 +71,7 @@ sealed class ResourceStore: NativeModule
 		if(data != null)
 		{
 			if (reader == null)
-				reader = ContextFactory.BitmapFormatOrDefault();
+				reader = ContextFactory.CreateLoader();
 			MemoryStream s = StreamHelper.CreateResourceStream(this, data);
 			return reader.ConvertStream(s, structFormat.Name, itemCallback, processCallback, new object[0]);
 		}
@@ -83,7 +83,7 @@ sealed class ResourceStore: NativeModule
 		if (data != null)
 		{
 			if (reader == null)
-				reader = ContextFactory.PixelFormatOrDefault();
+				reader = ContextFactory.CreateLoader();
 			// The 1 here and the 2 for cursors pick the stream layout CreateImageStream builds
 			// from the raw bytes, unlike CreateResourceStream above.
 			MemoryStream s = StreamHelper.CreateImageStream(1, data);
@@ -97,7 +97,7 @@ sealed class ResourceStore: NativeModule
 		if(data != null)
 		{
 			if (reader == null)
-				reader = ContextFactory.PixelFormatOrDefault();
+				reader = ContextFactory.CreateLoader();
 			MemoryStream s = StreamHelper.CreateImageStream(2, data);
 			return reader.ConvertStream(s, structFormat.Name, itemCallback, processCallback, new object[0]);
 		}

@@ -334,7 +334,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
                                     } else if (DataFormats.EnhancedMetafile.Equals(format) ||
                                                StringTable.LookupString(-1936376228).Equals(format)) {
                                         if (nhost == null) {
-                                            nhost = ContextFactory.GetDefaultLoader();
+                                            nhost = ContextFactory.CreateLoader();
                                         }
 
                                         result = nhost.ConvertStream(ms, format, itemCallback,
@@ -344,7 +344,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
                                                format.StartsWith(StringTable.LookupString(-1936376206)) ||
                                                format.StartsWith(StringTable.LookupString(-1936376200))) {
                                         if (nhost == null) {
-                                            nhost = ContextFactory.GetDefaultLoader();
+                                            nhost = ContextFactory.CreateLoader();
                                         }
 
                                         result = nhost.ConvertStream(ms, format, itemCallback,
@@ -371,7 +371,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
                                             byte[] imgBuf = result as byte[];
                                             if (imgBuf != null) {
                                                 if (nhost == null) {
-                                                    nhost = ContextFactory.GetDefaultLoader();
+                                                    nhost = ContextFactory.CreateLoader();
                                                 }
 
                                                 result = nhost.ConvertBytes(imgBuf, itemCallback,
@@ -383,7 +383,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
 
                                 if (result == null) {
                                     if (nhost == null) {
-                                        nhost = ContextFactory.GetDefaultLoader();
+                                        nhost = ContextFactory.CreateLoader();
                                     }
 
                                     result = nhost.ConvertBytes(cBuffer, itemCallback,
@@ -489,7 +489,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
                                     } else if (DataFormats.EnhancedMetafile.Equals(format) ||
                                                StringTable.LookupString(-1936376228).Equals(format)) {
                                         if (nhost == null) {
-                                            nhost = ContextFactory.GetDefaultLoader();
+                                            nhost = ContextFactory.CreateLoader();
                                         }
 
                                         result = nhost.ConvertStream(ms, format,
@@ -500,7 +500,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
                                                format.StartsWith(StringTable.LookupString(-1936376206)) ||
                                                format.StartsWith(StringTable.LookupString(-1936376200))) {
                                         if (nhost == null) {
-                                            nhost = ContextFactory.GetDefaultLoader();
+                                            nhost = ContextFactory.CreateLoader();
                                         }
 
                                         result = nhost.ConvertStream(ms, format,

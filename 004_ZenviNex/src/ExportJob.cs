@@ -34,7 +34,7 @@ sealed class ExportJob : TaggedEntry
 
     protected override IImageLoader CreateDefaultFactory()
     {
-        return ContextFactory.CreateDefault();
+        return ContextFactory.CreateLoader();
     }
 
     /// <summary>

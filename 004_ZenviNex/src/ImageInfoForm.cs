@@ -1390,7 +1390,7 @@ internal sealed class ImageInfoForm : Form
 
     private void EnsureTabPageForXml(string metaInfo, TabPage tbPage)
     {
-        IImageLoader xmlTransfer = ContextFactory.CreateImageLoader();
+        IImageLoader xmlTransfer = ContextFactory.CreateLoader();
 
         IImageFrame item =
             xmlTransfer.ConvertBytes(

@@ -677,7 +677,7 @@ internal sealed class ImagePreviewPage : TabPage
 	public void LoadFile(string fileName)
 	{
 		IFileSet fileSet = new ResourceLoader2();
-		this.document.SetFrame(fileSet.Query(fileName, 0, ContextFactory.GetDefault(), null, null) as IImageFrame);
+		this.document.SetFrame(fileSet.Query(fileName, 0, ContextFactory.CreateDefaultLoader(), null, null) as IImageFrame);
 		this.document.Invalidate(true);
 	}
 

@@ -152,7 +152,7 @@ internal abstract class ImageTypes : IFileSet, System.IDisposable
 					// goes through a loader.
 					if (loader == null)
 					{
-						loader = ContextFactory.GetDefault();
+						loader = ContextFactory.CreateDefaultLoader();
 					}
 					byte[] array = obj as byte[];
 					if (array != null)
@@ -225,7 +225,7 @@ internal abstract class ImageTypes : IFileSet, System.IDisposable
 							obj = this.ResolveByteWrapper(name, array);
 							if (obj == null)
 							{
-								loader = ContextFactory.GetDefault();
+								loader = ContextFactory.CreateDefaultLoader();
 							}
 						}
 						if (loader != null)
@@ -248,7 +248,7 @@ internal abstract class ImageTypes : IFileSet, System.IDisposable
 						obj = this.ResolveStreamWrapper(name, stream, progress);
 						if (obj == null)
 						{
-							loader = ContextFactory.GetDefault();
+							loader = ContextFactory.CreateDefaultLoader();
 						}
 					}
 					if (loader != null)

@@ -58,7 +58,7 @@ internal sealed partial class MainForm : Form
                 // reads them when it opens. The selection slot is cleared here so that a result
                 // left from an earlier run cannot leak in.
                 dialogContext[StringTable.LookupString(-1936518767)] = true;
-                dialogContext[StringTable.LookupString(-1936696825)] = ContextFactory.CreateExportSettings();
+                dialogContext[StringTable.LookupString(-1936696825)] = ContextFactory.CreateLoader();
                 dialogContext[StringTable.LookupString(-1936696747)] = null;
                 dialogContext[StringTable.LookupString(-1936695879)] = isBusy;
                 dialogContext[StringTable.LookupString(-1936518690)] = openDialog;
@@ -191,7 +191,7 @@ internal sealed partial class MainForm : Form
                 dialogContext[StringTable.LookupString(-1936518767)] = true;
                 // This dialog gets metadata settings instead of export settings. It also gets two
                 // extra resource strings, and no open dialog entry.
-                dialogContext[StringTable.LookupString(-1936696825)] = ContextFactory.CreateMetadataSettings();
+                dialogContext[StringTable.LookupString(-1936696825)] = ContextFactory.CreateLoader();
                 dialogContext[StringTable.LookupString(-1936696747)] = null;
                 dialogContext[StringTable.LookupString(-1936695879)] = isBusy;
 
@@ -429,7 +429,7 @@ internal sealed partial class MainForm : Form
                 ResourceLoader2 dialogCache     = new ResourceLoader2();
 
                 dialogContext[StringTable.LookupString(-1936518767)] = true;
-                dialogContext[StringTable.LookupString(-1936696825)] = ContextFactory.CreateExportSettings();
+                dialogContext[StringTable.LookupString(-1936696825)] = ContextFactory.CreateLoader();
                 dialogContext[StringTable.LookupString(-1936696747)] = null;
                 dialogContext[StringTable.LookupString(-1936695879)] = isBusy;
                 dialogContext[StringTable.LookupString(-1936518690)] = openDialog;
@@ -554,7 +554,7 @@ internal sealed partial class MainForm : Form
                 ZenviNex.ICustomContext dialogContext = supportForm.GetContext();
                 ResourceLoader2 dialogCache               = new ResourceLoader2();
 
-                dialogContext[StringTable.LookupString(-1936696825)] = ContextFactory.CreateExportSettings();
+                dialogContext[StringTable.LookupString(-1936696825)] = ContextFactory.CreateLoader();
                 dialogContext[StringTable.LookupString(-1936518767)] = true;
                 dialogContext[StringTable.LookupString(-1936696747)] = null;
                 dialogContext[StringTable.LookupString(-1936695879)] = isBusy;

@@ -732,7 +732,7 @@ internal sealed partial class MainForm : Form
 			if (startupArgs.Length > 0)
 			{
 				string fileDubeousMessage = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936697130));
-				IImageLoader imageLoader = ContextFactory.CreateImageLoader();
+				IImageLoader imageLoader = ContextFactory.CreateLoader();
 				foreach (string fileName in startupArgs)
 				{
 					OpenFileOrUri(fileDubeousMessage, imageLoader, fileName);

@@ -520,7 +520,7 @@ internal sealed partial class MainForm : Form
 		this.statusPanel.Text = string.Format(GetStatusFormat(), location);
 		string path;
 		IFileSet codec = null;
-		IImageLoader context = ContextFactory.Create();
+		IImageLoader context = ContextFactory.CreateLoader();
 		Uri uri = ApplicationUtilities.CalculateUri(location);
 		if (uri.IsFile)
 		{
@@ -674,7 +674,7 @@ internal sealed partial class MainForm : Form
 			IDictionary values = (IDictionary)form.GetCustomContext();
 			try
 			{
-				IImageLoader context = ContextFactory.Create();
+				IImageLoader context = ContextFactory.CreateLoader();
 				IFileSet codec = new ResourceNode(fileName);
 				values[StringTable.LookupString(-1936518767)] = true;
 				values[StringTable.LookupString(-1936696718)] = codec;
@@ -718,7 +718,7 @@ internal sealed partial class MainForm : Form
 			IDictionary values = (IDictionary)form.GetCustomContext();
 			try
 			{
-				IImageLoader context = ContextFactory.Create();
+				IImageLoader context = ContextFactory.CreateLoader();
 				IFileSet codec = new ResourceEntry2(fileName, new ItemCallback(this.FinishTask));
 				values[StringTable.LookupString(-1936518767)] = true;
 				values[StringTable.LookupString(-1936696718)] = codec;

@@ -22,7 +22,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				// ends, after RunOperation has returned.
 				using (IFileSet selection = new ResourceLoader2())
 				{
-					IImageLoader loader = ContextFactory.CreateBatchLoader();
+					IImageLoader loader = ContextFactory.CreateLoader();
 					((IDictionary)customContext)[StringTable.LookupString(-1936696718)] = selection;
 					((IDictionary)customContext)[StringTable.LookupString(-1936696825)] = loader;
 					((IDictionary)customContext)[StringTable.LookupString(-1936696811)] =

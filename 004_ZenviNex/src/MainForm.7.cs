@@ -283,8 +283,8 @@ internal sealed partial class MainForm : Form
 
                             bool trimExtension = index < 10;
                             IImageLoader loader = (trimExtension ?
-                                ContextFactory.CreatePrimaryLoader() :
-                                    ContextFactory.CreateFallbackLoader());
+                                ContextFactory.CreateLoader() :
+                                    ContextFactory.CreateDefaultLoader());
 
                             StartCommand(loader, new ResourceLoader2(), fileName, statusString, trimExtension, false);
                         }
@@ -482,8 +482,8 @@ internal sealed partial class MainForm : Form
 
                                 bool trimExtension = index < 10;
                                 IImageLoader openLoader = (trimExtension ?
-                                    ContextFactory.CreatePrimaryLoader() :
-                                        ContextFactory.CreateFallbackLoader());
+                                    ContextFactory.CreateLoader() :
+                                        ContextFactory.CreateDefaultLoader());
 
                                 StartCommand(openLoader, new ResourceLoader2(), fileName, statusString, trimExtension, false);
                             }

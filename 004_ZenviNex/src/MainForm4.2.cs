@@ -228,7 +228,7 @@ internal sealed partial class MainForm4 : System.Windows.Forms.Form
         // visible.
         this.previewBox.BackgroundImage = ImageUtilities.CreateFilledImage(this.GetCheckerBrush(), 8, 8);
         this.caption = ApplicationUtilities.GetResourceString(dataResourceName, StringTable.LookupString(-1936695904));
-        this.imageLoader = ContextFactory.CreateImageLoader();
+        this.imageLoader = ContextFactory.CreateLoader();
         this.chooser = new ResourceLoader2();
 
         // The stored flag is read only when present, so a missing key keeps the field's current

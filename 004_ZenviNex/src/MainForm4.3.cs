@@ -303,7 +303,7 @@ internal sealed partial class MainForm4 : Form
 				{
 					if (text.Length > 0)
 					{
-						this.PasteFilePath(title, ContextFactory.GetLoader(), text);
+						this.PasteFilePath(title, ContextFactory.CreateLoader(), text);
 					}
 					// An empty text still ends the paste, so the Text format below and the warning
 					// message are not reached.
@@ -320,7 +320,7 @@ internal sealed partial class MainForm4 : Form
 				{
 					if (text.Length > 0)
 					{
-						this.PasteFilePath(title, ContextFactory.GetLoader(), text);
+						this.PasteFilePath(title, ContextFactory.CreateLoader(), text);
 					}
 					return;
 				}

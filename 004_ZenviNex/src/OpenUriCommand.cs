@@ -28,7 +28,7 @@ internal sealed class OpenUriCommand : CommandBase2
             if (@string != null)
             {
                 String s;
-                IImageLoader loader = ContextFactory.jat();
+                IImageLoader loader = ContextFactory.CreateLoader();
                 Uri uri = ZenviNex.ApplicationUtilities.CalculateUri(@string);
                 // A file URI is opened through its local path, and any other scheme through the
                 // full URI text.

@@ -274,7 +274,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 return new TextDocument(data);
             // The default loader is fetched here so its supported extensions can be checked. If
             // that check does not return text, the same loader converts the data below.
-            imageLoader = ContextFactory.jat();
+            imageLoader = ContextFactory.CreateLoader();
             if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions())
                 && FileUtilities.ContainsTextMatch(alias, ResourceLoader2.ExactFileNames))
                 return new TextDocument(data);
@@ -316,7 +316,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 return new XmlResourceFile(data);
             if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.ReservedPaths))
                 return new TextDocument(data);
-            imageLoader = ContextFactory.jat();
+            imageLoader = ContextFactory.CreateLoader();
             if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions())
                 && FileUtilities.ContainsTextMatch(alias, ResourceLoader2.ExactFileNames))
                 return new TextDocument(data);
@@ -348,7 +348,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 return new HtmlDataResult(data);
             if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
                 return new BinaryDocument(data);
-            imageLoader = ContextFactory.jat();
+            imageLoader = ContextFactory.CreateLoader();
             // Any alias the default loader cannot handle becomes text, or HTML when the alias
             // starts with the lookup prefix. In this variant the loader's conversion is reached
             // only for supported extensions.
@@ -390,7 +390,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 return new XmlResourceFile(data);
             if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.ReservedPaths))
                 return new TextDocument(data);
-            imageLoader = ContextFactory.jat();
+            imageLoader = ContextFactory.CreateLoader();
             // The length check guards BitConverter.ToInt32, which needs at least 4 bytes from
             // offset 0. The value is read in machine byte order.
             if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions()) && data.Length >= 4)
@@ -491,7 +491,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             return null;
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
-            imageLoader = ContextFactory.jan();
+            imageLoader = ContextFactory.CreateLoader();
         MemoryStream newStream = StreamHelper.CreateResourceStream(this, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
@@ -504,7 +504,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             return null;
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
-            imageLoader = ContextFactory.jao();
+            imageLoader = ContextFactory.CreateLoader();
         MemoryStream newStream = StreamHelper.CreateResourceStream(this, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
@@ -517,7 +517,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             return null;
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
-            imageLoader = ContextFactory.jan();
+            imageLoader = ContextFactory.CreateLoader();
         MemoryStream newStream = StreamHelper.CreateImageStream(1, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
@@ -530,7 +530,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             return null;
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
-            imageLoader = ContextFactory.jan();
+            imageLoader = ContextFactory.CreateLoader();
         MemoryStream newStream = StreamHelper.CreateImageStream(2, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
@@ -558,7 +558,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
         string alias = FileUtilities.TrimQuotes(key.Alias);
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
-            imageLoader = ContextFactory.jat();
+            imageLoader = ContextFactory.CreateLoader();
         return imageLoader.ConvertBytes(data, callback, new object[] { alias });
     }
 

@@ -200,7 +200,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
 
                     // This loader is picked only when the caller passed none and the tag is not an
                     // image.
-                    if (loader == null) loader = ContextFactory.jat();
+                    if (loader == null) loader = ContextFactory.CreateLoader();
 
                     byte[] content = null;
                     SwfDotNet.IO.Tags.DefineBinaryDataTag binaryTag = tag as SwfDotNet.IO.Tags.DefineBinaryDataTag;
@@ -292,7 +292,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
                 {
                     // If the player cannot be built, control falls through to the action and XML
                     // handling below, so a sound still yields its XML form.
-                    if (loader == null) loader = ContextFactory.jap();
+                    if (loader == null) loader = ContextFactory.CreateMediaLoader();
 
                     byte[] buffer = soundTag.GetSoundData();
                     if (buffer != null)

@@ -85,7 +85,7 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 											if ((flags & ZenviNex.WIA.WiaItemFlag.VideoItemFlag) == ZenviNex.WIA.WiaItemFlag.VideoItemFlag) {
 												return new BinaryDocument(array);
 											}
-											loader = ContextFactory.jat();
+											loader = ContextFactory.CreateLoader();
 										}
 										obj = loader.ConvertBytes(array, callback);
 									} else if (format == 0) {
@@ -99,7 +99,7 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 											if ((flags & ZenviNex.WIA.WiaItemFlag.ImageItemFlag) != ZenviNex.WIA.WiaItemFlag.ImageItemFlag) {
 												return new ByteArrayResource(array);
 											}
-											loader = ContextFactory.jat();
+											loader = ContextFactory.CreateLoader();
 										}
 										obj = loader.ConvertBytes(array, callback);
 									} else {

@@ -1653,7 +1653,7 @@ internal sealed class MessageProcessor : IDisposable
 			xferMechs = (TwXfermechType)Enum.ToObject(typeof(TwXfermechType), val.ReadValue());
 		}
 
-		IImageLoader loader = ContextFactory.jat();
+		IImageLoader loader = ContextFactory.CreateLoader();
 
 		do
 		{
