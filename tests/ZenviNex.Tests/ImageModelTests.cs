@@ -1,0 +1,92 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+using ZenviNex;
+
+public class ImageModelTests
+{
+    // The data of an icon resource: a 32-bit DIB of the image with its height doubled, then an
+    // all-zero AND mask, as the resource readers hand it to StreamHelper.CreateImageStream.
+    static byte[] IconResource(int width, int height)
+    {
+        using (var bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb))
+        using (var stream = new MemoryStream())
+        {
+            bitmap.SetPixel(0, 0, Color.Red);
+            var writer = new BinaryWriter(stream);
+            writer.Write(40); writer.Write(width); writer.Write(height * 2);
+            writer.Write((short)1); writer.Write((short)32);
+            writer.Write(0); writer.Write(width * height * 4); writer.Write(0); writer.Write(0); writer.Write(0); writer.Write(0);
+            for (int y = height - 1; y >= 0; y--)
+                for (int x = 0; x < width; x++)
+                    writer.Write(bitmap.GetPixel(x, y).ToArgb() | unchecked((int)0xFF000000));
+            writer.Write(new byte[((width + 31) / 32) * 4 * height]);
+            return stream.ToArray();
+        }
+    }
+
+    // An icon file of the images, directory entries taken from one-image files.
+    static byte[] IconFile(params byte[][] singles)
+    {
+        using (var stream = new MemoryStream())
+        {
+            var writer = new BinaryWriter(stream);
+            writer.Write((short)0); writer.Write((short)1); writer.Write((short)singles.Length);
+            int offset = 6 + 16 * singles.Length;
+            foreach (byte[] single in singles)
+            {
+                writer.Write(single, 6, 12);
+                writer.Write(offset);
+                offset += single.Length - 22;
+            }
+            foreach (byte[] single in singles)
+                writer.Write(single, 22, single.Length - 22);
+            return stream.ToArray();
+        }
+    }
+
+    [Fact]
+    public void IconAndCursorResourcesBecomeFilesThatCanBeCutIntoImages()
+    {
+        byte[] small = StreamHelper.CreateImageStream(1, IconResource(16, 16)).ToArray();
+        byte[] large = StreamHelper.CreateImageStream(1, IconResource(32, 32)).ToArray();
+        Assert.Equal(1, StreamHelper.GetSignature(small));
+        using (var icon = new Icon(new MemoryStream(small)))
+            Assert.Equal(new Size(16, 16), icon.Size);
+
+        // The second image of a two-image file comes out as a file of its own.
+        byte[] both = IconFile(small, large);
+        using (var icon = new Icon(StreamHelper.GetIconFrameStream(both, 1)))
+            Assert.Equal(new Size(32, 32), icon.Size);
+        Assert.Throws<ArgumentOutOfRangeException>(() => StreamHelper.GetIconFrameStream(both, 2));
+
+        // A cursor resource starts with its hot spot, which goes into the directory entry.
+        byte[] resource = IconResource(16, 16);
+        byte[] cursorData = new byte[resource.Length + 4];
+        BitConverter.GetBytes((short)5).CopyTo(cursorData, 0);
+        BitConverter.GetBytes((short)7).CopyTo(cursorData, 2);
+        resource.CopyTo(cursorData, 4);
+        MemoryStream cursor = StreamHelper.CreateImageStream(2, cursorData);
+        Assert.Equal(2, StreamHelper.GetSignature(cursor));
+        Assert.Equal(0L, cursor.Position);
+        Assert.Equal(new Point(5, 7), StreamHelper.GetSize(cursor.ToArray(), 0));
+    }
+
+    [Fact]
+    public void PropertiesAreSetByNameAndAMissingOneIsSkipped()
+    {
+        using (var page = new TabPage())
+        {
+            // A tab page has no "Default" property; ImageInfoForm sets it all the same.
+            PropertyUtilities.SetProperty(page, "Default", true);
+            PropertyUtilities.SetProperty(page, "Text", "General");
+            Assert.Equal("General", page.Text);
+            Assert.Null(PropertyUtilities.GetProperty(page, "Default"));
+            Assert.False(PropertyUtilities.IsReadable(page, "Default"));
+            Assert.Throws<MissingMethodException>(() => PropertyUtilities.SetPublicProperty(page, "Default", true));
+        }
+    }
+}
