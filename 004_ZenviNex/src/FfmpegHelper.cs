@@ -2825,7 +2825,7 @@ internal sealed class FfmpegHelper {
                 }
                 return !isCancel;
             }
-            eventArgs = new CancelEventDetails((long)frame.__n9ae8fabddd8b89b91303f10a(), frame.GetXResolution());
+            eventArgs = new CancelEventDetails((long)frame.GetFrameCount(), frame.GetXResolution());
             VideoReader videoFrame = frame as VideoReader;
             IImageStream packetEnumerator = null;
             if (videoFrame == null) {

@@ -921,12 +921,12 @@ internal sealed class ImageUtilities
                 {
                     if (child != null)
                     {
-                        decoder.Add(child.GetThumbnailData());
+                        decoder.Add(child.GetRawData());
                     }
                 }
             }
         }
-        decoder.Save(stream);
+        decoder.WriteTo(stream);
         return true;
     }
 
