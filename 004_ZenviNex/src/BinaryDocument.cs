@@ -48,7 +48,7 @@ internal sealed class BinaryDocument : BinaryDocumentBase, IAssetSource
     {
         IImageFrame image = null;
 
-        ArchiveStream reader = new ArchiveStream((Stream)new MemoryStream(this.__nbd33adf6c1bcf3102a7d7aec()));
+        ArchiveStream reader = new ArchiveStream((Stream)new MemoryStream(this.GetBytes()));
         image = reader.CreateDecoder(-1, -1);            
         // Without a decoder nothing keeps the reader, so it is released here; on success the image
         // still uses it and it is not released.
@@ -60,7 +60,7 @@ internal sealed class BinaryDocument : BinaryDocumentBase, IAssetSource
     protected override string ReadText()
     {
         string @string = (string)null;
-        using (ArchiveStream reader = new ArchiveStream((Stream)new MemoryStream(this.__nbd33adf6c1bcf3102a7d7aec())))
+        using (ArchiveStream reader = new ArchiveStream((Stream)new MemoryStream(this.GetBytes())))
             @string = reader.ToString();
         return @string;
     }
@@ -69,7 +69,7 @@ internal sealed class BinaryDocument : BinaryDocumentBase, IAssetSource
     {
         using (Stream stream = (Stream)File.Create(path))
         {
-            byte[] data = this.__nbd33adf6c1bcf3102a7d7aec();
+            byte[] data = this.GetBytes();
             stream.Write(data, 0, data.Length);
         }
         return true;

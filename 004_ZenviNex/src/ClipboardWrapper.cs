@@ -189,7 +189,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 
 				MemoryStream memoryStream = data as MemoryStream;
 				if (memoryStream != null)
-					return BinaryDocumentBase.jay(memoryStream , maxSize , format , progressHandler);
+					return BinaryDocumentBase.FromStream(memoryStream , maxSize , format , progressHandler);
 
 				using (MemoryStream stream = new MemoryStream())
 				{

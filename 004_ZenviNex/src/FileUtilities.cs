@@ -689,7 +689,7 @@ internal sealed class FileUtilities {
         ExtractionProgress progress = new ExtractionProgress(statusText);
         if (progressCallback != null) {
             progressCallback.Invoke(progress);
-            success = progress.GetContinue();
+            success = progress.ShouldContinue();
         }
         if (success) {
             progress.SetCancelled(true);
@@ -712,7 +712,7 @@ internal sealed class FileUtilities {
             progress.SetFinished(true);
             if (progressCallback != null) {
                 progressCallback.Invoke(progress);
-                success = progress.GetContinue();
+                success = progress.ShouldContinue();
             }
         }
         return bytes;
@@ -720,7 +720,7 @@ internal sealed class FileUtilities {
 
     internal static bool CopyStreamWithProgress(Stream source, Stream dest, ExtractionProgress progress, ProcessCallback progressCallback, long blockSize) {
         int bytesRead;
-        if (!progress.GetContinue()) {
+        if (!progress.ShouldContinue()) {
             return false;
         }
         byte[] buffer = new byte[blockSize];
@@ -731,7 +731,7 @@ internal sealed class FileUtilities {
             progress.SetBytesDone(progress.GetBytesDone() + bytesRead);
             if (progressCallback != null) {
                 progressCallback.Invoke(progress);
-                if (!progress.GetContinue()) {
+                if (!progress.ShouldContinue()) {
                     return false;
                 }
             }
@@ -758,7 +758,7 @@ internal sealed class FileUtilities {
         if (statusCallback != null) {
             FileEventArgs e = new FileEventArgs(dest);
             statusCallback.Invoke(e);
-            success  = e.GetContinue();
+            success  = e.ShouldContinue();
             cancel   = e.Cancel;
         }
 
@@ -767,7 +767,7 @@ internal sealed class FileUtilities {
 
             if (progressCallback != null) {
                 progressCallback.Invoke(args2);
-                success  = args2.GetContinue();
+                success  = args2.ShouldContinue();
                 cancel   = args2.Cancel;
             }
 
@@ -787,7 +787,7 @@ internal sealed class FileUtilities {
                 } finally {
                     if (progressCallback != null) {
                         progressCallback.Invoke(args2);
-                        success   = args2.GetContinue();
+                        success   = args2.ShouldContinue();
                         cancel    = args2.Cancel;
                     }
                 }
@@ -816,7 +816,7 @@ internal sealed class FileUtilities {
             if (statusCallback != null) {
                 FileEventArgs e = new FileEventArgs(destDir, true);
                 statusCallback.Invoke(e);
-                success         = e.GetContinue();
+                success         = e.ShouldContinue();
                 cancel          = e.Cancel;
             }
 
@@ -836,7 +836,7 @@ internal sealed class FileUtilities {
 
         if (progressCallback != null) {
             progressCallback.Invoke(args2);
-            success  = args2.GetContinue();
+            success  = args2.ShouldContinue();
             cancel   = args2.Cancel;
         }
 
@@ -860,7 +860,7 @@ internal sealed class FileUtilities {
         } finally {
             if (progressCallback != null) {
                 progressCallback.Invoke(args2);
-                success   = args2.GetContinue();
+                success   = args2.ShouldContinue();
                 cancel    = args2.Cancel;
             }
         }

@@ -47,7 +47,7 @@ internal sealed class MediaSource : BinaryDocumentBase, IRecordCollection, IClon
     public object Clone()
     {
         // The clone starts with no open context and opens its own on first use.
-        return new MediaSource(this.legacyFilePath, base.FileBuffer);
+        return new MediaSource(this.legacyFilePath, base.GetBytes());
     }
 
     #endregion
@@ -170,7 +170,7 @@ internal sealed class MediaSource : BinaryDocumentBase, IRecordCollection, IClon
     {
         if (formatContext == IntPtr.Zero)
         {
-            formatContext = OpenFileStream(legacyFilePath, FileBuffer);
+            formatContext = OpenFileStream(legacyFilePath, GetBytes());
         }
     }
 
@@ -314,7 +314,7 @@ internal sealed class MediaSource : BinaryDocumentBase, IRecordCollection, IClon
         return formatContext;
     }
 
-    protected override string GetFormatName()
+    protected override string ReadText()
     {
         Clear();
 
@@ -334,7 +334,7 @@ internal sealed class MediaSource : BinaryDocumentBase, IRecordCollection, IClon
     {
         using (Stream stream = File.Create(filePath))
         {
-            stream.Write(FileBuffer, 0, FileBuffer.Length);
+            stream.Write(GetBytes(), 0, GetBytes().Length);
         }
         return true;
     }

@@ -42,7 +42,7 @@ sealed class SerializedObject: BinaryDocumentBase
         return layer;
     }
 
-    protected override string FormatContent()
+    protected override string ReadText()
     {
         string            dataText = null;
 
