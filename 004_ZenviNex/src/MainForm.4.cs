@@ -84,18 +84,18 @@ internal sealed partial class MainForm : Form
 	{
 		cmd.StateChanged += new CommandBase.StateChangedHandler(this.OnTaskFinished);
 		cmd.SelectionChanged += new CommandBase.SelectionChangedHandler(this.OnCommandStatus);
-		cmd.Executed += new Command.CommandResultEventHandler(this.OnCommandResult2);
-		cmd.Exception += new Command.CommandExceptionEventHandler(this.OnCommandException);
-		cmd.Canceling += new System.ComponentModel.CancelEventHandler(this.OnCommandClosing2);
+		cmd.ResultReady += new Command.CommandResultEventHandler(this.OnCommandResult2);
+		cmd.ErrorRaised += new Command.CommandExceptionEventHandler(this.OnCommandException);
+		cmd.Closing += new System.ComponentModel.CancelEventHandler(this.OnCommandClosing2);
 	}
 
 	private void DetachCommandHandlers(CommandBase cmd)
 	{
 		cmd.StateChanged -= new CommandBase.StateChangedHandler(this.OnTaskFinished);
 		cmd.SelectionChanged -= new CommandBase.SelectionChangedHandler(this.OnCommandStatus);
-		cmd.Executed -= new Command.CommandResultEventHandler(this.OnCommandResult2);
-		cmd.Exception -= new Command.CommandExceptionEventHandler(this.OnCommandException);
-		cmd.Canceling -= new System.ComponentModel.CancelEventHandler(this.OnCommandClosing2);
+		cmd.ResultReady -= new Command.CommandResultEventHandler(this.OnCommandResult2);
+		cmd.ErrorRaised -= new Command.CommandExceptionEventHandler(this.OnCommandException);
+		cmd.Closing -= new System.ComponentModel.CancelEventHandler(this.OnCommandClosing2);
 	}
 
 	private void OnTaskFinished(object sender, CommandEventArgs e)
@@ -122,7 +122,7 @@ internal sealed partial class MainForm : Form
 		try
 		{
 			CommandBase command = e.GetCommand() as CommandBase;
-			this.PostStatusText(string.Format(GetStatusFormat(), command.GetName()));
+			this.PostStatusText(string.Format(GetStatusFormat(), command.GetDisplayName()));
 		}
 		catch(Exception ex)
 		{
@@ -147,7 +147,7 @@ internal sealed partial class MainForm : Form
 			if (frame != null)
 			{
 				ExecutableBase command = e.Command as ExecutableBase;
-				IFileSet codec = command.GetCodec();
+				IFileSet codec = command.GetFileSet();
 				ImageDocument document = new ImageDocument(command.GetContext(), codec, command.GetPath(), command.GetData(), command.GetTitle());
 				this.PostCommandResult(document, frame, command.IsMru());
 			}
@@ -170,7 +170,7 @@ internal sealed partial class MainForm : Form
 			CommandBase command = e.Command as CommandBase;
 			if (command != null)
 			{
-				string sTempPath = command.GetSourceName();
+				string sTempPath = command.GetFileName();
 				using (StringWriter stringwr = new StringWriter())
 				{
 					stringwr.WriteLine(ApplicationUtilities.FormatResourceString(resourceBaseName, StringTable.LookupString(-1936616181), new object[] { sTempPath }));
@@ -230,7 +230,7 @@ internal sealed partial class MainForm : Form
 			{
 				this.RefreshRecentMenuSafely();
 			}
-			IFileSet codec = command.GetCodec();
+			IFileSet codec = command.GetFileSet();
 			if (codec != null)
 			{
 				codec.Dispose();

@@ -443,22 +443,22 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 
 	private void SubscribeCommandEvents2(CommandBase command)
 	{
-		command.AddStateChangedHandler(new CommandBase.StateChangedHandler(OnTaskFinished));
-		command.AddSelectionChangedHandler(new CommandBase.SelectionChangedHandler(OnCommandStatus));
-		command.AddResultHandler(new ZenviNex.Command.CommandResultEventHandler(HandleCommandResult));
-		command.AddExceptionHandler(new ZenviNex.Command.CommandExceptionEventHandler(OnCommandException));
-		command.AddCancelledHandler(new System.ComponentModel.CancelEventHandler(HandleCommandCancelled));
+		command.StateChanged += new CommandBase.StateChangedHandler(OnTaskFinished);
+		command.SelectionChanged += new CommandBase.SelectionChangedHandler(OnCommandStatus);
+		command.ResultReady += new ZenviNex.Command.CommandResultEventHandler(HandleCommandResult);
+		command.ErrorRaised += new ZenviNex.Command.CommandExceptionEventHandler(OnCommandException);
+		command.Closing += new System.ComponentModel.CancelEventHandler(HandleCommandCancelled);
 	}
 
 	private void UnsubscribeCommandEvents2(CommandBase command)
 	{
 		// Removal relies on delegate equality. A new delegate over the same method and the same
 		// target matches the one added in SubscribeCommandEvents2.
-		command.RemoveStateChangedHandler(new CommandBase.StateChangedHandler(OnTaskFinished));
-		command.RemoveSelectionChangedHandler(new CommandBase.SelectionChangedHandler(OnCommandStatus));
-		command.RemoveResultHandler(new ZenviNex.Command.CommandResultEventHandler(HandleCommandResult));
-		command.RemoveExceptionHandler(new ZenviNex.Command.CommandExceptionEventHandler(OnCommandException));
-		command.RemoveCancelledHandler(new System.ComponentModel.CancelEventHandler(HandleCommandCancelled));
+		command.StateChanged -= new CommandBase.StateChangedHandler(OnTaskFinished);
+		command.SelectionChanged -= new CommandBase.SelectionChangedHandler(OnCommandStatus);
+		command.ResultReady -= new ZenviNex.Command.CommandResultEventHandler(HandleCommandResult);
+		command.ErrorRaised -= new ZenviNex.Command.CommandExceptionEventHandler(OnCommandException);
+		command.Closing -= new System.ComponentModel.CancelEventHandler(HandleCommandCancelled);
 	}
 
 	/// <summary>

@@ -281,7 +281,7 @@ internal sealed partial class MainForm4 : Form
 			CommandBase command = e.Command as CommandBase;
 			if (command != null)
 			{
-				string commandName = command.__n46267a8ed4d9a78cc5fe55ac();
+				string commandName = command.GetFileName();
 				using (StringWriter writer = new StringWriter())
 				{
 					writer.WriteLine(ApplicationUtilities.FormatResourceString(
@@ -372,7 +372,7 @@ internal sealed partial class MainForm4 : Form
 			CommandBase command = e.fvb() as CommandBase;
 			if (command != null)
 			{
-				this.SetStatusText(string.Format(this.GetWarningText(), command.__n085c3ed9142b9bb00d885ca8()));
+				this.SetStatusText(string.Format(this.GetWarningText(), command.GetDisplayName()));
 			}
 			else
 			{
@@ -519,20 +519,20 @@ internal sealed partial class MainForm4 : Form
 
 	private void AttachTaskHandlers(CommandBase command)
 	{
-		command.lvu(new CommandBase.StateChangedHandler(this.HandleTaskFinished));
-		command.lvw(new CommandBase.SelectionChangedHandler(this.HandleTaskStarted));
-		command.lvy(new Command.CommandResultEventHandler(this.HandleTaskResult));
-		command.lwa(new Command.CommandExceptionEventHandler(this.HandleTaskException));
-		command.lwc(new CancelEventHandler(this.HandleTaskClosing));
+		command.StateChanged += new CommandBase.StateChangedHandler(this.HandleTaskFinished);
+		command.SelectionChanged += new CommandBase.SelectionChangedHandler(this.HandleTaskStarted);
+		command.ResultReady += new Command.CommandResultEventHandler(this.HandleTaskResult);
+		command.ErrorRaised += new Command.CommandExceptionEventHandler(this.HandleTaskException);
+		command.Closing += new CancelEventHandler(this.HandleTaskClosing);
 	}
 
 	private void DetachTaskHandlers(CommandBase command)
 	{
-		command.lvv(new CommandBase.StateChangedHandler(this.HandleTaskFinished));
-		command.lvx(new CommandBase.SelectionChangedHandler(this.HandleTaskStarted));
-		command.lvz(new Command.CommandResultEventHandler(this.HandleTaskResult));
-		command.lwb(new Command.CommandExceptionEventHandler(this.HandleTaskException));
-		command.lwd(new CancelEventHandler(this.HandleTaskClosing));
+		command.StateChanged -= new CommandBase.StateChangedHandler(this.HandleTaskFinished);
+		command.SelectionChanged -= new CommandBase.SelectionChangedHandler(this.HandleTaskStarted);
+		command.ResultReady -= new Command.CommandResultEventHandler(this.HandleTaskResult);
+		command.ErrorRaised -= new Command.CommandExceptionEventHandler(this.HandleTaskException);
+		command.Closing -= new CancelEventHandler(this.HandleTaskClosing);
 	}
 
 	private void HandleTaskFinished(object sender, CommandEventArgs e)
@@ -561,7 +561,7 @@ internal sealed partial class MainForm4 : Form
 			CommandBase command = e.fvb() as CommandBase;
 			// Unlike the batch handler, this one does not check the cast, so a null command throws
 			// here and is logged.
-			this.ShowStatusText(string.Format(this.GetHeaderText(), command.__n085c3ed9142b9bb00d885ca8()));
+			this.ShowStatusText(string.Format(this.GetHeaderText(), command.GetDisplayName()));
 		}
 		catch (Exception ex)
 		{
@@ -607,7 +607,7 @@ internal sealed partial class MainForm4 : Form
 			CommandBase command = e.Command as CommandBase;
 			if (command != null)
 			{
-				string commandName = command.__n46267a8ed4d9a78cc5fe55ac();
+				string commandName = command.GetFileName();
 				using (StringWriter writer = new StringWriter())
 				{
 					writer.WriteLine(ApplicationUtilities.FormatResourceString(
@@ -617,9 +617,9 @@ internal sealed partial class MainForm4 : Form
 					writer.WriteLine(exception.Message);
 					if (e.Cancel)
 					{
-						this.ShowMessage(writer.ToString(), command.lwg(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						this.ShowMessage(writer.ToString(), command.GetTitle(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
-					else if (this.ShowMessage(writer.ToString(), command.lwg(), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.Cancel)
+					else if (this.ShowMessage(writer.ToString(), command.GetTitle(), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.Cancel)
 					{
 						e.Cancel = true;
 					}

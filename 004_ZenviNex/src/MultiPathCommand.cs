@@ -47,7 +47,7 @@ internal sealed class MultiPathCommand : CommandBase
 
         foreach (string path in m_selectedPaths)
         {
-            if (IsCanceled())
+            if (GetEnabled())
             {
                 return false;
             }
@@ -59,10 +59,10 @@ internal sealed class MultiPathCommand : CommandBase
                 GetFileSet(),
                 path,
                 path,
+                GetTitle(),
                 GetImageLoader(),
-                GetContext(),
-                IsRecursive(),
-                ShowsIcon());
+                IsMru(),
+                HasBlackListBehavior());
 
             ConfigTask( task ) ;
 
@@ -81,25 +81,25 @@ internal sealed class MultiPathCommand : CommandBase
         // sub-task is cancelled.
         task.StateChanged += new CommandBase.StateChangedHandler( this.OnRequestStarting);
         task.SelectionChanged += new CommandBase.SelectionChangedHandler( this.OnSelectionChanged);
-        task.Executed += new Command.CommandResultEventHandler( this.OnCommandResult);
-        task.Exception += new Command.CommandExceptionEventHandler( this.OnCommandException);
-        task.Canceled += new CancelEventHandler( this.OnCancelling);
+        task.ResultReady += new Command.CommandResultEventHandler( this.OnCommandResult);
+        task.ErrorRaised += new Command.CommandExceptionEventHandler( this.OnCommandException);
+        task.Closing += new CancelEventHandler( this.OnCancelling);
     }
 
     private void RemoveConfigTask(CommandBase task )
     {
         task.StateChanged -= new CommandBase.StateChangedHandler( this.OnRequestStarting);
         task.SelectionChanged -= new CommandBase.SelectionChangedHandler( this.OnSelectionChanged);
-        task.Executed -= new Command.CommandResultEventHandler( this.OnCommandResult);
-        task.Exception -= new Command.CommandExceptionEventHandler( this.OnCommandException);
-        task.Canceled -= new CancelEventHandler(this.OnCancelling);
+        task.ResultReady -= new Command.CommandResultEventHandler( this.OnCommandResult);
+        task.ErrorRaised -= new Command.CommandExceptionEventHandler( this.OnCommandException);
+        task.Closing -= new CancelEventHandler(this.OnCancelling);
     }
 
     protected void OnRequestStarting(object sender, CommandEventArgs e)
     {
         // Once this command is cancelled, the sub-task's progress is told to stop and not
         // continue, and the event is still passed on.
-        if (IsCanceled())
+        if (GetEnabled())
         {
             FileEventArgs progress = e.GetProgress();
             progress.Cancel = true;
@@ -110,7 +110,7 @@ internal sealed class MultiPathCommand : CommandBase
 
     protected void OnSelectionChanged(object sender, CommandArgs e)
     {
-        if (IsCanceled())
+        if (GetEnabled())
         {
             ExtractionProgress progress = e.GetProgress();
             progress.Cancel = true;
