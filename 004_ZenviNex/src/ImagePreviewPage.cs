@@ -634,7 +634,7 @@ internal sealed class ImagePreviewPage : TabPage
 		IImageFrame frame;
 		if (document.IsLocked())
 		{
-			frame = document.GetSourceFrame();
+			frame = document.GetFrame();
 		}
 		else
 		{
@@ -722,7 +722,7 @@ internal sealed class ImagePreviewPage : TabPage
 					System.Drawing.Image image = frame.GetThumbnail() as Bitmap;
 					if (image == null)
 					{
-						frame = this.Model().GetSourceFrame();
+						frame = this.Model().GetFrame();
 						if (frame != null)
 						{
 							image = frame.GetThumbnail();

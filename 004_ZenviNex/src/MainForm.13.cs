@@ -493,7 +493,7 @@ internal sealed partial class MainForm : Form {
 
         // These two are enabled only while bpe() is above zero. For example, bpe() = 0 disables
         // them and bpe() = 2 enables them.
-        if (document.bpe() > 0) {
+        if (document.GetPageIndex() > 0) {
             this.recentFileSevenItem.Enabled        = true;
             this.alignCenterToolButton.Enabled        = true;
         } else {
@@ -504,7 +504,7 @@ internal sealed partial class MainForm : Form {
         // These two are enabled when bpd() is zero, or when bpe() is at least two below bpd(). For
         // example, with bpd() = 5 they are on for bpe() 0 to 3 and off at 4. The zero test comes
         // first, so bpd() - 1 = -1 is never compared.
-        if (document.bpd() == 0 || document.bpe() < document.bpd() - 1) {
+        if (document.GetPageCount() == 0 || document.GetPageIndex() < document.GetPageCount() - 1) {
             this.recentFileEightItem.Enabled        = true;
             this.alignRightToolButton.Enabled        = true;
         } else {
@@ -513,7 +513,7 @@ internal sealed partial class MainForm : Form {
         }
 
         // Any bpd() other than exactly one enables this group, including zero.
-        bool severalPages = document.bpd() != 1;
+        bool severalPages = document.GetPageCount() != 1;
         this.wordsCountItem.Enabled        = severalPages;
         this.recentFileSixItem.Enabled        = severalPages;
         this.alignLeftToolButton.Enabled        = severalPages;
@@ -524,7 +524,7 @@ internal sealed partial class MainForm : Form {
         // Once a document exists, this item is always enabled. Only its check state depends on the
         // document.
         this.pageNextItem.Enabled        = true;
-        this.pageNextItem.Checked        = !document.bpl();
+        this.pageNextItem.Checked        = !document.IsLocked();
     }
 
     #endregion

@@ -150,8 +150,8 @@ internal sealed partial class MainForm : Form
         document.EnsureLoaded();
         document.Initialize();
 
-        string fileName = document.GetName();
-        string filePath = document.GetPath();
+        string fileName = document.GetDisplayName();
+        string filePath = document.GetFilePath();
 
         imagePage.SetZoom(zoom);
         imagePage.ContextMenu = new ContextMenu();
@@ -186,7 +186,7 @@ internal sealed partial class MainForm : Form
         int zoom = this.GetSettings().GetViewOptions().ZoomFactor;
 
         ImagePreviewPage imagePage = new ImagePreviewPage(document);
-        string filePath = document.GetPath();
+        string filePath = document.GetFilePath();
 
         imagePage.SetZoom(zoom);
         imagePage.ContextMenu = new ContextMenu();
@@ -241,7 +241,7 @@ internal sealed partial class MainForm : Form
             // Only a frame of 1 bit per pixel replaces the document's frame. Any other depth
             // leaves the document unchanged and shows a warning.
             if (frame.GetBitsPerPixel() == 1) {
-                document.ReplaceFrame(frame);
+                document.SetFrame(frame);
                 document.SetModified(modified);
                 this.RefreshStatusBar();
             }

@@ -307,7 +307,7 @@ internal sealed partial class MainForm : Form
 			{
 				return;
 			}
-			document.SetImage(frame);
+			document.SetFrame(frame);
 			ImagePreviewPage page = new ImagePreviewPage(document);
 			string error = this.AddTabPage(page, mru);
 			if (error == null)
@@ -345,10 +345,10 @@ internal sealed partial class MainForm : Form
 			{
 				return;
 			}
-			document.SetImage(frame);
+			document.SetFrame(frame);
 			if (mru)
 			{
-				this.RecordRecentFile(document.GetPath());
+				this.RecordRecentFile(document.GetFilePath());
 				this.RefreshRecentMenu();
 			}
 		}
@@ -538,7 +538,7 @@ internal sealed partial class MainForm : Form
 			if (frame != null)
 			{
 				ImageDocument document = new ImageDocument(context, codec, path, path, displayName);
-				document.SetImage(frame);
+				document.SetFrame(frame);
 				ImagePreviewPage page = new ImagePreviewPage(document);
 				string error = this.AddTabPage(page, false);
 				if (error == null)
@@ -587,7 +587,7 @@ internal sealed partial class MainForm : Form
 		{
 			this.statusPanel.Text = string.Format(GetStatusFormat(), fileName);
 			ImageDocument document = new ImageDocument(context, codec, fileName, Convert.ToString(count), displayName);
-			document.SetImage(frame);
+			document.SetFrame(frame);
 			ImagePreviewPage page = new ImagePreviewPage(document);
 			string error = this.AddTabPage(page, false);
 			if (error == null)

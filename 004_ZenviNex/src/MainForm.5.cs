@@ -316,7 +316,7 @@ internal sealed partial class MainForm : Form
                 {
                     ImageDocument document = page.Model();
                     string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936537336));
-                    ISheetCollection sheets = document.GetContent() as ISheetCollection;
+                    ISheetCollection sheets = document.GetFrame() as ISheetCollection;
                     if (sheets != null)
                     {
                         using (StreamSelectionForm dialog = new StreamSelectionForm())
@@ -501,7 +501,7 @@ internal sealed partial class MainForm : Form
             if (page != null && documentTabs.TabPages.IndexOf(page) == documentTabs.SelectedIndex)
             {
                 ImageDocument document = page.Model();
-                colorPanel.Text = string.Format(StringTable.LookupString(-1936537113), document.GetDescription());
+                colorPanel.Text = string.Format(StringTable.LookupString(-1936537113), document.GetFormattedFileSize());
             }
         }
         catch (Exception ex)

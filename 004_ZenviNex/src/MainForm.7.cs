@@ -38,7 +38,7 @@ internal sealed partial class MainForm : Form
                 // bar then falls back to the warning overlay below.
                 try
                 {
-                    frame = document.GetActiveFrame();
+                    frame = document.GetCurrentFrame();
                 }
                 catch
                 {
@@ -74,17 +74,17 @@ internal sealed partial class MainForm : Form
                 FramePictureType framePictureType = document.GetFramePictureType();
                 if (framePictureType == FramePictureType.Unknown)
                 {
-                    this.framePanel.Text = string.Format(StringTable.LookupString(-1936537908), document.GetFrameIndex() + 1, document.GetFrameCount());
+                    this.framePanel.Text = string.Format(StringTable.LookupString(-1936537908), document.GetPageIndex() + 1, document.GetPageCount());
                 }
                 else
                 {
-                    this.framePanel.Text = string.Format(StringTable.LookupString(-1936537890), framePictureType, document.GetFrameIndex() + 1, document.GetFrameCount());
+                    this.framePanel.Text = string.Format(StringTable.LookupString(-1936537890), framePictureType, document.GetPageIndex() + 1, document.GetPageCount());
                 }
                 this.colorPanel.Text = string.Format(StringTable.LookupString(-1936537113), document.GetFormattedFileSize());
 
                 this.firstPanel.Text = string.Empty;
                 this.secondPanel.Text = string.Empty;
-                this.contextCopyItem.Checked = document.IsMarked();
+                this.contextCopyItem.Checked = document.IsLocked();
 
                 // Update the window selection.
                 if (selectedTabIndex >= 0 && selectedTabIndex < this.contextCutItem.MenuItems.Count)
@@ -203,7 +203,7 @@ internal sealed partial class MainForm : Form
 
     private string SaveTabImage(ImageDocument document)
     {
-        IImageFrame frame = document.GetActiveFrame();
+        IImageFrame frame = document.GetCurrentFrame();
         int index = frame.GetYResolution();
 
         using (SaveFileDialog dialog = new SaveFileDialog())
@@ -302,7 +302,7 @@ internal sealed partial class MainForm : Form
 
     private string SaveTempCopy(ImageDocument document, string fileName)
     {
-        IImageFrame frame = document.GetSourceFrame();
+        IImageFrame frame = document.GetFrame();
 
         uint saveLimit = GetSaveLimit();
         if (saveLimit == 0 || SaveCount < saveLimit)
@@ -446,7 +446,7 @@ internal sealed partial class MainForm : Form
                 IImageLoader loader = ContextFactory.CreateDefaultLoader();
                 ((IDictionary)context)[StringTable.LookupString(-1936696718)] = fileSet;
                 ((IDictionary)context)[StringTable.LookupString(-1936696825)] = loader;
-                ((IDictionary)context)[StringTable.LookupString(-1936537764)] = document.GetSourceFrame();
+                ((IDictionary)context)[StringTable.LookupString(-1936537764)] = document.GetFrame();
 
                 if (dialog.ShowModal(this) == DialogResult.OK)
                 {
@@ -460,7 +460,7 @@ internal sealed partial class MainForm : Form
 
                         // The filter index the user picked in the dialog chooses the format. It
                         // also sets the index < 10 flag below.
-                        result = TrySetIntValue(document.GetSourceFrame(), fileName, index, dialog.GetTitle());
+                        result = TrySetIntValue(document.GetFrame(), fileName, index, dialog.GetTitle());
                         if (result)
                         {
                             this.statusPanel.Text = GetCompletedText();
@@ -520,7 +520,7 @@ internal sealed partial class MainForm : Form
         }
 
         ImageDocument document = tabPage.Model();
-        IImageFrame frame = document.GetSourceFrame();
+        IImageFrame frame = document.GetFrame();
         if (frame == null)
         {
             return false;
@@ -651,7 +651,7 @@ internal sealed partial class MainForm : Form
         }
 
         ImageDocument document = tabPage.Model();
-        IImageFrame frame = document.GetSourceFrame();
+        IImageFrame frame = document.GetFrame();
         if (frame == null)
         {
             return false;
@@ -726,7 +726,7 @@ internal sealed partial class MainForm : Form
         }
 
         ImageDocument document = tabPage.Model();
-        IImageFrame frame = document.GetSourceFrame();
+        IImageFrame frame = document.GetFrame();
         if (frame == null)
         {
             return false;

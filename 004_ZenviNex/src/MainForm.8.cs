@@ -25,7 +25,7 @@ internal sealed partial class MainForm : Form
             return false;
 
         ImageDocument document = documentTag.Model();
-        IImageFrame frame = document.GetSourceFrame();
+        IImageFrame frame = document.GetFrame();
         if (frame == null)
             return false;
 
@@ -158,12 +158,12 @@ internal sealed partial class MainForm : Form
 
                     // The document is marked for export before the job runs, so the mark is set
                     // even if the job dialog is then cancelled.
-                    document.SetExportFlag(true);
+                    document.SetProcessing(true);
                     int filterIndex = saveForm.GetFileDialog().FilterIndex;
                     // SaveCount only grows when the command dialog reports success, but this
                     // method returns true either way once the job was started.
                     if (ShowCommandDialog(new ExportJob(filterIndex, frame,
-                        document.GetName(), title, null,
+                        document.GetDisplayName(), title, null,
                         saveForm.GetFileDialog().FileName, settings)))
                     {
                         SaveCount++;
@@ -201,7 +201,7 @@ internal sealed partial class MainForm : Form
                         resourceBaseName, StringTable.LookupString(-1936537812));
 
                     ImageDocument document = documentTag.Model();
-                    string name = document.GetName();
+                    string name = document.GetDisplayName();
                     // The name is round-tripped through the default encoding. If that produces
                     // characters not allowed in a path, the original name is used and the short
                     // path of the temp file is handed on instead, to avoid passing the problem
@@ -354,7 +354,7 @@ internal sealed partial class MainForm : Form
                     if (document.GetLoader() is ResourceLoader2)
                     {
                         fileName = document.GetFilePath();
-                        frame = document.GetSourceFrame();
+                        frame = document.GetFrame();
                     }
                     else
                     {

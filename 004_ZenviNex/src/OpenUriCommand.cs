@@ -15,15 +15,15 @@ internal sealed class OpenUriCommand : CommandBase2
     /// Queries the current file set. When the result is a string, it is resolved as a URI and
     /// queried again as a local path or a web address. The result is raised in either case.
     /// </summary>
-    protected override bool Execute(ZenviNex.ICustomContext context)
+    protected override bool ExecuteCommands(ZenviNex.ICustomContext context)
     {
         object result = (object)null;
 
-        IFileSet fileSet = this.lwe();
+        IFileSet fileSet = this.GetFileSet();
         if (fileSet != null)
         {
             fileSet.Refresh();
-            result = fileSet.Query(this.baf(), 0, (IImageLoader)this.lwj(), new ItemCallback(this.__n3503d109035d36dedea46c29), new ProcessCallback(this.__n23f5c0c0db7dd201fad0d8e5));
+            result = fileSet.Query(this.GetFileName(), 0, (IImageLoader)this.GetImageLoader(), new ItemCallback(this.HandleStarting), new ProcessCallback(this.HandleFinished));
             string @string = result as string;
             if (@string != null)
             {
@@ -42,10 +42,10 @@ internal sealed class OpenUriCommand : CommandBase2
                     fileSet = new FileResource2();
                     s = uri.ToString();
                 }
-                result = fileSet.Query((string)s, 0, (IImageLoader)loader, new ItemCallback(this.__n3503d109035d36dedea46c29), new ProcessCallback(this.__n23f5c0c0db7dd201fad0d8e5));
+                result = fileSet.Query((string)s, 0, (IImageLoader)loader, new ItemCallback(this.HandleStarting), new ProcessCallback(this.HandleFinished));
             }
         }
-        base.__nc2281b1df6e106d57df3d504(new ZenviNex.CommandResultEventArgs((ZenviNex.Command)this, result));
+        base.RaiseCommandResult(new ZenviNex.CommandResultEventArgs((ZenviNex.Command)this, result));
         return (bool)true;
     }
 }
