@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -24,6 +25,126 @@ internal sealed partial class StreamHelper
 
     private StreamHelper()
     {
+    }
+
+    /// <summary>
+    /// Builds an icon file (kind 1) or a cursor file (kind 2) from images: the images of icon and
+    /// cursor files as they are, any other picture as a 32-bit image.
+    /// </summary>
+    internal sealed class Decoder : IItemFilter, IDisposable
+    {
+        private readonly short kind;
+        private readonly List<byte[]> entries = new List<byte[]>();
+        private readonly List<byte[]> images = new List<byte[]>();
+
+        public Decoder(short kind)
+        {
+            this.kind = kind;
+        }
+
+        /// <summary>
+        /// Adds every page of the frame. The callback hears of each page before it is added
+        /// (the start is the page count, the percentage the page); a cancel stops with false.
+        /// </summary>
+        public bool Matches(IImageFrame frame, PageCallback callback)
+        {
+            int count = frame.GetFrameCount();
+            for (int i = 0; i < count; i++)
+            {
+                CancelEventDetails details = new CancelEventDetails(count, i);
+                if (callback != null)
+                {
+                    callback(details);
+                }
+                if (details.Cancel)
+                {
+                    return false;
+                }
+                using (IImageFrame page = frame.GetFrame(i))
+                {
+                    byte[] data = page.GetRawData();
+                    int signature = GetSignature(data);
+                    if (signature == 1 || signature == 2)
+                    {
+                        Add(data);
+                    }
+                    else
+                    {
+                        Point hotSpot = page.GetOffset();
+                        byte[] resource = CreateIconResource(page.GetThumbnail());
+                        int width = BitConverter.ToInt32(resource, 4);
+                        int height = BitConverter.ToInt32(resource, 8) / 2;
+                        AddImage((byte)(width >= 256 ? 0 : width), (byte)(height >= 256 ? 0 : height), 0,
+                            kind == 2 ? (short)hotSpot.X : (short)1, kind == 2 ? (short)hotSpot.Y : (short)32, resource);
+                    }
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Adds every image of an icon or cursor file; null adds nothing.
+        /// </summary>
+        public void Add(byte[] data)
+        {
+            if (data == null)
+            {
+                return;
+            }
+            int count = BitConverter.ToInt16(data, 4);
+            for (int i = 0; i < count; i++)
+            {
+                int entry = IconDirSize + i * IconEntrySize;
+                int length = BitConverter.ToInt32(data, entry + 8);
+                int offset = BitConverter.ToInt32(data, entry + 12);
+                byte[] image = new byte[length];
+                Array.Copy(data, offset, image, 0, length);
+                AddImage(data[entry], data[entry + 1], data[entry + 2],
+                    BitConverter.ToInt16(data, entry + 4), BitConverter.ToInt16(data, entry + 6), image);
+            }
+        }
+
+        /// <summary>
+        /// Writes the file of all images added.
+        /// </summary>
+        public void WriteTo(Stream stream)
+        {
+            BinaryWriter writer = new BinaryWriter(stream);
+            writer.Write((short)0);
+            writer.Write(kind);
+            writer.Write((short)images.Count);
+            int offset = IconDirSize + images.Count * IconEntrySize;
+            for (int i = 0; i < images.Count; i++)
+            {
+                writer.Write(entries[i]);
+                writer.Write(images[i].Length);
+                writer.Write(offset);
+                offset += images[i].Length;
+            }
+            foreach (byte[] image in images)
+            {
+                writer.Write(image);
+            }
+            writer.Flush();
+        }
+
+        public void Dispose()
+        {
+            entries.Clear();
+            images.Clear();
+        }
+
+        private void AddImage(byte width, byte height, byte colors, short planes, short bitCount, byte[] image)
+        {
+            byte[] entry = new byte[8];
+            entry[0] = width;
+            entry[1] = height;
+            entry[2] = colors;
+            BitConverter.GetBytes(planes).CopyTo(entry, 4);
+            BitConverter.GetBytes(bitCount).CopyTo(entry, 6);
+            entries.Add(entry);
+            images.Add(image);
+        }
     }
 
     /// <summary>
@@ -305,6 +426,201 @@ internal sealed partial class StreamHelper
     {
         int bitCount = GetIconBitDepth(icon);
         return bitCount <= 8 ? 1 << bitCount : 0;
+    }
+
+    /// <summary>
+    /// Writes the image as an icon file (type 1) or a cursor file (type 2, hot spot at the top
+    /// left) of one 32-bit image.
+    /// </summary>
+    public static void WriteIconData(Stream stream, Image image, short type)
+    {
+        byte[] resource = CreateIconResource(image);
+        if (type == 2)
+        {
+            byte[] cursor = new byte[resource.Length + 4];
+            resource.CopyTo(cursor, 4);
+            resource = cursor;
+        }
+        CreateImageStream(type, resource).WriteTo(stream);
+    }
+
+    /// <summary>
+    /// The largest image of the icon as data a Bitmap reads: its PNG data, or an icon file of it
+    /// alone.
+    /// </summary>
+    public static byte[] GetIconImageData(Icon icon)
+    {
+        byte[] data = GetIconFileData(icon);
+        int count = BitConverter.ToInt16(data, 4);
+        int best = -1;
+        int bestArea = -1;
+        for (int i = 0; i < count; i++)
+        {
+            int entry = IconDirSize + i * IconEntrySize;
+            int width = data[entry] == 0 ? 256 : data[entry];
+            int height = data[entry + 1] == 0 ? 256 : data[entry + 1];
+            if (width * height > bestArea)
+            {
+                best = i;
+                bestArea = width * height;
+            }
+        }
+        if (best < 0)
+        {
+            return null;
+        }
+        int length = BitConverter.ToInt32(data, IconDirSize + best * IconEntrySize + 8);
+        int offset = BitConverter.ToInt32(data, IconDirSize + best * IconEntrySize + 12);
+        if (data[offset] == 0x89)
+        {
+            byte[] png = new byte[length];
+            Array.Copy(data, offset, png, 0, length);
+            return png;
+        }
+        return GetIconFrameStream(data, best).ToArray();
+    }
+
+    /// <summary>
+    /// The second image drawn over the first, on a canvas as large as both.
+    /// </summary>
+    public static Bitmap MergeImages(Image first, Image second)
+    {
+        Bitmap result = new Bitmap(Math.Max(first.Width, second.Width), Math.Max(first.Height, second.Height), PixelFormat.Format32bppArgb);
+        using (Graphics graphics = Graphics.FromImage(result))
+        {
+            graphics.DrawImage(first, 0, 0, first.Width, first.Height);
+            graphics.DrawImage(second, 0, 0, second.Width, second.Height);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// A GDI bitmap of the image; the caller deletes it.
+    /// </summary>
+    public static IntPtr GetHBitmap(Image image)
+    {
+        using (Bitmap bitmap = new Bitmap(image))
+        {
+            return bitmap.GetHbitmap();
+        }
+    }
+
+    /// <summary>
+    /// A GDI bitmap of the given size and format, drawn by the renderer; an indexed format takes
+    /// the given palette and each pixel its nearest entry. The caller deletes it.
+    /// </summary>
+    public static IntPtr CreateHBitmap(Image image, PixelFormat pixelFormat, int width, int height, Color[] palette, IImageRenderer renderer, ImageAttributes attributes)
+    {
+        using (Bitmap canvas = new Bitmap(width, height, PixelFormat.Format32bppArgb))
+        {
+            using (Graphics graphics = Graphics.FromImage(canvas))
+            {
+                renderer.Draw(graphics, image, width, height, attributes);
+            }
+            if ((pixelFormat & PixelFormat.Indexed) == 0)
+            {
+                using (Bitmap converted = canvas.Clone(new Rectangle(0, 0, width, height), pixelFormat))
+                {
+                    return converted.GetHbitmap();
+                }
+            }
+            using (Bitmap indexed = ToIndexed(canvas, pixelFormat, palette))
+            {
+                return indexed.GetHbitmap();
+            }
+        }
+    }
+
+    private static Bitmap ToIndexed(Bitmap source, PixelFormat pixelFormat, Color[] colors)
+    {
+        int width = source.Width;
+        int height = source.Height;
+        int bits = Image.GetPixelFormatSize(pixelFormat);
+        Bitmap result = new Bitmap(width, height, pixelFormat);
+        ColorPalette palette = result.Palette;
+        int count = Math.Min(palette.Entries.Length, colors == null ? 0 : colors.Length);
+        for (int i = 0; i < count; i++)
+        {
+            palette.Entries[i] = colors[i];
+        }
+        result.Palette = palette;
+        BitmapData data = result.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, pixelFormat);
+        byte[] row = new byte[data.Stride];
+        for (int y = 0; y < height; y++)
+        {
+            Array.Clear(row, 0, row.Length);
+            for (int x = 0; x < width; x++)
+            {
+                int index = Nearest(source.GetPixel(x, y), colors, count);
+                // Pixels are packed from the high bits of each byte.
+                int bit = x * bits;
+                row[bit / 8] |= (byte)(index << (8 - bits - bit % 8));
+            }
+            Marshal.Copy(row, 0, new IntPtr(data.Scan0.ToInt64() + (long)y * data.Stride), row.Length);
+        }
+        result.UnlockBits(data);
+        return result;
+    }
+
+    private static int Nearest(Color color, Color[] colors, int count)
+    {
+        int best = 0;
+        int bestDistance = int.MaxValue;
+        for (int i = 0; i < count; i++)
+        {
+            int r = color.R - colors[i].R;
+            int g = color.G - colors[i].G;
+            int b = color.B - colors[i].B;
+            int a = color.A - colors[i].A;
+            int distance = r * r + g * g + b * b + a * a;
+            if (distance < bestDistance)
+            {
+                best = i;
+                bestDistance = distance;
+            }
+        }
+        return best;
+    }
+
+    /// <summary>
+    /// The data of an icon resource of the image, at most 256 pixels a side: a 32-bit DIB with
+    /// its height doubled and an all-zero AND mask, the alpha channel giving the transparency.
+    /// </summary>
+    private static byte[] CreateIconResource(Image image)
+    {
+        int width = Math.Min(image.Width, 256);
+        int height = Math.Min(image.Height, 256);
+        using (Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb))
+        using (MemoryStream stream = new MemoryStream())
+        {
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.DrawImage(image, 0, 0, width, height);
+            }
+            BinaryWriter writer = new BinaryWriter(stream);
+            writer.Write(40);
+            writer.Write(width);
+            writer.Write(height * 2);
+            writer.Write((short)1);
+            writer.Write((short)32);
+            writer.Write(0);
+            writer.Write(width * height * 4);
+            writer.Write(0);
+            writer.Write(0);
+            writer.Write(0);
+            writer.Write(0);
+            // Rows go bottom up, as in every DIB.
+            for (int y = height - 1; y >= 0; y--)
+            {
+                for (int x = 0; x < width; x++)
+                {
+                    writer.Write(bitmap.GetPixel(x, y).ToArgb());
+                }
+            }
+            writer.Write(new byte[((width + 31) / 32) * 4 * height]);
+            writer.Flush();
+            return stream.ToArray();
+        }
     }
 
     private static byte[] GetIconFileData(Icon icon)

@@ -502,7 +502,7 @@ internal sealed class KindedNode: TaggedEntry {
     protected override IImageFrame Resolve(ZenviNex.ICustomContext context) {
         IImageFrame result = null;
         using (StreamHelper.Decoder decoder = new StreamHelper.Decoder(kind)) {
-            if (!decoder.Prepare(GetFrame(), new PageCallback(HandleValidating))) {
+            if (!decoder.Matches(GetFrame(), new PageCallback(HandleValidating))) {
                 return null;
             }
             if (!PerformEach(context, decoder, GetTargets())) {

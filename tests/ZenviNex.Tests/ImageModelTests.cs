@@ -28,26 +28,6 @@ public class ImageModelTests
         }
     }
 
-    // An icon file of the images, directory entries taken from one-image files.
-    static byte[] IconFile(params byte[][] singles)
-    {
-        using (var stream = new MemoryStream())
-        {
-            var writer = new BinaryWriter(stream);
-            writer.Write((short)0); writer.Write((short)1); writer.Write((short)singles.Length);
-            int offset = 6 + 16 * singles.Length;
-            foreach (byte[] single in singles)
-            {
-                writer.Write(single, 6, 12);
-                writer.Write(offset);
-                offset += single.Length - 22;
-            }
-            foreach (byte[] single in singles)
-                writer.Write(single, 22, single.Length - 22);
-            return stream.ToArray();
-        }
-    }
-
     [Fact]
     public void IconAndCursorResourcesBecomeFilesThatCanBeCutIntoImages()
     {
@@ -57,8 +37,17 @@ public class ImageModelTests
         using (var icon = new Icon(new MemoryStream(small)))
             Assert.Equal(new Size(16, 16), icon.Size);
 
-        // The second image of a two-image file comes out as a file of its own.
-        byte[] both = IconFile(small, large);
+        // One file of both, as the icon writer joins the frames' files; its second image comes
+        // out as a file of its own.
+        byte[] both;
+        using (var decoder = new StreamHelper.Decoder(1))
+        using (var stream = new MemoryStream())
+        {
+            decoder.Add(small);
+            decoder.Add(large);
+            decoder.WriteTo(stream);
+            both = stream.ToArray();
+        }
         using (var icon = new Icon(StreamHelper.GetIconFrameStream(both, 1)))
             Assert.Equal(new Size(32, 32), icon.Size);
         Assert.Throws<ArgumentOutOfRangeException>(() => StreamHelper.GetIconFrameStream(both, 2));
