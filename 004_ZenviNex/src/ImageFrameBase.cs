@@ -216,9 +216,12 @@ internal class ImageFrameBase : IImageFrame
         return GetSize().Width;
     }
 
+    /// <summary>
+    /// The index of the page SetIndex chose, as the other frames of the viewer give it here.
+    /// </summary>
     public int GetHeight()
     {
-        return GetSize().Height;
+        return index;
     }
 
     public void SetIndex(int index)
