@@ -193,7 +193,7 @@ internal sealed class AviFrameReader : FrameSequenceBase, ISheetCollection
             _getFrame = AviNative.AVIStreamGetFrameOpen(_videoStream, ref header);
         }
 
-        _image = LoadCurrentFrame();
+        _image = ReadCurrentFrame();
     }
 
     #endregion
@@ -205,7 +205,7 @@ internal sealed class AviFrameReader : FrameSequenceBase, ISheetCollection
         return 0;
     }
 
-    protected override IImageFrame LoadCurrentFrame()
+    protected override IImageFrame ReadCurrentFrame()
     {
         return ReadFrame(_frameIndex);
     }
@@ -312,7 +312,7 @@ internal sealed class AviFrameReader : FrameSequenceBase, ISheetCollection
         DisposeImage();
 
         _frameIndex = frameIndex;
-        _image      = LoadCurrentFrame();
+        _image      = ReadCurrentFrame();
 
         return true;
     }

@@ -105,7 +105,7 @@ internal sealed class FrameSequence : FrameSequenceBase
     /// Walks a fresh enumerator so the shared stepping position is left alone; MoveNext runs index
     /// + 1 times, so index 0 is the first frame, and running out gives null.
     /// </summary>
-    protected override IImageFrame ReadFrameAt(int index)
+    protected override IImageFrame ReadFrame(int index)
     {
         IEnumerator enumerator = CreateEnumerator();
         if (enumerator == null)
@@ -185,11 +185,11 @@ internal sealed class FrameSequence : FrameSequenceBase
         return null;
     }
 
-    protected override IImageFrame GetFirstFrame()
+    protected override IImageFrame GetBaseImage()
     {
-        if (jcw != null)
+        if (CurrentImage != null)
         {
-            return jcw;
+            return CurrentImage;
         }
         if (currentFrame != null)
         {
@@ -198,12 +198,12 @@ internal sealed class FrameSequence : FrameSequenceBase
         return null;
     }
 
-    protected override int GetBaseWidth()
+    protected override int GetStreamLength()
     {
         return baseWidth;
     }
 
-    protected override int GetPosition()
+    protected override int GetCurrentFrame()
     {
         return position;
     }
@@ -213,7 +213,7 @@ internal sealed class FrameSequence : FrameSequenceBase
     /// Enumerators only go forward, so moving back restarts from the start and steps index + 1
     /// times; moving forward steps only the difference from the current position.
     /// </summary>
-    public override bool SeekTo(int index)
+    public override bool SeekFrame(int index)
     {
         DisposeCurrentFrame();
         if (index < position)
@@ -253,7 +253,7 @@ internal sealed class FrameSequence : FrameSequenceBase
     /// Frames whose Y resolution is 2 or 3 get a localized name; all other frames fall back to the
     /// frame's creator string.
     /// </summary>
-    protected override string GetFrameName()
+    protected override string GetDescription()
     {
         if (currentFrame != null)
         {
@@ -271,12 +271,12 @@ internal sealed class FrameSequence : FrameSequenceBase
         return null;
     }
 
-    protected override string GetTypeLabel()
+    protected override string GetFormatName()
     {
         return StringTable.LookupString(-1936346013);
     }
 
-    protected override ZenviNex.SRational GetRationalValue()
+    protected override ZenviNex.SRational GetFrameRate()
     {
         // The rate is counted in sixtieths, so a stored 30 gives 30/60 = 0.5.
         if (frameRate != 0)
@@ -289,7 +289,7 @@ internal sealed class FrameSequence : FrameSequenceBase
         return empty;
     }
 
-    public override void __nbe14edcde4f8bc55c564107c(ZenviNex.ImageInfoDataSet first)
+    public override void ReadMetadata(ZenviNex.ImageInfoDataSet first)
     {
         ei.ccc(first, this);
     }
@@ -297,10 +297,10 @@ internal sealed class FrameSequence : FrameSequenceBase
     /// <summary>
     /// The current frame is disposed before the base teardown runs.
     /// </summary>
-    public override void __n176ad9e3c7d78db9dadc8022()
+    public override void Unload()
     {
         DisposeCurrentFrame();
-        base.__n176ad9e3c7d78db9dadc8022();
+        base.Unload();
     }
 
     private void DisposeCurrentFrame()
@@ -312,7 +312,7 @@ internal sealed class FrameSequence : FrameSequenceBase
         }
     }
 
-    protected override IImageFactory GetCache()
+    protected override IImageFactory GetOrCreateMetadata()
     {
         if (cache == null)
         {
@@ -327,7 +327,7 @@ internal sealed class FrameSequence : FrameSequenceBase
     /// </summary>
     public override object Clone()
     {
-        return new FrameSequence(jcx, jcw);
+        return new FrameSequence(Decoder, CurrentImage);
     }
 }
 #pragma warning restore 612, 618
