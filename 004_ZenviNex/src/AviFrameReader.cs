@@ -270,7 +270,7 @@ internal sealed class AviFrameReader : FrameSequenceBase, ISheetCollection
 
                 using (MemoryStream ms = new MemoryStream(framBuf))
                 {
-                    image = StreamHelper.FromStream(ms, null);
+                    image = StreamHelper.ReadDib(ms, null);
                 }
             }
         }

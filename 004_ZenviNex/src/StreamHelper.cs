@@ -363,6 +363,70 @@ internal sealed partial class StreamHelper
     }
 
     /// <summary>
+    /// Makes an icon file or a cursor file from the data of a group icon or group cursor resource:
+    /// each of its entries names an icon (resource type 3) or cursor (type 1) resource, which is
+    /// read from the owner by its number. A cursor image's hot spot, at the start of its
+    /// resource, goes into its directory entry.
+    /// </summary>
+    public static MemoryStream CreateResourceStream(IPixelReader owner, byte[] data)
+    {
+        const int GroupEntrySize = 14;
+        short type = BitConverter.ToInt16(data, 2);
+        int count = BitConverter.ToInt16(data, 4);
+        byte[][] images = new byte[count][];
+        byte[][] entries = new byte[count][];
+        for (int i = 0; i < count; i++)
+        {
+            int entry = IconDirSize + i * GroupEntrySize;
+            ushort id = BitConverter.ToUInt16(data, entry + 12);
+            byte[] image = owner.ReadPixels((ushort)(type == 2 ? 1 : 3), id) ?? new byte[0];
+            byte[] header = new byte[8];
+            Array.Copy(data, entry, header, 0, 8);
+            if (type == 2 && image.Length >= 4)
+            {
+                // The cursor's hot spot takes the place of the planes and the bit count.
+                Array.Copy(image, 0, header, 4, 4);
+                byte[] rest = new byte[image.Length - 4];
+                Array.Copy(image, 4, rest, 0, rest.Length);
+                image = rest;
+            }
+            entries[i] = header;
+            images[i] = image;
+        }
+        MemoryStream stream = new MemoryStream();
+        BinaryWriter writer = new BinaryWriter(stream);
+        writer.Write((short)0);
+        writer.Write(type);
+        writer.Write((short)count);
+        int offset = IconDirSize + count * IconEntrySize;
+        for (int i = 0; i < count; i++)
+        {
+            writer.Write(entries[i]);
+            writer.Write(images[i].Length);
+            writer.Write(offset);
+            offset += images[i].Length;
+        }
+        for (int i = 0; i < count; i++)
+        {
+            writer.Write(images[i]);
+        }
+        writer.Flush();
+        stream.Position = 0L;
+        return stream;
+    }
+
+    /// <summary>
+    /// A bitmap of a GDI bitmap (with its palette, when there is one) in the given format.
+    /// </summary>
+    public static Bitmap BitmapFromHBitmap(IntPtr hbitmap, IntPtr hpalette, PixelFormat pixelFormat)
+    {
+        using (Bitmap bitmap = Image.FromHbitmap(hbitmap, hpalette))
+        {
+            return bitmap.Clone(new Rectangle(0, 0, bitmap.Width, bitmap.Height), pixelFormat);
+        }
+    }
+
+    /// <summary>
     /// Cuts the image at the index out of an icon or cursor file and makes a file of it alone.
     /// </summary>
     public static MemoryStream GetIconFrameStream(byte[] data, int index)
