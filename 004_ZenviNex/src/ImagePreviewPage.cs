@@ -634,7 +634,7 @@ internal sealed class ImagePreviewPage : TabPage
 		IImageFrame frame;
 		if (document.IsLocked())
 		{
-			frame = document.GetSourceFrame();
+			frame = document.GetFrame();
 		}
 		else
 		{
@@ -677,7 +677,7 @@ internal sealed class ImagePreviewPage : TabPage
 	public void LoadFile(string fileName)
 	{
 		IFileSet fileSet = new ResourceLoader2();
-		this.document.SetFrame(fileSet.Query(fileName, 0, ContextFactory.GetDefault(), null, null) as IImageFrame);
+		this.document.SetFrame(fileSet.Query(fileName, 0, ContextFactory.CreateDefaultLoader(), null, null) as IImageFrame);
 		this.document.Invalidate(true);
 	}
 
@@ -722,7 +722,7 @@ internal sealed class ImagePreviewPage : TabPage
 					System.Drawing.Image image = frame.GetThumbnail() as Bitmap;
 					if (image == null)
 					{
-						frame = this.Model().GetSourceFrame();
+						frame = this.Model().GetFrame();
 						if (frame != null)
 						{
 							image = frame.GetThumbnail();

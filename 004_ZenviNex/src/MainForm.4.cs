@@ -84,18 +84,18 @@ internal sealed partial class MainForm : Form
 	{
 		cmd.StateChanged += new CommandBase.StateChangedHandler(this.OnTaskFinished);
 		cmd.SelectionChanged += new CommandBase.SelectionChangedHandler(this.OnCommandStatus);
-		cmd.Executed += new Command.CommandResultEventHandler(this.OnCommandResult2);
-		cmd.Exception += new Command.CommandExceptionEventHandler(this.OnCommandException);
-		cmd.Canceling += new System.ComponentModel.CancelEventHandler(this.OnCommandClosing2);
+		cmd.ResultReady += new Command.CommandResultEventHandler(this.OnCommandResult2);
+		cmd.ErrorRaised += new Command.CommandExceptionEventHandler(this.OnCommandException);
+		cmd.Closing += new System.ComponentModel.CancelEventHandler(this.OnCommandClosing2);
 	}
 
 	private void DetachCommandHandlers(CommandBase cmd)
 	{
 		cmd.StateChanged -= new CommandBase.StateChangedHandler(this.OnTaskFinished);
 		cmd.SelectionChanged -= new CommandBase.SelectionChangedHandler(this.OnCommandStatus);
-		cmd.Executed -= new Command.CommandResultEventHandler(this.OnCommandResult2);
-		cmd.Exception -= new Command.CommandExceptionEventHandler(this.OnCommandException);
-		cmd.Canceling -= new System.ComponentModel.CancelEventHandler(this.OnCommandClosing2);
+		cmd.ResultReady -= new Command.CommandResultEventHandler(this.OnCommandResult2);
+		cmd.ErrorRaised -= new Command.CommandExceptionEventHandler(this.OnCommandException);
+		cmd.Closing -= new System.ComponentModel.CancelEventHandler(this.OnCommandClosing2);
 	}
 
 	private void OnTaskFinished(object sender, CommandEventArgs e)
@@ -122,7 +122,7 @@ internal sealed partial class MainForm : Form
 		try
 		{
 			CommandBase command = e.GetCommand() as CommandBase;
-			this.PostStatusText(string.Format(GetStatusFormat(), command.GetName()));
+			this.PostStatusText(string.Format(GetStatusFormat(), command.GetDisplayName()));
 		}
 		catch(Exception ex)
 		{
@@ -147,7 +147,7 @@ internal sealed partial class MainForm : Form
 			if (frame != null)
 			{
 				ExecutableBase command = e.Command as ExecutableBase;
-				IFileSet codec = command.GetCodec();
+				IFileSet codec = command.GetFileSet();
 				ImageDocument document = new ImageDocument(command.GetContext(), codec, command.GetPath(), command.GetData(), command.GetTitle());
 				this.PostCommandResult(document, frame, command.IsMru());
 			}
@@ -170,7 +170,7 @@ internal sealed partial class MainForm : Form
 			CommandBase command = e.Command as CommandBase;
 			if (command != null)
 			{
-				string sTempPath = command.GetSourceName();
+				string sTempPath = command.GetFileName();
 				using (StringWriter stringwr = new StringWriter())
 				{
 					stringwr.WriteLine(ApplicationUtilities.FormatResourceString(resourceBaseName, StringTable.LookupString(-1936616181), new object[] { sTempPath }));
@@ -230,7 +230,7 @@ internal sealed partial class MainForm : Form
 			{
 				this.RefreshRecentMenuSafely();
 			}
-			IFileSet codec = command.GetCodec();
+			IFileSet codec = command.GetFileSet();
 			if (codec != null)
 			{
 				codec.Dispose();
@@ -307,7 +307,7 @@ internal sealed partial class MainForm : Form
 			{
 				return;
 			}
-			document.SetImage(frame);
+			document.SetFrame(frame);
 			ImagePreviewPage page = new ImagePreviewPage(document);
 			string error = this.AddTabPage(page, mru);
 			if (error == null)
@@ -345,10 +345,10 @@ internal sealed partial class MainForm : Form
 			{
 				return;
 			}
-			document.SetImage(frame);
+			document.SetFrame(frame);
 			if (mru)
 			{
-				this.RecordRecentFile(document.GetPath());
+				this.RecordRecentFile(document.GetFilePath());
 				this.RefreshRecentMenu();
 			}
 		}
@@ -520,7 +520,7 @@ internal sealed partial class MainForm : Form
 		this.statusPanel.Text = string.Format(GetStatusFormat(), location);
 		string path;
 		IFileSet codec = null;
-		IImageLoader context = ContextFactory.Create();
+		IImageLoader context = ContextFactory.CreateLoader();
 		Uri uri = ApplicationUtilities.CalculateUri(location);
 		if (uri.IsFile)
 		{
@@ -538,7 +538,7 @@ internal sealed partial class MainForm : Form
 			if (frame != null)
 			{
 				ImageDocument document = new ImageDocument(context, codec, path, path, displayName);
-				document.SetImage(frame);
+				document.SetFrame(frame);
 				ImagePreviewPage page = new ImagePreviewPage(document);
 				string error = this.AddTabPage(page, false);
 				if (error == null)
@@ -587,7 +587,7 @@ internal sealed partial class MainForm : Form
 		{
 			this.statusPanel.Text = string.Format(GetStatusFormat(), fileName);
 			ImageDocument document = new ImageDocument(context, codec, fileName, Convert.ToString(count), displayName);
-			document.SetImage(frame);
+			document.SetFrame(frame);
 			ImagePreviewPage page = new ImagePreviewPage(document);
 			string error = this.AddTabPage(page, false);
 			if (error == null)
@@ -674,7 +674,7 @@ internal sealed partial class MainForm : Form
 			IDictionary values = (IDictionary)form.GetCustomContext();
 			try
 			{
-				IImageLoader context = ContextFactory.Create();
+				IImageLoader context = ContextFactory.CreateLoader();
 				IFileSet codec = new ResourceNode(fileName);
 				values[StringTable.LookupString(-1936518767)] = true;
 				values[StringTable.LookupString(-1936696718)] = codec;
@@ -718,7 +718,7 @@ internal sealed partial class MainForm : Form
 			IDictionary values = (IDictionary)form.GetCustomContext();
 			try
 			{
-				IImageLoader context = ContextFactory.Create();
+				IImageLoader context = ContextFactory.CreateLoader();
 				IFileSet codec = new ResourceEntry2(fileName, new ItemCallback(this.FinishTask));
 				values[StringTable.LookupString(-1936518767)] = true;
 				values[StringTable.LookupString(-1936696718)] = codec;

@@ -274,7 +274,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 return new TextDocument(data);
             // The default loader is fetched here so its supported extensions can be checked. If
             // that check does not return text, the same loader converts the data below.
-            imageLoader = ContextFactory.jat();
+            imageLoader = ContextFactory.CreateLoader();
             if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions())
                 && FileUtilities.ContainsTextMatch(alias, ResourceLoader2.ExactFileNames))
                 return new TextDocument(data);
@@ -316,7 +316,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 return new XmlResourceFile(data);
             if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.ReservedPaths))
                 return new TextDocument(data);
-            imageLoader = ContextFactory.jat();
+            imageLoader = ContextFactory.CreateLoader();
             if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions())
                 && FileUtilities.ContainsTextMatch(alias, ResourceLoader2.ExactFileNames))
                 return new TextDocument(data);
@@ -348,7 +348,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 return new HtmlDataResult(data);
             if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
                 return new BinaryDocument(data);
-            imageLoader = ContextFactory.jat();
+            imageLoader = ContextFactory.CreateLoader();
             // Any alias the default loader cannot handle becomes text, or HTML when the alias
             // starts with the lookup prefix. In this variant the loader's conversion is reached
             // only for supported extensions.
@@ -390,7 +390,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 return new XmlResourceFile(data);
             if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.ReservedPaths))
                 return new TextDocument(data);
-            imageLoader = ContextFactory.jat();
+            imageLoader = ContextFactory.CreateLoader();
             // The length check guards BitConverter.ToInt32, which needs at least 4 bytes from
             // offset 0. The value is read in machine byte order.
             if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions()) && data.Length >= 4)
@@ -491,8 +491,8 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             return null;
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
-            imageLoader = ContextFactory.jan();
-        MemoryStream newStream = StreamHelper.imd(this, data);
+            imageLoader = ContextFactory.CreateLoader();
+        MemoryStream newStream = StreamHelper.CreateResourceStream(this, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
 
@@ -504,8 +504,8 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             return null;
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
-            imageLoader = ContextFactory.jao();
-        MemoryStream newStream = StreamHelper.imd(this, data);
+            imageLoader = ContextFactory.CreateLoader();
+        MemoryStream newStream = StreamHelper.CreateResourceStream(this, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
 
@@ -517,8 +517,8 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             return null;
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
-            imageLoader = ContextFactory.jan();
-        MemoryStream newStream = StreamHelper.imb(1, data);
+            imageLoader = ContextFactory.CreateLoader();
+        MemoryStream newStream = StreamHelper.CreateImageStream(1, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
 
@@ -530,8 +530,8 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             return null;
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
-            imageLoader = ContextFactory.jan();
-        MemoryStream newStream = StreamHelper.imb(2, data);
+            imageLoader = ContextFactory.CreateLoader();
+        MemoryStream newStream = StreamHelper.CreateImageStream(2, data);
         return imageLoader.ConvertStream(newStream, key.Alias, callback, progressCallback, new object[0]);
     }
 
@@ -545,7 +545,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
         // it staying open.
         using (MemoryStream newStream = new MemoryStream(data))
         {
-            newImage = StreamHelper.ima(newStream, loader);
+            newImage = StreamHelper.ReadDib(newStream, loader);
         }
         return newImage;
     }
@@ -558,7 +558,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
         string alias = FileUtilities.TrimQuotes(key.Alias);
         IImageLoader imageLoader = loader;
         if (imageLoader == null)
-            imageLoader = ContextFactory.jat();
+            imageLoader = ContextFactory.CreateLoader();
         return imageLoader.ConvertBytes(data, callback, new object[] { alias });
     }
 
@@ -797,7 +797,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             {
                 progress.SetCancelled(true);
 
-                using (MemoryStream newStream = StreamHelper.imb(1, data))
+                using (MemoryStream newStream = StreamHelper.CreateImageStream(1, data))
                 using (FileStream fileStream = File.Create(destinationFile))
                 {
                     newStream.WriteTo(fileStream);
@@ -843,7 +843,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             {
                 progress.SetCancelled(true);
 
-                using (MemoryStream newStream = StreamHelper.imb(2, data))
+                using (MemoryStream newStream = StreamHelper.CreateImageStream(2, data))
                 using (FileStream fileStream = File.Create(destinationFile))
                 {
                     newStream.WriteTo(fileStream);
@@ -889,7 +889,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             {
                 progress.SetCancelled(true);
 
-                using (MemoryStream newStream = StreamHelper.imd(this, data))
+                using (MemoryStream newStream = StreamHelper.CreateResourceStream(this, data))
                 using (FileStream fileStream = File.Create(destinationFile))
                 {
                     newStream.WriteTo(fileStream);
@@ -935,7 +935,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             {
                 progress.SetCancelled(true);
 
-                using (MemoryStream newStream = StreamHelper.imd(this, data))
+                using (MemoryStream newStream = StreamHelper.CreateResourceStream(this, data))
                 using (FileStream fileStream = File.Create(destinationFile))
                 {
                     newStream.WriteTo(fileStream);

@@ -164,7 +164,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
                         if (head == 727905304031613065UL
                                     || (head & 0xFFFFFFFFFFFFUL) == 106898385160519UL)
                         {
-                            return ImageWrapper.dra(data);
+                            return ImageWrapper.FromBytes(data);
                         }
 
                         System.IO.MemoryStream memory = new System.IO.MemoryStream();
@@ -200,7 +200,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
 
                     // This loader is picked only when the caller passed none and the tag is not an
                     // image.
-                    if (loader == null) loader = ContextFactory.jat();
+                    if (loader == null) loader = ContextFactory.CreateLoader();
 
                     byte[] content = null;
                     SwfDotNet.IO.Tags.DefineBinaryDataTag binaryTag = tag as SwfDotNet.IO.Tags.DefineBinaryDataTag;
@@ -237,7 +237,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
                     if (head2 == 727905304031613065UL
                                 || (head2 & 0xFFFFFFFFFFFFUL) == 106898385160519UL)
                     {
-                        return ImageWrapper.dra(buffer);
+                        return ImageWrapper.FromBytes(buffer);
                     }
 
                     System.IO.MemoryStream stream = new System.IO.MemoryStream();
@@ -292,7 +292,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
                 {
                     // If the player cannot be built, control falls through to the action and XML
                     // handling below, so a sound still yields its XML form.
-                    if (loader == null) loader = ContextFactory.jap();
+                    if (loader == null) loader = ContextFactory.CreateMediaLoader();
 
                     byte[] buffer = soundTag.GetSoundData();
                     if (buffer != null)
