@@ -127,7 +127,7 @@ internal abstract class ArchiveBase : IDisposable, IDirectoryWalker
                 return new BinaryImage(data);
             } else if (FileUtilities.ContainsPatternMatch(name, ArrayCodec.MimeTypes)) {
                 return new BinaryDocument(data);
-            } else if (FileUtilities.ContainsPatternMatch(name, SwfExtractorBase.MimeTypes)) {
+            } else if (FileUtilities.ContainsPatternMatch(name, SwfExtractorBase.SupportedExtensions)) {
                 return new CursorResource(data);
             } else if (FileUtilities.ContainsPatternMatch(name, BlobResource.MimeTypes)) {
                 return new LocatedArchive(data, name);

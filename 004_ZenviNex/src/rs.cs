@@ -247,10 +247,10 @@ internal class ResourceEntry2 : IFileSet, System.IDisposable {
             result = this;
         } else if(walker.IsHidden(item)) {
             if(FileUtilities.ContainsPatternMatch(name, ImageTypes.SupportedExtensions)) {
-                result = new ValueResource(this, path, name, item, onItem, onProcess);
+                result = new OleResourceEntry(this, path, name, item, onItem, onProcess);
             } else {
                 if(FileUtilities.ContainsPatternMatch(name, SwfExtractorBase.SupportedExtensions)) {
-                    result = new LinkResource(this, path, name, item, onItem, onProcess);
+                    result = new StorageContentView(this, path, name, item, onItem, onProcess);
                 } else {
                     if(FileUtilities.ContainsPatternMatch(name, SupportedTypeNames)) {
                         // The nested archive keeps this set as its parent and the item as its key.
