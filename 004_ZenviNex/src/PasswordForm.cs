@@ -246,9 +246,9 @@ sealed partial class PasswordForm : System.Windows.Forms.Form
     private bool ApplyChanges()
     {
         ICustomContext context = GetContext();
-        // The typed text is stored under a resource-defined key in this form's own context, not
-        // the bootstrap context.
-        string name = Resources.FormFactoryPassword_ProviderNames;
+        // The typed text is stored under the key the password prompt reads back, in this form's
+        // own context, not the bootstrap context.
+        string name = StringTable.LookupString(-1936697210);
 
         ((IDictionary)context)[name] = this.textBoxStart.Text;
 
