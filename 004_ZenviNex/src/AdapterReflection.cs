@@ -58,11 +58,3 @@ sealed class LanguageEnumerator
         return list;
     }
 }
-
-[StructLayout(LayoutKind.Sequential)]
-sealed class LanguageLayout
-{
-    public short FirstValue;
-    public short SecondValue;
-    public short ThirdValue;
-}

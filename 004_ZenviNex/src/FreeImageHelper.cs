@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 
 using ZenviNex;
 using ZenviNex.FreeImageAPI;
+using ColorSpace = ZenviNex.FreeImageAPI.ColorSpace;
 
 /// <summary>
 /// Provides static methods for loading, converting and saving images and metadata through FreeImage.

@@ -25,7 +25,7 @@ internal sealed class ImageProcessor : IImageFactory
             // operations work on that thumbnail's resolution.
             if (bmp == null)
             {
-                bmp = FreeBitmap.mpk(frame.GetThumbnail());
+                bmp = FreeBitmap.FromImage(frame.GetThumbnail());
             }
         }
     }
@@ -37,11 +37,11 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        // The rotation works on the handle from evu, so the source bitmap behind bmp is never
+        // The rotation works on the handle from Clone, so the source bitmap behind bmp is never
         // modified.
-        var dib = FreeImageNative.evu(bmp.mpt());
+        var dib = FreeImageNative.Clone(bmp.GetHandle());
 
-        if (!FreeImageNative.fap(dib))
+        if (!FreeImageNative.Invert(dib))
         {
             throw new InvalidOperationException(StringTable.LookupString(-1936346317));
         }
@@ -60,7 +60,7 @@ internal sealed class ImageProcessor : IImageFactory
 
         // The right and bottom edges are computed as left + width and top + height. For example,
         // left 10 and width 100 give 110.
-        var dib = FreeImageNative.fbb(bmp.mpt(), left, top, left + width, top + height);
+        var dib = FreeImageNative.Copy(bmp.GetHandle(), left, top, left + width, top + height);
 
         if (IntPtr.Zero.Equals(dib))
         {
@@ -110,7 +110,7 @@ internal sealed class ImageProcessor : IImageFactory
                 break;
         }
 
-        var dib = FreeImageNative.fak(bmp.mpt(), width, height, mode);
+        var dib = FreeImageNative.Rescale(bmp.GetHandle(), width, height, mode);
 
         if (IntPtr.Zero.Equals(dib))
         {
@@ -127,9 +127,9 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var dib = FreeImageNative.evu(bmp.mpt());
+        var dib = FreeImageNative.Clone(bmp.GetHandle());
 
-        if (!FreeImageNative.fag(dib))
+        if (!FreeImageNative.FlipHorizontal(dib))
         {
             throw new InvalidOperationException(StringTable.LookupString(-1936346145));
         }
@@ -144,9 +144,9 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var dib = FreeImageNative.evu(bmp.mpt());
+        var dib = FreeImageNative.Clone(bmp.GetHandle());
 
-        if (!FreeImageNative.fah(dib))
+        if (!FreeImageNative.FlipVertical(dib))
         {
             throw new InvalidOperationException(StringTable.LookupString(-1936346136));
         }
@@ -161,7 +161,7 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var dib = FreeImageNative.fae(bmp.mpt(), 90d);
+        var dib = FreeImageNative.Rotate(bmp.GetHandle(), 90d);
 
         if (IntPtr.Zero.Equals(dib))
         {
@@ -178,7 +178,7 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var dib = FreeImageNative.fae(bmp.mpt(), 270d);
+        var dib = FreeImageNative.Rotate(bmp.GetHandle(), 270d);
 
         if (IntPtr.Zero.Equals(dib))
         {
@@ -195,7 +195,7 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var dib = FreeImageNative.fae(bmp.mpt(), 180d);
+        var dib = FreeImageNative.Rotate(bmp.GetHandle(), 180d);
 
         if (IntPtr.Zero.Equals(dib))
         {
@@ -215,17 +215,17 @@ internal sealed class ImageProcessor : IImageFactory
         // ConvertToStandard returns IntPtr.Zero for types it does not handle, and the original
         // handle is then used directly. A non-zero intermediate belongs to this method and is
         // released after use.
-        var src = ConvertToStandard(bmp.mpt());
+        var src = ConvertToStandard(bmp.GetHandle());
         IntPtr dib;
 
         if (IntPtr.Zero.Equals(src))
         {
-            dib = ConvertTo4Bits(bmp.mpt());
+            dib = ConvertTo4Bits(bmp.GetHandle());
         }
         else
         {
             dib = ConvertTo4Bits(src);
-            FreeImageNative.evv(src);
+            FreeImageNative.Unload(src);
         }
 
         if (IntPtr.Zero.Equals(dib))
@@ -237,41 +237,41 @@ internal sealed class ImageProcessor : IImageFactory
     }
 
     /// <summary>
-    /// Produces a 4-bit palettized copy. Depths of 4 or below go straight to ezb; everything else
+    /// Produces a 4-bit palettized copy. Depths of 4 or below go straight to ConvertTo4Bits; everything else
     /// is quantized to 16 colours and packed by hand, two pixels per byte.
     /// </summary>
     private static IntPtr ConvertTo4Bits(IntPtr dib)
     {
         IntPtr newdib;
-        var n = FreeImageNative.exx(dib);
+        var n = FreeImageNative.GetBPP(dib);
 
         if (n <= 4)
         {
-            newdib = FreeImageNative.ezb(dib);
+            newdib = FreeImageNative.ConvertTo4Bits(dib);
         }
         else
         {
             IntPtr bitmap;
 
-            // Anything except 24-bit input goes through ezg before quantizing, and that
-            // intermediate is freed once ezj has read it.
+            // Anything except 24-bit input goes through ConvertTo24Bits before quantizing, and that
+            // intermediate is freed once ColorQuantizeEx has read it.
             if (n != 24)
             {
-                var converted = FreeImageNative.ezg(dib);
-                bitmap = FreeImageNative.ezj(converted, BitmapFlags.NNQuant, 16, 0, null);
-                FreeImageNative.evv(converted);
+                var converted = FreeImageNative.ConvertTo24Bits(dib);
+                bitmap = FreeImageNative.ColorQuantizeEx(converted, BitmapFlags.FIQ_NNQUANT, 16, 0, null);
+                FreeImageNative.Unload(converted);
             }
             else
             {
-                bitmap = FreeImageNative.ezj(dib, BitmapFlags.NNQuant, 16, 0, null);
+                bitmap = FreeImageNative.ColorQuantizeEx(dib, BitmapFlags.FIQ_NNQUANT, 16, 0, null);
             }
 
             // There are 16 entries because the quantizer was asked for 16 colours. Each entry is
             // read as one 32-bit int.
             var palette = new int[16];
-            var width = FreeImageNative.exy(bitmap);
-            var height = FreeImageNative.exz(bitmap);
-            var pitch = FreeImageNative.eyb(bitmap);
+            var width = FreeImageNative.GetWidth(bitmap);
+            var height = FreeImageNative.GetHeight(bitmap);
+            var pitch = FreeImageNative.GetPitch(bitmap);
             // This is the 4-bit row stride padded to a 32-bit boundary. Width 10 gives 40 bits,
             // rounded up to 64 bits, which is 8 bytes.
             var bpl = ((width * 4) + 31 & ~31) >> 3;
@@ -283,7 +283,7 @@ internal sealed class ImageProcessor : IImageFactory
 
             for (var i = 0; i < height; i++)
             {
-                var scanline = FreeImageNative.exr(bitmap, i);
+                var scanline = FreeImageNative.GetScanLine(bitmap, i);
                 Marshal.Copy(scanline, tmpData, 0, pitch);
 
                 for (var j = 0; j < bpl; j++)
@@ -298,13 +298,13 @@ internal sealed class ImageProcessor : IImageFactory
             // The masks 0xFF0000, 0x00FF00 and 0x0000FF are passed for red, green and blue. The
             // palette is copied in afterwards, since the new bitmap's palette is not filled from
             // the packed data.
-            newdib = FreeImageNative.ezm(data, width, height, bpl, 4, 16711680, 65280, 255, false);
-            var pltsrc = FreeImageNative.eyd(bitmap);
+            newdib = FreeImageNative.ConvertFromRawBits(data, width, height, bpl, 4, 16711680, 65280, 255, false);
+            var pltsrc = FreeImageNative.GetPalette(bitmap);
             Marshal.Copy(pltsrc, palette, 0, palette.Length);
-            var plt = FreeImageNative.eyd(newdib);
+            var plt = FreeImageNative.GetPalette(newdib);
             Marshal.Copy(palette, 0, plt, palette.Length);
             // The quantized intermediate is freed only after its palette has been copied out.
-            FreeImageNative.evv(bitmap);
+            FreeImageNative.Unload(bitmap);
         }
 
         return newdib;
@@ -317,17 +317,17 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var src = ConvertToStandard(bmp.mpt());
+        var src = ConvertToStandard(bmp.GetHandle());
         IntPtr dib;
 
         if (IntPtr.Zero.Equals(src))
         {
-            dib = ConvertTo16Bits(bmp.mpt());
+            dib = ConvertTo16Bits(bmp.GetHandle());
         }
         else
         {
             dib = ConvertTo16Bits(src);
-            FreeImageNative.evv(src);
+            FreeImageNative.Unload(src);
         }
 
         if (IntPtr.Zero.Equals(dib))
@@ -341,23 +341,23 @@ internal sealed class ImageProcessor : IImageFactory
     private static IntPtr ConvertTo16Bits(IntPtr dib)
     {
         IntPtr newdib;
-        // 24-bit input is quantized directly. Deeper input goes through ezg first. Input of 8 bits
-        // or fewer takes the ezc path instead.
-        var n = FreeImageNative.exx(dib);
+        // 24-bit input is quantized directly. Deeper input goes through ConvertTo24Bits first. Input of 8 bits
+        // or fewer takes the ConvertTo8Bits path instead.
+        var n = FreeImageNative.GetBPP(dib);
 
         if (n == 24)
         {
-            newdib = FreeImageNative.ezi(dib, BitmapFlags.NNQuant);
+            newdib = FreeImageNative.ColorQuantize(dib, BitmapFlags.FIQ_NNQUANT);
         }
         else if (n > 8)
         {
-            var converted = FreeImageNative.ezg(dib);
-            newdib = FreeImageNative.ezi(converted, BitmapFlags.NNQuant);
-            FreeImageNative.evv(converted);
+            var converted = FreeImageNative.ConvertTo24Bits(dib);
+            newdib = FreeImageNative.ColorQuantize(converted, BitmapFlags.FIQ_NNQUANT);
+            FreeImageNative.Unload(converted);
         }
         else
         {
-            newdib = FreeImageNative.ezc(dib);
+            newdib = FreeImageNative.ConvertTo8Bits(dib);
         }
 
         return newdib;
@@ -370,17 +370,17 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var src = ConvertToStandard(bmp.mpt());
+        var src = ConvertToStandard(bmp.GetHandle());
         IntPtr dib;
 
         if (IntPtr.Zero.Equals(src))
         {
-            dib = FreeImageNative.ezd(bmp.mpt());
+            dib = FreeImageNative.ConvertToGreyscale(bmp.GetHandle());
         }
         else
         {
-            dib = FreeImageNative.ezd(src);
-            FreeImageNative.evv(src);
+            dib = FreeImageNative.ConvertToGreyscale(src);
+            FreeImageNative.Unload(src);
         }
 
         if (IntPtr.Zero.Equals(dib))
@@ -398,17 +398,17 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var src = ConvertToStandard(bmp.mpt());
+        var src = ConvertToStandard(bmp.GetHandle());
         IntPtr dib;
 
         if (IntPtr.Zero.Equals(src))
         {
-            dib = FreeImageNative.eze(bmp.mpt());
+            dib = FreeImageNative.ConvertTo16Bits555(bmp.GetHandle());
         }
         else
         {
-            dib = FreeImageNative.eze(src);
-            FreeImageNative.evv(src);
+            dib = FreeImageNative.ConvertTo16Bits555(src);
+            FreeImageNative.Unload(src);
         }
 
         if (IntPtr.Zero.Equals(dib))
@@ -428,49 +428,49 @@ internal sealed class ImageProcessor : IImageFactory
     {
         IntPtr num;
 
-        switch (FreeImageNative.exm(dib))
+        switch (FreeImageNative.GetImageType(dib))
         {
-            case FreeImageType.UInt16:
-            case FreeImageType.Int16:
-            case FreeImageType.UInt32:
-            case FreeImageType.Int32:
-            case FreeImageType.Float:
-            case FreeImageType.Double:
+            case FreeImageType.FIT_UINT16:
+            case FreeImageType.FIT_INT16:
+            case FreeImageType.FIT_UINT32:
+            case FreeImageType.FIT_INT32:
+            case FreeImageType.FIT_FLOAT:
+            case FreeImageType.FIT_DOUBLE:
                 {
-                    num = FreeImageNative.ezo(dib, true);
+                    num = FreeImageNative.ConvertToStandardType(dib, true);
                     break;
                 }
             // Only the real part of a complex image is kept. The extracted channel is freed once
-            // ezo has produced its copy.
-            case FreeImageType.Complex:
+            // ConvertToStandardType has produced its copy.
+            case FreeImageType.FIT_COMPLEX:
                 {
-                    var channel = FreeImageNative.faz(dib, ColorChannel.Real);
-                    num = FreeImageNative.ezo(channel, true);
-                    FreeImageNative.evv(channel);
+                    var channel = FreeImageNative.GetComplexChannel(dib, ColorChannel.Real);
+                    num = FreeImageNative.ConvertToStandardType(channel, true);
+                    FreeImageNative.Unload(channel);
                     break;
                 }
-            case FreeImageType.Rgb16:
+            case FreeImageType.FIT_RGB16:
                 {
-                    num = FreeImageNative.ezu(dib, ColorSpace.Reinhard, 0d, 0d);
+                    num = FreeImageNative.ToneMapping(dib, ColorSpace.FITMO_REINHARD05, 0d, 0d);
                     break;
                 }
-            case FreeImageType.Rgba16:
+            case FreeImageType.FIT_RGBA16:
                 {
-                    num = FreeImageNative.ezh(dib);
+                    num = FreeImageNative.ConvertTo32Bits(dib);
                     break;
                 }
-            case FreeImageType.RgbF:
+            case FreeImageType.FIT_RGBF:
                 {
-                    num = FreeImageNative.ezu(dib, ColorSpace.Reinhard, 0d, 0d);
+                    num = FreeImageNative.ToneMapping(dib, ColorSpace.FITMO_REINHARD05, 0d, 0d);
                     break;
                 }
-            // RGBA float data goes through ezq before tone mapping. That intermediate is released
+            // RGBA float data goes through ConvertToRGBF before tone mapping. That intermediate is released
             // right after tone mapping.
-            case FreeImageType.RgbaF:
+            case FreeImageType.FIT_RGBAF:
                 {
-                    var rgbf = FreeImageNative.ezq(dib);
-                    num = FreeImageNative.ezu(rgbf, ColorSpace.Reinhard, 0d, 0d);
-                    FreeImageNative.evv(rgbf);
+                    var rgbf = FreeImageNative.ConvertToRGBF(dib);
+                    num = FreeImageNative.ToneMapping(rgbf, ColorSpace.FITMO_REINHARD05, 0d, 0d);
+                    FreeImageNative.Unload(rgbf);
                     break;
                 }
             default:
@@ -493,50 +493,50 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        // These cases fill either src or dib. src marks an intermediate that still needs ezg and
+        // These cases fill either src or dib. src marks an intermediate that still needs ConvertTo24Bits and
         // must be freed; dib is already the final result.
-        switch (FreeImageNative.exm(bmp.mpt()))
+        switch (FreeImageNative.GetImageType(bmp.GetHandle()))
         {
-            case FreeImageType.UInt16:
-            case FreeImageType.Int16:
-            case FreeImageType.UInt32:
-            case FreeImageType.Int32:
-            case FreeImageType.Float:
-            case FreeImageType.Double:
+            case FreeImageType.FIT_UINT16:
+            case FreeImageType.FIT_INT16:
+            case FreeImageType.FIT_UINT32:
+            case FreeImageType.FIT_INT32:
+            case FreeImageType.FIT_FLOAT:
+            case FreeImageType.FIT_DOUBLE:
                 {
-                    src = FreeImageNative.ezo(bmp.mpt(), true);
+                    src = FreeImageNative.ConvertToStandardType(bmp.GetHandle(), true);
                     break;
                 }
-            case FreeImageType.Complex:
+            case FreeImageType.FIT_COMPLEX:
                 {
-                    var channel = FreeImageNative.faz(bmp.mpt(), ColorChannel.Real);
-                    src = FreeImageNative.ezo(channel, true);
-                    FreeImageNative.evv(channel);
+                    var channel = FreeImageNative.GetComplexChannel(bmp.GetHandle(), ColorChannel.Real);
+                    src = FreeImageNative.ConvertToStandardType(channel, true);
+                    FreeImageNative.Unload(channel);
                     break;
                 }
-            case FreeImageType.Rgb16:
+            case FreeImageType.FIT_RGB16:
                 {
-                    dib = FreeImageNative.ezu(bmp.mpt(), ColorSpace.Reinhard, 0d, 0d);
+                    dib = FreeImageNative.ToneMapping(bmp.GetHandle(), ColorSpace.FITMO_REINHARD05, 0d, 0d);
                     break;
                 }
-            case FreeImageType.Rgba16:
+            case FreeImageType.FIT_RGBA16:
                 {
-                    src = FreeImageNative.ezh(bmp.mpt());
+                    src = FreeImageNative.ConvertTo32Bits(bmp.GetHandle());
                     break;
                 }
-            case FreeImageType.RgbF:
+            case FreeImageType.FIT_RGBF:
                 {
-                    dib = FreeImageNative.ezu(bmp.mpt(), ColorSpace.Reinhard, 0d, 0d);
+                    dib = FreeImageNative.ToneMapping(bmp.GetHandle(), ColorSpace.FITMO_REINHARD05, 0d, 0d);
                     break;
                 }
-            case FreeImageType.RgbaF:
+            case FreeImageType.FIT_RGBAF:
                 {
-                    dib = FreeImageNative.ezu(bmp.mpt(), ColorSpace.Reinhard, 0d, 0d);
+                    dib = FreeImageNative.ToneMapping(bmp.GetHandle(), ColorSpace.FITMO_REINHARD05, 0d, 0d);
                     break;
                 }
             default:
                 {
-                    dib = FreeImageNative.ezg(bmp.mpt());
+                    dib = FreeImageNative.ConvertTo24Bits(bmp.GetHandle());
                     break;
                 }
         }
@@ -545,8 +545,8 @@ internal sealed class ImageProcessor : IImageFactory
         // FreeBitmap.
         if (!IntPtr.Zero.Equals(src))
         {
-            dib = FreeImageNative.ezg(src);
-            FreeImageNative.evv(src);
+            dib = FreeImageNative.ConvertTo24Bits(src);
+            FreeImageNative.Unload(src);
         }
 
         if (IntPtr.Zero.Equals(dib))
@@ -567,59 +567,59 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        switch (FreeImageNative.exm(bmp.mpt()))
+        switch (FreeImageNative.GetImageType(bmp.GetHandle()))
         {
-            case FreeImageType.UInt16:
-            case FreeImageType.Int16:
-            case FreeImageType.UInt32:
-            case FreeImageType.Int32:
-            case FreeImageType.Float:
-            case FreeImageType.Double:
+            case FreeImageType.FIT_UINT16:
+            case FreeImageType.FIT_INT16:
+            case FreeImageType.FIT_UINT32:
+            case FreeImageType.FIT_INT32:
+            case FreeImageType.FIT_FLOAT:
+            case FreeImageType.FIT_DOUBLE:
                 {
-                    src = FreeImageNative.ezo(bmp.mpt(), true);
+                    src = FreeImageNative.ConvertToStandardType(bmp.GetHandle(), true);
                     break;
                 }
-            case FreeImageType.Complex:
+            case FreeImageType.FIT_COMPLEX:
                 {
-                    var channel = FreeImageNative.faz(bmp.mpt(), ColorChannel.Real);
-                    src = FreeImageNative.ezo(channel, true);
-                    FreeImageNative.evv(channel);
+                    var channel = FreeImageNative.GetComplexChannel(bmp.GetHandle(), ColorChannel.Real);
+                    src = FreeImageNative.ConvertToStandardType(channel, true);
+                    FreeImageNative.Unload(channel);
                     break;
                 }
-            case FreeImageType.Rgb16:
+            case FreeImageType.FIT_RGB16:
                 {
-                    src = FreeImageNative.ezu(bmp.mpt(), ColorSpace.Reinhard, 0d, 0d);
+                    src = FreeImageNative.ToneMapping(bmp.GetHandle(), ColorSpace.FITMO_REINHARD05, 0d, 0d);
                     break;
                 }
-            case FreeImageType.Rgba16:
+            case FreeImageType.FIT_RGBA16:
                 {
-                    dib = FreeImageNative.ezh(bmp.mpt());
+                    dib = FreeImageNative.ConvertTo32Bits(bmp.GetHandle());
                     break;
                 }
-            case FreeImageType.RgbF:
+            case FreeImageType.FIT_RGBF:
                 {
-                    src = FreeImageNative.ezu(bmp.mpt(), ColorSpace.Reinhard, 0d, 0d);
+                    src = FreeImageNative.ToneMapping(bmp.GetHandle(), ColorSpace.FITMO_REINHARD05, 0d, 0d);
                     break;
                 }
-            case FreeImageType.RgbaF:
+            case FreeImageType.FIT_RGBAF:
                 {
-                    var rgbf = FreeImageNative.ezq(bmp.mpt());
-                    src = FreeImageNative.ezu(rgbf, ColorSpace.Reinhard, 0d, 0d);
-                    FreeImageNative.evv(rgbf);
+                    var rgbf = FreeImageNative.ConvertToRGBF(bmp.GetHandle());
+                    src = FreeImageNative.ToneMapping(rgbf, ColorSpace.FITMO_REINHARD05, 0d, 0d);
+                    FreeImageNative.Unload(rgbf);
                     break;
                 }
             default:
                 {
-                    dib = FreeImageNative.ezh(bmp.mpt());
+                    dib = FreeImageNative.ConvertTo32Bits(bmp.GetHandle());
                     break;
                 }
         }
 
-        // The ezh step and the freeing of src apply only to the cases that filled src.
+        // The ConvertTo32Bits step and the freeing of src apply only to the cases that filled src.
         if (!IntPtr.Zero.Equals(src))
         {
-            dib = FreeImageNative.ezh(src);
-            FreeImageNative.evv(src);
+            dib = FreeImageNative.ConvertTo32Bits(src);
+            FreeImageNative.Unload(src);
         }
 
         if (IntPtr.Zero.Equals(dib))
@@ -640,58 +640,58 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        switch (FreeImageNative.exm(bmp.mpt()))
+        switch (FreeImageNative.GetImageType(bmp.GetHandle()))
         {
-            case FreeImageType.UInt16:
-            case FreeImageType.Int16:
-            case FreeImageType.UInt32:
-            case FreeImageType.Int32:
-            case FreeImageType.Float:
-            case FreeImageType.Double:
+            case FreeImageType.FIT_UINT16:
+            case FreeImageType.FIT_INT16:
+            case FreeImageType.FIT_UINT32:
+            case FreeImageType.FIT_INT32:
+            case FreeImageType.FIT_FLOAT:
+            case FreeImageType.FIT_DOUBLE:
                 {
-                    var standard = FreeImageNative.ezo(bmp.mpt(), true);
-                    src = FreeImageNative.ezg(standard);
-                    FreeImageNative.evv(standard);
+                    var standard = FreeImageNative.ConvertToStandardType(bmp.GetHandle(), true);
+                    src = FreeImageNative.ConvertTo24Bits(standard);
+                    FreeImageNative.Unload(standard);
                     break;
                 }
-            case FreeImageType.Complex:
+            case FreeImageType.FIT_COMPLEX:
                 {
-                    var channel = FreeImageNative.faz(bmp.mpt(), ColorChannel.Real);
-                    var standard = FreeImageNative.ezo(channel, true);
-                    src = FreeImageNative.ezg(standard);
-                    FreeImageNative.evv(standard);
-                    FreeImageNative.evv(channel);
+                    var channel = FreeImageNative.GetComplexChannel(bmp.GetHandle(), ColorChannel.Real);
+                    var standard = FreeImageNative.ConvertToStandardType(channel, true);
+                    src = FreeImageNative.ConvertTo24Bits(standard);
+                    FreeImageNative.Unload(standard);
+                    FreeImageNative.Unload(channel);
                     break;
                 }
-            case FreeImageType.Rgb16:
+            case FreeImageType.FIT_RGB16:
                 {
                     // Rgb16 data skips conversion, and the null src below leads to a plain copy
-                    // through evu.
+                    // through Clone.
                     src = IntPtr.Zero;
                     break;
                 }
-            case FreeImageType.Rgba16:
+            case FreeImageType.FIT_RGBA16:
                 {
-                    var converted = FreeImageNative.ezh(bmp.mpt());
-                    src = FreeImageNative.ezg(converted);
-                    FreeImageNative.evv(converted);
+                    var converted = FreeImageNative.ConvertTo32Bits(bmp.GetHandle());
+                    src = FreeImageNative.ConvertTo24Bits(converted);
+                    FreeImageNative.Unload(converted);
                     break;
                 }
-            case FreeImageType.RgbF:
+            case FreeImageType.FIT_RGBF:
                 {
-                    src = FreeImageNative.ezu(bmp.mpt(), ColorSpace.Reinhard, 0d, 0d);
+                    src = FreeImageNative.ToneMapping(bmp.GetHandle(), ColorSpace.FITMO_REINHARD05, 0d, 0d);
                     break;
                 }
-            case FreeImageType.RgbaF:
+            case FreeImageType.FIT_RGBAF:
                 {
-                    var rgbf = FreeImageNative.ezq(bmp.mpt());
-                    src = FreeImageNative.ezu(rgbf, ColorSpace.Reinhard, 0d, 0d);
-                    FreeImageNative.evv(rgbf);
+                    var rgbf = FreeImageNative.ConvertToRGBF(bmp.GetHandle());
+                    src = FreeImageNative.ToneMapping(rgbf, ColorSpace.FITMO_REINHARD05, 0d, 0d);
+                    FreeImageNative.Unload(rgbf);
                     break;
                 }
             default:
                 {
-                    src = FreeImageNative.ezg(bmp.mpt());
+                    src = FreeImageNative.ConvertTo24Bits(bmp.GetHandle());
                     break;
                 }
         }
@@ -700,12 +700,12 @@ internal sealed class ImageProcessor : IImageFactory
         // of the widened image.
         if (IntPtr.Zero.Equals(src))
         {
-            dib = FreeImageNative.evu(bmp.mpt());
+            dib = FreeImageNative.Clone(bmp.GetHandle());
         }
         else
         {
             dib = ConvertTo48Bits(src);
-            FreeImageNative.evv(src);
+            FreeImageNative.Unload(src);
         }
 
         if (IntPtr.Zero.Equals(dib))
@@ -724,20 +724,20 @@ internal sealed class ImageProcessor : IImageFactory
     private static IntPtr ConvertTo48Bits(IntPtr dib)
     {
         var tripple = new LanguageLayout();
-        var width = FreeImageNative.exy(dib);
-        var height = FreeImageNative.exz(dib);
-        var col24 = FreeImageNative.eyb(dib);
+        var width = FreeImageNative.GetWidth(dib);
+        var height = FreeImageNative.GetHeight(dib);
+        var col24 = FreeImageNative.GetPitch(dib);
         // The input buffer is one source row of pitch bytes. The loop reads 3 bytes per pixel, so
         // the source must hold 3-byte pixels or the reads run past real pixel data.
         var bufin = new byte[col24];
 
-        var image = FreeImageNative.evt(FreeImageType.Rgb16, width, height, 48, 16711680, 65280, 255);
-        var col = FreeImageNative.eyb(image);
+        var image = FreeImageNative.AllocateT(FreeImageType.FIT_RGB16, width, height, 48, 16711680, 65280, 255);
+        var col = FreeImageNative.GetPitch(image);
         var buf = new byte[col];
 
         for (var i = 0; i < height; i++)
         {
-            var srcPtr = FreeImageNative.exr(dib, i);
+            var srcPtr = FreeImageNative.GetScanLine(dib, i);
             Marshal.Copy(srcPtr, bufin, 0, col24);
 
             // The buffers are reused for every row. A new stream over buf starts writing at offset
@@ -759,7 +759,7 @@ internal sealed class ImageProcessor : IImageFactory
                 }
             }
 
-            var dstPtr = FreeImageNative.exr(image, i);
+            var dstPtr = FreeImageNative.GetScanLine(image, i);
             Marshal.Copy(buf, 0, dstPtr, col);
         }
 
@@ -776,60 +776,60 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        switch (FreeImageNative.exm(bmp.mpt()))
+        switch (FreeImageNative.GetImageType(bmp.GetHandle()))
         {
-            case FreeImageType.UInt16:
-            case FreeImageType.Int16:
-            case FreeImageType.UInt32:
-            case FreeImageType.Int32:
-            case FreeImageType.Float:
-            case FreeImageType.Double:
+            case FreeImageType.FIT_UINT16:
+            case FreeImageType.FIT_INT16:
+            case FreeImageType.FIT_UINT32:
+            case FreeImageType.FIT_INT32:
+            case FreeImageType.FIT_FLOAT:
+            case FreeImageType.FIT_DOUBLE:
                 {
-                    var standard = FreeImageNative.ezo(bmp.mpt(), true);
-                    src = FreeImageNative.ezh(standard);
-                    FreeImageNative.evv(standard);
+                    var standard = FreeImageNative.ConvertToStandardType(bmp.GetHandle(), true);
+                    src = FreeImageNative.ConvertTo32Bits(standard);
+                    FreeImageNative.Unload(standard);
                     break;
                 }
-            case FreeImageType.Complex:
+            case FreeImageType.FIT_COMPLEX:
                 {
-                    var channel = FreeImageNative.faz(bmp.mpt(), ColorChannel.Real);
-                    var standard = FreeImageNative.ezo(channel, true);
-                    src = FreeImageNative.ezh(standard);
-                    FreeImageNative.evv(standard);
-                    FreeImageNative.evv(channel);
+                    var channel = FreeImageNative.GetComplexChannel(bmp.GetHandle(), ColorChannel.Real);
+                    var standard = FreeImageNative.ConvertToStandardType(channel, true);
+                    src = FreeImageNative.ConvertTo32Bits(standard);
+                    FreeImageNative.Unload(standard);
+                    FreeImageNative.Unload(channel);
                     break;
                 }
-            case FreeImageType.Rgb16:
+            case FreeImageType.FIT_RGB16:
                 {
-                    var mapped = FreeImageNative.ezu(bmp.mpt(), ColorSpace.Reinhard, 0d, 0d);
-                    src = FreeImageNative.ezh(mapped);
-                    FreeImageNative.evv(mapped);
+                    var mapped = FreeImageNative.ToneMapping(bmp.GetHandle(), ColorSpace.FITMO_REINHARD05, 0d, 0d);
+                    src = FreeImageNative.ConvertTo32Bits(mapped);
+                    FreeImageNative.Unload(mapped);
                     break;
                 }
-            case FreeImageType.Rgba16:
+            case FreeImageType.FIT_RGBA16:
                 {
                     src = IntPtr.Zero;
                     break;
                 }
-            case FreeImageType.RgbF:
+            case FreeImageType.FIT_RGBF:
                 {
-                    var mapped = FreeImageNative.ezu(bmp.mpt(), ColorSpace.Reinhard, 0d, 0d);
-                    src = FreeImageNative.ezh(mapped);
-                    FreeImageNative.evv(mapped);
+                    var mapped = FreeImageNative.ToneMapping(bmp.GetHandle(), ColorSpace.FITMO_REINHARD05, 0d, 0d);
+                    src = FreeImageNative.ConvertTo32Bits(mapped);
+                    FreeImageNative.Unload(mapped);
                     break;
                 }
-            case FreeImageType.RgbaF:
+            case FreeImageType.FIT_RGBAF:
                 {
-                    var rgbf = FreeImageNative.ezq(bmp.mpt());
-                    var mapped = FreeImageNative.ezu(rgbf, ColorSpace.Reinhard, 0d, 0d);
-                    src = FreeImageNative.ezh(mapped);
-                    FreeImageNative.evv(mapped);
-                    FreeImageNative.evv(rgbf);
+                    var rgbf = FreeImageNative.ConvertToRGBF(bmp.GetHandle());
+                    var mapped = FreeImageNative.ToneMapping(rgbf, ColorSpace.FITMO_REINHARD05, 0d, 0d);
+                    src = FreeImageNative.ConvertTo32Bits(mapped);
+                    FreeImageNative.Unload(mapped);
+                    FreeImageNative.Unload(rgbf);
                     break;
                 }
             default:
                 {
-                    src = FreeImageNative.ezh(bmp.mpt());
+                    src = FreeImageNative.ConvertTo32Bits(bmp.GetHandle());
                     break;
                 }
         }
@@ -838,12 +838,12 @@ internal sealed class ImageProcessor : IImageFactory
         // instead of the widened image.
         if (IntPtr.Zero.Equals(src))
         {
-            dib = FreeImageNative.evu(bmp.mpt());
+            dib = FreeImageNative.Clone(bmp.GetHandle());
         }
         else
         {
             dib = ConvertTo64Bits(src);
-            FreeImageNative.evv(src);
+            FreeImageNative.Unload(src);
         }
 
         if (IntPtr.Zero.Equals(dib))
@@ -861,18 +861,18 @@ internal sealed class ImageProcessor : IImageFactory
     private static IntPtr ConvertTo64Bits(IntPtr dib)
     {
         var quad = new BoundsRecord();
-        var width = FreeImageNative.exy(dib);
-        var height = FreeImageNative.exz(dib);
-        var col32 = FreeImageNative.eyb(dib);
+        var width = FreeImageNative.GetWidth(dib);
+        var height = FreeImageNative.GetHeight(dib);
+        var col32 = FreeImageNative.GetPitch(dib);
         var bufin = new byte[col32];
 
-        var image = FreeImageNative.evt(FreeImageType.Rgba16, width, height, 64, 16711680, 65280, 255);
-        var col = FreeImageNative.eyb(image);
+        var image = FreeImageNative.AllocateT(FreeImageType.FIT_RGBA16, width, height, 64, 16711680, 65280, 255);
+        var col = FreeImageNative.GetPitch(image);
         var buf = new byte[col];
 
         for (var i = 0; i < height; i++)
         {
-            var srcPtr = FreeImageNative.exr(dib, i);
+            var srcPtr = FreeImageNative.GetScanLine(dib, i);
             Marshal.Copy(srcPtr, bufin, 0, col32);
 
             using (Stream ms = new MemoryStream(buf))
@@ -883,18 +883,18 @@ internal sealed class ImageProcessor : IImageFactory
                 for (var j = 0; j < width; j++)
                 {
                     var rgba = ReadRgbaPixel(br);
-                    // The byte read third (jdk) is written first and the byte read first (jdi)
-                    // third, while jdl keeps its place. The first three channels come out
+                    // The byte read third (rgbRed) is written first and the byte read first (rgbBlue)
+                    // third, while rgbReserved keeps its place. The first three channels come out
                     // reversed.
-                    quad.Left = (short)(rgba.jdk << 8);
-                    quad.Top = (short)(rgba.jdj << 8);
-                    quad.Right = (short)(rgba.jdi << 8);
-                    quad.Bottom = (short)(rgba.jdl << 8);
+                    quad.Left = (short)(rgba.rgbRed << 8);
+                    quad.Top = (short)(rgba.rgbGreen << 8);
+                    quad.Right = (short)(rgba.rgbBlue << 8);
+                    quad.Bottom = (short)(rgba.rgbReserved << 8);
                     WriteRgba16Pixel(bw, quad);
                 }
             }
 
-            var dstPtr = FreeImageNative.exr(image, i);
+            var dstPtr = FreeImageNative.GetScanLine(image, i);
             Marshal.Copy(buf, 0, dstPtr, col);
         }
 
@@ -908,17 +908,17 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var src = ConvertToStandard(bmp.mpt());
+        var src = ConvertToStandard(bmp.GetHandle());
         IntPtr dib;
 
         if (IntPtr.Zero.Equals(src))
         {
-            dib = FreeImageNative.ezk(bmp.mpt(), 127);
+            dib = FreeImageNative.Threshold(bmp.GetHandle(), 127);
         }
         else
         {
-            dib = FreeImageNative.ezk(src, 127);
-            FreeImageNative.evv(src);
+            dib = FreeImageNative.Threshold(src, 127);
+            FreeImageNative.Unload(src);
         }
 
         if (IntPtr.Zero.Equals(dib))
@@ -936,19 +936,19 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var src = ConvertToStandard(bmp.mpt());
-        // Enum.ToObject does not validate, so an undefined algorithm number reaches ezl unchanged.
+        var src = ConvertToStandard(bmp.GetHandle());
+        // Enum.ToObject does not validate, so an undefined algorithm number reaches Dither unchanged.
         var dither = (FREE_IMAGE_DITHER)Enum.ToObject(typeof(FREE_IMAGE_DITHER), algorithm);
         IntPtr dib;
 
         if (IntPtr.Zero.Equals(src))
         {
-            dib = FreeImageNative.ezl(bmp.mpt(), dither);
+            dib = FreeImageNative.Dither(bmp.GetHandle(), dither);
         }
         else
         {
-            dib = FreeImageNative.ezl(src, dither);
-            FreeImageNative.evv(src);
+            dib = FreeImageNative.Dither(src, dither);
+            FreeImageNative.Unload(src);
         }
 
         if (IntPtr.Zero.Equals(dib))
@@ -960,16 +960,16 @@ internal sealed class ImageProcessor : IImageFactory
     }
 
     /// <summary>
-    /// Reads one pixel's four bytes in stored order into jdi, jdj, jdk and jdl. Reading past the
+    /// Reads one pixel's four bytes in stored order into rgbBlue, rgbGreen, rgbRed and rgbReserved. Reading past the
     /// end of the stream throws EndOfStreamException.
     /// </summary>
     public static RgbaPixel ReadRgbaPixel(BinaryReader stream)
     {
         var value = new RgbaPixel();
-        value.jdi = stream.ReadByte();
-        value.jdj = stream.ReadByte();
-        value.jdk = stream.ReadByte();
-        value.jdl = stream.ReadByte();
+        value.rgbBlue = stream.ReadByte();
+        value.rgbGreen = stream.ReadByte();
+        value.rgbRed = stream.ReadByte();
+        value.rgbReserved = stream.ReadByte();
         return value;
     }
 
@@ -1010,7 +1010,7 @@ internal sealed class ImageProcessor : IImageFactory
 
         // This extracts the red channel through GetChannel, and the result is returned as the new
         // frame.
-        var dib = GetChannel(bmp.mpt(), ColorChannel.Red);
+        var dib = GetChannel(bmp.GetHandle(), ColorChannel.Red);
 
         if (IntPtr.Zero.Equals(dib))
         {
@@ -1027,7 +1027,7 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var dib = GetChannel(bmp.mpt(), ColorChannel.Green);
+        var dib = GetChannel(bmp.GetHandle(), ColorChannel.Green);
 
         if (IntPtr.Zero.Equals(dib))
         {
@@ -1044,7 +1044,7 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var dib = GetChannel(bmp.mpt(), ColorChannel.Blue);
+        var dib = GetChannel(bmp.GetHandle(), ColorChannel.Blue);
 
         if (IntPtr.Zero.Equals(dib))
         {
@@ -1062,53 +1062,53 @@ internal sealed class ImageProcessor : IImageFactory
     {
         IntPtr result;
 
-        switch (FreeImageNative.exm(dib))
+        switch (FreeImageNative.GetImageType(dib))
         {
-            case FreeImageType.UInt16:
-            case FreeImageType.Int16:
-            case FreeImageType.UInt32:
-            case FreeImageType.Int32:
-            case FreeImageType.Float:
-            case FreeImageType.Double:
+            case FreeImageType.FIT_UINT16:
+            case FreeImageType.FIT_INT16:
+            case FreeImageType.FIT_UINT32:
+            case FreeImageType.FIT_INT32:
+            case FreeImageType.FIT_FLOAT:
+            case FreeImageType.FIT_DOUBLE:
                 {
-                    result = FreeImageNative.ezo(dib, true);
+                    result = FreeImageNative.ConvertToStandardType(dib, true);
                     break;
                 }
-            case FreeImageType.Complex:
+            case FreeImageType.FIT_COMPLEX:
                 {
-                    var complexChannel = FreeImageNative.faz(dib, ColorChannel.Real);
-                    result = FreeImageNative.ezo(complexChannel, true);
-                    FreeImageNative.evv(complexChannel);
+                    var complexChannel = FreeImageNative.GetComplexChannel(dib, ColorChannel.Real);
+                    result = FreeImageNative.ConvertToStandardType(complexChannel, true);
+                    FreeImageNative.Unload(complexChannel);
                     break;
                 }
-            case FreeImageType.Rgb16:
-            case FreeImageType.Rgba16:
-            case FreeImageType.RgbF:
-            case FreeImageType.RgbaF:
+            case FreeImageType.FIT_RGB16:
+            case FreeImageType.FIT_RGBA16:
+            case FreeImageType.FIT_RGBF:
+            case FreeImageType.FIT_RGBAF:
                 {
-                    result = FreeImageNative.fax(dib, channel);
+                    result = FreeImageNative.GetChannel(dib, channel);
                     break;
                 }
             default:
                 {
-                    switch (FreeImageNative.eyi(dib))
+                    switch (FreeImageNative.GetColorType(dib))
                     {
-                        case ColorType.MinIsWhite:
-                        case ColorType.MinIsBlack:
+                        case ColorType.FIC_MINISWHITE:
+                        case ColorType.FIC_MINISBLACK:
                             {
                                 // Greyscale images already hold one channel, so a plain copy is
                                 // returned whatever channel was requested.
-                                result = FreeImageNative.evu(dib);
+                                result = FreeImageNative.Clone(dib);
                                 break;
                             }
-                        case ColorType.Palette:
+                        case ColorType.FIC_PALETTE:
                             {
-                                result = FreeImageNative.evu(dib);
-                                var palette = FreeImageNative.eyd(dib);
+                                result = FreeImageNative.Clone(dib);
+                                var palette = FreeImageNative.GetPalette(dib);
 
                                 if (!IntPtr.Zero.Equals(palette))
                                 {
-                                    var rgbColors = FreeImageNative.exw(dib);
+                                    var rgbColors = FreeImageNative.GetColorsUsed(dib);
                                     var pltBits = new int[rgbColors];
                                     Marshal.Copy(palette, pltBits, 0, rgbColors);
 
@@ -1140,7 +1140,7 @@ internal sealed class ImageProcessor : IImageFactory
                                             break;
                                     }
 
-                                    var dib2Palette = FreeImageNative.eyd(result);
+                                    var dib2Palette = FreeImageNative.GetPalette(result);
 
                                     if (!IntPtr.Zero.Equals(dib2Palette))
                                     {
@@ -1151,19 +1151,19 @@ internal sealed class ImageProcessor : IImageFactory
                             }
                         default:
                             {
-                                var n = FreeImageNative.exx(dib);
+                                var n = FreeImageNative.GetBPP(dib);
 
-                                // Only 24-bit and 32-bit images go straight to fax. Other depths
-                                // go through ezg first, and that intermediate is freed.
+                                // Only 24-bit and 32-bit images go straight to GetChannel. Other depths
+                                // go through ConvertTo24Bits first, and that intermediate is freed.
                                 if (n == 24 || n == 32)
                                 {
-                                    result = FreeImageNative.fax(dib, channel);
+                                    result = FreeImageNative.GetChannel(dib, channel);
                                 }
                                 else
                                 {
-                                    var ptr = FreeImageNative.ezg(dib);
-                                    result = FreeImageNative.fax(ptr, channel);
-                                    FreeImageNative.evv(ptr);
+                                    var ptr = FreeImageNative.ConvertTo24Bits(dib);
+                                    result = FreeImageNative.GetChannel(ptr, channel);
+                                    FreeImageNative.Unload(ptr);
                                 }
                                 break;
                             }
@@ -1182,7 +1182,7 @@ internal sealed class ImageProcessor : IImageFactory
             return null;
         }
 
-        var source = bmp.mpt();
+        var source = bmp.GetHandle();
         IntPtr dib;
 
         // Brightness 0, contrast 0 and gamma 1 leave pixels unchanged, so an unmodified copy is
@@ -1190,7 +1190,7 @@ internal sealed class ImageProcessor : IImageFactory
         // adjustment.
         if (brightness == 0f && contrast == 0f && gamma == 1f)
         {
-            dib = FreeImageNative.evu(source);
+            dib = FreeImageNative.Clone(source);
         }
         else
         {
@@ -1198,23 +1198,23 @@ internal sealed class ImageProcessor : IImageFactory
 
             if (IntPtr.Zero.Equals(dib))
             {
-                switch (FreeImageNative.exx(source))
+                switch (FreeImageNative.GetBPP(source))
                 {
                     // 1-bit and 4-bit images are adjusted through their palette only, using a
-                    // 256-entry lookup table built by far.
+                    // 256-entry lookup table built by GetAdjustColorsLookupTable.
                     case 1:
                     case 4:
                         {
-                            dib = FreeImageNative.evu(source);
-                            var palette = FreeImageNative.eyd(source);
+                            dib = FreeImageNative.Clone(source);
+                            var palette = FreeImageNative.GetPalette(source);
 
                             if (!IntPtr.Zero.Equals(palette))
                             {
-                                var count = FreeImageNative.exw(source);
+                                var count = FreeImageNative.GetColorsUsed(source);
                                 var colors = new byte[count * 4];
                                 Marshal.Copy(palette, colors, 0, colors.Length);
                                 var lookup = new byte[256];
-                                FreeImageNative.far(lookup, brightness, contrast, gamma, false);
+                                FreeImageNative.GetAdjustColorsLookupTable(lookup, brightness, contrast, gamma, false);
 
                                 // Each palette entry is 4 bytes. Only bytes 0 to 2 pass through
                                 // the table, and the fourth byte is left as read.
@@ -1225,7 +1225,7 @@ internal sealed class ImageProcessor : IImageFactory
                                     colors[i] = lookup[colors[i]];
                                 }
 
-                                var target = FreeImageNative.eyd(dib);
+                                var target = FreeImageNative.GetPalette(dib);
 
                                 if (!IntPtr.Zero.Equals(target))
                                 {
@@ -1234,42 +1234,42 @@ internal sealed class ImageProcessor : IImageFactory
                             }
                             break;
                         }
-                    // 16-bit input is adjusted in an ezg copy and then converted back to 16 bits.
+                    // 16-bit input is adjusted in an ConvertTo24Bits copy and then converted back to 16 bits.
                     // The masks 0xF800, 0x07E0 and 0x001F identify the 5-6-5 layout and select
-                    // ezf; any other mask set takes eze.
+                    // ConvertTo16Bits565; any other mask set takes ConvertTo16Bits555.
                     case 16:
                         {
-                            var converted = FreeImageNative.ezg(source);
+                            var converted = FreeImageNative.ConvertTo24Bits(source);
 
                             // If this throws, the converted intermediate is not freed.
-                            if (!FreeImageNative.fas(converted, brightness, contrast, gamma, false))
+                            if (!FreeImageNative.AdjustColors(converted, brightness, contrast, gamma, false))
                             {
                                 throw new InvalidOperationException(StringTable.LookupString(-1936346952));
                             }
 
-                            var redMask = FreeImageNative.eyj(source);
-                            var greenMask = FreeImageNative.eyk(source);
-                            var blueMask = FreeImageNative.eyl(source);
+                            var redMask = FreeImageNative.GetRedMask(source);
+                            var greenMask = FreeImageNative.GetGreenMask(source);
+                            var blueMask = FreeImageNative.GetBlueMask(source);
 
                             if (redMask == 63488 && greenMask == 2016 && blueMask == 31)
                             {
-                                dib = FreeImageNative.ezf(converted);
+                                dib = FreeImageNative.ConvertTo16Bits565(converted);
                             }
                             else
                             {
-                                dib = FreeImageNative.eze(converted);
+                                dib = FreeImageNative.ConvertTo16Bits555(converted);
                             }
 
                             // The intermediate is released only after the 16-bit result has been
                             // made from it.
-                            FreeImageNative.evv(converted);
+                            FreeImageNative.Unload(converted);
                             break;
                         }
                     default:
                         {
-                            dib = FreeImageNative.evu(source);
+                            dib = FreeImageNative.Clone(source);
 
-                            if (!FreeImageNative.fas(dib, brightness, contrast, gamma, false))
+                            if (!FreeImageNative.AdjustColors(dib, brightness, contrast, gamma, false))
                             {
                                 throw new InvalidOperationException(StringTable.LookupString(-1936346952));
                             }
@@ -1277,7 +1277,7 @@ internal sealed class ImageProcessor : IImageFactory
                         }
                 }
             }
-            else if (!FreeImageNative.fas(dib, brightness, contrast, gamma, false))
+            else if (!FreeImageNative.AdjustColors(dib, brightness, contrast, gamma, false))
             {
                 throw new InvalidOperationException(StringTable.LookupString(-1936346952));
             }
