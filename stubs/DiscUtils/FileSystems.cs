@@ -38,6 +38,7 @@ namespace DiscUtils.Fat
 	internal sealed class FatFileSystem : UnservedFileSystem
 	{
 		public FatFileSystem(Stream stream) : base(stream, "FAT") { }
+		public bool ExtendedBootSignaturePresent { get { throw new NotSupportedException(); } }
 	}
 }
 
