@@ -10,7 +10,15 @@ internal sealed class ImageWrapper : ImageFrameBase
     /// Wraps the image, which the frame then owns and disposes.
     /// </summary>
     public ImageWrapper(Image image)
-        : base((short)0, null, image, null, true, false)
+        : this(image, true)
+    {
+    }
+
+    /// <summary>
+    /// Wraps the image; the frame disposes it only when it owns it.
+    /// </summary>
+    public ImageWrapper(Image image, bool ownsImage)
+        : base((short)0, null, image, null, ownsImage, false)
     {
     }
 

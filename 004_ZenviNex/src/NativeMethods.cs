@@ -69,4 +69,43 @@ internal sealed class NativeMethods
 
     [DllImport("kernel32.dll")]
     internal static extern void GetSystemInfo(out SystemInfo lpSystemInfo);
+
+    [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+    internal static extern IntPtr FindResource(IntPtr hModule, string lpName, string lpType);
+
+    [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+    internal static extern IntPtr FindResourceEx(IntPtr hModule, string lpType, string lpName, short wLanguage);
+
+    [DllImport("kernel32.dll")]
+    internal static extern IntPtr LoadResource(IntPtr hModule, IntPtr hResInfo);
+
+    [DllImport("kernel32.dll")]
+    internal static extern int SizeofResource(IntPtr hModule, IntPtr hResInfo);
+
+    [DllImport("kernel32.dll")]
+    internal static extern IntPtr LockResource(IntPtr hResData);
+
+    [DllImport("kernel32.dll")]
+    internal static extern bool GlobalUnlock(IntPtr hMem);
+
+    [DllImport("kernel32.dll")]
+    internal static extern bool FreeResource(IntPtr hResData);
+
+    [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+    internal static extern bool GetBinaryType(string lpApplicationName, out int lpBinaryType);
+
+    [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+    internal static extern int FormatMessage(int dwFlags, IntPtr lpSource, int dwMessageId, int dwLanguageId, ref string lpBuffer, int nSize, string[] arguments);
+
+    [DllImport("gdiplus.dll")]
+    internal static extern int GdipEmfToWmfBits(IntPtr hEmf, int cbData16, byte[] pData16, int iMapMode, int eFlags);
+
+    [DllImport("gdi32.dll")]
+    internal static extern bool DeleteEnhMetaFile(IntPtr hemf);
+
+    [DllImport("ole32.dll")]
+    internal static extern int CreateStreamOnHGlobal(IntPtr hGlobal, bool fDeleteOnRelease, out System.Runtime.InteropServices.ComTypes.IStream ppstm);
+
+    [DllImport("comctl32.dll")]
+    internal static extern bool ImageList_Write(IntPtr himl, System.Runtime.InteropServices.ComTypes.IStream pstm);
 }

@@ -264,6 +264,50 @@ internal sealed partial class StreamHelper
     }
 
     /// <summary>
+    /// Writes the metafile as a Windows metafile (WMF) through GDI+, in the map mode of the
+    /// screen (MM_ANISOTROPIC), and leaves the metafile without its handle.
+    /// </summary>
+    public static void ConvertToWmf(Stream stream, Metafile metafile, IntPtr hdc)
+    {
+        const int MappingModeAnisotropic = 8;
+        IntPtr emf = metafile.GetHenhmetafile();
+        try
+        {
+            int size = NativeMethods.GdipEmfToWmfBits(emf, 0, null, MappingModeAnisotropic, 0);
+            byte[] data = new byte[size];
+            NativeMethods.GdipEmfToWmfBits(emf, size, data, MappingModeAnisotropic, 0);
+            stream.Write(data, 0, size);
+        }
+        finally
+        {
+            NativeMethods.DeleteEnhMetaFile(emf);
+        }
+    }
+
+    /// <summary>
+    /// Writes the image list of the handle in the common controls' own format.
+    /// </summary>
+    public static void WriteImageList(IntPtr imageList, Stream stream)
+    {
+        System.Runtime.InteropServices.ComTypes.IStream buffer;
+        Marshal.ThrowExceptionForHR(NativeMethods.CreateStreamOnHGlobal(IntPtr.Zero, true, out buffer));
+        try
+        {
+            NativeMethods.ImageList_Write(imageList, buffer);
+            System.Runtime.InteropServices.ComTypes.STATSTG stat;
+            buffer.Stat(out stat, 1);
+            byte[] data = new byte[stat.cbSize];
+            buffer.Seek(0L, 0, IntPtr.Zero);
+            buffer.Read(data, data.Length, IntPtr.Zero);
+            stream.Write(data, 0, data.Length);
+        }
+        finally
+        {
+            Marshal.ReleaseComObject(buffer);
+        }
+    }
+
+    /// <summary>
     /// Puts a BMP file header in front of the packed DIB that starts at the stream's position.
     /// </summary>
     private static MemoryStream CreateBitmapFile(Stream dib)
