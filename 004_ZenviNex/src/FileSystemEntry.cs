@@ -393,7 +393,7 @@ internal abstract class FileSystemEntry : IFileSet, IDisposable
 		{
 			vItem = ResourceParser.OpenBinaryImage(this, vfile);
 		}
-		else if (FileUtilities.ContainsPatternMatch(vfile, SwfExtractorBase.fps))
+		else if (FileUtilities.ContainsPatternMatch(vfile, SwfExtractorBase.SupportedExtensions))
 		{
 			vItem = new SwfFileSource(this, vfile, callback, progress);
 		}

@@ -300,6 +300,10 @@ internal sealed class FileUtilities {
         return new ReadOnlyRowCollection(rows);
     }
 
+    internal static string ToString(IList list) {
+        return new FormattedList(list).ToString();
+    }
+
     internal static IList CombineLists(IList first, IList second) {
         ArrayList combined = new ArrayList();
         combined.AddRange(first);

@@ -361,7 +361,7 @@ internal sealed class ResourceMessage : ImageTypes
     /// There are four message shapes, depending on whether an assembly path is set and whether an
     /// item is given. With a path set, the path is written first and the formatted text follows it.
     /// </summary>
-    protected override void WriteMessage(StringWriter writer, object item)
+    protected override void WriteName(StringWriter writer, object item)
     {
         string name = this.resourceName;
         if (assemblyPath == null)

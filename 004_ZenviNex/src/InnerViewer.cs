@@ -436,7 +436,7 @@ internal abstract class ImageTypes : IFileSet, System.IDisposable
 		{
 			return new BinaryImage(data);
 		}
-		if (FileUtilities.ContainsPatternMatch(name, SwfExtractorBase.FileExtensions))
+		if (FileUtilities.ContainsPatternMatch(name, SwfExtractorBase.SupportedExtensions))
 		{
 			return new CursorResource(data);
 		}
@@ -500,7 +500,7 @@ internal abstract class ImageTypes : IFileSet, System.IDisposable
 		{
 			return BinaryImage.OpenStreamNamed(stream, name, progress);
 		}
-		if (FileUtilities.ContainsPatternMatch(name, SwfExtractorBase.FileExtensions))
+		if (FileUtilities.ContainsPatternMatch(name, SwfExtractorBase.SupportedExtensions))
 		{
 			return CursorResource.FromStream(stream, name, progress);
 		}

@@ -40,7 +40,7 @@ internal sealed class OleResourceEntry : ImageTypes
         ValidateResourceSet();
 	}
 
-    protected override object __n65fe26bcde8b8d6a23d37278()
+    protected override object GetSourceCore()
     {
 
         if (this.resourceEntry == null)
@@ -51,7 +51,7 @@ internal sealed class OleResourceEntry : ImageTypes
         return this.resourceEntry;
     }
 
-    protected override void __n7a3abcd77bb4417e00c7c56e(System.IO.StringWriter sw, object o)
+    protected override void WriteName(System.IO.StringWriter sw, object o)
     {
 
         IFileSet os = this.GetSubset();

@@ -1069,14 +1069,14 @@ internal sealed partial class ResourceParser {
                 }
             case BinaryType.PE32:
             case BinaryType.PE64: {
-                    return new FileDataSource(document, fileName, type);
+                    return new ImageResource(document, fileName, type);
                 }
             case BinaryType.WOW:
             case BinaryType.OS216: {
-                    return new ObservableResourceLabel(document, fileName, type);
+                    return new ImageResource(document, fileName, type);
                 }
             default: {
-                    return new FileDataSource(document, fileName);
+                    return new ImageResource(document, fileName);
                 }
         }
     }
