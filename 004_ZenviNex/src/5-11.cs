@@ -1,38 +1,6 @@
 using System;
 using System.Text;
 
-internal sealed class DiskImageAdapter : BinaryDataView, IVirtualDiskSource
-{
-    readonly DiscUtils.VirtualDisk virtualDisk;
-    readonly string entryPath;
-
-    public DiskImageAdapter(DiscUtils.VirtualDisk disk, string path, int imageIndex)
-        : base(imageIndex)
-    {
-        virtualDisk = disk;
-        entryPath = path;
-    }
-
-    public string GetPath()
-    {
-        return this.entryPath;
-    }
-
-    public DiscUtils.VirtualDisk GetVirtualDisk()
-    {
-        return this.virtualDisk;
-    }
-
-    /// <summary>
-    /// Always returns null, so a caller that needs the bytes has to go through GetVirtualDisk and
-    /// GetPath rather than this method.
-    /// </summary>
-    public override byte[] GetBytes()
-    {
-        return null;
-    }
-}
-
 internal sealed class StreamInfo
 {
     public int Index;

@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using DiscUtils;
 using DiscUtils.Fat;
 using DiscUtils.Sdi;
+using DiscUtils.Streams;
 
 /// <summary>
 /// Tree node over one SDI disk image whose sections are listed as SectionInfo entries, opened as
@@ -148,7 +149,7 @@ sealed class DiskImageNode : IFileSet, IDisposable
             return null;
         }
         IList list = new ArrayList();
-        foreach (Section section in file.Sections)
+        foreach (DiscUtils.Sdi.Section section in file.Sections)
         {
             list.Add(GetInfo(file, section));
         }
@@ -333,7 +334,7 @@ sealed class DiskImageNode : IFileSet, IDisposable
     /// Only partition sections (type not 0) are opened and probed for a file system; for other
     /// sections only index, type and length are filled in.
     /// </summary>
-    private static SectionInfo GetInfo(SdiFile file, Section section)
+    private static SectionInfo GetInfo(SdiFile file, DiscUtils.Sdi.Section section)
     {
         SectionInfo info = new SectionInfo(section.Index);
         info.PartitionType = section.PartitionType;

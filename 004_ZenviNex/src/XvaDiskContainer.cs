@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Runtime.CompilerServices;
 
 using DiscUtils;
+using DiscUtils.Streams;
 using DiscUtils.Xva;
 using ZenviNex;
 
@@ -436,7 +437,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
                     FileUtilities.DeleteFileIfExists(newfilepath);
 
                     // create virtual disk file
-                    using (DiscUtils.VirtualDisk virtualDisk = DiscUtils.Vhd.Disk.InitializeDynamic(System.IO.File.Create(newfilepath), DiscUtils.Ownership.Dispose, vdsk.Capacity, vdsk.Geometry))
+                    using (DiscUtils.VirtualDisk virtualDisk = DiscUtils.Vhd.Disk.InitializeDynamic(System.IO.File.Create(newfilepath), Ownership.Dispose, vdsk.Capacity, vdsk.Geometry))
                     {
 
                         using (System.IO.Stream virtualDiskContent = virtualDisk.Content)
@@ -616,7 +617,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
 
         }
 
-        return new DiscUtils.Xva.VirtualMachine(System.IO.File.OpenRead(this.filePath), DiscUtils.Ownership.Dispose);
+        return new DiscUtils.Xva.VirtualMachine(System.IO.File.OpenRead(this.filePath), Ownership.Dispose);
 
     }
 

@@ -1,8 +1,10 @@
 // Stand-ins for the DiscUtils disk formats that no served package gives at 0.16.13
-// (DiscUtils.Vhd, DiscUtils.Vmdk). They read nothing: opening one throws NotSupportedException,
-// so such an image is refused where it is opened.
+// (DiscUtils.Vhd, .Vmdk, .Sdi, .Xva). They read and write nothing: opening or creating one throws
+// NotSupportedException, so such an image is refused where it is opened.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using DiscUtils.Streams;
 
 namespace DiscUtils
 {
@@ -30,6 +32,11 @@ namespace DiscUtils.Vhd
 	internal sealed class Disk : UnservedDisk
 	{
 		public Disk(string path, FileAccess access) : base(path, "VHD") { }
+
+		public static Disk InitializeDynamic(Stream stream, Ownership ownsStream, long capacity, Geometry geometry)
+		{
+			throw new NotSupportedException("No VHD disk writer is in this build.");
+		}
 	}
 }
 
@@ -38,5 +45,55 @@ namespace DiscUtils.Vmdk
 	internal sealed class Disk : UnservedDisk
 	{
 		public Disk(string path, FileAccess access) : base(path, "VMDK") { }
+	}
+}
+
+namespace DiscUtils.Sdi
+{
+	/// <summary>A System Deployment Image; opening one throws.</summary>
+	internal sealed class SdiFile : IDisposable
+	{
+		public SdiFile(Stream stream, Ownership ownership)
+		{
+			throw new NotSupportedException("No SDI reader is in this build.");
+		}
+
+		public IEnumerable<Section> Sections { get { throw new NotSupportedException(); } }
+
+		public Stream OpenSection(int index) { throw new NotSupportedException(); }
+
+		public void Dispose() { }
+	}
+
+	internal sealed class Section
+	{
+		public int Index { get { throw new NotSupportedException(); } }
+		public byte PartitionType { get { throw new NotSupportedException(); } }
+		public string SectionType { get { throw new NotSupportedException(); } }
+		public long Length { get { throw new NotSupportedException(); } }
+	}
+}
+
+namespace DiscUtils.Xva
+{
+	/// <summary>An XVA virtual machine export; opening one throws.</summary>
+	internal sealed class VirtualMachine : IDisposable
+	{
+		public VirtualMachine(Stream stream, Ownership ownership)
+		{
+			throw new NotSupportedException("No XVA reader is in this build.");
+		}
+
+		public IEnumerable<Disk> Disks { get { throw new NotSupportedException(); } }
+
+		public void Dispose() { }
+	}
+
+	/// <summary>One disk of an XVA virtual machine.</summary>
+	internal abstract class Disk : UnservedDisk
+	{
+		protected Disk() : base(null, "XVA") { }
+		public string Uuid { get { throw new NotSupportedException(); } }
+		public string DisplayName { get { throw new NotSupportedException(); } }
 	}
 }
