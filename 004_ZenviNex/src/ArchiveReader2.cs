@@ -244,7 +244,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         return (object) new HtmlDataResult(data);
       if (name == StringTable.LookupString(-1936497446) || FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
         return (object) new BinaryDocument(data);
-      if (name == StringTable.LookupString(-1936369426) || FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.fps))
+      if (name == StringTable.LookupString(-1936369426) || FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.SupportedExtensions))
         return (object) new CursorResource(data);
       if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.MarkerNames))
         return (object) new XmlResourceFile(data);
@@ -280,7 +280,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         return (object) new HtmlDataResult(data);
       if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
         return (object) new BinaryDocument(data);
-      if (FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.fps))
+      if (FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.SupportedExtensions))
         return (object) new CursorResource(data);
       if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.MarkerNames))
         return (object) new XmlResourceFile(data);

@@ -179,7 +179,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 
 				if (!System.Windows.Forms.DataFormats.Html.Equals(format))
 					return data ;
-				return HtmlDataResult.cih(data as string);
+				return HtmlDataResult.FromText(data as string);
 			}
 			default:
 			{
@@ -439,7 +439,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 			}
 
 			if (format.StartsWith(DataFormats.Rtf))
-				return BitmapResource.hwi(stream, format, progressHandler);
+				return BitmapResource.FromStream(stream, format, progressHandler);
 			
 			if (StringTable.LookupString(-1936391920).Equals(format))
 				return FileUtilities.ReadItemCollection(stream, false);

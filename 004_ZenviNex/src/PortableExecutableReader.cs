@@ -266,7 +266,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 return new HtmlDataResult(data);
             if (name == StringTable.LookupString(-1936497446) || FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
                 return new BinaryDocument(data);
-            if (name == StringTable.LookupString(-1936369426) || FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.fps))
+            if (name == StringTable.LookupString(-1936369426) || FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.SupportedExtensions))
                 return new CursorResource(data);
             if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.MarkerNames))
                 return new XmlResourceFile(data);
@@ -310,7 +310,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                 return new HtmlDataResult(data);
             if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
                 return new BinaryDocument(data);
-            if (FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.fps))
+            if (FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.SupportedExtensions))
                 return new CursorResource(data);
             if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.MarkerNames))
                 return new XmlResourceFile(data);
