@@ -84,7 +84,7 @@ internal sealed class ResourceItem : IFileSet, IDisposable
 						result = reader.LoadStreamResourceType2(key, loader, itemCallback, progressCallback);
 						break;
 					case 2:
-						result = reader.__nb12f10cdaece3ea8758a27b6(key, loader);
+						result = reader.LoadImageResource(key, loader);
 						break;
 					case 3:
 					case 22:
@@ -113,7 +113,7 @@ internal sealed class ResourceItem : IFileSet, IDisposable
 						result = reader.LoadStreamResourceType2(key, loader, itemCallback, progressCallback);
 						break;
 					case 2:
-						result = reader.__nb12f10cdaece3ea8758a27b6(key, loader);
+						result = reader.LoadImageResource(key, loader);
 						break;
 					case 3:
 					case 22:
@@ -136,7 +136,7 @@ internal sealed class ResourceItem : IFileSet, IDisposable
 					case 17:
 					case 19:
 					case 20:
-						result = reader.__n6731d1d32b43586126cafc45(key, loader, itemCallback);
+						result = reader.ResolveRawResource(key, loader, itemCallback);
 						break;
 					case 9:
 						result = reader.GetEncodedStringResourceAt(key, loader);
@@ -440,7 +440,7 @@ internal sealed class ResourceItem : IFileSet, IDisposable
 				flag2 = args.ShouldContinue();
 				flag = args.Cancel;
 			}
-			if (flag2 && !reader.__n5c0b82ac2a4776bb39ccadf5(key, text, folder, progressCallback))
+			if (flag2 && !reader.SaveData(key, text, folder, progressCallback))
 			{
 				return false;
 			}
