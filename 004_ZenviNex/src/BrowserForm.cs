@@ -6,7 +6,7 @@ using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using ZenviNex;
-using ZenviNex.OleHelper;
+using static ZenviNex.OleHelper;
 
 internal sealed partial class BrowserForm : System.Windows.Forms.Form
 {

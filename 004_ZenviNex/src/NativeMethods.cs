@@ -69,4 +69,159 @@ internal sealed class NativeMethods
 
     [DllImport("kernel32.dll")]
     internal static extern void GetSystemInfo(out SystemInfo lpSystemInfo);
+
+    /// <summary>
+    /// FORMATETC; PdfPageSource also takes it as the SIZE that SetWindowExtEx and SetViewportExtEx
+    /// hand back.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct FormatEtc
+    {
+        public short cfFormat;
+        public IntPtr ptd;
+        public int dwAspect;
+        public int lindex;
+        public int tymed;
+    }
+
+    internal delegate bool ENUMRESLANGPROC(IntPtr hModule, IntPtr lpszType, IntPtr lpszName, short wIDLanguage, ref int lParam);
+
+    #region Functions that Mono does not have
+
+    // kernel32 global memory, module resources and messages, user32 images and messages, gdi32
+    // device contexts and mapping, and shell32's about box are missing under Mono (the call
+    // throws), so these members give the Win32 failure value instead of calling them.
+
+    internal static IntPtr GlobalAlloc(int uFlags, int dwBytes)
+    {
+        return IntPtr.Zero;
+    }
+
+    internal static IntPtr GlobalLock(IntPtr hMem)
+    {
+        return IntPtr.Zero;
+    }
+
+    internal static bool GlobalUnlock(IntPtr hMem)
+    {
+        return false;
+    }
+
+    internal static int GlobalSize(IntPtr hMem)
+    {
+        return 0;
+    }
+
+    /// <summary>
+    /// Gives the handle back, as GlobalFree does when it fails.
+    /// </summary>
+    internal static IntPtr GlobalFree(IntPtr hMem)
+    {
+        return hMem;
+    }
+
+    internal static IntPtr LoadLibraryEx(string lpFileName, IntPtr hFile, int dwFlags)
+    {
+        return IntPtr.Zero;
+    }
+
+    internal static bool GetBinaryType(string lpApplicationName, out int lpBinaryType)
+    {
+        lpBinaryType = 0;
+        return false;
+    }
+
+    internal static IntPtr FindResource(IntPtr hModule, string lpName, string lpType)
+    {
+        return IntPtr.Zero;
+    }
+
+    internal static IntPtr FindResourceEx(IntPtr hModule, string lpType, string lpName, short wLanguage)
+    {
+        return IntPtr.Zero;
+    }
+
+    internal static IntPtr LoadResource(IntPtr hModule, IntPtr hResInfo)
+    {
+        return IntPtr.Zero;
+    }
+
+    internal static IntPtr LockResource(IntPtr hResData)
+    {
+        return IntPtr.Zero;
+    }
+
+    internal static int SizeofResource(IntPtr hModule, IntPtr hResInfo)
+    {
+        return 0;
+    }
+
+    internal static bool FreeResource(IntPtr hResData)
+    {
+        return false;
+    }
+
+    internal static bool EnumResourceLanguages(IntPtr hModule, string lpType, string lpName, ENUMRESLANGPROC lpEnumFunc, ref int lParam)
+    {
+        return false;
+    }
+
+    internal static int FormatMessage(int dwFlags, IntPtr lpSource, int dwMessageId, int dwLanguageId, ref string lpBuffer, int nSize, string[] arguments)
+    {
+        return 0;
+    }
+
+    internal static IntPtr LoadImage(IntPtr hInst, string name, int type, int cx, int cy, int fuLoad)
+    {
+        return IntPtr.Zero;
+    }
+
+    internal static int GetMessagePos()
+    {
+        return 0;
+    }
+
+    internal static int GetMessageTime()
+    {
+        return 0;
+    }
+
+    internal static IntPtr CreateDC(string lpszDriver, string lpszDevice, string lpszOutput, IntPtr lpInitData)
+    {
+        return IntPtr.Zero;
+    }
+
+    internal static bool DeleteDC(IntPtr hdc)
+    {
+        return false;
+    }
+
+    internal static int GetDeviceCaps(IntPtr hdc, int nIndex)
+    {
+        return 0;
+    }
+
+    internal static int SetMapMode(IntPtr hdc, int fnMapMode)
+    {
+        return 0;
+    }
+
+    internal static bool SetWindowExtEx(IntPtr hdc, int nXExtent, int nYExtent, out FormatEtc lpSize)
+    {
+        lpSize = default(FormatEtc);
+        return false;
+    }
+
+    internal static bool SetViewportExtEx(IntPtr hdc, int nXExtent, int nYExtent, out FormatEtc lpSize)
+    {
+        lpSize = default(FormatEtc);
+        return false;
+    }
+
+    internal static int ShellAbout(IntPtr hWnd, string szApp, string szOtherStuff, IntPtr hIcon)
+    {
+        return 0;
+    }
+
+    #endregion
 }

@@ -104,7 +104,7 @@ internal sealed class OleResourceEntry : ImageTypes
         if (os == null)
         {
 
-            OleHelper.IStorage oleStorage = ZenviNex.OleHelper.nap(this.directoryName, false);
+            OleHelper.IStorage oleStorage = ZenviNex.OleHelper.OpenStorage(this.directoryName, false);
 
             try
             {
@@ -114,11 +114,11 @@ internal sealed class OleResourceEntry : ImageTypes
                 if (storageName == null)
                 {
 
-                    storageName = ((ZenviNex.OleHelper.OleStreamInfo)(this.resourceEntry)).ndc;
+                    storageName = ((ZenviNex.OleHelper.OleStreamInfo)(this.resourceEntry)).Name;
 
                 }
 
-                OleHelper.IStream oleStream = OleHelper.nat(oleStorage, storageName);
+                OleHelper.IStream oleStream = OleHelper.OpenStream(oleStorage, storageName);
 
                 if (oleStream != null)
                 {
@@ -130,10 +130,10 @@ internal sealed class OleResourceEntry : ImageTypes
 
                         ZenviNex.OleHelper.OleStreamInfo llStatstg;
 
-                        OleHelper.IStream dest = OleHelper.nam(m);
+                        OleHelper.IStream dest = OleHelper.CreateComStream(m);
                         oleStream.Stat(out llStatstg, 0);
 
-                        long length = llStatstg.nde;
+                        long length = llStatstg.Size;
 
 
                         oleStream.Seek(0, 0);
@@ -150,7 +150,7 @@ internal sealed class OleResourceEntry : ImageTypes
                     finally
                     {
 
-                        OleHelper.mzw(oleStream, false);
+                        OleHelper.ReleaseComObject(oleStream, false);
 
                     }
                 }
@@ -159,7 +159,7 @@ internal sealed class OleResourceEntry : ImageTypes
             finally
             {
 
-                OleHelper.mzw(oleStorage, false);
+                OleHelper.ReleaseComObject(oleStorage, false);
 
             }
 

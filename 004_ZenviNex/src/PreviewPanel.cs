@@ -50,7 +50,7 @@ internal sealed class PreviewPanel : DialogBase
             // released here exactly once and the field cleared to stop a second release.
             if (m_RichEditOleObj != null)
             {
-                OleHelper.ReleaseIRichEditOle(m_RichEditOleObj, false);
+                OleHelper.ReleaseComObject(m_RichEditOleObj, false);
                 m_RichEditOleObj = null;
             }
         }

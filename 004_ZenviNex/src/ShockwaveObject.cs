@@ -16,7 +16,7 @@ internal sealed class ShockwaveObject : ComponentBase, IRichEditCallback {
 		if (inserted) {
 			SetSite(instance);
 		}
-		OleHelper.mzw(instance, false);
+		OleHelper.ReleaseComObject(instance, false);
 		return inserted;
 	}
 	public override string ToString() {

@@ -84,7 +84,7 @@ internal sealed class StorageContentView : SwfExtractorBase
         try
         {
           MemoryStream buffer = new MemoryStream();
-          ZenviNex.OleHelper.IStream target = ZenviNex.OleHelper.WrapStream(buffer);
+          ZenviNex.OleHelper.IStream target = ZenviNex.OleHelper.CreateComStream(buffer);
           oleStream.Stat(out info, 0);
           long size = info.Size;
           oleStream.Seek(0, 0);
@@ -94,13 +94,13 @@ internal sealed class StorageContentView : SwfExtractorBase
         }
         finally
         {
-          ZenviNex.OleHelper.ReleaseObject(oleStream, false);
+          ZenviNex.OleHelper.ReleaseComObject(oleStream, false);
         }
       }
     }
     finally
     {
-      ZenviNex.OleHelper.ReleaseObject(storage, false);
+      ZenviNex.OleHelper.ReleaseComObject(storage, false);
     }
     return reader;
   }

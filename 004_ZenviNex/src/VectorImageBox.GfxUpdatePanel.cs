@@ -4,7 +4,7 @@ using System.ComponentModel.Design;
 using System.Drawing;
 using System.Windows.Forms;
 using ZenviNex;
-using ZenviNex.OleHelper;
+using static ZenviNex.OleHelper;
 
 #pragma warning disable 618 // Use of obsolete symbol
 

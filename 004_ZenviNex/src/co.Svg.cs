@@ -485,7 +485,7 @@ internal sealed class ClassIdObject : IRichEditCallback {
 		}
 		// The reference is released whether or not the insert succeeded, so the object stays alive
 		// only if the control holds its own reference.
-		OleHelper.mzw(_rtf, false); //COM object decrement of reference count
+		OleHelper.ReleaseComObject(_rtf, false); //COM object decrement of reference count
 		return _succeeded;
 	}
 }
