@@ -688,7 +688,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         e.SetCancelled(true);
         // The resource is converted in memory first. The target file is created only after
         // conversion succeeds, so a conversion error leaves no new file.
-        using (MemoryStream memoryStream = StreamHelper.ilz(resource))
+        using (MemoryStream memoryStream = StreamHelper.CreateMemoryStream(resource))
         {
           using (FileStream fileStream = File.Create(filePath))
             memoryStream.WriteTo((Stream) fileStream);

@@ -478,7 +478,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 		}
 
 		// Last resort for every unmatched or undecodable format.
-		return ByteArrayResource.cwd(stream , format , progressHandler);
+		return ByteArrayResource.FromStream(stream , format , progressHandler);
 	}
 
 	/// <summary>

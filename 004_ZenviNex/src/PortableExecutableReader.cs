@@ -751,7 +751,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
             {
                 progress.SetCancelled(true);
 
-                using (MemoryStream newStream = StreamHelper.ilz(data))
+                using (MemoryStream newStream = StreamHelper.CreateMemoryStream(data))
                 using (FileStream fileStream = File.Create(destinationFile))
                 {
                     newStream.WriteTo(fileStream);

@@ -171,7 +171,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
                         WriteJpeg(memory, data, null);
                         memory.Position = 0;
 
-                        return ImageWrapper.drb(memory);
+                        return ImageWrapper.FromStream(memory);
                     }
 
                     SwfDotNet.IO.Tags.DefineBitsTag jpegBits = tag as SwfDotNet.IO.Tags.DefineBitsTag;
@@ -183,7 +183,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
                         WriteJpeg(memory, jpegBits.GetJpegData(), GetJpegTableData());
                         memory.Position = 0;
 
-                        return ImageWrapper.drb(memory);
+                        return ImageWrapper.FromStream(memory);
                     }
 
                     SwfDotNet.IO.Tags.DefineBitsLosslessTag lossless = tag as SwfDotNet.IO.Tags.DefineBitsLosslessTag;
@@ -244,7 +244,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
                     WriteJpeg(stream, buffer, null);
                     stream.Position = 0;
 
-                    return ImageWrapper.drb(stream);
+                    return ImageWrapper.FromStream(stream);
                 }
 
                 SwfDotNet.IO.Tags.DefineBitsTag bitsTag = tag as SwfDotNet.IO.Tags.DefineBitsTag;
@@ -254,7 +254,7 @@ internal abstract class SwfExtractorBase : IFileSet, System.IDisposable
                     WriteJpeg(stream, bitsTag.GetJpegData(), GetJpegTableData());
                     stream.Position = 0;
 
-                    return ImageWrapper.drb(stream);
+                    return ImageWrapper.FromStream(stream);
                 }
 
                 SwfDotNet.IO.Tags.DefineBitsLosslessTag losslessTag = tag as SwfDotNet.IO.Tags.DefineBitsLosslessTag;
