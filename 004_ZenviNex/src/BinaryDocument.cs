@@ -65,7 +65,7 @@ internal sealed class BinaryDocument : BinaryDocumentBase, IAssetSource
         return @string;
     }
 
-    public bool __nccad50710cc37ff5c110c9cd(string path)
+    public bool SaveAs(string path)
     {
         using (Stream stream = (Stream)File.Create(path))
         {

@@ -1,8 +1,12 @@
 internal interface IAssetSource
 {
     /// <summary>
-    /// Produces one frame from the source; callers check CanLoad with the path first.
+    /// Produces one frame from the source.
     /// </summary>
     IImageFrame Load();
-    bool CanLoad(string path);
+
+    /// <summary>
+    /// Writes the source to the file at the path.
+    /// </summary>
+    bool SaveAs(string path);
 }

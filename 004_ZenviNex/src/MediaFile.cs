@@ -367,7 +367,7 @@ internal sealed class MediaFile : IBlockSource, IRecordCollection, ICloneable, I
         }
     }
 
-    public bool SaveTo(string fileName)
+    public bool SaveAs(string fileName)
     {
         return Contains(fileName);
     }

@@ -321,7 +321,7 @@ internal sealed class MediaSource : BinaryDocumentBase, IRecordCollection, IClon
         return ImageInfoUpdater.ReadFormatName(formatContext);
     }
 
-    public bool Save(string filePath)
+    public bool SaveAs(string filePath)
     {
         return Contains(filePath);
     }

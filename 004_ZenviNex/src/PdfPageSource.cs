@@ -800,7 +800,7 @@ sealed class PdfPageSource : IEnumerable, ICloneable, IDisposable, IImageFrame
 
 	public bool HasProperty(string paramName)
 	{
-		return this.source.HasProperty(paramName);
+		return this.source.SaveAs(paramName);
 	}
 
 	public bool HasValue(string arg, int size)
