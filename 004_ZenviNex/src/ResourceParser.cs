@@ -1073,7 +1073,7 @@ internal sealed partial class ResourceParser {
                 }
             case BinaryType.WOW:
             case BinaryType.OS216: {
-                    return new ImageResource(document, fileName, type);
+                    return new ObservableResourceLabel(document, fileName, type);
                 }
             default: {
                     return new ImageResource(document, fileName);
