@@ -242,7 +242,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         StringTable.LookupString(-1936661114)
       }))
         return (object) new HtmlDataResult(data);
-      if (name == StringTable.LookupString(-1936497446) || FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+      if (name == StringTable.LookupString(-1936497446) || FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
         return (object) new BinaryDocument(data);
       if (name == StringTable.LookupString(-1936369426) || FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.SupportedExtensions))
         return (object) new CursorResource(data);
@@ -278,7 +278,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         StringTable.LookupString(-1936661114)
       }))
         return (object) new HtmlDataResult(data);
-      if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+      if (FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
         return (object) new BinaryDocument(data);
       if (FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.SupportedExtensions))
         return (object) new CursorResource(data);
@@ -312,7 +312,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         StringTable.LookupString(-1936661114)
       }))
         return (object) new HtmlDataResult(data);
-      if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+      if (FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
         return (object) new BinaryDocument(data);
       imageLoader = ContextFactory.CreateLoader();
       if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions()))
@@ -346,7 +346,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         StringTable.LookupString(-1936661114)
       }))
         return (object) new HtmlDataResult(data);
-      if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+      if (FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
         return (object) new BinaryDocument(data);
       if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.MarkerNames))
         return (object) new XmlResourceFile(data);

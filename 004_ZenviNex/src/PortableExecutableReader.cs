@@ -264,7 +264,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                     StringTable.LookupString(-1936661114)
                 }))
                 return new HtmlDataResult(data);
-            if (name == StringTable.LookupString(-1936497446) || FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+            if (name == StringTable.LookupString(-1936497446) || FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
                 return new BinaryDocument(data);
             if (name == StringTable.LookupString(-1936369426) || FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.SupportedExtensions))
                 return new CursorResource(data);
@@ -308,7 +308,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                     StringTable.LookupString(-1936661114)
                 }))
                 return new HtmlDataResult(data);
-            if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+            if (FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
                 return new BinaryDocument(data);
             if (FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.SupportedExtensions))
                 return new CursorResource(data);
@@ -346,7 +346,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                     StringTable.LookupString(-1936661114)
                 }))
                 return new HtmlDataResult(data);
-            if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+            if (FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
                 return new BinaryDocument(data);
             imageLoader = ContextFactory.CreateLoader();
             // Any alias the default loader cannot handle becomes text, or HTML when the alias
@@ -384,7 +384,7 @@ internal sealed class PortableExecutableReader : IPixelReader, IDisposable
                     StringTable.LookupString(-1936661114)
                 }))
                 return new HtmlDataResult(data);
-            if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+            if (FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
                 return new BinaryDocument(data);
             if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.MarkerNames))
                 return new XmlResourceFile(data);
