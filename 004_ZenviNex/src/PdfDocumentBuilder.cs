@@ -38,7 +38,8 @@ internal sealed class PdfDocumentBuilder : IItemFilter, IDisposable
 			pdfSec.PermitExtractContent = s.IsHidden;
 			pdfSec.PermitAnnotations = s.IsReadOnly;
 			pdfSec.PermitFormsFill = s.IsDefault;
-			pdfSec.PermitAccessibilityExtractContent = s.IsSelected;
+			// PDFsharp 6 leaves extraction for accessibility always permitted (PDF 2.0 retires that
+			// flag), so IsSelected has nothing to set.
 			pdfSec.PermitAssembleDocument = s.IsEditable;
 			pdfSec.PermitFullQualityPrint = s.IsSystem;
 			pdfSec.UserPassword = s.Title;
@@ -114,7 +115,11 @@ internal sealed class PdfDocumentBuilder : IItemFilter, IDisposable
 	private void AddImagePage(Image image)
 	{
 		PdfSharp.Pdf.PdfPage p = doc.AddPage();
-		PdfSharp.Drawing.XImage x = PdfSharp.Drawing.XImage.FromGdiPlusImage(image);
+		// PDFsharp's portable build reads images from encoded data, so the image goes in as PNG.
+		System.IO.MemoryStream png = new System.IO.MemoryStream();
+		image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+		png.Position = 0;
+		PdfSharp.Drawing.XImage x = PdfSharp.Drawing.XImage.FromStream(png);
 		PdfSharp.Drawing.XPoint xp = new PdfSharp.Drawing.XPoint();
 
 		// The page size is set to the image size at the origin, so the image fills the page
