@@ -370,31 +370,38 @@ internal class FrameSequenceBase : IImageFrame
         }
     }
 
+    /// <summary>
+    /// Moves to the first frame.
+    /// </summary>
     public bool IsIndexed()
     {
-        IImageFrame frame = GetBaseImage();
-        return frame != null && frame.IsIndexed();
+        return SeekFrame(0);
     }
 
+    /// <summary>
+    /// Moves to the last frame.
+    /// </summary>
     public bool IsAnimated()
     {
-        return GetStreamLength() > 1;
+        return SeekFrame(GetStreamLength() - 1);
     }
 
-    public bool HasAlpha()
+    public bool MovePrevious()
     {
-        IImageFrame frame = GetBaseImage();
-        return frame != null && frame.HasAlpha();
+        return SeekFrame(GetCurrentFrame() - 1);
     }
 
+    /// <summary>
+    /// Moves to the next frame.
+    /// </summary>
     public bool IsReadOnly()
     {
-        return true;
+        return SeekFrame(GetCurrentFrame() + 1);
     }
 
     public bool IsFrameValid(int index)
     {
-        return index >= 0 && index < GetStreamLength();
+        return SeekFrame(index);
     }
 
     public IImageFrame Flip()

@@ -602,31 +602,46 @@ internal sealed partial class FreeBitmap : IImageFrame
         }
     }
 
+    /// <summary>
+    /// Moves to the first page.
+    /// </summary>
     public bool IsIndexed()
     {
-        IntPtr dib = GetHandle();
-        return FreeImageNative.GetImageType(dib) == FreeImageType.FIT_BITMAP && FreeImageNative.GetBPP(dib) <= 8;
+        return IsFrameValid(0);
     }
 
+    /// <summary>
+    /// Moves to the last page.
+    /// </summary>
     public bool IsAnimated()
     {
-        return format == FREE_IMAGE_FORMAT.FIF_GIF && GetFrameCount() > 1;
+        return IsFrameValid(GetFrameCount() - 1);
     }
 
-    public bool HasAlpha()
+    public bool MovePrevious()
     {
-        IntPtr dib = GetHandle();
-        return FreeImageNative.GetColorType(dib) == ColorType.FIC_RGBALPHA || FreeImageNative.IsTransparent(dib);
+        return IsFrameValid(index - 1);
     }
 
+    /// <summary>
+    /// Moves to the next page.
+    /// </summary>
     public bool IsReadOnly()
     {
-        return false;
+        return IsFrameValid(index + 1);
     }
 
+    /// <summary>
+    /// Moves to the page at the index; false, staying where it is, when there is no such page.
+    /// </summary>
     public bool IsFrameValid(int index)
     {
-        return index >= 0 && index < GetFrameCount();
+        if (index < 0 || index >= GetFrameCount())
+        {
+            return false;
+        }
+        SetIndex(index);
+        return true;
     }
 
     /// <summary>

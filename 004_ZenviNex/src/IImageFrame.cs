@@ -58,9 +58,14 @@ internal interface IImageFrame : IEnumerable, ICloneable, IDisposable
     bool HasTag(string tag);
     bool HasProperty(string name);
     bool HasValue(string name, int value);
+    /// <summary>
+    /// Moving between frames, as VideoReader and PdfPageSource implement it: IsIndexed moves to the
+    /// first frame, IsAnimated to the last, MovePrevious and IsReadOnly one frame back and on, and
+    /// IsFrameValid to the index; each gives false when there is no such frame.
+    /// </summary>
     bool IsIndexed();
     bool IsAnimated();
-    bool HasAlpha();
+    bool MovePrevious();
     bool IsReadOnly();
     bool IsFrameValid(int index);
     IImageFrame Flip();

@@ -206,7 +206,7 @@ internal sealed class ImageCollection2 : IEnumerable, ICloneable, IDisposable, I
     {
         return null;
     }
-    public void PopulateInfo(ImageInfoDataSet info)
+    public void FillInfo(ImageInfoDataSet info)
     {
     }
     public IImageFrame GetImageAt(int sheet, int page)
@@ -259,7 +259,7 @@ internal sealed class ImageCollection2 : IEnumerable, ICloneable, IDisposable, I
     {
         return false;
     }
-    public bool IsGrayscale()
+    public bool MovePrevious()
     {
         return false;
     }
@@ -283,7 +283,7 @@ internal sealed class ImageCollection2 : IEnumerable, ICloneable, IDisposable, I
     /// Enumerates count items beginning at start. GetEnumerator below uses the overload without
     /// range arguments.
     /// </summary>
-    public IEnumerator GetRangeEnumerator(int start, int count)
+    public IEnumerator GetFrames(int start, int count)
     {
         return new RangeEnumerator(this, start, count);
     }

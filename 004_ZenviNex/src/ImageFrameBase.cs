@@ -456,36 +456,46 @@ internal class ImageFrameBase : IImageFrame
         }
     }
 
+    /// <summary>
+    /// Moves to the first frame.
+    /// </summary>
     public bool IsIndexed()
     {
-        Image current = GetThumbnail();
-        return current != null && (current.PixelFormat & PixelFormat.Indexed) != 0;
-    }
-
-    public bool IsAnimated()
-    {
-        Image current = GetThumbnail();
-        return current != null && Array.IndexOf(current.FrameDimensionsList, FrameDimension.Time.Guid) >= 0
-            && current.GetFrameCount(FrameDimension.Time) > 1;
-    }
-
-    public bool HasAlpha()
-    {
-        Image current = GetThumbnail();
-        return current != null && Image.IsAlphaPixelFormat(current.PixelFormat);
+        return IsFrameValid(0);
     }
 
     /// <summary>
-    /// Icons and cursors keep their bytes and are not edited in place.
+    /// Moves to the last frame.
+    /// </summary>
+    public bool IsAnimated()
+    {
+        return IsFrameValid(GetFrameCount() - 1);
+    }
+
+    public bool MovePrevious()
+    {
+        return IsFrameValid(index - 1);
+    }
+
+    /// <summary>
+    /// Moves to the next frame.
     /// </summary>
     public bool IsReadOnly()
     {
-        return kind != 0;
+        return IsFrameValid(index + 1);
     }
 
+    /// <summary>
+    /// Moves to the frame at the index; false, staying where it is, when there is no such frame.
+    /// </summary>
     public bool IsFrameValid(int index)
     {
-        return index >= 0 && index < GetFrameCount();
+        if (index < 0 || index >= GetFrameCount())
+        {
+            return false;
+        }
+        SetIndex(index);
+        return true;
     }
 
     /// <summary>

@@ -231,7 +231,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 									imageEditContext.GetSourceFile());
 							}
 
-							imageItem.FillImageInfo(dataset);
+							imageItem.FillInfo(dataset);
 							propDlg.ShowDialog(this);
 						}
 					}

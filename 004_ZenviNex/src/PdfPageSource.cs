@@ -239,7 +239,7 @@ sealed class PdfPageSource : IEnumerable, ICloneable, IDisposable, IImageFrame
 		return this.cachedPage;
 	}
 
-	public void FillImageInfo(ImageInfoDataSet dataSet)
+	public void FillInfo(ImageInfoDataSet dataSet)
 	{
 		ImageInfoWriter.Write(dataSet, this);
 	}
@@ -843,7 +843,7 @@ sealed class PdfPageSource : IEnumerable, ICloneable, IDisposable, IImageFrame
 		return new RangeEnumerator(this);
 	}
 
-	public IEnumerator GetEnumerator(int start, int stop)
+	public IEnumerator GetFrames(int start, int stop)
 	{
 		return new RangeEnumerator(this, start, stop);
 	}

@@ -650,7 +650,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
     #endregion
     #region Details
 
-    public void UpdateImageInfo(ImageInfoDataSet dataSet) {
+    public void FillInfo(ImageInfoDataSet dataSet) {
         ImageInfoUpdater.hby(dataSet, this);
     }
 
@@ -1286,7 +1286,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
         return new FrameEnumerator((IImageFrame)this);
     }
 
-    public IEnumerator GetEnumerator(int start, int end) {
+    public IEnumerator GetFrames(int start, int end) {
         return new FrameEnumerator((IImageFrame)this, start, end);
     }
 

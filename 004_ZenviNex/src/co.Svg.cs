@@ -175,7 +175,7 @@ internal sealed class SvgImage : IEnumerable, ICloneable, IDisposable, IImageFra
 	/// <summary>
 	/// Filling in image information
 	/// </summary>
-	public void CreateImageAttribute(ImageInfoDataSet aDataSet) {
+	public void FillInfo(ImageInfoDataSet aDataSet) {
 		ImageInfoWriter3.FillImageInfo(aDataSet, this);
 	}
 
@@ -398,7 +398,7 @@ internal sealed class SvgImage : IEnumerable, ICloneable, IDisposable, IImageFra
 		return false;
 	}
 
-	public bool IsEditable() {
+	public bool MovePrevious() {
 		return false;
 	}
 
@@ -447,7 +447,7 @@ internal sealed class SvgImage : IEnumerable, ICloneable, IDisposable, IImageFra
 		return new RangeEnumerator(this);
 	}
 
-	public System.Collections.IEnumerator GetEnumerator(int startIndex, int Frames) {
+	public System.Collections.IEnumerator GetFrames(int startIndex, int Frames) {
 		return new RangeEnumerator(this, startIndex, Frames);
 	}
 
