@@ -125,7 +125,7 @@ internal abstract class ArchiveBase : IDisposable, IDirectoryWalker
                 return new HtmlDataResult(data);
             } else if (FileUtilities.ContainsPatternMatch(name, new[] { StringTable.LookupString(-1936661110), StringTable.LookupString(-1936661103) })) {
                 return new BinaryImage(data);
-            } else if (FileUtilities.ContainsPatternMatch(name, ArrayCodec.MimeTypes)) {
+            } else if (FileUtilities.ContainsPatternMatch(name, XarArchiveFactory.KnownExtensions)) {
                 return new BinaryDocument(data);
             } else if (FileUtilities.ContainsPatternMatch(name, SwfExtractorBase.SupportedExtensions)) {
                 return new CursorResource(data);
