@@ -65,6 +65,59 @@ public class ImageModelTests
     }
 
     [Fact]
+    public void DataNoSignatureSinglesOutStopsAtTheFreeImageLoadersHiddenList()
+    {
+        // A PNG has no signature of its own, so opening it goes to the FreeImage loader, which reads
+        // its hidden extension list when it is made.
+        byte[] data;
+        using (var bitmap = new Bitmap(5, 3))
+        using (var stream = new MemoryStream())
+        {
+            bitmap.Save(stream, ImageFormat.Png);
+            data = stream.ToArray();
+        }
+        var stop = Assert.Throws<TypeInitializationException>(() =>
+            new CabExtractor().ConvertStream(new MemoryStream(data), "image.png", null, null));
+        Assert.IsType<ArgumentNullException>(stop.InnerException);
+    }
+
+    [Fact]
+    public void FramesMoveFirstNextAndPreviousAsTheExportWalksThem()
+    {
+        // An icon file of two images, loaded by FreeImage as one frame of two pages.
+        byte[] both;
+        using (var decoder = new StreamHelper.Decoder(1))
+        using (var stream = new MemoryStream())
+        {
+            decoder.Add(StreamHelper.CreateImageStream(1, IconResource(16, 16)).ToArray());
+            decoder.Add(StreamHelper.CreateImageStream(1, IconResource(32, 32)).ToArray());
+            decoder.WriteTo(stream);
+            both = stream.ToArray();
+        }
+        using (var folder = new TempFolder())
+        {
+            string path = Path.Combine(folder.Path, "two.ico");
+            File.WriteAllBytes(path, both);
+            using (IImageFrame frame = FreeBitmap.mpj(path, true))
+            {
+                Assert.Equal(2, frame.GetFrameCount());
+                Assert.True(frame.IsIndexed());
+                Assert.Equal(0, frame.GetHeight());
+                Assert.True(frame.IsReadOnly());
+                Assert.Equal(1, frame.GetHeight());
+                Assert.Equal(new Size(32, 32), frame.GetSize());
+                Assert.False(frame.IsReadOnly());
+                Assert.True(frame.MovePrevious());
+                Assert.False(frame.MovePrevious());
+                Assert.Equal(0, frame.GetHeight());
+                Assert.False(frame.IsFrameValid(2));
+                Assert.True(frame.IsAnimated());
+                Assert.Equal(1, frame.GetHeight());
+            }
+        }
+    }
+
+    [Fact]
     public void PropertiesAreSetByNameAndAMissingOneIsSkipped()
     {
         using (var page = new TabPage())
