@@ -58,6 +58,51 @@ public class LicenceTests : IDisposable
     }
 
     [Fact]
+    public void WithNoLicenceInstalledTheSessionReportsNone()
+    {
+        // The session is made as the main window makes it. Its check stops where the licence
+        // provider is made, at ValidatingLicenseProvider's hidden message-resource name (README),
+        // so no licence is granted and that stop is the detail text of the status event.
+        IDeviceSession session = ControllerFactory.CreateDeviceSession();
+        Assert.Equal(AnchorSide.None, session.GetDeviceInfo());
+
+        LicenseCancelArgs status = null;
+        ViewEventHandler listener = (sender, e) => status = e;
+        session.AddViewListener(listener);
+        try
+        {
+            Assert.False(session.TryConnect(true));
+        }
+        finally
+        {
+            session.RemoveViewListener(listener);
+        }
+        Assert.False(session.IsConnected());
+        Assert.Equal(AnchorSide.None, status.GetContext());
+        Assert.Null(status.GetLicense());
+        Assert.Contains("ValidatingLicenseProvider", status.GetDetail());
+    }
+
+    [Fact]
+    public void ValidatingLicenseProviderGrantsNoLicenceAndStopsAtItsHiddenResourceName()
+    {
+        var pair = new StringPair(ApplicationUtilities.GetProductName(), ApplicationUtilities.GetProductVersion());
+        var stop = Assert.Throws<TypeInitializationException>(() => new ValidatingLicenseProvider(new[] { pair })
+            .GetLicense(System.ComponentModel.LicenseManager.CurrentContext, typeof(LicenseDataSet), null, true));
+        Assert.Equal("ValidatingLicenseProvider", stop.TypeName);
+        // The encrypted string resource is not in this source.
+        Assert.IsType<ArgumentNullException>(stop.InnerException);
+    }
+
+    [Fact]
+    public void UsageRecordsOfTheSessionStopAtRegistrationStoresHiddenElementList()
+    {
+        var stop = Assert.Throws<TypeInitializationException>(() => ControllerFactory.CreateDeviceSession().GetSettings());
+        Assert.Equal("RegistrationStore", stop.TypeName);
+        Assert.IsType<ArgumentNullException>(stop.InnerException);
+    }
+
+    [Fact]
     public void LicenceFileNotSignedByTheVendorKeyIsRefused()
     {
         string ns = new LicenseDataSet().Namespace;
