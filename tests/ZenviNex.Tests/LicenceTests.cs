@@ -103,6 +103,14 @@ public class LicenceTests : IDisposable
     }
 
     [Fact]
+    public void TheSessionsAboutBoxStopsAtItsMissingDesignerResources()
+    {
+        // The dialog that shows the licence state is made before any hidden lookup is read; its
+        // designer resources are not in this source.
+        Assert.Throws<System.Resources.MissingManifestResourceException>(() => ControllerFactory.CreateDeviceSession().ShowDialogFor(null));
+    }
+
+    [Fact]
     public void LicenceFileNotSignedByTheVendorKeyIsRefused()
     {
         string ns = new LicenseDataSet().Namespace;
