@@ -76,7 +76,7 @@ internal sealed class MessageFilter : IMessageFilter
     bool IMessageFilter.PreFilterMessage(ref Message e)
     {
         MessageProcessor processor = scanner.GetSourceManager();
-        FilterResult filterResult = processor.ProcessMessage(ref e);
+        FilterResult filterResult = processor.ProcessWindowMessage(ref e);
         // A failed result returns false so the message is dispatched normally; every other result,
         // including RButtonUp, is reported as handled and the message is not dispatched further.
         if (filterResult == FilterResult.Failure)
