@@ -75,7 +75,7 @@ internal sealed class FfmpegHelper {
     /// <param name="value">倍精度浮動小数点数。</param>
     public static SRational ToRational(double value) {
         AvUtil.Rational vrt = AvUtil.av_d2q(value, 255);
-        return new SRational(vrt.hci, vrt.hcj);
+        return new SRational(vrt.num, vrt.den);
     }
 
     /// <summary>このメソッドは、チャネル数からチャネルレイアウトを推定します。</summary>
@@ -1944,13 +1944,13 @@ internal sealed class FfmpegHelper {
             // The codec time base is the inverse of the frame rate, so the denominator is passed
             // first. For example, 30000/1001 fps gives a time base of 1001/30000, reduced with a
             // 2^31-1 limit.
-            AvUtil.av_reduce(ref codec.bde.hci, ref codec.bde.hcj, denominator, settings.FrameRate.Numerator, 2147483647L);
+            AvUtil.av_reduce(ref codec.bde.num, ref codec.bde.den, denominator, settings.FrameRate.Numerator, 2147483647L);
             if (settings.BufferSize != 0) {
                 codec.bcx = settings.BufferSize;
-                if (codec.bde.hcj != 0) {
+                if (codec.bde.den != 0) {
                     // bcy is raised to at least bcx * hci / hcj. It is never lowered, and it is
                     // skipped when hcj is zero.
-                    int vrt = codec.bcx * codec.bde.hci / codec.bde.hcj;
+                    int vrt = codec.bcx * codec.bde.num / codec.bde.den;
                     if (vrt > codec.bcy) {
                         codec.bcy = vrt;
                     }
@@ -2408,7 +2408,7 @@ internal sealed class FfmpegHelper {
                 if (frameTime != long.MinValue) {
                     // Converts the microsecond timestamp into frame units of the codec time base.
                     // For example, 1000000 µs at 1/25 gives 25.
-                    double time = (double)frameTime * codec.bde.hcj / (1000000 * codec.bde.hci);
+                    double time = (double)frameTime * codec.bde.den / (1000000 * codec.bde.num);
                     if (settings.day != 0) {
                         double val = time - videoFrameCount + videoFrameOffset;
                         // Frames more than 1.1 behind are dropped. In mode 2 (or negative mode

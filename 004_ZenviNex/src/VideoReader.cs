@@ -146,17 +146,17 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
                 // which gives them in microseconds, and rescaled to the stream time base. With a
                 // 1/90000 time base, 2,000,000 µs becomes 180000 ticks.
                 if (_videoDuration == long.MinValue) {
-                    if (ctx.iur != long.MinValue && _timebase.hci != 0)
-                        _startTime = AvUtil.av_rescale(ctx.iur, _timebase.hcj, 1000000L * _timebase.hci);
-                    if (ctx.ius != long.MinValue && _timebase.hci != 0)
-                        _videoDuration = AvUtil.av_rescale(ctx.ius, _timebase.hcj, 1000000L * _timebase.hci);
+                    if (ctx.iur != long.MinValue && _timebase.num != 0)
+                        _startTime = AvUtil.av_rescale(ctx.iur, _timebase.den, 1000000L * _timebase.num);
+                    if (ctx.ius != long.MinValue && _timebase.num != 0)
+                        _videoDuration = AvUtil.av_rescale(ctx.ius, _timebase.den, 1000000L * _timebase.num);
                 }
 
-                // Frame count from duration: duration * (timebase.hci * framebase.hci) /
-                // (timebase.hcj * framebase.hcj). 180000 ticks at 1/90000 and 25/1 gives 180000 *
+                // Frame count from duration: duration * (timebase.num * framebase.num) /
+                // (timebase.den * framebase.den). 180000 ticks at 1/90000 and 25/1 gives 180000 *
                 // 25 / 90000 = 50 frames.
-                if (_totalFrames == 0L && _videoDuration != long.MinValue && _timebase.hcj != 0 && _framebase.hcj != 0) {
-                    _totalFrames = AvUtil.av_rescale(_videoDuration, (long)_timebase.hci * _framebase.hci, (long)_timebase.hcj * _framebase.hcj);
+                if (_totalFrames == 0L && _videoDuration != long.MinValue && _timebase.den != 0 && _framebase.den != 0) {
+                    _totalFrames = AvUtil.av_rescale(_videoDuration, (long)_timebase.num * _framebase.num, (long)_timebase.den * _framebase.den);
                 }
 
                 if (stream.isv != IntPtr.Zero) {
@@ -718,15 +718,15 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
             }
 
             settings.BufferSize = codecCtx.bcx;
-            settings.FrameRate = new SRational(stream.isw.hci, stream.isw.hcj);
+            settings.FrameRate = new SRational(stream.isw.num, stream.isw.den);
             settings.FrameSize = new Size(codecCtx.bdf, codecCtx.bdg);
 
             AvUtil.Rational aspect = default(AvUtil.Rational);
             // Display aspect = width * sample aspect numerator : height * sample aspect
             // denominator, reduced with terms of at most 1048576. 720x576 with a 16:15 sample
             // aspect reduces to 4:3.
-            AvUtil.av_reduce(ref aspect.hci, ref aspect.hcj, codecCtx.bdf * codecCtx.bgi.hci, codecCtx.bdg * codecCtx.bgi.hcj, 1048576L);
-            settings.AspectRatio = new SRational(aspect.hci, aspect.hcj);
+            AvUtil.av_reduce(ref aspect.num, ref aspect.den, codecCtx.bdf * codecCtx.bgi.num, codecCtx.bdg * codecCtx.bgi.den, 1048576L);
+            settings.AspectRatio = new SRational(aspect.num, aspect.den);
             settings.Encoder = FfmpegHelper.GetPixelFormatName((int)codecCtx.bdi);
             settings.Level = codecCtx.bfc;
         }
@@ -985,7 +985,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
     }
 
     public SRational GetExposure() {
-        return new SRational(_framebase.hcj, _framebase.hci);
+        return new SRational(_framebase.den, _framebase.num);
     }
 
     /// <summary>
@@ -994,12 +994,12 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
     public long GetTimestamp() {
         long position = _streamPosition;
         // A zero time-base denominator cannot be rescaled, so the raw position is returned.
-        if (_timebase.hcj == 0)
+        if (_timebase.den == 0)
             return position;
 
         // Ticks to microseconds: position * 1000000 * hci / hcj. 36000 ticks at 1/90000 is 400000
         // µs.
-        return AvUtil.av_rescale(position, 1000000L * _timebase.hci, _timebase.hcj);
+        return AvUtil.av_rescale(position, 1000000L * _timebase.num, _timebase.den);
     }
 
     /// <summary>
@@ -1019,10 +1019,10 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
                 pts -= _startTime;
         }
 
-        if (_timebase.hcj == 0)
+        if (_timebase.den == 0)
             return pts;
 
-        return AvUtil.av_rescale(pts, 1000000L * _timebase.hci, _timebase.hcj);
+        return AvUtil.av_rescale(pts, 1000000L * _timebase.num, _timebase.den);
     }
 
     public int GetFrameCount() {
@@ -1043,10 +1043,10 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
     public IImageFrame GetFrame(int index) {
         IntPtr buffer = IntPtr.Zero;
         long frameNo = index;
-        // Frame index to stream time: index * (timebase.hcj * framebase.hcj) / (timebase.hci *
-        // framebase.hci), offset by the start time. With a 1/90000 time base and 25/1 frames,
+        // Frame index to stream time: index * (timebase.den * framebase.den) / (timebase.num *
+        // framebase.num), offset by the start time. With a 1/90000 time base and 25/1 frames,
         // frame 10 maps to 10 * 90000 / 25 = 36000 ticks after the start.
-        long ts = _startTime + AvUtil.av_rescale(frameNo, (long)_timebase.hcj * _framebase.hcj, (long)_timebase.hci * _framebase.hci);
+        long ts = _startTime + AvUtil.av_rescale(frameNo, (long)_timebase.den * _framebase.den, (long)_timebase.num * _framebase.num);
         long seekTs = ts;
         // Each pass seeks one frame earlier when nothing could be decoded from the last seek
         // point, so the seek target walks back toward frame 0 while the decode target ts stays
@@ -1064,7 +1064,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
             if (buffer != IntPtr.Zero)
                 break;
 
-            seekTs = _startTime + AvUtil.av_rescale(--frameNo, (long)_timebase.hcj * _framebase.hcj, (long)_timebase.hci * _framebase.hci);
+            seekTs = _startTime + AvUtil.av_rescale(--frameNo, (long)_timebase.den * _framebase.den, (long)_timebase.num * _framebase.num);
         }
 
         if (buffer == IntPtr.Zero)
@@ -1090,7 +1090,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
         long frameNo = index;
         // Same index-to-time mapping as GetFrame; the two loops must stay in step so both methods
         // land on the same picture for an index.
-        long ts = _startTime + AvUtil.av_rescale(frameNo, (long)_timebase.hcj * _framebase.hcj, (long)_timebase.hci * _framebase.hci);
+        long ts = _startTime + AvUtil.av_rescale(frameNo, (long)_timebase.den * _framebase.den, (long)_timebase.num * _framebase.num);
         long seekTs = ts;
         while (frameNo >= 0L) {
             if (SeekFrame(seekTs, SeekFlagBackward | SeekFlagAny) < 0)
@@ -1101,7 +1101,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
             if (buffer != IntPtr.Zero)
                 break;
 
-            seekTs = _startTime + AvUtil.av_rescale(--frameNo, (long)_timebase.hcj * _framebase.hcj, (long)_timebase.hci * _framebase.hci);
+            seekTs = _startTime + AvUtil.av_rescale(--frameNo, (long)_timebase.den * _framebase.den, (long)_timebase.num * _framebase.num);
         }
 
         if (buffer == IntPtr.Zero)
@@ -1162,7 +1162,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
         // The last frame is found from the duration when it is known (start + duration - 1);
         // otherwise from the frame index.
         if (_videoDuration == long.MinValue)
-            seekTs += AvUtil.av_rescale(frameNo, (long)_timebase.hcj * _framebase.hcj, (long)_timebase.hci * _framebase.hci);
+            seekTs += AvUtil.av_rescale(frameNo, (long)_timebase.den * _framebase.den, (long)_timebase.num * _framebase.num);
         else
             seekTs += _videoDuration - 1L;
 
@@ -1177,7 +1177,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
             if (buffer != IntPtr.Zero)
                 break;
 
-            seekTs = _startTime + AvUtil.av_rescale(--frameNo, (long)_timebase.hcj * _framebase.hcj, (long)_timebase.hci * _framebase.hci);
+            seekTs = _startTime + AvUtil.av_rescale(--frameNo, (long)_timebase.den * _framebase.den, (long)_timebase.num * _framebase.num);
         }
 
         if (buffer == IntPtr.Zero)
@@ -1188,7 +1188,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
         _currFrame = GetTotalFrameCount() - 1;
         _streamPosition = GetStreamPosition();
         if (_currFrame < 0)
-            _currFrame = Convert.ToInt32(AvUtil.av_rescale(_streamPosition - _startTime, (long)_timebase.hci * _framebase.hci, (long)_timebase.hcj * _framebase.hcj));
+            _currFrame = Convert.ToInt32(AvUtil.av_rescale(_streamPosition - _startTime, (long)_timebase.num * _framebase.num, (long)_timebase.den * _framebase.den));
 
         SetPictFrame(buffer);
         return true;
