@@ -104,13 +104,13 @@ internal static class AvCodec
     [StructLayout(LayoutKind.Sequential)]
     internal struct CodecContext
     {
-        public int codec_type;
+        public CodecType codec_type;
         public int channels;
-        public int channel_layout;
+        public long channel_layout;
         public int sample_rate;
-        public int sample_fmt;
+        public aw sample_fmt;
         public int frame_size;
-        public int codec_id;
+        public CodecId codec_id;
         public int bits_per_coded_sample;
         public int codec_tag;
         public int bit_rate;
@@ -119,22 +119,23 @@ internal static class AvCodec
         public AvUtil.Rational sample_aspect_ratio;
         public int pix_fmt;
         public int has_b_frames;
-        public int bes;
-        public int beq;
-        public int ber;
-        public int bdi;
+        public CodecId bes;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
+        public byte[] beq;
+        public CodecType ber;
+        public AvUtil.tv bdi;
         public int bdm;
         public int bet;
         public int bcx;
         public int bdl;
-        public int bdn;
+        public aw bdn;
         public int bkg;
         public int bcz;
-        public int bde;
+        public AvUtil.Rational bde;
         public int bcy;
         public int bdf;
         public int bdg;
-        public int bgi;
+        public AvUtil.Rational bgi;
         public int bdx;
         public int bdh;
         public int bhm;
@@ -149,9 +150,9 @@ internal static class AvCodec
         public int bjg;
         public int bhi;
         public int bjf;
-        public int bfs;
+        public float bfs;
         public int bhq;
-        public int bds;
+        public float bds;
         public int bdu;
         public int bdv;
         public int bdw;
@@ -159,42 +160,47 @@ internal static class AvCodec
         public int bim;
         public int bjo;
         public int bkm;
-        public int bfn;
+        [MarshalAs(UnmanagedType.LPStr)]
+        public string bfn;
         public int bje;
         public int bex;
         public int bdo;
         public IntPtr bec;
-        public int bgj;
+        public IntPtr bgj;
         public int bgg;
-        public int bke;
+        public long bke;
         public int bfc;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct ar
     {
-        public int bby;
-        public int bbw;
-        public int bcj;
+        public CodecId bby;
+        [MarshalAs(UnmanagedType.LPStr)]
+        public string bbw;
+        [MarshalAs(UnmanagedType.LPStr)]
+        public string bcj;
         public int bbx;
-        public int bci;
-        public int bch;
-        public int bck;
-        public int bcl;
-        public int bcm;
+        public IntPtr bci;
+        public IntPtr bch;
+        public IntPtr bck;
+        public IntPtr bcl;
+        public IntPtr bcm;
         public int bce;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct PictureInfo
     {
-        public int bax;
+        public long bax;
         public int bav;
         public int baw;
         public int bba;
         public int bbv;
-        public int baq;
-        public int bar;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+        public IntPtr[] baq;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+        public int[] bar;
         public int bay;
         public int baz;
         public int bbo;
@@ -204,8 +210,10 @@ internal static class AvCodec
     [StructLayout(LayoutKind.Sequential)]
     internal struct ScalerContext
     {
-        public int bar;
-        public int baq;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+        public int[] bar;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+        public IntPtr[] baq;
     }
 
     #region Functions
@@ -223,21 +231,21 @@ internal static class AvCodec
         internal static int avcodec_decode_audio2(IntPtr context, IntPtr samples, ref int frameSize, IntPtr buffer, int size) { frameSize = 0; return Unavailable; }
         internal static int avcodec_encode_video(IntPtr context, IntPtr buffer, int size, IntPtr picture) { return Unavailable; }
         internal static int avcodec_encode_audio(IntPtr context, IntPtr buffer, int size, IntPtr samples) { return Unavailable; }
-        internal static int avpicture_alloc(IntPtr picture, AvUtil.tv format, int width, int height) { return Unavailable; }
+        internal static int avpicture_alloc(IntPtr picture, int format, int width, int height) { return Unavailable; }
         internal static void avpicture_free(IntPtr picture) { }
-        internal static int avpicture_deinterlace(IntPtr destination, IntPtr source, AvUtil.tv format, int width, int height) { return Unavailable; }
-        internal static void av_picture_copy(IntPtr destination, IntPtr source, AvUtil.tv format, int width, int height) { }
-        internal static int av_picture_crop(IntPtr destination, IntPtr source, AvUtil.tv format, int top, int left) { return Unavailable; }
-        internal static int av_picture_pad(IntPtr destination, IntPtr source, int height, int width, AvUtil.tv format, int top, int bottom, int left, int right, int[] color) { return Unavailable; }
-        internal static int img_get_alpha_info(IntPtr picture, AvUtil.tv format, int width, int height) { return 0; }
+        internal static int avpicture_deinterlace(IntPtr destination, IntPtr source, int format, int width, int height) { return Unavailable; }
+        internal static void av_picture_copy(IntPtr destination, IntPtr source, int format, int width, int height) { }
+        internal static int av_picture_crop(IntPtr destination, IntPtr source, int format, int top, int left) { return Unavailable; }
+        internal static int av_picture_pad(IntPtr destination, IntPtr source, int height, int width, int format, int top, int bottom, int left, int right, int[] color) { return Unavailable; }
+        internal static int img_get_alpha_info(IntPtr picture, int format, int width, int height) { return 0; }
         internal static void av_init_packet(IntPtr packet) { }
         internal static void av_free_packet(IntPtr packet) { }
         internal static IntPtr av_fast_realloc(IntPtr buffer, ref int size, int minimumSize) { return IntPtr.Zero; }
         internal static int av_get_bits_per_sample(CodecId id) { return 0; }
         internal static int av_get_bits_per_sample_format(aw format) { return 0; }
         internal static AvUtil.tv avcodec_get_pix_fmt(string name) { return AvUtil.tv.PIX_FMT_NONE; }
-        internal static string avcodec_get_pix_fmt_name(AvUtil.tv format) { return null; }
-        internal static string avcodec_get_sample_fmt_name(aw format) { return null; }
+        internal static IntPtr avcodec_get_pix_fmt_name(int format) { return IntPtr.Zero; }
+        internal static IntPtr avcodec_get_sample_fmt_name(int format) { return IntPtr.Zero; }
         internal static long avcodec_get_channel_layout(string name) { return 0; }
         internal static void avcodec_get_channel_layout_string(System.Text.StringBuilder buffer, int size, int channels, long layout) { }
         internal static int avcodec_channel_layout_num_channels(long layout) { return 0; }
@@ -260,68 +268,80 @@ internal static class AvFormat
     internal struct FormatContext
     {
         public int nb_streams;
-        public IntPtr streams;
-        public int start_time;
-        public int duration;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
+        public IntPtr[] streams;
+        public long start_time;
+        public long duration;
         public IntPtr iformat;
-        public string title;
-        public string author;
-        public string album;
-        public string comment;
-        public string genre;
-        public int file_size;
-        public IntPtr iud;
-        public IntPtr iue;
-        public int ivn;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
+        public byte[] title;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
+        public byte[] author;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
+        public byte[] album;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
+        public byte[] comment;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
+        public byte[] genre;
+        public long file_size;
+        public int iud;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
+        public IntPtr[] iue;
+        public IntPtr ivn;
         public int ivm;
-        public int iua;
-        public int iug;
+        public IntPtr iua;
+        public long iug;
         public int ivd;
         public int ive;
         public IntPtr iuc;
         public IntPtr itz;
-        public int iuh;
-        public int iui;
-        public int iul;
-        public int iuk;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
+        public byte[] iuh;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
+        public byte[] iui;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
+        public byte[] iul;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
+        public byte[] iuk;
         public int iut;
-        public int iur;
-        public int ius;
+        public long iur;
+        public long ius;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct StreamInfo
     {
-        public int cur_dts;
-        public int nb_frames;
-        public int start_time;
-        public int duration;
+        public long cur_dts;
+        public long itk;
+        public long nb_frames;
+        public long start_time;
+        public long duration;
         public AvUtil.Rational time_base;
         public IntPtr codec;
         public AvUtil.Rational r_frame_rate;
         public IntPtr isv;
-        public int itw;
-        public int ita;
+        public AvUtil.Rational itw;
+        public AvUtil.Rational ita;
         public int ist;
         public int ite;
         public int itq;
         public int itf;
         public int itg;
-        public int isw;
+        public AvUtil.Rational isw;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct PacketInfo
     {
         public int stream_index;
-        public int pts;
+        public long pts;
         public int duration;
         public int size;
         public IntPtr data;
-        public int irg;
+        public long irg;
         public int irl;
         public int irk;
-        public int iri;
+        public IntPtr iri;
         public int irj;
         public int irh;
         public int irm;
@@ -330,36 +350,44 @@ internal static class AvFormat
     [StructLayout(LayoutKind.Sequential)]
     internal struct FormatInfo
     {
+        [MarshalAs(UnmanagedType.LPStr)]
         public string long_name;
+        [MarshalAs(UnmanagedType.LPStr)]
         public string name;
-        public int isa;
-        public int irz;
-        public int isj;
+        [MarshalAs(UnmanagedType.LPStr)]
+        public string isa;
+        [MarshalAs(UnmanagedType.LPStr)]
+        public string irz;
+        [MarshalAs(UnmanagedType.LPStr)]
+        public string isj;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct zr
     {
-        public int iws;
+        public IntPtr iws;
         public int iwl;
         public int iwk;
         public int iwt;
         public int iwp;
-        public int iwi;
-        public int iwh;
+        [MarshalAs(UnmanagedType.LPStr)]
+        public string iwi;
+        [MarshalAs(UnmanagedType.LPStr)]
+        public string iwh;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct aab
     {
-        public int ixu;
+        public IntPtr ixu;
         public int ixv;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct AVProbeData
     {
-        public IntPtr filename;
+        [MarshalAs(UnmanagedType.LPStr)]
+        public string filename;
         public int buf_size;
         public IntPtr buf;
     }
@@ -430,8 +458,8 @@ internal static class AvUtil
         internal static void av_fifo_free(IntPtr fifo) { }
         internal static int av_fifo_size(IntPtr fifo) { return 0; }
         internal static int av_fifo_realloc2(IntPtr fifo, int size) { return Unavailable; }
-        internal static int av_fifo_generic_write(IntPtr fifo, IntPtr source, int size, IntPtr function) { return 0; }
-        internal static int av_fifo_generic_read(IntPtr fifo, IntPtr destination, int size, IntPtr function) { return Unavailable; }
+        internal static int av_fifo_generic_write(IntPtr fifo, IntPtr source, int size, Delegate function) { return 0; }
+        internal static int av_fifo_generic_read(IntPtr fifo, IntPtr destination, int size, Delegate function) { return Unavailable; }
         private static long Gcd(long a, long b) { while (b != 0) { long t = a % b; a = b; b = t; } return a; }
     #endregion
 }
