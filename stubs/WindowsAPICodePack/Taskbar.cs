@@ -116,12 +116,17 @@ namespace Microsoft.WindowsAPICodePack.Taskbar
         {
             throw new PlatformNotSupportedException();
         }
+
+        public void ClearAllUserTasks()
+        {
+            throw new PlatformNotSupportedException();
+        }
     }
 
     /// <summary>
     /// A task of a jump list: a program to start, with its title.
     /// </summary>
-    public class JumpListLink
+    public class JumpListLink : IDisposable
     {
         public JumpListLink(string pathValue, string titleValue)
         {
@@ -136,6 +141,10 @@ namespace Microsoft.WindowsAPICodePack.Taskbar
         public string WorkingDirectory { get; set; }
 
         public Shell.IconReference IconReference { get; set; }
+
+        public void Dispose()
+        {
+        }
     }
 
     public class TabbedThumbnailManager
