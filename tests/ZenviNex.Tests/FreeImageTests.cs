@@ -1,7 +1,9 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using Xunit;
+using ZenviNex.FreeImageAPI;
 
 public class FreeImageTests
 {
@@ -30,6 +32,35 @@ public class FreeImageTests
                     Assert.Equal(Color.Red.ToArgb(), image.GetPixel(2, 0).ToArgb());
                     Assert.Equal(Color.Blue.ToArgb(), image.GetPixel(0, 1).ToArgb());
                 }
+            }
+        }
+    }
+
+    [Fact]
+    public void AMultiPageTiffStaysOpenAndGivesEachPageOnce()
+    {
+        using (var folder = new TempFolder())
+        {
+            string path = Path.Combine(folder.Path, "pages.tif");
+            using (var small = new Bitmap(3, 2))
+            using (var large = new Bitmap(5, 4))
+            using (FreeBitmap first = FreeBitmap.FromImage(small))
+            using (FreeBitmap second = FreeBitmap.FromImage(large))
+            {
+                IntPtr multi = FreeImageNative.OpenMultiBitmap(FREE_IMAGE_FORMAT.FIF_TIFF, path, true, false, false, 0);
+                FreeImageNative.AppendPage(multi, first.GetHandle());
+                FreeImageNative.AppendPage(multi, second.GetHandle());
+                Assert.True(FreeImageNative.CloseMultiBitmap(multi, 0));
+            }
+            using (FreeBitmap frame = FreeBitmap.mpj(path, true))
+            {
+                Assert.Equal(2, frame.GetFrameCount());
+                Assert.Equal(new Size(3, 2), frame.GetSize());
+                using (IImageFrame page = frame.GetFrame(1))
+                    Assert.Equal(new Size(5, 4), page.GetSize());
+                // The first page is locked by the frame itself; asking for it again hands the lock on.
+                using (IImageFrame page = frame.GetFrame(0))
+                    Assert.Equal(new Size(3, 2), page.GetSize());
             }
         }
     }
