@@ -65,20 +65,52 @@ public class ImageModelTests
     }
 
     [Fact]
-    public void DataNoSignatureSinglesOutStopsAtTheFreeImageLoadersHiddenList()
+    public void ImageLoadersStopAtTheirHiddenExtensionLists()
     {
         // A PNG has no signature of its own, so opening it goes to the FreeImage loader, which reads
         // its hidden extension list when it is made.
-        byte[] data;
+        byte[] png;
         using (var bitmap = new Bitmap(5, 3))
         using (var stream = new MemoryStream())
         {
             bitmap.Save(stream, ImageFormat.Png);
-            data = stream.ToArray();
+            png = stream.ToArray();
         }
         var stop = Assert.Throws<TypeInitializationException>(() =>
-            new CabExtractor().ConvertStream(new MemoryStream(data), "image.png", null, null));
+            new CabExtractor().ConvertStream(new MemoryStream(png), "image.png", null, null));
         Assert.IsType<ArgumentNullException>(stop.InnerException);
+
+        // An icon file (signature 1) goes to the icon loader, which stops the same way.
+        byte[] icon = StreamHelper.CreateImageStream(1, IconResource(16, 16)).ToArray();
+        Assert.Equal(1, StreamHelper.GetSignature(icon));
+        stop = Assert.Throws<TypeInitializationException>(() =>
+            new StringTable2().ConvertStream(new MemoryStream(icon), "image.ico", null, null));
+        Assert.IsType<ArgumentNullException>(stop.InnerException);
+    }
+
+    [Fact]
+    public void DibsRoundTripThroughStreamHelper()
+    {
+        // The clipboard's packed DIB (no file header), 24-bit and 8-bit with its colour table.
+        foreach (PixelFormat format in new[] { PixelFormat.Format24bppRgb, PixelFormat.Format8bppIndexed })
+        {
+            using (var bitmap = new Bitmap(5, 3, format))
+            using (var stream = new MemoryStream())
+            {
+                if (format == PixelFormat.Format24bppRgb)
+                    bitmap.SetPixel(4, 0, Color.Red);
+                Color expected = bitmap.GetPixel(4, 0);
+                int written = StreamHelper.WriteDib(stream, bitmap, false);
+                Assert.Equal(stream.Length, written);
+                Assert.Equal(40, BitConverter.ToInt32(stream.ToArray(), 0));
+                stream.Position = 0;
+                using (IImageFrame frame = StreamHelper.ReadDib(stream, null))
+                {
+                    Assert.Equal(new Size(5, 3), frame.GetSize());
+                    Assert.Equal(expected.ToArgb(), ((Bitmap)frame.GetThumbnail()).GetPixel(4, 0).ToArgb());
+                }
+            }
+        }
     }
 
     [Fact]
