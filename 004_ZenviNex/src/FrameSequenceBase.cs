@@ -171,9 +171,9 @@ internal class FrameSequenceBase : IImageFrame
 
     #region Frame interface
 
-    public int GetWidth()
+    public int GetPageCount()
     {
-        return GetFrameSize().Width;
+        return GetStreamLength();
     }
 
     /// <summary>

@@ -243,9 +243,9 @@ internal sealed partial class FreeBitmap : IImageFrame
 
     #region Frame interface
 
-    public int GetWidth()
+    public int GetPageCount()
     {
-        return FreeImageNative.GetWidth(GetHandle());
+        return GetFrameCount();
     }
 
     /// <summary>

@@ -11,7 +11,10 @@ using ZenviNex;
 /// </summary>
 internal interface IImageFrame : IEnumerable, ICloneable, IDisposable
 {
-    int GetWidth();
+    /// <summary>
+    /// The number of pages, as VideoReader, PdfPageSource and SvgImage give it.
+    /// </summary>
+    int GetPageCount();
     int GetHeight();
     /// <summary>
     /// Chooses which frame the other getters describe.

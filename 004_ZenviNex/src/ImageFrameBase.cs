@@ -211,9 +211,9 @@ internal class ImageFrameBase : IImageFrame
         return image != null || icon != null || data != null;
     }
 
-    public int GetWidth()
+    public int GetPageCount()
     {
-        return GetSize().Width;
+        return GetFrameCount();
     }
 
     /// <summary>
