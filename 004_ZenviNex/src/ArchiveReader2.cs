@@ -242,9 +242,9 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         StringTable.LookupString(-1936661114)
       }))
         return (object) new HtmlDataResult(data);
-      if (name == StringTable.LookupString(-1936497446) || FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+      if (name == StringTable.LookupString(-1936497446) || FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
         return (object) new BinaryDocument(data);
-      if (name == StringTable.LookupString(-1936369426) || FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.fps))
+      if (name == StringTable.LookupString(-1936369426) || FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.SupportedExtensions))
         return (object) new CursorResource(data);
       if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.MarkerNames))
         return (object) new XmlResourceFile(data);
@@ -278,9 +278,9 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         StringTable.LookupString(-1936661114)
       }))
         return (object) new HtmlDataResult(data);
-      if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+      if (FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
         return (object) new BinaryDocument(data);
-      if (FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.fps))
+      if (FileUtilities.ContainsPatternMatch(alias, SwfExtractorBase.SupportedExtensions))
         return (object) new CursorResource(data);
       if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.MarkerNames))
         return (object) new XmlResourceFile(data);
@@ -312,7 +312,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         StringTable.LookupString(-1936661114)
       }))
         return (object) new HtmlDataResult(data);
-      if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+      if (FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
         return (object) new BinaryDocument(data);
       imageLoader = ContextFactory.CreateLoader();
       if (!FileUtilities.ContainsPatternMatch(alias, imageLoader.GetSupportedExtensions()))
@@ -346,7 +346,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         StringTable.LookupString(-1936661114)
       }))
         return (object) new HtmlDataResult(data);
-      if (FileUtilities.ContainsPatternMatch(alias, ArrayCodec.fxs))
+      if (FileUtilities.ContainsPatternMatch(alias, XarArchiveFactory.KnownExtensions))
         return (object) new BinaryDocument(data);
       if (FileUtilities.ContainsPatternMatch(alias, ResourceLoader2.MarkerNames))
         return (object) new XmlResourceFile(data);
@@ -688,7 +688,7 @@ internal sealed class ArchiveReader2 : IPixelReader, IDisposable
         e.SetCancelled(true);
         // The resource is converted in memory first. The target file is created only after
         // conversion succeeds, so a conversion error leaves no new file.
-        using (MemoryStream memoryStream = StreamHelper.ilz(resource))
+        using (MemoryStream memoryStream = StreamHelper.CreateMemoryStream(resource))
         {
           using (FileStream fileStream = File.Create(filePath))
             memoryStream.WriteTo((Stream) fileStream);

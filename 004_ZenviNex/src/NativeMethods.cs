@@ -70,6 +70,18 @@ internal sealed class NativeMethods
     [DllImport("kernel32.dll")]
     internal static extern void GetSystemInfo(out SystemInfo lpSystemInfo);
 
+    [DllImport("gdiplus.dll")]
+    internal static extern int GdipEmfToWmfBits(IntPtr hEmf, int cbData16, byte[] pData16, int iMapMode, int eFlags);
+
+    [DllImport("gdi32.dll")]
+    internal static extern bool DeleteEnhMetaFile(IntPtr hemf);
+
+    [DllImport("ole32.dll")]
+    internal static extern int CreateStreamOnHGlobal(IntPtr hGlobal, bool fDeleteOnRelease, out System.Runtime.InteropServices.ComTypes.IStream ppstm);
+
+    [DllImport("comctl32.dll")]
+    internal static extern bool ImageList_Write(IntPtr himl, System.Runtime.InteropServices.ComTypes.IStream pstm);
+
     /// <summary>
     /// FORMATETC; PdfPageSource also takes it as the SIZE that SetWindowExtEx and SetViewportExtEx
     /// hand back.
