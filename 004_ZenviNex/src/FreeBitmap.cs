@@ -13,7 +13,7 @@ using ZenviNex.FreeImageAPI;
 /// frees the native handle on Dispose when it owns it; pages of a multi-page bitmap are locked
 /// when first asked for and written back by Commit.
 /// </summary>
-internal sealed partial class FreeBitmap : IImageFrame
+internal sealed class FreeBitmap : IImageFrame
 {
     #region Fields
 
@@ -552,13 +552,8 @@ internal sealed partial class FreeBitmap : IImageFrame
 
     public void FillInfo(ImageInfoDataSet info)
     {
-        AddFrameInfo(info);
+        ImageInfoExtractor.AddImageInfo(info, this);
     }
-
-    /// <summary>
-    /// Fills the frame's information (FreeBitmap.Info.cs, built once ImageInfoExtractor is).
-    /// </summary>
-    partial void AddFrameInfo(ImageInfoDataSet info);
 
     /// <summary>
     /// Saves the page to a file, in the format of the file name, else in the frame's own.
