@@ -150,14 +150,14 @@ internal sealed class SharedVariant : IDisposable
         Marshal.WriteInt16(ptr, byteOffset + 2, (Int16)fix32.Y);
     }
 
-    private static FrameRecord GetFrameAt(IntPtr ptr, Int16 byteOffset)
+    private static PointQuad GetFrameAt(IntPtr ptr, Int16 byteOffset)
     {
-        FrameRecord Frame = new FrameRecord();
+        PointQuad Frame = new PointQuad();
         Frame.GetFromPtrAt(ptr, byteOffset);
         return Frame;
     }
 
-    private static void SetFrameAt(IntPtr ptr, Int16 byteOffset, FrameRecord val)
+    private static void SetFrameAt(IntPtr ptr, Int16 byteOffset, PointQuad val)
     {
         val.SetInPtrAt(ptr, byteOffset);
     }
@@ -259,7 +259,7 @@ internal sealed class SharedVariant : IDisposable
                                 break;
                             case DataTypeCode.Frame:
                                 Marshal.WriteInt16(ptr, 0, 8);  // ItemType
-                                SetFrameAt(ptr, 2, (FrameRecord)val);
+                                SetFrameAt(ptr, 2, (PointQuad)val);
                                 break;
                             case DataTypeCode.Str32:
                                 Marshal.WriteInt16(ptr, 0, 9);  // ItemType
@@ -328,7 +328,7 @@ internal sealed class SharedVariant : IDisposable
                                 SetTW_FIX32At(ptr, 18, Convert.ToSingle(val));
                                 break;
                             case DataTypeCode.Frame:
-                                SetFrameAt(ptr, 18,(FrameRecord) val);
+                                SetFrameAt(ptr, 18,(PointQuad) val);
                                 break;
                             case DataTypeCode.Str32:
                                 SetStringAt(ptr, 18, Convert.ToString(val), 32);
@@ -436,7 +436,7 @@ internal sealed class SharedVariant : IDisposable
                                 {
                                     Marshal.WriteInt16(ptr, 0, 8);
                                     for (int i = 0; i < NumItems; i++)
-                                        if (GetFrameAt(ptr, (Int16)(14 + i * 4)) == (FrameRecord)val)
+                                        if (GetFrameAt(ptr, (Int16)(14 + i * 4)) == (PointQuad)val)
                                         {
                                             Marshal.WriteInt32(ptr, 6, (Int16)i);
                                             break;

@@ -430,22 +430,22 @@ internal sealed class MessageProcessor : IDisposable
 			// through vRect; an all-zero vRect sends no layout change.
 			if (vRect.Top != 0f)
 			{
-				frame.eqw.buz.dcb(vRect.Top);
+				frame.eqw.SecondPoint.SetFromValue(vRect.Top);
 				modify = true;
 			}
 			if (vRect.Bottom != 0f)
 			{
-				frame.eqw.bvb.dcb(vRect.Bottom);
+				frame.eqw.FourthPoint.SetFromValue(vRect.Bottom);
 				modify = true;
 			}
 			if (vRect.Left != 0f)
 			{
-				frame.eqw.buy.dcb(vRect.Left);
+				frame.eqw.FirstPoint.SetFromValue(vRect.Left);
 				modify = true;
 			}
 			if (vRect.Right != 0f)
 			{
-				frame.eqw.bva.dcb(vRect.Right);
+				frame.eqw.ThirdPoint.SetFromValue(vRect.Right);
 				modify = true;
 			}
 			if (modify)

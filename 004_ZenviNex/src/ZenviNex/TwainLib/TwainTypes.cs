@@ -81,44 +81,12 @@ namespace ZenviNex.TwainLib
   }
 
   /// <summary>
-  /// TW_FIX32: a fixed-point number, whole part and 1/65536 fraction.
-  /// </summary>
-  [StructLayout(LayoutKind.Sequential, Pack = 2)]
-  internal struct TwFix32
-  {
-    public short Whole;
-    public ushort Frac;
-
-    /// <summary>
-    /// Sets the number from a float.
-    /// </summary>
-    public void dcb(float value)
-    {
-      int fixedValue = (int)Math.Round(value * 65536f);
-      Whole = (short)(fixedValue >> 16);
-      Frac = (ushort)(fixedValue & 0xFFFF);
-    }
-  }
-
-  /// <summary>
-  /// TW_FRAME: buy left, buz top, bva right, bvb bottom.
-  /// </summary>
-  [StructLayout(LayoutKind.Sequential, Pack = 2)]
-  internal struct TwFrame
-  {
-    public TwFix32 buy;
-    public TwFix32 buz;
-    public TwFix32 bva;
-    public TwFix32 bvb;
-  }
-
-  /// <summary>
-  /// TW_IMAGELAYOUT: eqw the frame, then the document, page and frame numbers.
+  /// TW_IMAGELAYOUT: eqw the frame (left, top, right, bottom), then the document, page and frame numbers.
   /// </summary>
   [StructLayout(LayoutKind.Sequential, Pack = 2)]
   internal sealed class TwImageFrame
   {
-    public TwFrame eqw;
+    public PointQuad eqw;
     public int DocumentNumber;
     public int PageNumber;
     public int FrameNumber;
