@@ -687,12 +687,12 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
         return _bytesPerSample;
     }
 
-    public long GetSampleCount()
+    public long GetLength()
     {
         return _sampleCount;
     }
 
-    public long GetSamplePosition()
+    public long GetPosition()
     {
         return _samplePosition;
     }
@@ -742,7 +742,7 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
         return _streamComment;
     }
 
-    public string GetAuthor()
+    public string ReadType()
     {
         return _streamArtist;
     }
@@ -752,7 +752,7 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
         return _streamAlbum;
     }
 
-    public string GetGenre()
+    public string ReadDescription()
     {
         return _streamGenre;
     }
@@ -939,7 +939,7 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
             return false;
         }
 
-        _samplePosition = GetSampleCount();
+        _samplePosition = GetLength();
         _currentDts = GetCurrentDts();
 
         // With a negative sample count, the end position is derived from the current DTS relative
@@ -1024,7 +1024,7 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
             writer.WriteLine(GetTitle());
             writer.Write(StringTable.LookupString(-1936521169), GetCodecName(), ReadInt32(), ReadHeaderSize());
 
-            if (GetSampleCount() > 1L)
+            if (GetLength() > 1L)
             {
                 writer.Write(StringTable.LookupString(-1936521160), _sampleCount);
             }

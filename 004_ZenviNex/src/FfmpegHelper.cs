@@ -2879,14 +2879,14 @@ internal sealed class FfmpegHelper {
             }
             if (packetEnumerator != null) {
                 using (packetEnumerator) {
-                    eventArgs = new CancelEventDetails(packetEnumerator.__n11aa56babd21a30e6c417682(), 1);
+                    eventArgs = new CancelEventDetails(packetEnumerator.GetLength(), 1);
                     bool hasData = packetEnumerator.IsOpen();
                     // The first pass is taken when IsOpen is true; later passes require
                     // IsEndOfStream to return true.
                     while (hasData || packetEnumerator.IsEndOfStream()) {
                         hasData = false;
                         WriteAudio(audioStream, packetEnumerator);
-                        eventArgs.SetPosition(packetEnumerator.__n4e66bded04199fbcc52503e3());
+                        eventArgs.SetPosition(packetEnumerator.GetPosition());
                         if (feedback != null) {
                             feedback(eventArgs);
                             isCancel = eventArgs.Cancel;
