@@ -86,6 +86,15 @@ public class ImageModelTests
         stop = Assert.Throws<TypeInitializationException>(() =>
             new StringTable2().ConvertStream(new MemoryStream(icon), "image.ico", null, null));
         Assert.IsType<ArgumentNullException>(stop.InnerException);
+
+        // A PDF goes to the PDF loader, which opens its bytes as a PdfPageSource; that type reads
+        // its hidden resource name when it is first made.
+        byte[] pdf = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4\n%%EOF\n");
+        Assert.Equal(1344620100, StreamHelper.GetSignature(pdf));
+        stop = Assert.Throws<TypeInitializationException>(() =>
+            new PdfImageLoader().ConvertStream(new MemoryStream(pdf), "document.pdf", null, null));
+        Assert.Equal("PdfPageSource", stop.TypeName);
+        Assert.IsType<ArgumentNullException>(stop.InnerException);
     }
 
     [Fact]
