@@ -1283,11 +1283,11 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
     }
 
     public IEnumerator GetEnumerator() {
-        return new FrameEnumerator((IImageFrame)this);
+        return new RangeEnumerator((IImageFrame)this);
     }
 
     public IEnumerator GetFrames(int start, int end) {
-        return new FrameEnumerator((IImageFrame)this, start, end);
+        return new RangeEnumerator((IImageFrame)this, start, end);
     }
 
     public override string ToString() {
