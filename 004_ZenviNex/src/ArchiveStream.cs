@@ -64,7 +64,7 @@ internal sealed class ArchiveStream : ICloneable, IDisposable {
     // whatever an earlier read left behind.
     this.dataStream.Position = 0;
     Stream source = this.dataStream;
-    return ArrayCodec.fzn(source, entryName, progress);
+    return ArrayCodec.SaveToFile(source, entryName, progress);
   }
 
   public StreamEntries OpenReader() {
@@ -85,7 +85,7 @@ internal sealed class ArchiveStream : ICloneable, IDisposable {
     }
 
     IImageFrame frame = container.iff();
-    string kind = container.ife();
+    string kind = container.GetFormType();
     if (kind != null) {
       // A known container kind picks a specific frame reader; any other kind, or none, falls back
       // to the generic sequence when a frame exists.

@@ -20,12 +20,12 @@ internal sealed class ArrayChunk : DataBlock
 		// Reset rereads the array from the owner's shared reader, replacing any earlier entries;
 		// GetFlags is passed so the codec decodes with this chunk's flags.
 		BinaryReader br = GetOwner().GetReader();
-		entries = ArrayCodec.fzb(br, GetFlags());
+		entries = ArrayCodec.ReadArrayInt(br, GetFlags());
 	}
 
 	public override void Apply(IMediaInfoSink sink)
 	{
 		// Formats the whole array under a fixed label; entries is null until Reset has run.
-		sink.__n5fbf04773fdee780f0562933(StringTable.LookupString(-1936351210), string.Format(ArrayFormatInfo.CurrentInfo, StringTable.LookupString(-1936596820), new object[1] { entries }), MediaInfoType.String, 0, -1);
+		sink.Report(StringTable.LookupString(-1936351210), string.Format(ArrayFormatInfo.CurrentInfo, StringTable.LookupString(-1936596820), new object[1] { entries }), MediaInfoType.String, 0, -1);
 	}
 }

@@ -24,8 +24,8 @@ internal sealed class FrameSequence : FrameSequenceBase
         if (cvst != null)
         {
             header = cvst.GetMediaData();
-            baseWidth = header.gep;
-            frameRate = header.gew;
+            baseWidth = header.Frames;
+            frameRate = header.DisplayRate;
         }
         // A zero rate from the header, or no header at all, falls back to the first sample of the
         // sample stream; an empty sample list leaves the rate at zero.
@@ -60,7 +60,7 @@ internal sealed class FrameSequence : FrameSequenceBase
         {
             return null;
         }
-        return infoBlock.__n993b61c0c5b3c76017c17d16().GetEnumerator();
+        return infoBlock.GetChunks().GetEnumerator();
     }
 
     public override IEnumerator GetEnumerator()
@@ -132,12 +132,12 @@ internal sealed class FrameSequence : FrameSequenceBase
     {
         if (e != null)
         {
-            if (e.ife() == StringTable.LookupString(-1936345161))
+            if (e.GetFormType() == StringTable.LookupString(-1936345161))
             {
-                foreach (DataBlock maker in e.__n5cd7c700573dad887d71fc6f())
+                foreach (DataBlock maker in e.GetChunks())
                 {
                     InfoBlock curr = maker as InfoBlock;
-                    if ((curr != null) && (curr.lxv() == StringTable.LookupString(-1936345158)))
+                    if ((curr != null) && (curr.GetListType() == StringTable.LookupString(-1936345158)))
                     {
                         return curr;
                     }
@@ -151,9 +151,9 @@ internal sealed class FrameSequence : FrameSequenceBase
     {
         if (e != null)
         {
-            if (e.ife() == StringTable.LookupString(-1936345161))
+            if (e.GetFormType() == StringTable.LookupString(-1936345161))
             {
-                foreach (DataBlock maker in e.__n5cd7c700573dad887d71fc6f())
+                foreach (DataBlock maker in e.GetChunks())
                 {
                     MediaInfoItem curr = maker as MediaInfoItem;
                     if (curr != null)
@@ -170,9 +170,9 @@ internal sealed class FrameSequence : FrameSequenceBase
     {
         if (e != null)
         {
-            if (e.ife() == StringTable.LookupString(-1936345161))
+            if (e.GetFormType() == StringTable.LookupString(-1936345161))
             {
-                foreach (DataBlock maker in e.__n5cd7c700573dad887d71fc6f())
+                foreach (DataBlock maker in e.GetChunks())
                 {
                     SampleStream curr = maker as SampleStream;
                     if (curr != null)

@@ -100,19 +100,19 @@ sealed class MediaInfoItem : DataBlock {
 	/// </summary>
 	public override void Apply(IMediaInfoSink driver) {
 		// Every row is added as text at level 0 with -1 as its final argument.
-		driver.AddKeyValue(StringTable.LookupString(-1936350405), this.mData.EditStatus, MediaInfoType.Text, 0, -1);
-		driver.AddKeyValue(StringTable.LookupString(-1936350256), this.mData.Urgency, MediaInfoType.Text, 0, -1);
-		// A HeadLine of zero is treated as absent and gets no row.
-		if (this.mData.HeadLine != 0) {
-			driver.AddKeyValue(StringTable.LookupString(-1936350232), this.mData.HeadLine, MediaInfoType.Text, 0, -1);
+		driver.Report(StringTable.LookupString(-1936350405), this.mData.Frames, MediaInfoType.Text, 0, -1);
+		driver.Report(StringTable.LookupString(-1936350256), this.mData.Steps, MediaInfoType.Text, 0, -1);
+		// A display rate of zero is treated as absent and gets no row.
+		if (this.mData.DisplayRate != 0) {
+			driver.Report(StringTable.LookupString(-1936350232), this.mData.DisplayRate, MediaInfoType.Text, 0, -1);
 		}
-		// Optional rows appear only while bit 0 of SpecialInstructions is clear; any value with
+		// Optional rows appear only while bit 0 of the flags (frames stored as icons) is clear; any value with
 		// that bit set, such as 1 or 3, hides all four, and other bits have no effect here.
-		if ((this.mData.SpecialInstructions & 1) != 1) {
-			driver.AddKeyValue(StringTable.LookupString(-1936350321), this.mData.USLI, MediaInfoType.Text, 0, -1);
-			driver.AddKeyValue(StringTable.LookupString(-1936350312), this.mData.NCR, MediaInfoType.Text, 0, -1);
-			driver.AddKeyValue(StringTable.LookupString(-1936350286), this.mData.LIN, MediaInfoType.Text, 0, -1);
-			driver.AddKeyValue(StringTable.LookupString(-1936351158), this.mData.RDR, MediaInfoType.Text, 0, -1);
+		if ((this.mData.Flags & 1) != 1) {
+			driver.Report(StringTable.LookupString(-1936350321), this.mData.Width, MediaInfoType.Text, 0, -1);
+			driver.Report(StringTable.LookupString(-1936350312), this.mData.Height, MediaInfoType.Text, 0, -1);
+			driver.Report(StringTable.LookupString(-1936350286), this.mData.BitCount, MediaInfoType.Text, 0, -1);
+			driver.Report(StringTable.LookupString(-1936351158), this.mData.Planes, MediaInfoType.Text, 0, -1);
 		}
 	}
 	#endregion
@@ -122,7 +122,7 @@ sealed class MediaInfoItem : DataBlock {
 	/// Overridden.
 	/// </summary>
 	/// <param name="dest"></param>
-	public override void DisplayXml(StringWriter dest) {
+	public override void WriteTo(StringWriter dest) {
 		dest.Write(this.mData);
 	}
 	#endregion

@@ -114,7 +114,7 @@ internal sealed class MediaFile : IBlockSource, IRecordCollection, ICloneable, I
         const string value = null;
         const string directory = null;
         string tempFileName = FileUtilities.CreateUniqueTempFileName(directory, value, fileExtension, true);
-        if (ArrayCodec.TryWriteToFile(stream, tempFileName, callback))
+        if (ArrayCodec.SaveToFile(stream, tempFileName, callback))
         {
             return new MediaFile(tempFileName, true);
         }

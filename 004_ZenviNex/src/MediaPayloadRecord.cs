@@ -28,8 +28,8 @@ internal sealed class MediaPayloadRecord : DataBlock {
         string name = StringTable.LookupString(-1936350744);
         // The same payload is listed twice, once as its value and once as its text, under two
         // names.
-        sink.AddEntry(name, payload.Value, MediaInfoType.Media, 0, -1);
-        sink.AddEntry(StringTable.LookupString(-1936350844), payload.Text, MediaInfoType.Media, 0, -1);
+        sink.Report(name, payload.Value, MediaInfoType.Media, 0, -1);
+        sink.Report(StringTable.LookupString(-1936350844), payload.Text, MediaInfoType.Media, 0, -1);
     }
 
     public override void WriteSummary(StringWriter writer) {

@@ -28,8 +28,8 @@ internal sealed class PayloadStream : DataBlock
     {
         string name = StringTable.LookupString(-1936350809);
         // Both parts are reported as objects with 0 and -1 as the last two arguments.
-        sink.AddInfo(name, this._dataType.Primary, MediaInfoType.Object, 0, -1);
-        sink.AddInfo(StringTable.LookupString(-1936350798), this._dataType.Secondary, MediaInfoType.Object, 0, -1);
+        sink.Report(name, this._dataType.Primary, MediaInfoType.Object, 0, -1);
+        sink.Report(StringTable.LookupString(-1936350798), this._dataType.Secondary, MediaInfoType.Object, 0, -1);
     }
 
     public override void Write(StringWriter writer)

@@ -32,6 +32,6 @@ internal sealed class SampleStream : DataBlock
         object[] args = new object[] { this._intValues };
         // The whole array is passed as one format argument and formatted through the current array
         // format info.
-        sink.AddInfo(name, string.Format(formatInfo, format, args), MediaInfoType.Text, 0, -1);
+        sink.Report(name, string.Format(formatInfo, format, args), MediaInfoType.Text, 0, -1);
     }
 }
