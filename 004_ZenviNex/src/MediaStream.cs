@@ -47,7 +47,7 @@ internal sealed class MediaStream : DataBlock
         }
     }
 
-    public override void WriteDescription(System.IO.StringWriter builder)
+    public override void WriteTo(System.IO.StringWriter builder)
     {
         builder.Write(header);
     }

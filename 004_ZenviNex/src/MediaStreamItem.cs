@@ -123,7 +123,7 @@ internal sealed class MediaStreamItem : DataBlock
         }
     }
 
-    public override void WriteDescription(System.IO.StringWriter writer)
+    public override void WriteTo(System.IO.StringWriter writer)
     {
         writer.Write((object)info);
     }
