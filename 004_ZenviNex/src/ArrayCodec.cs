@@ -116,6 +116,23 @@ internal static class ArrayCodec
         return new string(chars);
     }
 
+    /// <summary>
+    /// The name of a compression or format code: its four characters when all are printable,
+    /// otherwise null (a numbered code such as BI_RGB has no name).
+    /// </summary>
+    public static string GetCodecName(int code)
+    {
+        string name = FourCCToString(code);
+        foreach (char c in name)
+        {
+            if (c < ' ' || c > '~')
+            {
+                return null;
+            }
+        }
+        return name;
+    }
+
     #endregion
 
     #region Chunk data

@@ -21,6 +21,14 @@ internal partial struct CurrencyValue
         return decimal.FromOACurrency(m_value).ToString(format, formatProvider);
     }
 
+    /// <summary>
+    /// The general format: the digits of the amount, with only the decimals it has (at most four).
+    /// </summary>
+    public string GetFormatString()
+    {
+        return "0.####";
+    }
+
     private decimal Value
     {
         get { return decimal.FromOACurrency(m_value); }

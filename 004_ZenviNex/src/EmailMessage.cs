@@ -68,3 +68,58 @@ internal sealed class BoxShape : ContextBase
     return new ImageProcessor(this.GetFrame()).GetColorAdjusted(this.width, this.height, this.depth);
   }
 }
+internal sealed class KindedNode: TaggedEntry {
+    private short kind;
+    public KindedNode(short kind, IImageFrame frame, string name, string title, string[] arguments, string extension) : base(frame, name, title, arguments, extension) {
+        this.kind = kind;
+    }
+    public short GetKind() {
+        return kind;
+    }
+    public void SetKind(short kind) {
+        this.kind = kind;
+    }
+    /// <summary>
+    /// Returns null if preparation fails, if any target step fails, or if the step is canceled. It
+    /// also returns null when kind is neither 1 nor 2.
+    /// </summary>
+    protected override IImageFrame Resolve(ZenviNex.ICustomContext context) {
+        IImageFrame result = null;
+        using (StreamHelper.Decoder decoder = new StreamHelper.Decoder(kind)) {
+            if (!decoder.Matches(GetFrame(), new PageCallback(HandleValidating))) {
+                return null;
+            }
+            if (!PerformEach(context, decoder, GetTargets())) {
+                return null;
+            }
+            if (!GetEnabled()) {
+                string fileName = GetLabel();
+                using (System.IO.Stream stream = CreateStream(fileName)) {
+                    decoder.WriteTo(stream);
+                    // The encoded data is read back from the same stream, so it must be rewound
+                    // after writing.
+                    stream.Position = 0L;
+                    switch (kind) {
+                    case 1:
+                        result = IconImage.FromStream(stream, fileName, new ProcessCallback(HandleFinished));
+                        break;
+                    case 2:
+                        result = IconImage2.CreateFromStream(stream, fileName, new ProcessCallback(HandleFinished));
+                        break;
+                    }
+                }
+            }
+        }
+        return result;
+    }
+    /// <summary>
+    /// With no label the result stays in memory. Otherwise a file of that name is created or
+    /// overwritten.
+    /// </summary>
+    private static System.IO.Stream CreateStream(string fileName) {
+        if (fileName == null) {
+            return new System.IO.MemoryStream();
+        }
+        return System.IO.File.Create(fileName);
+    }
+}
