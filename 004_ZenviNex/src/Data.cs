@@ -40,7 +40,7 @@ sealed class ResourceStore: NativeModule
 			if (reader == null)
 				reader = ContextFactory.CreateLoader();
 			MemoryStream s = StreamHelper.CreateResourceStream(this, data);
-			return reader.ConvertStream(s, structFormat.Name, itemCallback, processCallback, new object[0]);
+			return reader.ConvertStream(s, structFormat.NameId, itemCallback, processCallback, new object[0]);
 		}
 		return null;
 	}
@@ -52,7 +52,7 @@ sealed class ResourceStore: NativeModule
 			if (reader == null)
 				reader = ContextFactory.CreateLoader();
 			MemoryStream s = StreamHelper.CreateResourceStream(this, data);
-			return reader.ConvertStream(s, structFormat.Name, itemCallback, processCallback, new object[0]);
+			return reader.ConvertStream(s, structFormat.NameId, itemCallback, processCallback, new object[0]);
 		}
 		return null;
 	}
@@ -66,7 +66,7 @@ sealed class ResourceStore: NativeModule
 			// The 1 here and the 2 for cursors pick the stream layout CreateImageStream builds
 			// from the raw bytes, unlike CreateResourceStream above.
 			MemoryStream s = StreamHelper.CreateImageStream(1, data);
-			return reader.ConvertStream(s, structFormat.Name, itemCallback, processCallback, new object[0]);
+			return reader.ConvertStream(s, structFormat.NameId, itemCallback, processCallback, new object[0]);
 		}
 		return null;
 	}
@@ -78,11 +78,11 @@ sealed class ResourceStore: NativeModule
 			if (reader == null)
 				reader = ContextFactory.CreateLoader();
 			MemoryStream s = StreamHelper.CreateImageStream(2, data);
-			return reader.ConvertStream(s, structFormat.Name, itemCallback, processCallback, new object[0]);
+			return reader.ConvertStream(s, structFormat.NameId, itemCallback, processCallback, new object[0]);
 		}
 		return null;
 	}
-	public override object GetIconResource(ResourceEntry structFormat, IImageLoader reader) {
+	public override object GetAnimatedIconResource(ResourceEntry structFormat, IImageLoader reader) {
 		byte[] data = LoadResourceBytes(structFormat);
 		if(data != null)
 		{
@@ -98,13 +98,13 @@ sealed class ResourceStore: NativeModule
 		}
 		return null;
 	}
-	public override object PopulateObject(ResourceEntry structFormat, IImageLoader reader) {
+	public override object LoadBitmapData(ResourceEntry structFormat, IImageLoader reader) {
 		byte[] data = LoadResourceBytes(structFormat);
 		if(data != null)
 		{
 			object value;
 			using (MemoryStream stream = new MemoryStream(data))
-				value = StreamHelper.BinaryDeserialize(stream, reader);
+				value = StreamHelper.ReadDib(stream, reader);
 			return value;
 		}
 		return null;
@@ -112,13 +112,13 @@ sealed class ResourceStore: NativeModule
 	public override object LoadDialogPreview(ResourceEntry structFormat, IImageLoader reader) {
 		byte[] data = LoadResourceBytes(structFormat);
 		if(data != null) {
-			string value = structFormat.Name;
+			string value = structFormat.NameId;
 			// A name starting with the looked-up prefix has its first character dropped; this
 			// assumes that prefix is exactly one character long.
 			if (value.StartsWith(StringTable.LookupString(-1936369420)))
 				value = value.Substring(1);
 			// Dialog resources hold UTF-16 text, so the data is decoded as Encoding.Unicode.
-			return ResourceParser.ParseDialogResource(data, Encoding.Unicode, value, structFormat.Format);
+			return ResourceParser.ParseDialogResource(data, Encoding.Unicode, value, structFormat.WordLanguage);
 		}
 		return null;
 	}
@@ -139,7 +139,7 @@ sealed class ResourceStore: NativeModule
 			if(fileCallback != null)
 			{
 				fileCallback(args);
-				cancel = args.CanProceed();
+				cancel = args.ShouldContinue();
 				result = !args.Cancel;
 			}
 			if(cancel)
@@ -149,7 +149,7 @@ sealed class ResourceStore: NativeModule
 					// Set before writing, so if the write throws, the reported state is cancelled
 					// with an error rather than finished.
 					args.SetCancelled(true);
-					using (MemoryStream stream = StreamHelper.BufferedMemoryStream(data))
+					using (MemoryStream stream = StreamHelper.CreateMemoryStream(data))
 					{
 						using (FileStream output = File.Create(path))
 						{
@@ -176,7 +176,7 @@ sealed class ResourceStore: NativeModule
 					if(fileCallback != null)
 					{
 						fileCallback(args);
-						cancel = args.CanProceed();
+						cancel = args.ShouldContinue();
 						result = !args.Cancel;
 					}
 				}
@@ -198,7 +198,7 @@ sealed class ResourceStore: NativeModule
 			if(fileCallback != null)
 			{
 				fileCallback(args);
-				cancel = args.CanProceed();
+				cancel = args.ShouldContinue();
 				result = !args.Cancel;
 			}
 			if(cancel)
@@ -225,7 +225,7 @@ sealed class ResourceStore: NativeModule
 					if(fileCallback != null)
 					{
 						fileCallback(args);
-						cancel = args.CanProceed();
+						cancel = args.ShouldContinue();
 						result = !args.Cancel;
 					}
 				}
@@ -247,7 +247,7 @@ sealed class ResourceStore: NativeModule
 			if(fileCallback != null)
 			{
 				fileCallback(args);
-				cancel = args.CanProceed();
+				cancel = args.ShouldContinue();
 				result = !args.Cancel;
 			}
 			if(cancel)
@@ -274,7 +274,7 @@ sealed class ResourceStore: NativeModule
 					if(fileCallback != null)
 					{
 						fileCallback(args);
-						cancel = args.CanProceed();
+						cancel = args.ShouldContinue();
 						result = !args.Cancel;
 					}
 				}
@@ -297,7 +297,7 @@ sealed class ResourceStore: NativeModule
 			if(fileCallback != null)
 			{
 				fileCallback(args);
-				cancel = args.CanProceed();
+				cancel = args.ShouldContinue();
 				result = !args.Cancel;
 			}
 			if(cancel)
@@ -324,7 +324,7 @@ sealed class ResourceStore: NativeModule
 					if(fileCallback != null)
 					{
 						fileCallback(args);
-						cancel = args.CanProceed();
+						cancel = args.ShouldContinue();
 						result = !args.Cancel;
 					}
 				}
@@ -343,7 +343,7 @@ sealed class ResourceStore: NativeModule
 			if(fileCallback != null)
 			{
 				fileCallback(args);
-				cancel = args.CanProceed();
+				cancel = args.ShouldContinue();
 				result = !args.Cancel;
 			}
 			if(cancel)
@@ -370,7 +370,7 @@ sealed class ResourceStore: NativeModule
 					if(fileCallback != null)
 					{
 						fileCallback(args);
-						cancel = args.CanProceed();
+						cancel = args.ShouldContinue();
 						result = !args.Cancel;
 					}
 				}

@@ -116,25 +116,25 @@ internal class ImageResource : IFileSet, IDisposable
 
                 switch (typeId)
                 {
-                    case (int)ZenviNex.ResourceTypes.RT_GROUP_CURSOR:
+                    case (int)ZenviNex.ResourceTypes.rtGroupCursor:
                         return module.GetCursorResourceWithOptions(entry, loader, callback, monitor);
 
-                    case (int)ZenviNex.ResourceTypes.RT_ANICURSOR:
+                    case (int)ZenviNex.ResourceTypes.rtAniCursor:
                         return module.GetCursorResource(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_BITMAP:
+                    case (int)ZenviNex.ResourceTypes.rtBitmap:
                         return module.LoadBitmapData(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_GROUP_ICON:
+                    case (int)ZenviNex.ResourceTypes.rtGroupIcon:
                         return module.GetIconResourceWithOptions(entry, loader, callback, monitor);
 
-                    case (int)ZenviNex.ResourceTypes.RT_ANIICON:
+                    case (int)ZenviNex.ResourceTypes.rtAniIcon:
                         return module.GetAnimatedIconResource(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_CURSOR:
+                    case (int)ZenviNex.ResourceTypes.rtCursor:
                         return module.LoadCursorData(entry, loader, callback, monitor);
 
-                    case (int)ZenviNex.ResourceTypes.RT_ICON:
+                    case (int)ZenviNex.ResourceTypes.rtIcon:
                         return module.LoadIconData(entry, loader, callback, monitor);
                 }
             }
@@ -156,61 +156,61 @@ internal class ImageResource : IFileSet, IDisposable
 
                 switch (typeId)
                 {
-                    case (int)ZenviNex.ResourceTypes.RT_GROUP_CURSOR:
+                    case (int)ZenviNex.ResourceTypes.rtGroupCursor:
                         return module.GetCursorResourceWithOptions(entry, loader, callback, monitor);
 
-                    case (int)ZenviNex.ResourceTypes.RT_ANICURSOR:
+                    case (int)ZenviNex.ResourceTypes.rtAniCursor:
                         return module.GetCursorResource(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_BITMAP:
+                    case (int)ZenviNex.ResourceTypes.rtBitmap:
                         return module.LoadBitmapData(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_GROUP_ICON:
+                    case (int)ZenviNex.ResourceTypes.rtGroupIcon:
                         return module.GetIconResourceWithOptions(entry, loader, callback, monitor);
 
-                    case (int)ZenviNex.ResourceTypes.RT_ANIICON:
+                    case (int)ZenviNex.ResourceTypes.rtAniIcon:
                         return module.GetAnimatedIconResource(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_CURSOR:
+                    case (int)ZenviNex.ResourceTypes.rtCursor:
                         return module.LoadCursorData(entry, loader, callback, monitor);
 
-                    case (int)ZenviNex.ResourceTypes.RT_ICON:
+                    case (int)ZenviNex.ResourceTypes.rtIcon:
                         return module.LoadIconData(entry, loader, callback, monitor);
 
-                    case (int)ZenviNex.ResourceTypes.RT_MENU:
+                    case (int)ZenviNex.ResourceTypes.rtMenu:
                         return module.DecodeStringWithEncoding(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_FONTDIR:
+                    case (int)ZenviNex.ResourceTypes.rtFontDir:
                         return module.DecodeFontDirectory(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_ACCELERATOR:
+                    case (int)ZenviNex.ResourceTypes.rtAccelerator:
                         return module.DecodeResourceStringWithOptions(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_VERSION:
+                    case (int)ZenviNex.ResourceTypes.rtVersion:
                         return module.DecodeResourceString(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_DIALOG:
+                    case (int)ZenviNex.ResourceTypes.rtDialog:
                         return module.LoadDialogPreview(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_HTML:
+                    case (int)ZenviNex.ResourceTypes.rtHTML:
                         return module.DecodeStringResource(entry, loader, callback);
 
-                    case (int)ZenviNex.ResourceTypes.RT_STRING:
+                    case (int)ZenviNex.ResourceTypes.rtString:
                         return module.DecodeCodePageText(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_MESSAGETABLE:
+                    case (int)ZenviNex.ResourceTypes.rtMessageTable:
                         return module.DecodeUnicodeText(entry, loader);
 
-                    case (int)ZenviNex.ResourceTypes.RT_MANIFEST:
+                    case (int)ZenviNex.ResourceTypes.rtManifest:
                         return module.CreateTextPayload(entry, loader);
 
                     // These types have no structured decoder here and share the integer-resource
                     // path.
-                    case (int)ZenviNex.ResourceTypes.RT_FONT:
-                    case (int)ZenviNex.ResourceTypes.RT_RCDATA:
-                    case (int)ZenviNex.ResourceTypes.RT_DLGINCLUDE:
-                    case (int)ZenviNex.ResourceTypes.RT_PLUGPLAY:
-                    case (int)ZenviNex.ResourceTypes.RT_VXD:
+                    case (int)ZenviNex.ResourceTypes.rtFont:
+                    case (int)ZenviNex.ResourceTypes.rtRCData:
+                    case (int)ZenviNex.ResourceTypes.rtDlgInclude:
+                    case (int)ZenviNex.ResourceTypes.rtPlugPlay:
+                    case (int)ZenviNex.ResourceTypes.rtVXD:
                         return module.DecodeIntResource(entry, loader, callback);
 
                     default:
@@ -426,29 +426,29 @@ internal class ImageResource : IFileSet, IDisposable
                         // langName null, so the format gets an empty argument in that position.
                         switch (num2)
                         {
-                            case (int)ZenviNex.ResourceTypes.RT_CURSOR:
-                            case (int)ZenviNex.ResourceTypes.RT_GROUP_CURSOR:
+                            case (int)ZenviNex.ResourceTypes.rtCursor:
+                            case (int)ZenviNex.ResourceTypes.rtGroupCursor:
                                 langName = StringTable.LookupString(-1936469487);
                                 break;
 
-                            case (int)ZenviNex.ResourceTypes.RT_BITMAP:
+                            case (int)ZenviNex.ResourceTypes.rtBitmap:
                                 langName = StringTable.LookupString(-1936469443);
                                 break;
 
-                            case (int)ZenviNex.ResourceTypes.RT_ICON:
-                            case (int)ZenviNex.ResourceTypes.RT_GROUP_ICON:
+                            case (int)ZenviNex.ResourceTypes.rtIcon:
+                            case (int)ZenviNex.ResourceTypes.rtGroupIcon:
                                 langName = StringTable.LookupString(-1936511483);
                                 break;
 
-                            case (int)ZenviNex.ResourceTypes.RT_MENU:
-                            case (int)ZenviNex.ResourceTypes.RT_DIALOG:
-                            case (int)ZenviNex.ResourceTypes.RT_STRING:
-                            case (int)ZenviNex.ResourceTypes.RT_ACCELERATOR:
-                            case (int)ZenviNex.ResourceTypes.RT_VERSION:
+                            case (int)ZenviNex.ResourceTypes.rtMenu:
+                            case (int)ZenviNex.ResourceTypes.rtDialog:
+                            case (int)ZenviNex.ResourceTypes.rtString:
+                            case (int)ZenviNex.ResourceTypes.rtAccelerator:
+                            case (int)ZenviNex.ResourceTypes.rtVersion:
                                 langName = StringTable.LookupString(-1936377485);
                                 break;
 
-                            case (int)ZenviNex.ResourceTypes.RT_MESSAGETABLE:
+                            case (int)ZenviNex.ResourceTypes.rtMessageTable:
                                 langName = StringTable.LookupString(-1936377491);
                                 break;
                         }
@@ -601,7 +601,7 @@ internal class ImageResource : IFileSet, IDisposable
             {
                 FileEventArgs args = new FileEventArgs(path);
                 callback(args);
-                save = args.ShouldSave();
+                save = args.ShouldContinue();
                 // Cancel is overwritten on each entry, so only the answer for the current entry
                 // decides whether the loop stops.
                 cancel = args.Cancel;

@@ -137,6 +137,11 @@ internal sealed class NativeMethods
         return IntPtr.Zero;
     }
 
+    internal static bool FreeLibrary(IntPtr hModule)
+    {
+        return false;
+    }
+
     internal static bool GetBinaryType(string lpApplicationName, out int lpBinaryType)
     {
         lpBinaryType = 0;
