@@ -84,7 +84,7 @@ internal sealed class ArchiveStream : ICloneable, IDisposable {
       return null;
     }
 
-    IImageFrame frame = container.iff();
+    IImageFrame frame = container.GetImage();
     string kind = container.GetFormType();
     if (kind != null) {
       // A known container kind picks a specific frame reader; any other kind, or none, falls back

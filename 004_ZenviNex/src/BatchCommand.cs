@@ -7,7 +7,7 @@ using ZenviNex;
 /// Runs a command on each of a set of input files and forwards the events raised
 /// while the files are processed.
 /// </summary>
-internal class BatchCommand : ContextBase
+internal abstract class BatchCommand : ContextBase
 {
     /// <summary>
     /// Passed to every per-file command so each one reports in the same silent mode as the batch.
@@ -220,7 +220,7 @@ internal class BatchCommand : ContextBase
         DetachHandlers(sender as EntryCommand);
     }
 
-    protected virtual void ForwardValidating(object sender, ValidatingEventArgs e)
+    protected virtual void ForwardValidating(object sender, ResourceStatusEventArgs e)
     {
         if (GetEnabled())
         {
@@ -238,7 +238,7 @@ internal class BatchCommand : ContextBase
             e.Cancel = true;
         }
 
-        RaiseValidating(new ValidatingEventArgs(this, e));
+        RaiseValidating(new ResourceStatusEventArgs(this, e));
     }
 
     protected virtual void RaiseProcessing(CommandEventArgs e)
@@ -251,10 +251,10 @@ internal class BatchCommand : ContextBase
         finished?.Invoke(this, e);
     }
 
-    protected virtual void RaiseValidating(ValidatingEventArgs e)
+    protected virtual void RaiseValidating(ResourceStatusEventArgs e)
     {
         validating?.Invoke(this, e);
     }
 
-    public delegate void BatchEventHandler(object sender, ValidatingEventArgs e);
+    public delegate void BatchEventHandler(object sender, ResourceStatusEventArgs e);
 }

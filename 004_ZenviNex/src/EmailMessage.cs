@@ -1,4 +1,4 @@
-internal class TaggedEntry : BatchCommand
+internal abstract class TaggedEntry : BatchCommand
 {
   private string label;
 

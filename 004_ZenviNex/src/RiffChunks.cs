@@ -72,7 +72,7 @@ internal sealed class InfoBlock : DataBlock
 /// <summary>
 /// A RIFF or RIFX chunk: a form type of four characters, then the file's chunks.
 /// </summary>
-internal sealed class ChunkContainer : DataBlock
+internal sealed partial class ChunkContainer : DataBlock
 {
     private string formType;
 
