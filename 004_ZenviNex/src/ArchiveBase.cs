@@ -129,7 +129,7 @@ internal abstract class ArchiveBase : IDisposable, IDirectoryWalker
                 return new BinaryDocument(data);
             } else if (FileUtilities.ContainsPatternMatch(name, SwfExtractorBase.SupportedExtensions)) {
                 return new CursorResource(data);
-            } else if (FileUtilities.ContainsPatternMatch(name, BlobResource.MimeTypes)) {
+            } else if (FileUtilities.ContainsPatternMatch(name, BlobResource.SupportedExtensions)) {
                 return new LocatedArchive(data, name);
             } else if (FileUtilities.ContainsPatternMatch(name, ResourceLoader2.MarkerNames)) {
                 return new XmlResourceFile(data);

@@ -88,3 +88,43 @@ internal sealed class ChildDiskContainer : VirtualDiskSource
     {
     }
 }
+
+/// <summary>
+/// A disk image held as a plain run of sectors, read through RawDiskFile; inside another file set
+/// the parent gives the disk. The display name, when given, is the one the set shows. The two name
+/// lists (the second opens with a display name) are hidden strings the source does not show, so
+/// they are empty: such a file opens by the other routes, or through ShowOpenPathDialog.
+/// </summary>
+internal sealed class BlobResource : VirtualDiskSource
+{
+    public static readonly string[] SupportedExtensions = new string[0];
+    public static readonly string[] AlternateExtensions = new string[0];
+
+    public BlobResource(string path) : base(null, path)
+    {
+    }
+
+    public BlobResource(string display, string path) : base(display, path)
+    {
+    }
+
+    public BlobResource(IFileSet parent, string name, ItemCallback opener, ProcessCallback notification)
+        : base(null, parent, name, opener, notification)
+    {
+    }
+
+    public BlobResource(string display, IFileSet parent, string name, ItemCallback opener, ProcessCallback notification)
+        : base(display, parent, name, opener, notification)
+    {
+    }
+
+    public BlobResource(IFileSet parent, string name, object item, ItemCallback opener, ProcessCallback notification)
+        : base(null, parent, name, item, opener, notification)
+    {
+    }
+
+    protected override IVirtualDiskSource OpenDiskSource(string fileName)
+    {
+        return new RawDiskFile(fileName);
+    }
+}

@@ -401,11 +401,11 @@ internal abstract class FileSystemEntry : IFileSet, IDisposable
 		{
 			vItem = new ResourceEntry2(this, vfile, callback, progress);
 		}
-		else if (FileUtilities.ContainsPatternMatch(vfile, BlobResource.etz))
+		else if (FileUtilities.ContainsPatternMatch(vfile, BlobResource.SupportedExtensions))
 		{
 			vItem = new BlobResource(this, vfile, callback, progress);
 		}
-		else if (FileUtilities.ContainsPatternMatch(vfile, BlobResource.eua))
+		else if (FileUtilities.ContainsPatternMatch(vfile, BlobResource.AlternateExtensions))
 		{
 			vItem = new BlobResource(StringTable.LookupString(-1936537356), this, vfile, callback, progress);
 		}

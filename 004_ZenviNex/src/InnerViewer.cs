@@ -440,7 +440,7 @@ internal abstract class ImageTypes : IFileSet, System.IDisposable
 		{
 			return new CursorResource(data);
 		}
-		if (FileUtilities.ContainsPatternMatch(name, BlobResource.FileExtensions))
+		if (FileUtilities.ContainsPatternMatch(name, BlobResource.SupportedExtensions))
 		{
 			return new LocatedArchive(data, name);
 		}
@@ -504,7 +504,7 @@ internal abstract class ImageTypes : IFileSet, System.IDisposable
 		{
 			return CursorResource.FromStream(stream, name, progress);
 		}
-		if (FileUtilities.ContainsPatternMatch(name, BlobResource.FileExtensions))
+		if (FileUtilities.ContainsPatternMatch(name, BlobResource.SupportedExtensions))
 		{
 			return LocatedArchive.FromStream(stream, name, progress);
 		}
@@ -723,7 +723,7 @@ internal abstract class ImageTypes : IFileSet, System.IDisposable
 			{
 				return new ResourceEntry2((IFileSet)this, key, callback, progress);
 			}
-			if (FileUtilities.ContainsPatternMatch(key, BlobResource.FileExtensions))
+			if (FileUtilities.ContainsPatternMatch(key, BlobResource.SupportedExtensions))
 			{
 				return new BlobResource((IFileSet)this, key, callback, progress);
 			}

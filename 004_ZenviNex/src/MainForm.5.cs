@@ -18,7 +18,7 @@ internal sealed partial class MainForm : Form
             {
                 IImageLoader loader = ContextFactory.CreateLoader();
                 IFileSet fileSet = null;
-                if (FileUtilities.ContainsPatternMatch(path, BlobResource.Patterns))
+                if (FileUtilities.ContainsPatternMatch(path, BlobResource.AlternateExtensions))
                 {
                     fileSet = new BlobResource(StringTable.LookupString(-1936537356), path);
                 }
