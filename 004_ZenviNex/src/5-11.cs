@@ -35,7 +35,7 @@ internal sealed class StreamInfo
 
         builder.Append(this.Title);
 
-        string infoText = ArrayCodec.GetName(this.Code);
+        string infoText = ArrayCodec.GetCodecName(this.Code);
         if (infoText != null)
         {
             builder.AppendFormat(StringTable.LookupString(-1936616889), infoText);

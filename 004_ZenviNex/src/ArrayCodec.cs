@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 
 /// <summary>
 /// Reads the structures of RIFF files (animated cursors, AVI video) from their chunks and format
@@ -114,6 +115,28 @@ internal static class ArrayCodec
             chars[i] = (char)((code >> (i * 8)) & 0xFF);
         }
         return new string(chars);
+    }
+
+    /// <summary>
+    /// The four characters of a code for display, the low byte first; a character that does not
+    /// print is shown as its value in brackets. For example, 0x55 gives "U[0][0][0]".
+    /// </summary>
+    public static string FourCCToDisplayString(int code)
+    {
+        StringBuilder builder = new StringBuilder();
+        for (int i = 0; i < 4; i++)
+        {
+            int c = (code >> (i * 8)) & 0xFF;
+            if (c >= ' ' && c <= '~')
+            {
+                builder.Append((char)c);
+            }
+            else
+            {
+                builder.AppendFormat("[{0}]", c);
+            }
+        }
+        return builder.ToString();
     }
 
     /// <summary>

@@ -206,7 +206,7 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
 
                         if (codecContext.codec_tag != 0)
                         {
-                            _codecTagName = ArrayCodec.TagToString(codecContext.codec_tag);
+                            _codecTagName = ArrayCodec.FourCCToDisplayString(codecContext.codec_tag);
                         }
 
                         // If no decoder exists for the codec, the exception names the codec tag,

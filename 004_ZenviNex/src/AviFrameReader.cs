@@ -368,7 +368,7 @@ internal sealed class AviFrameReader : FrameSequenceBase, ISheetCollection
 
     public override void ReadMetadata(ImageInfoDataSet dataSet)
     {
-        MetadataProcessor.ReadMetadata(dataSet, this);
+        ImageInfoExtractor.AddImageInfo(dataSet, this);
     }
 
     #endregion

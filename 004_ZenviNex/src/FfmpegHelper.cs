@@ -764,7 +764,7 @@ internal sealed class FfmpegHelper {
             if (pixelFormat == 3) {
                 return new string[]{StringTable.LookupString(-1936658592)};
             }
-            string text = ArrayCodec.fxw(pixelFormat, false);
+            string text = ArrayCodec.GetCodecName(pixelFormat);
             if (text != null) {
                 if (LookupTables.MimeTypes == null) {
                     System.Collections.Generic.Dictionary<string, int> vrt = new System.Collections.Generic.Dictionary<string, int>(84);
@@ -1177,13 +1177,13 @@ internal sealed class FfmpegHelper {
         string tagName = null;
         switch (vrt.MediaType) {
         case 0:
-            tagName = ArrayCodec.fxt(tag);
+            tagName = ArrayCodec.FourCCToDisplayString(tag);
             break;
         case 1:
-            tagName = ArrayCodec.fxu(tag);
+            tagName = ArrayCodec.FourCCToDisplayString(tag);
             break;
         default:
-            tagName = ArrayCodec.fxv(tag);
+            tagName = ArrayCodec.FourCCToDisplayString(tag);
             break;
         }
         vrt.TagName = tagName;
@@ -2046,7 +2046,7 @@ internal sealed class FfmpegHelper {
             if (codecInfo == IntPtr.Zero) {
                 string name = null;
                 if (codec.bet != 0) {
-                    name = ArrayCodec.fxu(codec.bet);
+                    name = ArrayCodec.FourCCToDisplayString(codec.bet);
                 }
                 throw new System.NotImplementedException(ApplicationUtilities.FormatResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936658857), new object[] {
                     name}));
@@ -2073,7 +2073,7 @@ internal sealed class FfmpegHelper {
             if (codecInfo == IntPtr.Zero) {
                 string name = null;
                 if (codec.bet != 0) {
-                    name = ArrayCodec.fxt(codec.bet);
+                    name = ArrayCodec.FourCCToDisplayString(codec.bet);
                 }
                 throw new System.NotImplementedException(ApplicationUtilities.FormatResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936658933), new object[] {
                     name}));
@@ -2409,7 +2409,7 @@ internal sealed class FfmpegHelper {
                     // Converts the microsecond timestamp into frame units of the codec time base.
                     // For example, 1000000 µs at 1/25 gives 25.
                     double time = (double)frameTime * codec.bde.den / (1000000 * codec.bde.num);
-                    if (settings.day != 0) {
+                    if (settings.StreamIndex != 0) {
                         double val = time - videoFrameCount + videoFrameOffset;
                         // Frames more than 1.1 behind are dropped. In mode 2 (or negative mode
                         // with format flag 1024), frames within ±0.6 are kept and a lead over 0.6
@@ -2417,7 +2417,7 @@ internal sealed class FfmpegHelper {
                         // (int)val times.
                         if (val < -1.1) {
                             imageCount = 0;
-                        } else if (settings.day == 2 || (settings.day < 0 && (formatFlags & 1024) != 0)) {
+                        } else if (settings.StreamIndex == 2 || (settings.StreamIndex < 0 && (formatFlags & 1024) != 0)) {
                             if (val <= -0.6) {
                                 imageCount = 0;
                             } else if (val > 0.6) {
@@ -2427,7 +2427,7 @@ internal sealed class FfmpegHelper {
                             imageCount = (int)val;
                         }
                     } else {
-                        // When settings.day is 0, the frame counter simply follows the timestamp.
+                        // When settings.StreamIndex is 0, the frame counter simply follows the timestamp.
                         videoFrameCount = (long)time + videoFrameOffset;
                     }
                     if (imageCount <= 0) {

@@ -291,7 +291,7 @@ internal sealed class FrameSequence : FrameSequenceBase
 
     public override void ReadMetadata(ZenviNex.ImageInfoDataSet first)
     {
-        ei.ccc(first, this);
+        ImageInfoExtractor.AddImageInfo(first, this);
     }
 
     /// <summary>

@@ -318,7 +318,7 @@ internal sealed class MediaSource : BinaryDocumentBase, IRecordCollection, IClon
     {
         Clear();
 
-        return ImageInfoUpdater.ReadFormatName(formatContext);
+        return ImageInfoUpdater.DescribeFormat(formatContext);
     }
 
     public bool SaveAs(string filePath)

@@ -174,7 +174,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
                             _bpp = FfmpegHelper.GetBitsPerPixel(_pixelFmt);
 
                         if (codecCtx.bet != 0)
-                            _codecVideoName = ArrayCodec.fxt(codecCtx.bet);
+                            _codecVideoName = ArrayCodec.FourCCToDisplayString(codecCtx.bet);
 
                         IntPtr pCodec = AvCodec.avcodec_find_decoder(codecCtx.bes);
                         if (pCodec != IntPtr.Zero) {
@@ -222,7 +222,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
                     // Find the decoder for the video stream
                     if (codecCtx.ber == 0) {
                         if (codecCtx.bet != 0) {
-                            _codecVideoName = ArrayCodec.fxt(codecCtx.bet);
+                            _codecVideoName = ArrayCodec.FourCCToDisplayString(codecCtx.bet);
                         }
 
                         IntPtr pCodec = AvCodec.avcodec_find_decoder(codecCtx.bes);
@@ -651,7 +651,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
     #region Details
 
     public void FillInfo(ImageInfoDataSet dataSet) {
-        ImageInfoUpdater.hby(dataSet, this);
+        ImageInfoExtractor.AddImageInfo(dataSet, this);
     }
 
     public IImageFrame GetImageAt(int videoStreamIndex, int audioStreamIndex) {

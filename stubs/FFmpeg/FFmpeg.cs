@@ -129,7 +129,7 @@ internal static class AvCodec
         public int bcx;
         public int bdl;
         public aw bdn;
-        public int bkg;
+        public long bkg;
         public int bcz;
         public AvUtil.Rational bde;
         public int bcy;
