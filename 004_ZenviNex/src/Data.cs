@@ -134,7 +134,7 @@ sealed class ResourceStore: NativeModule
 		{
 			bool cancel = true;
 			ExtractionProgress args = new ExtractionProgress(path);
-			// The first callback lets the caller skip this file; CanProceed decides whether the
+			// The first callback lets the caller skip this file; ShouldContinue decides whether the
 			// write happens at all.
 			if(fileCallback != null)
 			{

@@ -6,7 +6,7 @@ using System.Text;
 /// <summary>
 /// The resources of a PE/COFF module (a 32 or 64-bit .exe or .dll), read from the resource
 /// directory in the file: a tree of types, names and languages. A subclass may load the module
-/// through the system instead (LoadNativeLibrary); the data is then read through its handle.
+/// through the system as well (LoadNativeLibrary); the data is then read through its handle.
 /// </summary>
 internal class NativeModule : IPixelReader, IDisposable
 {
@@ -344,10 +344,6 @@ internal class NativeModule : IPixelReader, IDisposable
     /// </summary>
     private void ReadHeaders()
     {
-        if (this.module != IntPtr.Zero)
-        {
-            return;
-        }
         this.stream = File.OpenRead(this.fileName);
         BinaryReader reader = new BinaryReader(this.stream);
         if (this.stream.Length < 0x40 || reader.ReadUInt16() != 0x5A4D)
