@@ -6,9 +6,7 @@ using ICSharpCode.SharpZipLib.BZip2;
 using ICSharpCode.SharpZipLib.Checksum;
 using Xunit;
 
-// The archive jobs through ArchiveBase.OpenArchive and ResourceEntry2. Kept out of the test build
-// (tests/ZenviNex.Tests/ZenviNex.Tests.csproj) until ArchiveBase and the wrappers are in the
-// program's build; they passed against the walkers with the missing document types stubbed.
+// The archive jobs through ArchiveBase.OpenArchive and ResourceEntry2.
 public class ArchiveJobTests
 {
     // The browse dialog opens an archive through ResourceEntry2, whose list of nested-archive

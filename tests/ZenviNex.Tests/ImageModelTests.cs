@@ -67,7 +67,13 @@ public class ImageModelTests
     [Fact]
     public void ImageLoadersStopAtTheirHiddenExtensionLists()
     {
-        // A PNG has no signature of its own, so opening it goes to the FreeImage loader, which reads
+        // Opening a file asks ContextFactory for the loader that picks another by the first
+        // bytes; that loader reads its hidden extension list when it is made.
+        var stop = Assert.Throws<TypeInitializationException>(() => ContextFactory.CreateLoader());
+        Assert.Equal("MediaLoader", stop.TypeName);
+        Assert.IsType<ArgumentNullException>(stop.InnerException);
+
+        // A PNG has no signature of its own, so it would go to the FreeImage loader, which reads
         // its hidden extension list when it is made.
         byte[] png;
         using (var bitmap = new Bitmap(5, 3))
@@ -76,15 +82,15 @@ public class ImageModelTests
             bitmap.Save(stream, ImageFormat.Png);
             png = stream.ToArray();
         }
-        var stop = Assert.Throws<TypeInitializationException>(() =>
-            new CabExtractor().ConvertStream(new MemoryStream(png), "image.png", null, null));
+        stop = Assert.Throws<TypeInitializationException>(() =>
+            ContextFactory.CreateDefaultLoader().ConvertStream(new MemoryStream(png), "image.png", null, null, null));
         Assert.IsType<ArgumentNullException>(stop.InnerException);
 
         // An icon file (signature 1) goes to the icon loader, which stops the same way.
         byte[] icon = StreamHelper.CreateImageStream(1, IconResource(16, 16)).ToArray();
         Assert.Equal(1, StreamHelper.GetSignature(icon));
         stop = Assert.Throws<TypeInitializationException>(() =>
-            new StringTable2().ConvertStream(new MemoryStream(icon), "image.ico", null, null));
+            ContextFactory.CreateTypeOneLoader().ConvertStream(new MemoryStream(icon), "image.ico", null, null, null));
         Assert.IsType<ArgumentNullException>(stop.InnerException);
 
         // A PDF goes to the PDF loader, which opens its bytes as a PdfPageSource; that type reads
@@ -92,7 +98,7 @@ public class ImageModelTests
         byte[] pdf = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4\n%%EOF\n");
         Assert.Equal(1344620100, StreamHelper.GetSignature(pdf));
         stop = Assert.Throws<TypeInitializationException>(() =>
-            new PdfImageLoader().ConvertStream(new MemoryStream(pdf), "document.pdf", null, null));
+            ContextFactory.CreatePdfLoader().ConvertStream(new MemoryStream(pdf), "document.pdf", null, null, null));
         Assert.Equal("PdfPageSource", stop.TypeName);
         Assert.IsType<ArgumentNullException>(stop.InnerException);
     }
