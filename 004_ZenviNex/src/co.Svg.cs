@@ -176,7 +176,7 @@ internal sealed class SvgImage : IEnumerable, ICloneable, IDisposable, IImageFra
 	/// Filling in image information
 	/// </summary>
 	public void FillInfo(ImageInfoDataSet aDataSet) {
-		ImageInfoWriter3.FillImageInfo(aDataSet, this);
+		ImageInfoExtractor.AddImageInfo(aDataSet, this);
 	}
 
 	public void Dispose() {
