@@ -1,3 +1,42 @@
+internal sealed class MediaSettings {
+    public string Title;
+    public string Author;
+    public int Width;
+    public int Height;
+    public int BitRate = 64000;
+    public int SampleRate = 44100;
+    public int BitDepth;
+    public long Duration;
+    public int Channels;
+    public int Quality;
+    public string Language;
+    public int Bitrate;
+    public int Profile;
+    public int BufferSize = 200000;
+    public ZenviNex.SRational FrameRate = new ZenviNex.SRational(25, 1);
+    public System.Drawing.Size FrameSize;
+    public ZenviNex.SRational AspectRatio;
+    public string Encoder;
+    public int Level;
+    public int Tracks;
+    public int Flags;
+    public int Layer;
+    public int Version;
+    public int Mode;
+    /// <summary>
+    /// -1 means no stream is chosen.
+    /// </summary>
+    public int StreamIndex = -1;
+    public MediaSettings() {
+        Encoder = StringTable.LookupString(-1936616028);
+    }
+    /// <summary>
+    /// The encoder is picked from the pixel depth rather than the fixed default.
+    /// </summary>
+    public MediaSettings(int bitsPerPixel) {
+        Encoder = FfmpegHelper.GetPixelFormatForBitsPerPixel(bitsPerPixel);
+    }
+}
 internal sealed class FrameInfo {
     public FrameInfo(int sequence) {
         Sequence = sequence;
@@ -392,5 +431,60 @@ internal sealed class IndexedNode: ContextBase {
     protected override IImageFrame Resolve(ZenviNex.ICustomContext context) {
         ImageProcessor processor = new ImageProcessor(GetFrame());
         return processor.Dither(index);
+    }
+}
+internal sealed class KindedNode: TaggedEntry {
+    private short kind;
+    public KindedNode(short kind, IImageFrame frame, string name, string title, string[] arguments, string extension) : base(frame, name, title, arguments, extension) {
+        this.kind = kind;
+    }
+    public short GetKind() {
+        return kind;
+    }
+    public void SetKind(short kind) {
+        this.kind = kind;
+    }
+    /// <summary>
+    /// Returns null if preparation fails, if any target step fails, or if the step is canceled. It
+    /// also returns null when kind is neither 1 nor 2.
+    /// </summary>
+    protected override IImageFrame Resolve(ZenviNex.ICustomContext context) {
+        IImageFrame result = null;
+        using (StreamHelper.Decoder decoder = new StreamHelper.Decoder(kind)) {
+            if (!decoder.Matches(GetFrame(), new PageCallback(HandleValidating))) {
+                return null;
+            }
+            if (!PerformEach(context, decoder, GetTargets())) {
+                return null;
+            }
+            if (!GetEnabled()) {
+                string fileName = GetLabel();
+                using (System.IO.Stream stream = CreateStream(fileName)) {
+                    decoder.WriteTo(stream);
+                    // The encoded data is read back from the same stream, so it must be rewound
+                    // after writing.
+                    stream.Position = 0L;
+                    switch (kind) {
+                    case 1:
+                        result = IconImage.FromStream(stream, fileName, new ProcessCallback(HandleFinished));
+                        break;
+                    case 2:
+                        result = IconImage2.CreateFromStream(stream, fileName, new ProcessCallback(HandleFinished));
+                        break;
+                    }
+                }
+            }
+        }
+        return result;
+    }
+    /// <summary>
+    /// With no label the result stays in memory. Otherwise a file of that name is created or
+    /// overwritten.
+    /// </summary>
+    private static System.IO.Stream CreateStream(string fileName) {
+        if (fileName == null) {
+            return new System.IO.MemoryStream();
+        }
+        return System.IO.File.Create(fileName);
     }
 }
