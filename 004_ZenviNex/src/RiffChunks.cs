@@ -72,7 +72,7 @@ internal sealed class InfoBlock : DataBlock
 /// <summary>
 /// A RIFF or RIFX chunk: a form type of four characters, then the file's chunks.
 /// </summary>
-internal sealed partial class ChunkContainer : DataBlock
+internal sealed class ChunkContainer : DataBlock
 {
     private string formType;
 
@@ -92,6 +92,23 @@ internal sealed partial class ChunkContainer : DataBlock
     public ChunkReader GetChunks()
     {
         return new ChunkReader(formType, GetOwner().GetStream(), GetOffset() + 4L, GetFlags() - 4L);
+    }
+
+    /// <summary>
+    /// The frame the file's chunks give: the first of them that decodes as an image, as the
+    /// frames of an animated cursor do; null when none does.
+    /// </summary>
+    public IImageFrame GetImage()
+    {
+        foreach (DataBlock chunk in GetChunks())
+        {
+            IImageFrame frame = FrameSequence.CreateFrame(chunk as DataEntry);
+            if (frame != null)
+            {
+                return frame;
+            }
+        }
+        return null;
     }
 
     public override void Reset()
