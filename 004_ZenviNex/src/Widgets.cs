@@ -3,6 +3,18 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+/// <summary>
+/// The edges a panel may be docked to; None allows only floating.
+/// </summary>
+[Flags]
+internal enum DockEdges {
+    None = 0,
+    Top = 1,
+    Bottom = 2,
+    Left = 4,
+    Right = 8
+}
+
 internal sealed class AutoHidePanel : System.Windows.Forms.UserControl {
     
     private readonly System.ComponentModel.Container components;
@@ -412,7 +424,7 @@ internal sealed class RectangleDescriptorConverter : RectangleConverter {
     // An implementation of the GetProperties function.
     public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes) {
         PropertyDescriptorCollection propDescs = base.GetProperties(context, value, attributes);
-        return DescriptorHelper.AccordPropDescs(propDescs, context, value, attributes);
+        return DescriptorHelper.FilterProperties(propDescs, context, value, attributes);
     }
 }
 
