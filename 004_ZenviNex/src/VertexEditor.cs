@@ -365,6 +365,35 @@ internal sealed partial class VertexEditor : UserControl
             liY);
     }
 
+    /// <summary>
+    /// Fills the polygon with its vertex colours and marks the vertex being moved.
+    /// </summary>
+    private void OnPanelPaint(object sender, PaintEventArgs e)
+    {
+        try
+        {
+            if (points == null || points.Length < 3)
+            {
+                return;
+            }
+            using (PathGradientBrush brush = new PathGradientBrush(points))
+            {
+                brush.SurroundColors = colors;
+                e.Graphics.FillPolygon(brush, points);
+            }
+            e.Graphics.DrawPolygon(Pens.Black, points);
+            if (selectedIndex != -1)
+            {
+                Point point = points[selectedIndex];
+                e.Graphics.FillEllipse(Brushes.Red, point.X - 2, point.Y - 2, 4, 4);
+            }
+        }
+        catch (Exception ex)
+        {
+            GetLog().WriteException(this, ex);
+        }
+    }
+
     private void OnPanelMouseDown(
         object sender,
         MouseEventArgs e)

@@ -292,7 +292,7 @@ namespace ZenviNex.Drawing
         /// Alpha is a percentage applied to each stored alpha: alpha 50 on a colour with A = 255
         /// gives 127. The points stay unscaled here, unlike in CreateBrush.
         /// </summary>
-        public override Brush GetBrushWithAlpha(int alpha)
+        public override Brush CreateTransparentBrush(int alpha)
         {
             int centerColorAlpha = alpha * m_CenterColor.A / 100;
             Color centerColor = Color.FromArgb(centerColorAlpha, m_CenterColor);

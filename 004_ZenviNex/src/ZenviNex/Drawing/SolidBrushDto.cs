@@ -75,7 +75,7 @@ namespace ZenviNex.Drawing
             return new SolidBrush(m_Color);
         }
 
-        public override Brush GetBrushWithAlpha(int alpha)
+        public override Brush CreateTransparentBrush(int alpha)
         {
             // Alpha is a percentage of the stored alpha: 40 applied to A = 200 gives 80. Values
             // above 100 can go past 255 and make FromArgb throw.

@@ -147,7 +147,7 @@ namespace ZenviNex.Drawing
         /// Opacity is a percentage: 100 gives factor 1.0 (unchanged) and 40 gives 0.4, which scales
         /// each pixel's alpha to 40 percent.
         /// </summary>
-        public override Brush CreateBrush(int opacity)
+        public override Brush CreateTransparentBrush(int opacity)
         {
             float opacityFactor = opacity * 0.01f;
 

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using T = global::VertexTypeConverter2;
+using T = global::ZenviNex.PropertiesDeluxeTypeConverter;
 
 namespace ZenviNex.Drawing
 {
