@@ -22,14 +22,14 @@ internal sealed class FilledRectangleLayer : LayerBase
 
 	public override object ToDto()
 	{
-		string name = this.GetName();
+		string name = this.GetText();
 		// The brush is cloned so the exported object never shares a brush instance with this
 		// layer.
 		BrushDto brush = this.GetBrush().Clone() as BrushDto;
 
 		// Opacity is kept as a whole-number percentage here and exported as a fraction, e.g. 75
 		// becomes 0.75.
-		return new FilledRectangleLayerDto(name, brush, this.GetBounds(), this.GetOpacity() * 0.01);
+		return new FilledRectangleLayerDto(name, brush, this.GetBounds(), this.Opacity * 0.01);
 	}
 
 	/// <summary>
@@ -37,12 +37,12 @@ internal sealed class FilledRectangleLayer : LayerBase
 	/// </summary>
 	public override object Clone()
 	{
-		string name = this.GetName();
+		string name = this.GetText();
 		BrushDto brush = this.GetBrush().Clone() as BrushDto;
 
 		FilledRectangleLayer layer = new FilledRectangleLayer(name, brush, 
-			this.GetCaption(), this.GetBounds(), this.GetOpacity());
-		layer.SetVisible(this.GetVisible());
+			this.GetTitle(), this.GetBounds(), this.Opacity);
+		layer.SetSelected(this.IsSelected());
 
 		return layer;
 	}
