@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using ZenviNex;
 using ZenviNex.Drawing;
-using ZenviNex.Metadata;
 
 #region MainForm4 class
 
@@ -362,7 +361,7 @@ internal sealed partial class MainForm4 : Form
 				location = uri.ToString();
 			}
 
-			StartTask(api, fileSet, location, title);
+			StartTask(imageLoader, fileSet, location, title);
 		}
 	}
 
@@ -680,12 +679,12 @@ internal sealed partial class MainForm4 : Form
 
 			// Both image lists must be trimmed at the same index to stay aligned with the list
 			// items.
-			arg.Images.RemoveAt(imageIndex);
+			smallImages.Images.RemoveAt(imageIndex);
 			largeImageList.Images.RemoveAt(imageIndex);
 		}
 
 		UpdateLayerView(true);
-		UpdateToolbarState();
+		UpdateToolbarState(GetLayoutStore().GetDeviceInfo() != AnchorSide.None);
 		RestartRefreshTimer();
 	}
 

@@ -70,7 +70,7 @@ internal sealed partial class MainForm4 : Form
 	private void UpdateToolbarState(bool enabled)
 	{
 		this.itemMenuItem.Enabled = enabled;
-		this.arr.Enabled = this.azb(enabled);
+		this.pasteButton.Enabled = this.CanPaste(enabled);
 		this.addButton.Enabled = enabled;
 		// Edit buttons need the outer switch and a loaded data model, so a null model keeps them
 		// off even when the form is enabled.
@@ -328,11 +328,11 @@ internal sealed partial class MainForm4 : Form
 				// thread without blocking the worker.
 				if (this.InvokeRequired)
 				{
-					this.BeginInvoke(new z(this.axf), new object[] { frame });
+					this.BeginInvoke(new Action<IImageFrame>(this.ShowPreviewImage), new object[] { frame });
 				}
 				else
 				{
-					this.axf(frame);
+					this.ShowPreviewImage(frame);
 				}
 			}
 			else
@@ -353,7 +353,7 @@ internal sealed partial class MainForm4 : Form
 			FileEventArgs progress = e.GetProgress();
 			if (progress.ShouldContinue())
 			{
-				if (!this.axk(progress))
+				if (!this.ConfirmSettingsPrompt(progress))
 				{
 					progress.SetContinue(false);
 				}
@@ -369,7 +369,7 @@ internal sealed partial class MainForm4 : Form
 	{
 		try
 		{
-			CommandBase command = e.fvb() as CommandBase;
+			CommandBase command = e.GetCommand() as CommandBase;
 			if (command != null)
 			{
 				this.SetStatusText(string.Format(this.GetWarningText(), command.GetDisplayName()));
@@ -407,10 +407,10 @@ internal sealed partial class MainForm4 : Form
 
 	private void AttachCommandHandlers(BatchCommand batch)
 	{
-		batch.esb(new Command.CommandResultEventHandler(this.HandleCommandResult));
-		batch.esd(new Command.CommandExceptionEventHandler(this.HandleCommandException));
-		batch.esf(new CancelEventHandler(this.HandleItemClosing));
-		batch.esh(new CancelEventHandler(this.HandleChildClosing));
+		batch.AddResultHandler(new Command.CommandResultEventHandler(this.HandleCommandResult));
+		batch.AddExceptionHandler(new Command.CommandExceptionEventHandler(this.HandleCommandException));
+		batch.AddValidatingHandler(new CancelEventHandler(this.HandleItemClosing));
+		batch.AddClosingHandler(new CancelEventHandler(this.HandleChildClosing));
 		batch.AddProcessing(new CommandBase.StateChangedHandler(this.HandleCommandFinished));
 		batch.AddFinished(new CommandBase.SelectionChangedHandler(this.HandleCommandStarted));
 	}
@@ -421,10 +421,10 @@ internal sealed partial class MainForm4 : Form
 		// form stays subscribed.
 		batch.RemoveProcessing(new CommandBase.StateChangedHandler(this.HandleCommandFinished));
 		batch.RemoveFinished(new CommandBase.SelectionChangedHandler(this.HandleCommandStarted));
-		batch.esc(new Command.CommandResultEventHandler(this.HandleCommandResult));
-		batch.ese(new Command.CommandExceptionEventHandler(this.HandleCommandException));
-		batch.esg(new CancelEventHandler(this.HandleItemClosing));
-		batch.esi(new CancelEventHandler(this.HandleChildClosing));
+		batch.RemoveResultHandler(new Command.CommandResultEventHandler(this.HandleCommandResult));
+		batch.RemoveExceptionHandler(new Command.CommandExceptionEventHandler(this.HandleCommandException));
+		batch.RemoveValidatingHandler(new CancelEventHandler(this.HandleItemClosing));
+		batch.RemoveClosingHandler(new CancelEventHandler(this.HandleChildClosing));
 	}
 
 	private void RunCommand(BatchCommand command)
@@ -436,7 +436,7 @@ internal sealed partial class MainForm4 : Form
 			MessageBox.Show(
 				this,
 				ApplicationUtilities.GetResourceString(imageResourceName, StringTable.LookupString(-1936616159)),
-				command.esk(),
+				command.GetCaption(),
 				MessageBoxButtons.OK,
 				MessageBoxIcon.Exclamation);
 			return;
@@ -447,7 +447,7 @@ internal sealed partial class MainForm4 : Form
 		// Handlers are attached before the command is prepared so no early event is missed.
 		this.AttachCommandHandlers(command);
 		this.GetExecutor().PrepareCommand(command);
-		this.ProcessPendingCommands(this.GetExecutor());
+		ProcessPendingCommands(this.GetExecutor());
 	}
 
 	private void ExecuteCreateCommand()
@@ -464,7 +464,7 @@ internal sealed partial class MainForm4 : Form
 	private void ProcessSelectedFiles(string[] files)
 	{
 		string title = ApplicationUtilities.GetResourceString(imageResourceName, StringTable.LookupString(-1936697130));
-		this.StartConversion(this.api, files, title);
+		this.StartConversion(this.imageLoader, files, title);
 	}
 
 	private void StartConversion(IImageLoader loader, string[] files, string title)
@@ -484,7 +484,7 @@ internal sealed partial class MainForm4 : Form
 			MultiPathCommand command = new MultiPathCommand(this.chooser, files, title, loader, false, false);
 			this.AttachTaskHandlers(command);
 			this.GetExecutor().PrepareCommand(command);
-			this.ProcessPendingCommands(this.GetExecutor());
+			ProcessPendingCommands(this.GetExecutor());
 		}
 		catch (Exception ex)
 		{
@@ -509,7 +509,7 @@ internal sealed partial class MainForm4 : Form
 			ExecutableBase command = new ExecutableBase(fileSet, path, path, title, loader, false, false);
 			this.AttachTaskHandlers(command);
 			this.GetExecutor().PrepareCommand(command);
-			this.ProcessPendingCommands(this.GetExecutor());
+			ProcessPendingCommands(this.GetExecutor());
 		}
 		catch (Exception ex)
 		{
@@ -542,7 +542,7 @@ internal sealed partial class MainForm4 : Form
 			FileEventArgs progress = e.GetProgress();
 			if (progress.ShouldContinue())
 			{
-				if (!this.axk(progress))
+				if (!this.ConfirmSettingsPrompt(progress))
 				{
 					progress.SetContinue(false);
 				}
@@ -558,7 +558,7 @@ internal sealed partial class MainForm4 : Form
 	{
 		try
 		{
-			CommandBase command = e.fvb() as CommandBase;
+			CommandBase command = e.GetCommand() as CommandBase;
 			// Unlike the batch handler, this one does not check the cast, so a null command throws
 			// here and is logged.
 			this.ShowStatusText(string.Format(this.GetHeaderText(), command.GetDisplayName()));
@@ -589,7 +589,7 @@ internal sealed partial class MainForm4 : Form
 				// The cast is not null-checked, so a task result from a non-ExecutableBase command
 				// throws and is logged.
 				ExecutableBase task = e.Command as ExecutableBase;
-				IImageItem item = new ImageLayer2(task.lwf(), frame, this.caption);
+				IImageItem item = new ImageLayer2(task.GetPath(), frame, this.caption);
 				this.ShowImage(item);
 			}
 		}
@@ -671,7 +671,7 @@ internal sealed partial class MainForm4 : Form
 		{
 			// Invoke blocks the worker until the item is added, keeping adds in the order results
 			// arrive; status updates use BeginInvoke and do not wait.
-			this.Invoke(new ab(this.AddImageItem), new object[] { item });
+			this.Invoke(new Action<IImageItem>(this.AddImageItem), new object[] { item });
 			return;
 		}
 		this.AddImageItem(item);
@@ -685,10 +685,10 @@ internal sealed partial class MainForm4 : Form
 		}
 		if (this.InvokeRequired)
 		{
-			this.Invoke(new MethodInvoker(this.aym));
+			this.Invoke(new MethodInvoker(this.fileList.Refresh));
 			return;
 		}
-		this.aym();
+		this.fileList.Refresh();
 	}
 
 	private void ShowStatusText(string text)
@@ -699,10 +699,10 @@ internal sealed partial class MainForm4 : Form
 		}
 		if (this.InvokeRequired)
 		{
-			this.BeginInvoke(new ad(this.axg), new object[] { text });
+			this.BeginInvoke(new Action<string>(this.SetStatusLabel), new object[] { text });
 			return;
 		}
-		this.axg(text);
+		this.SetStatusLabel(text);
 	}
 
 	private void SetStatusText(string text)
@@ -713,10 +713,10 @@ internal sealed partial class MainForm4 : Form
 		}
 		if (this.InvokeRequired)
 		{
-			this.BeginInvoke(new ad(this.axh), new object[] { text });
+			this.BeginInvoke(new Action<string>(this.SetStatusLabel), new object[] { text });
 			return;
 		}
-		this.axh(text);
+		this.SetStatusLabel(text);
 	}
 
 	private DialogResult ShowMessage(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
@@ -725,9 +725,9 @@ internal sealed partial class MainForm4 : Form
 		{
 			// Invoke is needed here because the caller uses the chosen button, which BeginInvoke
 			// cannot return.
-			return (DialogResult)this.Invoke(new ae(this.axi), new object[] { text, caption, buttons, icon });
+			return (DialogResult)this.Invoke(new Func<string, string, MessageBoxButtons, MessageBoxIcon, DialogResult>(this.ShowMessageBox), new object[] { text, caption, buttons, icon });
 		}
-		return this.axi(text, caption, buttons, icon);
+		return this.ShowMessageBox(text, caption, buttons, icon);
 	}
 
 	#endregion
@@ -751,7 +751,7 @@ internal sealed partial class MainForm4 : Form
 			}
 			// Both image lists get the icon at the same position, and that position, the item
 			// count, is used as the image index.
-			this.arg.Images.Add(icon);
+			this.smallImages.Images.Add(icon);
 			this.largeImageList.Images.Add(icon);
 			ListViewItem listItem = new ListViewItem(item.GetPath(), this.fileList.Items.Count);
 			listItem.Tag = item;
@@ -759,8 +759,8 @@ internal sealed partial class MainForm4 : Form
 			listItem.Checked = true;
 			this.fileList.Items.Add(listItem);
 			listItem.Focused = true;
-			this.azs(true);
-			this.axo();
+			this.hasChanges = true;
+			this.OnLayersChanged();
 		}
 		catch (Exception ex)
 		{
@@ -784,7 +784,7 @@ internal sealed partial class MainForm4 : Form
 			{
 				icon = SystemIcons.WinLogo;
 			}
-			this.arg.Images.Add(icon);
+			this.smallImages.Images.Add(icon);
 			this.largeImageList.Images.Add(icon);
 			// The image index is the count before the insert, which matches the icon just added at
 			// the end of the image lists even when the row goes in earlier.
@@ -794,8 +794,8 @@ internal sealed partial class MainForm4 : Form
 			listItem.Checked = copy.IsSelected();
 			this.fileList.Items.Insert(index, listItem);
 			listItem.Focused = true;
-			this.azs(true);
-			this.axo();
+			this.hasChanges = true;
+			this.OnLayersChanged();
 		}
 		catch (Exception ex)
 		{

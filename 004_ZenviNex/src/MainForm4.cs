@@ -30,7 +30,7 @@ sealed internal partial class MainForm4 : System.Windows.Forms.Form
 
 	private bool hasChanges;
 
-	private WindowState windowState;
+	private FormWindowState windowState;
 
 	private Size canvasSize;
 	private Point lastMouseLocation;

@@ -20,4 +20,17 @@ internal sealed partial class StreamHelper
             return loader.ConvertStream(file, null, null, null, new object[0]);
         }
     }
+
+    /// <summary>
+    /// A frame of a DIB that comes in two blocks, its header and the rest (colour table and bits),
+    /// as a clipboard may hand them.
+    /// </summary>
+    public static IImageFrame ReadFrame(Stream header, Stream rest, IImageLoader loader)
+    {
+        MemoryStream dib = new MemoryStream();
+        header.CopyTo(dib);
+        rest.CopyTo(dib);
+        dib.Position = 0;
+        return ReadDib(dib, loader);
+    }
 }
