@@ -382,7 +382,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 		}
 		else if (DataFormats.MetafilePict.Equals(format) || StringTable.LookupString(-1936391990).Equals(format))
 		{
-			IImageFrame meta = StreamHelper.ilv(stream);
+			IImageFrame meta = StreamHelper.ReadMetafilePict(stream);
 			if (meta != null)
 				return meta;
 		}
@@ -394,7 +394,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 			if (DataFormats.Palette.Equals(format))
 			{
 				var reader = new System.IO.BinaryReader(stream);
-				return StreamHelper.ile(reader);
+				return StreamHelper.ReadPalette(reader);
 			}
 
 			if (StringTable.LookupString(-1936696492).Equals(format))
@@ -496,7 +496,7 @@ internal sealed class ClipboardWrapper : IFileSet, System.IDisposable
 		}
 		else if (DataFormats.MetafilePict.Equals(format) || StringTable.LookupString(-1936391990).Equals(format))
 		{
-			IImageFrame meta = StreamHelper.ilv(stream);
+			IImageFrame meta = StreamHelper.ReadMetafilePict(stream);
 			if (meta != null)
 				return meta;
 		}

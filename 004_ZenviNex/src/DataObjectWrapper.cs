@@ -408,7 +408,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
                                 result = new HtmlDataResult(CopyBytes(dataPtr,
                                                                       (int) dataLength));
                             } else if (StringTable.LookupString(-1936392018).Equals(format)) {
-                                result = new RtfDataResult(CopyBytes(dataPtr,
+                                result = new BitmapResource(CopyBytes(dataPtr,
                                                                      (int) dataLength));
                             } else if (string.Compare(DataFormats.CommaSeparatedValue,
                                                       format, true,

@@ -240,5 +240,20 @@ internal sealed class NativeMethods
         return 0;
     }
 
+    internal static int GetPaletteEntries(IntPtr hpal, int iStartIndex, int nEntries, int[] lppe)
+    {
+        return 0;
+    }
+
+    internal static int GetEnhMetaFileBits(IntPtr hemf, int nSize, byte[] lpbBuffer)
+    {
+        return 0;
+    }
+
+    internal static int GetObjectType(IntPtr h)
+    {
+        return 0;
+    }
+
     #endregion
 }
