@@ -26,6 +26,6 @@ internal sealed class ArrayChunk : DataBlock
 	public override void Apply(IMediaInfoSink sink)
 	{
 		// Formats the whole array under a fixed label; entries is null until Reset has run.
-		sink.Report(StringTable.LookupString(-1936351210), string.Format(ArrayFormatInfo.CurrentInfo, StringTable.LookupString(-1936596820), new object[1] { entries }), MediaInfoType.String, 0, -1);
+		sink.Report(StringTable.LookupString(-1936351210), string.Format(ArrayFormatInfo.CurrentInfo, StringTable.LookupString(-1936596820), new object[1] { entries }), MediaInfoType.Text, 0, -1);
 	}
 }

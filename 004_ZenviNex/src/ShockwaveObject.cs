@@ -3,7 +3,7 @@ internal sealed class ShockwaveObject : ComponentBase, IRichEditCallback {
 	public ShockwaveObject(string path) : base(path, 1) {
 	}
 	public void SetSite(object target) {
-		ZenviNex.PropertyUtilities.SetPublicProperty(target, StringTable.LookupString(-1936490147), (object)dgk());
+		ZenviNex.PropertyUtilities.SetPublicProperty(target, StringTable.LookupString(-1936490147), (object)GetPath());
 		OleHelper.nbx(target);
 	}
 	public bool TryResize(OleHelper.IRichEditOle richEditOle, ref System.Drawing.Size size)
@@ -20,7 +20,7 @@ internal sealed class ShockwaveObject : ComponentBase, IRichEditCallback {
 		return inserted;
 	}
 	public override string ToString() {
-		SwfDotNet.IO.SwfReader reader = new SwfDotNet.IO.SwfReader(dgk());
+		SwfDotNet.IO.SwfReader reader = new SwfDotNet.IO.SwfReader(GetPath());
 		SwfDotNet.IO.SwfHeader header = reader.ReadSwfHeader();
 		reader.Close();
 		int frames = header.Frames;

@@ -500,7 +500,7 @@ internal sealed class TaskbarJumpListManager
             IFileSet fileSet = document.GetFileSet();
 
             if (fileSet != null) {
-                object currentFile = document.GetCurrentFile();
+                object currentFile = document.GetFilePath();
                 if (currentFile != null) {
                     result = fileSet.GetIndexOf(currentFile);
                 }
