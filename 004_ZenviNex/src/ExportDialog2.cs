@@ -163,7 +163,7 @@ internal sealed class ExportDialog2 : DialogBase
         // 
         // dlgDefination
         // 
-        dlgDefination.FileOk += new System.ComponentModel.CancelEventHandler(dlgDefination_FileOk);
+        fileDialog.FileOk += new System.ComponentModel.CancelEventHandler(dlgDefination_FileOk);
         // 
         // grpPreview
         // 
@@ -858,15 +858,15 @@ internal sealed class ExportDialog2 : DialogBase
     {
         // A missing entry, or one that is not a string, makes "as string" return null. Assigning
         // null to Text clears the box, so a missing preference shows as empty.
-        this.txtPreviewWidth.Text = ((IDictionary)GetContext())[PreferenceNames.ImageWidth] as string;
-        this.txtPreviewHeight.Text = ((IDictionary)GetContext())[PreferenceNames.ImageHeight] as string;
-        this.txtPreviewFormat.Text = ((IDictionary)GetContext())[PreferenceNames.ImageFormat] as string;
-        this.txtPreviewFilter.Text = ((IDictionary)GetContext())[PreferenceNames.ImageFilter] as string;
+        this.txtPreviewWidth.Text = ((IDictionary)GetContext())[StringTable.LookupString(-1936712087)] as string;
+        this.txtPreviewHeight.Text = ((IDictionary)GetContext())[StringTable.LookupString(-1936521053)] as string;
+        this.txtPreviewFormat.Text = ((IDictionary)GetContext())[StringTable.LookupString(-1936712067)] as string;
+        this.txtPreviewFilter.Text = ((IDictionary)GetContext())[StringTable.LookupString(-1936712177)] as string;
         // The checkbox keeps its designer default (unchecked) when no preference is stored.
         // Convert.ToBoolean throws on a string that is not "True" or "False".
-        if (((IDictionary)GetContext())[PreferenceNames.DefaultPreferences] != null)
+        if (((IDictionary)GetContext())[StringTable.LookupString(-1936496728)] != null)
         {
-            this.chkSaveOptionsAsDefault.Checked = Convert.ToBoolean(((IDictionary)GetContext())[PreferenceNames.DefaultPreferences]);
+            this.chkSaveOptionsAsDefault.Checked = Convert.ToBoolean(((IDictionary)GetContext())[StringTable.LookupString(-1936496728)]);
         }
         // Runs after the values are loaded, so the style handler sees the controls in their final
         // state.
@@ -898,11 +898,11 @@ internal sealed class ExportDialog2 : DialogBase
     /// </summary>
     private bool	OnSaveProperties()
 	{
-        ((IDictionary)GetContext())[PreferenceNames.ImageWidth] = this.txtPreviewWidth.Text;
-        ((IDictionary)GetContext())[PreferenceNames.ImageHeight] = this.txtPreviewHeight.Text;
-        ((IDictionary)GetContext())[PreferenceNames.ImageFormat] = this.txtPreviewFormat.Text;
-        ((IDictionary)GetContext())[PreferenceNames.ImageFilter] = this.txtPreviewFilter.Text;
-        ((IDictionary)GetContext())[PreferenceNames.DefaultPreferences] = this.chkSaveOptionsAsDefault.Checked;
+        ((IDictionary)GetContext())[StringTable.LookupString(-1936712087)] = this.txtPreviewWidth.Text;
+        ((IDictionary)GetContext())[StringTable.LookupString(-1936521053)] = this.txtPreviewHeight.Text;
+        ((IDictionary)GetContext())[StringTable.LookupString(-1936712067)] = this.txtPreviewFormat.Text;
+        ((IDictionary)GetContext())[StringTable.LookupString(-1936712177)] = this.txtPreviewFilter.Text;
+        ((IDictionary)GetContext())[StringTable.LookupString(-1936496728)] = this.chkSaveOptionsAsDefault.Checked;
 
         // The compression options entry is written only while the PSD checkbox is ticked. When it
         // is unticked, any value stored earlier stays in the context unchanged.
@@ -934,7 +934,7 @@ internal sealed class ExportDialog2 : DialogBase
                     break;
             }
             objJpgOptions.Title = txtBlockChainingDist.Text;
-            ((IDictionary)GetContext())[PreferenceNames.CompressionOptions] = objJpgOptions;
+            ((IDictionary)GetContext())[StringTable.LookupString(-1936496705)] = objJpgOptions;
         }
 
         // The listeners run after every context write above, so they always see the full set of

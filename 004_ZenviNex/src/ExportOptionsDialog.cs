@@ -159,7 +159,7 @@ internal sealed class ExportOptionsDialog : DialogBase
         this.videoGroupBox.SuspendLayout();
         this.cropGroupBox.SuspendLayout();
         this.SuspendLayout();
-        this.edp.FileOk += new System.ComponentModel.CancelEventHandler(this.OnFileOk);
+        this.fileDialog.FileOk += new System.ComponentModel.CancelEventHandler(this.OnFileOk);
         // 
         // audioGroupBox
         // 
@@ -264,7 +264,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
             catch (System.Exception ex)
             {
-                eeh().WriteException(this, ex);
+                GetLogger().WriteException(this, ex);
             }
         });
         // 
@@ -344,7 +344,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
             catch (System.Exception ex)
             {
-                eeh().WriteException(this, ex);
+                GetLogger().WriteException(this, ex);
             }
         });
         this.sampleRateComboBox.Validating += new System.ComponentModel.CancelEventHandler(this.OnSampleRateValidating);
@@ -429,7 +429,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
             catch (System.Exception ex)
             {
-                eeh().WriteException(this, ex);
+                GetLogger().WriteException(this, ex);
             }
         });
         // 
@@ -503,7 +503,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
             catch (System.Exception ex)
             {
-                eeh().WriteException(this, ex);
+                GetLogger().WriteException(this, ex);
             }
         });
         // 
@@ -675,7 +675,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
             catch (System.Exception ex)
             {
-                eeh().WriteException(this, ex);
+                GetLogger().WriteException(this, ex);
             }
         });
         // 
@@ -868,7 +868,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
             catch (System.Exception ex)
             {
-                eeh().WriteException(this, ex);
+                GetLogger().WriteException(this, ex);
             }
         });
         // 
@@ -951,7 +951,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
             catch (System.Exception ex)
             {
-                eeh().WriteException(this, ex);
+                GetLogger().WriteException(this, ex);
             }
         });
         // 
@@ -1031,7 +1031,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
             catch (System.Exception ex)
             {
-                eeh().WriteException(this, ex);
+                GetLogger().WriteException(this, ex);
             }
         });
         // 
@@ -1103,7 +1103,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
             catch (System.Exception ex)
             {
-                eeh().WriteException(this, ex);
+                GetLogger().WriteException(this, ex);
             }
         });
         // 
@@ -1212,7 +1212,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
             catch (System.Exception ex)
             {
-                eeh().WriteException(this, ex);
+                GetLogger().WriteException(this, ex);
             }
         });
         // 
@@ -1401,7 +1401,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
             catch (System.Exception ex)
             {
-                eeh().WriteException(this, ex);
+                GetLogger().WriteException(this, ex);
             }
         });
         // 
@@ -1742,13 +1742,13 @@ internal sealed class ExportOptionsDialog : DialogBase
             int formatIndex = FfmpegHelper.GetChannelLayoutIndex(formatName);
             if ((formatIndex > 0))
             {
-                this.eea().FilterIndex = formatIndex;
-                this.eea().FileName = Path.ChangeExtension(this.eea().FileName, FfmpegHelper.GetChannelName(formatIndex));
+                this.GetFileDialog().FilterIndex = formatIndex;
+                this.GetFileDialog().FileName = Path.ChangeExtension(this.GetFileDialog().FileName, FfmpegHelper.GetChannelName(formatIndex));
             }
         }
         // This must run last. FillCodecs selects a codec, which triggers the Update*Settings
         // handlers, and those rely on the default arrays and on filterIndex set above.
-        this.filterIndex = this.eea().FilterIndex;
+        this.filterIndex = this.GetFileDialog().FilterIndex;
         this.FillCodecs(this.filterIndex, this.audioCodecName, this.audioCodecTag, this.videoCodecName, this.videoCodecTag);
     }
     /// <summary>
@@ -2373,7 +2373,7 @@ internal sealed class ExportOptionsDialog : DialogBase
                 this.widthTextBox.Text = System.Convert.ToString(settings.Width);
                 this.heightTextBox.Text = System.Convert.ToString(settings.Height);
                 bitrate = System.Convert.ToString(((decimal)(settings.Bitrate)) / 1000);
-                pixelFormat = settings.min;
+                pixelFormat = settings.PixelFormatName;
                 // The format string is the same one LoadFromContext and FillFrameRates use, so the
                 // same rate formats identically everywhere and FindNearestDecimal can match it.
                 frameRate = System.Math.Round(settings.FrameRate, 3).ToString(StringTable.LookupString(-1936658399));
@@ -2509,7 +2509,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             bool saved = this.SaveToContext();
         }
         catch (System.Exception ex) {
-            eeh().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
     private void OnWidthValidating(object sender, System.ComponentModel.CancelEventArgs args) {
@@ -2519,7 +2519,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
         }
         catch (System.Exception ex) {
-            eeh().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
     private void OnHeightValidating(object sender, System.ComponentModel.CancelEventArgs args) {
@@ -2529,7 +2529,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
         }
         catch (System.Exception ex) {
-            eeh().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
     private void OnCropTopValidating(object sender, System.ComponentModel.CancelEventArgs args) {
@@ -2545,7 +2545,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
         }
         catch (System.Exception ex) {
-            eeh().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
     private void OnCropRightValidating(object sender, System.ComponentModel.CancelEventArgs args) {
@@ -2559,7 +2559,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
         }
         catch (System.Exception ex) {
-            eeh().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
     private void OnSampleRateValidating(object sender, System.ComponentModel.CancelEventArgs args) {
@@ -2569,7 +2569,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
         }
         catch (System.Exception ex) {
-            eeh().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
     private void OnChannelsValidating(object sender, System.ComponentModel.CancelEventArgs args) {
@@ -2581,7 +2581,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             }
         }
         catch (System.Exception ex) {
-            eeh().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 }

@@ -78,7 +78,7 @@ internal sealed partial class FilePreviewControl
       }
       catch (Exception ex)
       {
-        Tracer.GetDefault().WriteException(this, ex);
+        GetLogger().WriteException(this, ex);
       }          
     };
     // 
@@ -168,7 +168,7 @@ internal sealed partial class FilePreviewControl
       }
       catch (Exception ex)
       {
-        Tracer.GetDefault().WriteException(this, ex);
+        GetLogger().WriteException(this, ex);
       }
     };
     // 

@@ -1,5 +1,4 @@
 using ZenviNex;
-using ZenviNex.Metadata;
 using System;
 using System.ComponentModel;
 using System.Drawing;

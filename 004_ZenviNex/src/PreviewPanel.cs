@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Resources;
 using System.ComponentModel;
 using ZenviNex;
-using ZenviNex.Utilities;
 using IRichEditOle = ZenviNex.OleHelper.IRichEditOle;
 
 /// <summary>
@@ -250,11 +249,11 @@ internal sealed class PreviewPanel : DialogBase
                     // Sizes above 65535 bytes show as whole kilobytes, truncated by the shift:
                     // 70000 >> 10 gives 68. Sizes at or below show as raw bytes.
                     if (length > 65535L)
-                        m_lblSize.Text = string.Format(ZenviNex.Viewer.Properties.Resources.FormatKB, length >> 10);
+                        m_lblSize.Text = string.Format(StringTable.LookupString(-1936498152), length >> 10);
                     else
-                        m_lblSize.Text = string.Format(ZenviNex.Viewer.Properties.Resources.FormatBytes, length);
+                        m_lblSize.Text = string.Format(StringTable.LookupString(-1936518749), length);
 
-                    m_lblFiles.Text = string.Format(ZenviNex.Viewer.Properties.Resources.LabelFF, fileInfos.Length, dirInfos.Length);
+                    m_lblFiles.Text = string.Format(StringTable.LookupString(-1936497977), fileInfos.Length, dirInfos.Length);
                 }
                 else
                 {
@@ -262,9 +261,9 @@ internal sealed class PreviewPanel : DialogBase
                     length = info1.Length;
 
                     if (length > 65535L)
-                        m_lblSize.Text = string.Format(ZenviNex.Viewer.Properties.Resources.FormatKB, length >> 10);
+                        m_lblSize.Text = string.Format(StringTable.LookupString(-1936498152), length >> 10);
                     else
-                        m_lblSize.Text = string.Format(ZenviNex.Viewer.Properties.Resources.FormatBytes, length);
+                        m_lblSize.Text = string.Format(StringTable.LookupString(-1936518749), length);
 
                     if (m_mp3Check.Checked)
                     {
@@ -343,13 +342,13 @@ internal sealed class PreviewPanel : DialogBase
         {
             if (length > 65535L)
             {
-                m_lblSize.Text = string.Format(ZenviNex.Viewer.Properties.Resources.FormatKB, length >> 10);
+                m_lblSize.Text = string.Format(StringTable.LookupString(-1936498152), length >> 10);
             }
             else
             {
-                m_lblSize.Text = string.Format(ZenviNex.Viewer.Properties.Resources.FormatBytes, length );
+                m_lblSize.Text = string.Format(StringTable.LookupString(-1936518749), length );
             }
-            m_lblFiles.Text = string.Format(ZenviNex.Viewer.Properties.Resources.FormatNObjectsSelected, num);
+            m_lblFiles.Text = string.Format(StringTable.LookupString(-1936498136), num);
         }
         else
         {
@@ -456,8 +455,8 @@ internal sealed class PreviewPanel : DialogBase
     /// </summary>
     protected override void LoadServices()
     {
-        m_imageLoader = GetCustomContext()[ObjectKeys.IMediaInfoHandler] as IImageLoader;
-        m_mediaInfoHandler = GetCustomContext()[ObjectKeys.IPdpInfo] as IFileSet;
+        m_imageLoader = GetCustomContext()[StringTable.LookupString(-1936696825)] as IImageLoader;
+        m_mediaInfoHandler = GetCustomContext()[StringTable.LookupString(-1936696718)] as IFileSet;
 
         InitLanguageItems();
         ApplyVisualStyles();

@@ -1,5 +1,4 @@
 using ZenviNex;
-using ZenviNex.Utilities;
 
 /// <summary>
 /// A dialog for allowing the user to select a supported image stream

@@ -70,18 +70,18 @@ internal sealed partial class StreamSelectionForm : Form
   private void Init()
   {
     int metaStreamIndex = -1;
-    if(GetContext()[FormUtilities.MetaStreamIndexName] != null)
+    if(GetContext()[StringTable.LookupString(-1936508864)] != null)
     {
-      metaStreamIndex = Convert.ToInt32(GetContext()[FormUtilities.MetaStreamIndexName]);                       
+      metaStreamIndex = Convert.ToInt32(GetContext()[StringTable.LookupString(-1936508864)]);                       
     }
 
     int imageStreamIndex = -1;
-    if(GetContext()[FormUtilities.ImageStreamIndexName] != null)
+    if(GetContext()[StringTable.LookupString(-1936508847)] != null)
     {
-      imageStreamIndex = Convert.ToInt32(GetContext()[FormUtilities.ImageStreamIndexName]);                       
+      imageStreamIndex = Convert.ToInt32(GetContext()[StringTable.LookupString(-1936508847)]);                       
     }        
 
-    if(GetContext()[FormUtilities.SupportedStreamsName] is IList list)      
+    if(GetContext()[StringTable.LookupString(-1936508818)] is IList list)      
     {             
       foreach(object value in list)
       {
@@ -192,12 +192,12 @@ internal sealed partial class StreamSelectionForm : Form
   {            
     if(cbFormat.SelectedItem is StreamInfo imageStreamInfo)
     {
-      GetContext()[FormUtilities.ImageStreamIndexName] = imageStreamInfo.Index;        
+      GetContext()[StringTable.LookupString(-1936508847)] = imageStreamInfo.Index;        
     } 
 
     if(cbMetadata.SelectedItem is FrameInfo metaStreamInfo)
     {
-      GetContext()[FormUtilities.MetaStreamIndexName] = metaStreamInfo.Sequence;        
+      GetContext()[StringTable.LookupString(-1936508864)] = metaStreamInfo.Sequence;        
     }        
 
     if(contextChanged != null)

@@ -14,4 +14,12 @@ public sealed class ResourceHelper
         // caller's.
         return ApplicationUtilities.GetResourceName(typeof(ResourceHelper), name);
     }
+
+    /// <summary>
+    /// Names of string resources, each the name it stands for.
+    /// </summary>
+    public static class StringResource
+    {
+        public const string FileDialog = nameof(FileDialog);
+    }
 }
