@@ -1,0 +1,54 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+// The file dialogs with preview and the value dialogs of the main window.
+public class DialogTests
+{
+    // File > Open shows FilePreviewControl beside the open dialog; each file chosen goes to
+    // OnFilesChanged. For one file the size label's format is a hidden string, and so is the
+    // binary type description read after it: the run stops there, before the thumbnail.
+    [Fact]
+    public void OpenDialogPreviewStopsAtTheHiddenSizeFormat()
+    {
+        using (var folder = new TempFolder())
+        using (var openDialog = new OpenFileDialog())
+        using (var preview = new FilePreviewControl(openDialog))
+        {
+            string path = Path.Combine(folder.Path, "picture.png");
+            using (var bitmap = new Bitmap(40, 30))
+            {
+                bitmap.Save(path, ImageFormat.Png);
+            }
+            var stop = Assert.Throws<TypeInitializationException>(() => preview.OnFilesChanged(new[] { path }));
+            Assert.Equal("ResourceParser", stop.TypeName);
+            Assert.IsType<ArgumentNullException>(stop.InnerException);
+            PictureBox box = preview.Controls.OfType<Panel>().Single().Controls.OfType<PictureBox>().Single();
+            Assert.Null(box.Image);
+        }
+    }
+
+    // Resize canvas and Adjust read their values from the context under hidden keys when shown and
+    // hand them back under the same keys when OK is pressed, so they stop there and do not close
+    // with OK.
+    [Fact]
+    public void CanvasAndAdjustDialogsStopAtTheirHiddenKeys()
+    {
+        using (var canvas = new CanvasDialog())
+        {
+            canvas.Show();
+            Assert.Throws<ArgumentNullException>(() => ((Button)canvas.AcceptButton).PerformClick());
+            Assert.NotEqual(DialogResult.OK, canvas.DialogResult);
+        }
+        using (var adjust = new AdjustDialog())
+        {
+            adjust.Show();
+            Assert.Throws<ArgumentNullException>(() => ((Button)adjust.AcceptButton).PerformClick());
+            Assert.NotEqual(DialogResult.OK, adjust.DialogResult);
+        }
+    }
+}
