@@ -51,4 +51,35 @@ public class DialogTests
             Assert.NotEqual(DialogResult.OK, adjust.DialogResult);
         }
     }
+
+    // Long commands run under ProgressDialog, which takes its work and executor from its context
+    // under hidden keys when shown: it stops there, logs it and closes as cancelled.
+    [Fact]
+    public void ProgressDialogStopsAtItsHiddenKeysAndCloses()
+    {
+        using (var progress = new ProgressDialog())
+        {
+            Assert.Equal(DialogResult.Cancel, progress.ShowDialog());
+        }
+    }
+
+    // The work ShowItemDialog hands the progress dialog: the command runs with the executor and
+    // closes the dialog, OK when it made its result (here the adjusted image), Cancel when not.
+    [Fact]
+    public void ProgressDialogWorkClosesTheDialogWithTheCommandsOutcome()
+    {
+        using (var frame = new ImageWrapper(new Bitmap(4, 3)))
+        using (var progress = new ProgressDialog())
+        using (var work = new ItemDialogContext(progress, new BoxShape(frame, "picture.png", "Adjust", 10f, 0f, 1f)))
+        {
+            work.Execute(new ZenviNex.CommandExecutor());
+            Assert.Equal(DialogResult.OK, progress.DialogResult);
+        }
+        using (var progress = new ProgressDialog())
+        using (var work = new CommandDialogContext(progress, new BoxShape(null, "picture.png", "Adjust", 10f, 0f, 1f)))
+        {
+            work.Execute(new ZenviNex.CommandExecutor());
+            Assert.Equal(DialogResult.Cancel, progress.DialogResult);
+        }
+    }
 }
