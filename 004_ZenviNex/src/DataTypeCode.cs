@@ -18,4 +18,8 @@ internal enum DataTypeCode : ushort
     Str255 = 12,
     Str1024 = 13,
     Str512 = 14,
+    /// <summary>
+    /// No value (TWON_DONTCARE16 in the type code).
+    /// </summary>
+    Null = 0xFFFF,
 }

@@ -77,27 +77,27 @@ internal sealed class MessageFilter : IMessageFilter
     {
         MessageProcessor processor = scanner.GetSourceManager();
         FilterResult filterResult = processor.ProcessWindowMessage(ref e);
-        // A failed result returns false so the message is dispatched normally; every other result,
-        // including RButtonUp, is reported as handled and the message is not dispatched further.
-        if (filterResult == FilterResult.Failure)
+        // A message that is not the source's returns false so it is dispatched normally; every other
+        // result, a device event included, is reported as handled and not dispatched further.
+        if (filterResult == FilterResult.NotHandled)
         {
             return false;
         }
         switch (filterResult)
         {
-            case FilterResult.LButtonDown:
+            case FilterResult.CloseDsReq:
                 RaisePrimary();
                 break;
-            case FilterResult.RButtonDown:
+            case FilterResult.CloseDsOk:
                 RaisePrimary();
                 break;
-            case FilterResult.LButtonUp:
-                // Order matters: secondary listeners see the button release before primary
-                // listeners do.
+            case FilterResult.XferReady:
+                // Order matters: secondary listeners take the images before primary listeners
+                // close the source.
                 RaiseSecondary();
                 RaisePrimary();
                 break;
-            case FilterResult.RButtonUp:
+            case FilterResult.DeviceEvent:
                 break;
         }
         return true;

@@ -17,4 +17,12 @@ internal struct NativeCapabilityRecord
     /// The extent is stored inline, so its layout is part of this record.
     /// </summary>
     public NativeExtent Extent;
+
+    /// <summary>
+    /// A record for a memory transfer into the extent; the source fills in the rest.
+    /// </summary>
+    public NativeCapabilityRecord(NativeExtent extent) : this()
+    {
+        Extent = extent;
+    }
 }

@@ -32,4 +32,13 @@ internal struct NativeFileRecord
     /// </summary>
     [MarshalAs(UnmanagedType.ByValArray, SizeConst = 508)]
     public char[] Buffer;
+
+    /// <summary>
+    /// A record that names the path (the input name) to the source's file system.
+    /// </summary>
+    public NativeFileRecord(string fileName) : this()
+    {
+        FileName = fileName;
+        Buffer = new char[508];
+    }
 }

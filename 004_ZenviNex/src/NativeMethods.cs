@@ -102,16 +102,24 @@ internal sealed class NativeMethods
 
     // kernel32 global memory, module resources and messages, user32 images and messages, gdi32
     // device contexts and mapping, and shell32's about box are missing under Mono (the call
-    // throws), so these members give the Win32 failure value instead of calling them.
+    // throws), so these members give the Win32 failure value instead of calling them. Global
+    // memory that this process allocates itself is real: a block that does not move, so its
+    // handle is its address.
 
     internal static IntPtr GlobalAlloc(int uFlags, int dwBytes)
     {
-        return IntPtr.Zero;
+        IntPtr block = Marshal.AllocHGlobal(dwBytes);
+        // GMEM_ZEROINIT
+        if ((uFlags & 0x0040) != 0)
+        {
+            Marshal.Copy(new byte[dwBytes], 0, block, dwBytes);
+        }
+        return block;
     }
 
     internal static IntPtr GlobalLock(IntPtr hMem)
     {
-        return IntPtr.Zero;
+        return hMem;
     }
 
     internal static bool GlobalUnlock(IntPtr hMem)
@@ -124,12 +132,10 @@ internal sealed class NativeMethods
         return 0;
     }
 
-    /// <summary>
-    /// Gives the handle back, as GlobalFree does when it fails.
-    /// </summary>
     internal static IntPtr GlobalFree(IntPtr hMem)
     {
-        return hMem;
+        Marshal.FreeHGlobal(hMem);
+        return IntPtr.Zero;
     }
 
     internal static IntPtr LoadLibraryEx(string lpFileName, IntPtr hFile, int dwFlags)

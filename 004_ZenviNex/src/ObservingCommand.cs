@@ -16,7 +16,7 @@ internal sealed class ObservingCommand : ExecutableBase
 
     /// <summary>
     /// Listeners are attached only when a scanner is given; a null scanner leaves the command
-    /// inert, and CanPerform then always reports false.
+    /// inert, and ExecuteCommands then always reports false.
     /// </summary>
     public ObservingCommand(TwainScanner scanner, object parameter, string name,
         string text, IImageLoader loader, bool firstOption, bool secondOption)
@@ -42,13 +42,13 @@ internal sealed class ObservingCommand : ExecutableBase
 
         try
         {
-            success = CanPerform(context);
+            success = ExecuteCommands(context);
         }
         catch (Exception ex)
         {
             CommandExceptionEventArgs e = new CommandExceptionEventArgs(this, ex, true);
 
-            RaiseException(e);
+            RaiseCommandException(e);
 
             success = !e.Cancel;
         }
@@ -60,7 +60,7 @@ internal sealed class ObservingCommand : ExecutableBase
             {
                 CancelEventArgs e = new CancelEventArgs(true);
 
-                RaiseCancel(e);
+                RaiseClosing(e);
 
                 success = !e.Cancel;
             }
@@ -69,19 +69,19 @@ internal sealed class ObservingCommand : ExecutableBase
         return success;
     }
 
-    protected override bool CanPerform(ICustomContext context)
+    protected override bool ExecuteCommands(ICustomContext context)
     {
         if (scanner == null)
         {
             return false;
         }
 
-        NameIndexPair item = GetItem() as NameIndexPair;
+        NameIndexPair item = GetData() as NameIndexPair;
 
         return scanner.TryOpenItem(item);
     }
 
-    protected override void RaiseCancel(CancelEventArgs e)
+    protected override void RaiseClosing(CancelEventArgs e)
     {
         if (scanner != null)
         {
@@ -92,7 +92,7 @@ internal sealed class ObservingCommand : ExecutableBase
             scanner.RemoveSessionClosedHandler(new EventHandler(OnSessionClosed));
         }
 
-        base.RaiseCancel(e);
+        base.RaiseClosing(e);
     }
 
     protected void HandleExecuting(object sender, CommandEventArgs e)
@@ -104,7 +104,7 @@ internal sealed class ObservingCommand : ExecutableBase
             args.SetContinue(false);
         }
 
-        OnExecuting(e);
+        RaiseStateChanged(e);
     }
 
     protected void HandleConfirming(object sender, CommandArgs e)
@@ -118,7 +118,7 @@ internal sealed class ObservingCommand : ExecutableBase
             progress.SetContinue(false);
         }
 
-        OnConfirming(e);
+        RaiseSelectionChanged(e);
     }
 
     #endregion
@@ -127,7 +127,7 @@ internal sealed class ObservingCommand : ExecutableBase
 
     private void OnSessionEvent(IFileSet fileSet, KeyValueEventArgs e)
     {
-        RaiseResult(new CommandResultEventArgs(this, e.SecondValue()));
+        RaiseCommandResult(new CommandResultEventArgs(this, e.SecondValue()));
     }
 
     private void OnMessage(object sender, EventArgs e)
@@ -138,15 +138,15 @@ internal sealed class ObservingCommand : ExecutableBase
 
             if (args != null && scanner != null)
             {
-                scanner.ListItems(args.GetPayload(), 0, GetLoader(),
-                    new ItemCallback(OnItemFound), new ProcessCallback(OnProgress));
+                scanner.ListItems(args.GetPayload(), 0, GetImageLoader(),
+                    new ItemCallback(HandleStarting), new ProcessCallback(HandleFinished));
             }
         }
         catch (Exception ex)
         {
             CommandExceptionEventArgs exceptionArgs = new CommandExceptionEventArgs(this, ex, true);
 
-            RaiseException(exceptionArgs);
+            RaiseCommandException(exceptionArgs);
         }
     }
 
@@ -156,7 +156,7 @@ internal sealed class ObservingCommand : ExecutableBase
         // starts as the enabled state.
         CancelEventArgs args = new CancelEventArgs(GetEnabled());
 
-        RaiseCancel(args);
+        RaiseClosing(args);
     }
 
     #endregion

@@ -135,9 +135,9 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 			// and Minor are passed, so "2.1.5" sends 2 and 1.
 			Version version = new Version(this.versionInfo);
 			this.sourceManager = new MessageProcessor(this.windowHandle, this.appName, this.organization, this.productFamily, this.productName, version.Major, version.Minor);
-			this.sourceManager.ehm();
+			this.sourceManager.OpenSource();
 			// The handler added here is removed in CloseSession before the manager is disposed.
-			this.sourceManager.ehh(new SelectionEventHandler(this.OnDataReceived));
+			this.sourceManager.AddImageHandler(new SelectionEventHandler(this.OnDataReceived));
 		}
 		return this.sourceManager;
 	}
@@ -155,7 +155,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		}
 		// If the source cannot be enabled, the filter is removed again so no message filter stays
 		// registered without an active source.
-		if (!this.GetSourceManager().ehu(true, this.transferMode, RectangleF.Empty))
+		if (!this.GetSourceManager().ConfigureScan(true, this.transferMode, RectangleF.Empty))
 		{
 			this.RemoveMessageFilter();
 			return false;
@@ -179,7 +179,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		// The filter is removed before listeners run so no further device messages arrive while
 		// the session is being closed.
 		this.RemoveMessageFilter();
-		bb.GetPayload().ejj();
+		bb.GetPayload().CloseSource();
 		if (this.sessionClosedHandler != null)
 		{
 			this.sessionClosedHandler(this, bb);
@@ -196,7 +196,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 
 	public void ListItems(MessageProcessor manager, int level, IImageLoader loader, ItemCallback callback, ProcessCallback progress)
 	{
-		IList items = manager.eib(loader);
+		IList items = manager.TransferImages(loader);
 	}
 
 	protected void OnDataReceived(MessageProcessor sender, KeyValueEventArgs args)
@@ -209,7 +209,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 
 	public bool TryOpenItem(NameIndexPair item)
 	{
-		string selected = this.GetSourceManager().ekg();
+		string selected = this.GetSourceManager().GetSourceName();
 		// The source is reselected when the manager reports no selected source or a different one
 		// than this instance was opened with, so a shared manager cannot leave another device
 		// active.
@@ -229,15 +229,15 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		// remembered; cancelling returns false and leaves the name null.
 		if (this.sourceName == null)
 		{
-			if (!this.GetSourceManager().eht())
+			if (!this.GetSourceManager().DisableSource())
 			{
 				return false;
 			}
-			this.sourceName = this.GetSourceManager().ekg();
+			this.sourceName = this.GetSourceManager().GetSourceName();
 		}
 		else
 		{
-			this.GetSourceManager().ekh(this.sourceName);
+			this.GetSourceManager().SelectSource(this.sourceName);
 		}
 		// When the device does not offer the requested transfer mode, it falls back to NATIVE; the
 		// fallback is kept for later sessions until SetTransferMode changes it.
@@ -250,7 +250,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 
 	protected bool IsTransferModeSupported()
 	{
-		TwXfermechType[] modes = this.GetSourceManager().ehw();
+		TwXfermechType[] modes = this.GetSourceManager().GetXferMechanisms();
 		if (modes != null)
 		{
 			foreach (TwXfermechType mode in modes)
@@ -266,7 +266,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 
 	public ICollection GetMatching(string[] bl)
 	{
-		string selected = this.GetSourceManager().ekg();
+		string selected = this.GetSourceManager().GetSourceName();
 		if (selected != this.sourceName || selected == null)
 		{
 			if (!this.SelectSource())
@@ -287,7 +287,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 			path = StringTable.LookupString(-1936486088);
 		}
 		NativeFileRecord record = new NativeFileRecord(path);
-		ICollection records = this.GetSourceManager().ehs(ref record);
+		ICollection records = this.GetSourceManager().GetCapabilityValues(ref record);
 		if (records != null)
 		{
 			fileItems = new ArrayList();
@@ -434,7 +434,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		NativeFileRecord bc = new NativeFileRecord(StringTable.LookupString(-1936371512));
 		// On success the path moves to the entry reported back by the device; on failure it resets
 		// to null, which is the device root.
-		if (this.GetSourceManager().ehr(ref bb, ref bc))
+		if (this.GetSourceManager().SetCapabilityPair(ref bb, ref bc))
 		{
 			this.currentPath = bc.AlternateFileName;
 		}
@@ -483,7 +483,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 
 	public bool TryApply(ICollection bl, string x, ItemCallback y, ProcessCallback bb)
 	{
-		string selected = this.GetSourceManager().ekg();
+		string selected = this.GetSourceManager().GetSourceName();
 		if (selected != this.sourceName || selected == null)
 		{
 			if (!this.SelectSource())
@@ -542,7 +542,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		this.RemoveMessageFilter();
 		if (this.sourceManager != null)
 		{
-			this.sourceManager.ehi(new SelectionEventHandler(this.OnDataReceived));
+			this.sourceManager.RemoveImageHandler(new SelectionEventHandler(this.OnDataReceived));
 			this.sourceManager.Dispose();
 			this.sourceManager = null;
 		}

@@ -397,7 +397,7 @@ internal sealed class MessageProcessor : IDisposable
 		if (!OpenDataSource())
 			return false;
 
-		using (SharedVariant val = new SharedVariant(CapabilityCode.XferMech, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_XFERMECH, SelectionKind.One))
 		{
 			val.WriteValue(DataTypeCode.UInt16, xferMech);
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.Set, val);
@@ -408,7 +408,7 @@ internal sealed class MessageProcessor : IDisposable
 			}
 		}
 
-		using (SharedVariant val = new SharedVariant(CapabilityCode.XferCount, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.CAP_XFERCOUNT, SelectionKind.One))
 		{
 			// A count of one asks the source for a single image per enable.
 			val.WriteValue(DataTypeCode.Int16, 1);
@@ -496,7 +496,7 @@ internal sealed class MessageProcessor : IDisposable
 		if (!sourceEnabled && !OpenDataSource())
 			return -1;
 
-		using (SharedVariant val = new SharedVariant(CapabilityCode.ImageDataSet, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_IMAGEDATASET, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.Get, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -523,7 +523,7 @@ internal sealed class MessageProcessor : IDisposable
 			return null;
 
 		TwXfermechType[] result = null;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.XferMech, SelectionKind.Enumeration))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_XFERMECH, SelectionKind.Enum))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.Get, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -532,7 +532,7 @@ internal sealed class MessageProcessor : IDisposable
 				ValueArray array = val.ReadValue() as ValueArray;
 				if (array != null)
 				{
-					object[] obj = array.cwa();
+					object[] obj = array.GetItems();
 					result = new TwXfermechType[obj.Length];
 					for (int num = 0; num < obj.Length; num++)
 					{
@@ -558,7 +558,7 @@ internal sealed class MessageProcessor : IDisposable
 			return null;
 
 		TwXfermechType[] result = null;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.AudioXferMech, SelectionKind.Enumeration))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ACAP_XFERMECH, SelectionKind.Enum))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.Get, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -566,7 +566,7 @@ internal sealed class MessageProcessor : IDisposable
 				ValueArray array = val.ReadValue() as ValueArray;
 				if(array != null)
 				{
-					object[] obj = array.cwa();
+					object[] obj = array.GetItems();
 					result = new TwXfermechType[obj.Length];
 					for (int num = 0; num < obj.Length; num++)
 					{
@@ -592,7 +592,7 @@ internal sealed class MessageProcessor : IDisposable
 			return null;
 
 		TwImageFileFormat[] result = null;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.ImageFileFormat, SelectionKind.Enumeration))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_IMAGEFILEFORMAT, SelectionKind.Enum))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.Get, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -600,7 +600,7 @@ internal sealed class MessageProcessor : IDisposable
 				ValueArray array = val.ReadValue() as ValueArray;
 				if (array != null)
 				{
-					object[] obj = array.cwa();
+					object[] obj = array.GetItems();
 					result = new TwImageFileFormat[obj.Length];
 					for (int num = 0; num < obj.Length; num++)
 					{
@@ -626,7 +626,7 @@ internal sealed class MessageProcessor : IDisposable
 			return null;
 
 		TwAudioFileFormat[] result = null;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.AudioFileFormat, SelectionKind.Enumeration))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ACAP_AUDIOFILEFORMAT, SelectionKind.Enum))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.Get, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -634,7 +634,7 @@ internal sealed class MessageProcessor : IDisposable
 				ValueArray array = val.ReadValue() as ValueArray;
 				if (array != null)
 				{
-					object[] obj = array.cwa();
+					object[] obj = array.GetItems();
 					result = new TwAudioFileFormat[obj.Length];
 					for (int num = 0; num < obj.Length; num++)
 					{
@@ -660,7 +660,7 @@ internal sealed class MessageProcessor : IDisposable
 			return null;
 
 		TwCompression[] result = null;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.Compression, SelectionKind.Enumeration))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_COMPRESSION, SelectionKind.Enum))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.Get, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -668,7 +668,7 @@ internal sealed class MessageProcessor : IDisposable
 				ValueArray array = val.ReadValue() as ValueArray;
 				if (array != null)
 				{
-					object[] obj = array.cwa();
+					object[] obj = array.GetItems();
 					result = new TwCompression[obj.Length];
 					for (int num = 0; num < obj.Length; num++)
 					{
@@ -698,7 +698,7 @@ internal sealed class MessageProcessor : IDisposable
 		IntPtr ptr = IntPtr.Zero;
 		PendingTransfers pending = new PendingTransfers();
 		TwXfermechType xferMechs = TwXfermechType.NATIVE;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.XferMech, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_XFERMECH, SelectionKind.One))
 		{
 			rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (!rc.Equals(TwReturnCode.Success))
@@ -1090,7 +1090,7 @@ internal sealed class MessageProcessor : IDisposable
 				using (MemoryStream xdcfile = new MemoryStream())
 				using (BinaryWriter bwr = new BinaryWriter(xdcfile))
 				{
-					StreamHelper.ilh(bwr, infoHeader);
+					StreamHelper.WriteBitmapInfoHeader(bwr, infoHeader);
 
 					if (entries != null)
 					{
@@ -1200,9 +1200,9 @@ internal sealed class MessageProcessor : IDisposable
 
 		if (loader == null)
 		{
-			IntPtr bmi = StreamHelper.ims(fileBuffer);
+			IntPtr bmi = StreamHelper.GetDibBits(fileBuffer);
 
-			IntPtr bmp = StreamHelper.imu(header.Flags, header.Length, header.Channels, fileBuffer, bmi, fileBuffer);
+			IntPtr bmp = StreamHelper.CreateDibBitmap(header.Flags, header.Length, header.Channels, fileBuffer, bmi, fileBuffer);
 
 			images.Add(new ImageWrapper(StreamHelper.BitmapFromHBitmap(bmp, IntPtr.Zero, PixelFormat.Format32bppArgb)));
 
@@ -1233,7 +1233,7 @@ internal sealed class MessageProcessor : IDisposable
 	/// </summary>
 	public int GetBitDepth()
 	{
-		using (SharedVariant val = new SharedVariant(CapabilityCode.BitDepth, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_BITDEPTH, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1248,7 +1248,7 @@ internal sealed class MessageProcessor : IDisposable
 	public TwBitOrderCodes GetBitOrder()
 	{
 		TwBitOrderCodes result = TwBitOrderCodes.LSBFIRST;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.BitOrder, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_BITORDER, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1263,7 +1263,7 @@ internal sealed class MessageProcessor : IDisposable
 	public TwPixelFlavor GetPixelFlavor()
 	{
 		TwPixelFlavor result = TwPixelFlavor.CHOCOLATE;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.PixelFlavor, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_PIXELFLAVOR, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1278,7 +1278,7 @@ internal sealed class MessageProcessor : IDisposable
 	public TwPixelType GetPixelType()
 	{
 		TwPixelType result = TwPixelType.RGB;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.PixelType, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_PIXELTYPE, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1293,7 +1293,7 @@ internal sealed class MessageProcessor : IDisposable
 	public TwCompression GetCompression()
 	{
 		TwCompression result = TwCompression.NONE;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.Compression, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_COMPRESSION, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1308,7 +1308,7 @@ internal sealed class MessageProcessor : IDisposable
 	public TwPlanarChunky GetPlanarChunky()
 	{
 		TwPlanarChunky result = TwPlanarChunky.CHUNKY;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.PlanarChunky, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_PLANARCHUNKY, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1326,7 +1326,7 @@ internal sealed class MessageProcessor : IDisposable
 	/// </summary>
 	public void SetPlanarChunky(TwPlanarChunky xfer)
 	{
-		using (SharedVariant val = new SharedVariant(CapabilityCode.PlanarChunky, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_PLANARCHUNKY, SelectionKind.One))
 		{
 			val.WriteValue(DataTypeCode.UInt16, xfer);
 			dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.Set, val);
@@ -1336,7 +1336,7 @@ internal sealed class MessageProcessor : IDisposable
 	public TwUnit GetUnit()
 	{
 		TwUnit result = TwUnit.Inches;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.Units, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_UNITS, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1350,7 +1350,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public bool IsFeederEnabled()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.CameraPreviewUi, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_CAMERAPREVIEWUI, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1364,7 +1364,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public bool IsAutoScanEnabled()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.EnableDsUiOnly, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_ENABLEDSUIONLY, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1378,7 +1378,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public bool IsDuplexEnabled()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.UiControllable, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_UICONTROLLABLE, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1392,7 +1392,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public bool IsUiControllable()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.Indicators, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_INDICATORS, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1410,7 +1410,7 @@ internal sealed class MessageProcessor : IDisposable
 	/// </summary>
 	public void SetUiControllable(bool enabled)
 	{
-		using (SharedVariant val = new SharedVariant(CapabilityCode.Indicators, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.CAP_INDICATORS, SelectionKind.One))
 		{
 			val.WriteValue(DataTypeCode.Bool, enabled);
 			dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.Set, val);
@@ -1419,7 +1419,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public bool IsIndicatorsEnabled()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.DeviceOnline, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_DEVICEONLINE, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1433,7 +1433,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public float GetXResolution()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.XResolution, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.ICAP_XRESOLUTION, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1447,7 +1447,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public float GetYResolution()
 	{
-		using (SharedVariant val = new SharedVariant(CapabilityCode.YResolution, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_YRESOLUTION, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1461,7 +1461,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public float GetFrameTop()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.XNativeResolution, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.ICAP_XNATIVERESOLUTION, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1475,7 +1475,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public float GetFrameRight()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.YNativeResolution, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.ICAP_YNATIVERESOLUTION, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1489,7 +1489,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public float GetPhysicalHeight()
 	{
-		using (SharedVariant val = new SharedVariant(CapabilityCode.PhysicalWidth, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_PHYSICALWIDTH, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1503,7 +1503,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public float GetPhysicalWidth()
 	{
-		using (SharedVariant val = new SharedVariant(CapabilityCode.PhysicalHeight, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_PHYSICALHEIGHT, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1517,7 +1517,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public float GetBrightness()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.Gamma, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.ICAP_GAMMA, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1531,7 +1531,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public float GetThreshold()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.Threshold, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.ICAP_THRESHOLD, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1545,7 +1545,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public float GetFrameLeft()
 	{
-		using (SharedVariant val = new SharedVariant(CapabilityCode.Shadow, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_SHADOW, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1559,7 +1559,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public float GetFrameBottom()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.Brightness, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.ICAP_BRIGHTNESS, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1573,7 +1573,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public float GetContrast()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.Contrast, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.ICAP_CONTRAST, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1587,7 +1587,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public string GetManufacturer()
 	{
-		using (SharedVariant val = new SharedVariant(CapabilityCode.Author, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.CAP_AUTHOR, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1601,7 +1601,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public string GetProductFamily()
 	{
-		using (SharedVariant value = new SharedVariant(CapabilityCode.Caption, SelectionKind.OneValue))
+		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_CAPTION, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, value);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1615,7 +1615,7 @@ internal sealed class MessageProcessor : IDisposable
 
 	public string GetDeviceName()
 	{
-		using (SharedVariant val = new SharedVariant(CapabilityCode.SerialNumber, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.CAP_SERIALNUMBER, SelectionKind.One))
 		{
 			TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (rc.Equals(TwReturnCode.Success))
@@ -1642,7 +1642,7 @@ internal sealed class MessageProcessor : IDisposable
 		IntPtr hnaHandle = IntPtr.Zero;
 		PendingTransfers pending = new PendingTransfers();
 		TwXfermechType xferMechs = TwXfermechType.NATIVE;
-		using (SharedVariant val = new SharedVariant(CapabilityCode.AudioXferMech, SelectionKind.OneValue))
+		using (SharedVariant val = new SharedVariant(CapabilityCode.ACAP_XFERMECH, SelectionKind.One))
 		{
 			rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Capability, TwMessage.GetCurrent, val);
 			if (!rc.Equals(TwReturnCode.Success))
@@ -1799,7 +1799,7 @@ internal sealed class MessageProcessor : IDisposable
 		System.Runtime.InteropServices.Marshal.StructureToPtr(eventMessage, eventRecord.Handle, false);
 		// Cleared before each call so a code left from the previous event is not reported again
 		// when the source posts nothing.
-		eventRecord.env = 0;
+		eventRecord.Flags = 0;
 
 		TwReturnCode rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Event, TwMessage.ProcessEvent, ref eventRecord);
 		if (rc.Equals(TwReturnCode.NotDsEvent))
@@ -1809,13 +1809,13 @@ internal sealed class MessageProcessor : IDisposable
 			// After a source event, env holds the message the source posted: 257 maps to transfer
 			// ready, 258 to close requested, 259 to close done, 260 to a device event. Any other
 			// value reports Handled.
-			if (eventRecord.env == 257)
+			if (eventRecord.Flags == 257)
 				return FilterResult.XferReady;
-			else if (eventRecord.env == 258)
+			else if (eventRecord.Flags == 258)
 				return FilterResult.CloseDsReq;
-			else if (eventRecord.env == 259)
+			else if (eventRecord.Flags == 259)
 				return FilterResult.CloseDsOk;
-			else if (eventRecord.env == 260)
+			else if (eventRecord.Flags == 260)
 				return FilterResult.DeviceEvent;
 		}
 		return FilterResult.Handled;
