@@ -22,7 +22,7 @@ internal sealed class DeviceItemPicker : WiaDeviceNode {
 			// dialog gives null and the method returns null.
 			IItems items = dialog.ShowSelectItems(device, WiaImageIntent.UnspecifiedIntent, WiaImageBias.MaximizeQuality, false, true, false);
 			if(items != null)
-				return WiaDeviceNode.FilterItems(extensions, items);
+				return CollectItemInfos(extensions, items);
 		}
 		return null;
 	}

@@ -87,7 +87,7 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 											}
 											loader = ContextFactory.CreateLoader();
 										}
-										obj = loader.ConvertBytes(array, callback);
+										obj = loader.ConvertBytes(array, callback, new object[0]);
 									} else if (format == 0) {
 										if (loader == null) {
 											if ((flags & ZenviNex.WIA.WiaItemFlag.AudioItemFlag) == ZenviNex.WIA.WiaItemFlag.AudioItemFlag) {
@@ -101,7 +101,7 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 											}
 											loader = ContextFactory.CreateLoader();
 										}
-										obj = loader.ConvertBytes(array, callback);
+										obj = loader.ConvertBytes(array, callback, new object[0]);
 									} else {
 										obj = new BinaryDocumentBase(array, format);
 									}
@@ -321,6 +321,59 @@ internal partial class WiaDeviceNode : IFileSet, System.IDisposable {
 			sessionHandler(this, new KeyValueEventArgs(item, obj));
 		}
 		return obj;
+	}
+	/// <summary>
+	/// Acquires the item at the current item path; at the device top there is none.
+	/// </summary>
+	protected virtual object AcquireCurrent(int format, IImageLoader loader, ItemCallback callback) {
+		if (itemPath == null) {
+			return null;
+		}
+		return AcquireItem(new ItemInfo(itemPath, null, ZenviNex.WIA.WiaItemFlag.FreeItemFlag), format, loader, callback);
+	}
+	/// <summary>
+	/// The items as ItemInfo: the item id, its name, flags and extension, its time and its size.
+	/// File items are kept only when no filters are given or their name matches one; folders and
+	/// other items are always listed so navigation still works.
+	/// </summary>
+	protected System.Collections.ICollection CollectItemInfos(string[] filters, ZenviNex.WIA.IItems items) {
+		System.Collections.IList infos = new System.Collections.ArrayList();
+		foreach (ZenviNex.WIA.IItem item in items) {
+			using (item) {
+				using (ZenviNex.WIA.IProperties iProperties = item.Properties) {
+					ZenviNex.WIA.WiaItemFlag flags = GetFlagsProperty(iProperties, StringTable.LookupString(-1936371458));
+					string name = GetStringProperty(iProperties, StringTable.LookupString(-1936371355));
+					string type = GetStringProperty(iProperties, StringTable.LookupString(-1936371339));
+					object dateTime = GetDateProperty(iProperties, StringTable.LookupString(-1936371446));
+					// WIA_IPA_ITEM_SIZE
+					long length = GetLongProperty(iProperties, 4116);
+					ItemInfo info = new ItemInfo(item.ItemID, name, flags, type, dateTime, length);
+					info.alias = GetStringProperty(iProperties, StringTable.LookupString(-1936371404));
+					if ((flags & ZenviNex.WIA.WiaItemFlag.FileItemFlag) != ZenviNex.WIA.WiaItemFlag.FileItemFlag
+						|| filters == null || FileUtilities.ContainsPatternMatch(GetPathOf(info), filters)) {
+						infos.Add(info);
+					}
+				}
+			}
+		}
+		return infos;
+	}
+	/// <summary>
+	/// Copies the items into the target folder through SaveItem; false when the device is not there
+	/// or a copy was cancelled.
+	/// </summary>
+	public bool TryApply(System.Collections.ICollection items, string target, ItemCallback callback, ProcessCallback progress) {
+		using (ZenviNex.WIA.IDevice device = ConnectDevice()) {
+			if (device == null) {
+				return false;
+			}
+			foreach (ItemInfo info in items) {
+				if (!SaveItem(device, info, System.IO.Path.Combine(target, GetPathOf(info)), callback, progress)) {
+					return false;
+				}
+			}
+		}
+		return true;
 	}
 	public object GetSource() {
 		return itemPath;

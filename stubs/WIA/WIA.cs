@@ -52,6 +52,7 @@ namespace ZenviNex.WIA
         MaximizeQuality = 131072,
     }
 
+    [ZenviNex.Com.ComProgId("WIA.CommonDialog")]
     internal interface ICommonDialog : IDisposable
     {
         IDevice ShowSelectDevice(WiaDeviceType deviceType, bool alwaysSelectDevice, bool cancelError);
@@ -61,6 +62,7 @@ namespace ZenviNex.WIA
         IItems ShowSelectItems(IDevice device, WiaImageIntent intent, WiaImageBias bias, bool singleSelect, bool useCommonUI, bool cancelError);
     }
 
+    [ZenviNex.Com.ComProgId("WIA.DeviceManager")]
     internal interface IDeviceManager : IDisposable
     {
         IDeviceInfos DeviceInfos { get; }
