@@ -16,7 +16,7 @@ internal sealed class ObservingCommand : ExecutableBase
 
     /// <summary>
     /// Listeners are attached only when a scanner is given; a null scanner leaves the command
-    /// inert, and ExecuteCommands then always reports false.
+    /// inert, and CanPerform then always reports false.
     /// </summary>
     public ObservingCommand(TwainScanner scanner, object parameter, string name,
         string text, IImageLoader loader, bool firstOption, bool secondOption)
@@ -42,7 +42,7 @@ internal sealed class ObservingCommand : ExecutableBase
 
         try
         {
-            success = ExecuteCommands(context);
+            success = CanPerform(context);
         }
         catch (Exception ex)
         {
@@ -60,7 +60,7 @@ internal sealed class ObservingCommand : ExecutableBase
             {
                 CancelEventArgs e = new CancelEventArgs(true);
 
-                RaiseClosing(e);
+                RaiseCancel(e);
 
                 success = !e.Cancel;
             }
@@ -69,7 +69,7 @@ internal sealed class ObservingCommand : ExecutableBase
         return success;
     }
 
-    protected override bool ExecuteCommands(ICustomContext context)
+    protected override bool CanPerform(ICustomContext context)
     {
         if (scanner == null)
         {
@@ -81,7 +81,7 @@ internal sealed class ObservingCommand : ExecutableBase
         return scanner.TryOpenItem(item);
     }
 
-    protected override void RaiseClosing(CancelEventArgs e)
+    protected override void RaiseCancel(CancelEventArgs e)
     {
         if (scanner != null)
         {
@@ -92,7 +92,7 @@ internal sealed class ObservingCommand : ExecutableBase
             scanner.RemoveSessionClosedHandler(new EventHandler(OnSessionClosed));
         }
 
-        base.RaiseClosing(e);
+        base.RaiseCancel(e);
     }
 
     protected void HandleExecuting(object sender, CommandEventArgs e)
@@ -156,7 +156,7 @@ internal sealed class ObservingCommand : ExecutableBase
         // starts as the enabled state.
         CancelEventArgs args = new CancelEventArgs(GetEnabled());
 
-        RaiseClosing(args);
+        RaiseCancel(args);
     }
 
     #endregion
