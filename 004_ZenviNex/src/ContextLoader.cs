@@ -1,4 +1,4 @@
 /// <summary>
 /// Ignores the passed context; always resolves from the selection image's factory.
 /// </summary>
-internal sealed class ContextLoader:ContextBase{public ContextLoader(IImageFrame frame,string selKey,string selName):base(frame,selKey,selName){}protected override IImageFrame Resolve(ZenviNex.ICustomContext context){return GetFrame().GetFactory().UnderlineSelectionMargin();}}
+internal sealed class ContextLoader:ContextBase{public ContextLoader(IImageFrame frame,string selKey,string selName):base(frame,selKey,selName){}protected override IImageFrame Resolve(ZenviNex.ICustomContext context){return GetFrame().GetFactory().GetSharpen();}}

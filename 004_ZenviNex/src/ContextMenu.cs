@@ -13,7 +13,7 @@ using ZenviNex;
         /// </summary>
         protected override IImageFrame Resolve(ICustomContext context)
         {
-            return GetFrame().GetFactory().CreatePrimary();
+            return GetFrame().GetFactory().GetBrightened();
         }
     }
 
@@ -29,6 +29,6 @@ using ZenviNex;
         /// </summary>
         protected override IImageFrame Resolve(ICustomContext context)
         {
-            return GetFrame().GetFactory().CreateSecondary();
+            return GetFrame().GetFactory().GetContrasted();
         }
     }

@@ -1,5 +1,3 @@
-using ZenviNex.Metadata;
-
 /// <summary>
 /// A context whose frame is always the grayscale image from the owner's factory.
 /// </summary>

@@ -41,7 +41,7 @@ sealed class ExportJob : TaggedEntry
     /// Without a label the output goes to a temporary file, which is always deleted afterwards,
     /// even on failure.
     /// </summary>
-    protected override IImageFrame ExportTo(ZenviNex.ICustomContext context)
+    protected override IImageFrame Resolve(ZenviNex.ICustomContext context)
     {
         IImageFrame targetImage = null;
 
@@ -56,7 +56,7 @@ sealed class ExportJob : TaggedEntry
                 tempFilePath, this.saveQuality, this.mediaSettings))
             {
                 // Any step reporting failure returns null; disposing the writer still runs first.
-                if (!writer.WriteFrameCopy(GetOutputFrame(), new PageCallback(HandleValidating)))
+                if (!writer.WriteFrameCopy(GetFrame(), new PageCallback(HandleValidating)))
                     return null;
 
                 if (!PerformEach(context, writer, GetTargets()))
@@ -67,8 +67,8 @@ sealed class ExportJob : TaggedEntry
             }
 
             // The file is read back only once the writer is disposed, so its output is complete;
-            // lazy jobs return null.
-            if (!IsLazy())
+            // a cancelled job returns null.
+            if (!GetEnabled())
                 targetImage = VideoReader.FromFile(tempFilePath);
         }
         finally

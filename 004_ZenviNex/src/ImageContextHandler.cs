@@ -13,6 +13,6 @@ internal sealed class ImageContextHandler : ContextBase
 	/// </summary>
 	protected override IImageFrame Resolve(ICustomContext context)
 	{
-		return GetFrame().GetFactory().CreateFrame();
+		return GetFrame().GetFactory().GetNegative();
 	}
 }

@@ -20,6 +20,7 @@ internal sealed class ImageDocument : IDisposable
     private string displayName;
     private IFileSet fileSet;
     private IImageLoader loader;
+    private object item;
 
     private EventHandler labelChanged;
     private EventHandler imageChanged;
@@ -29,6 +30,32 @@ internal sealed class ImageDocument : IDisposable
 
     public ImageDocument()
     {
+    }
+
+    /// <summary>
+    /// A document of a frame that no file holds yet, such as the result of a command.
+    /// </summary>
+    public ImageDocument(IImageFrame frame)
+    {
+        this.frame = frame;
+    }
+
+    /// <summary>
+    /// A document of the file a command wrote.
+    /// </summary>
+    public ImageDocument(string filePath)
+    {
+        this.filePath = filePath;
+    }
+
+    /// <param name="item">The item of the file set the document was loaded from.</param>
+    public ImageDocument(IImageLoader loader, IFileSet fileSet, string filePath, object item, string displayName)
+    {
+        this.loader = loader;
+        this.fileSet = fileSet;
+        this.filePath = filePath;
+        this.item = item;
+        this.displayName = displayName;
     }
 
     #region Frame and pages
@@ -152,6 +179,45 @@ internal sealed class ImageDocument : IDisposable
         GoToPage(GetPageCount() - 1);
     }
 
+    /// <summary>
+    /// The frame the commands of the Image menu work on: what the tab shows.
+    /// </summary>
+    public IImageFrame GetImage()
+    {
+        return GetCurrentFrame();
+    }
+
+    /// <summary>
+    /// The page shown, which the exports take.
+    /// </summary>
+    public IImageFrame GetSelectedImage()
+    {
+        return GetPageFrame();
+    }
+
+    public IImageFrame GetItem()
+    {
+        return frame;
+    }
+
+    public IImageFrame GetSelectedItem()
+    {
+        return GetPageFrame();
+    }
+
+    public bool HasFrames()
+    {
+        return GetPageCount() > 1;
+    }
+
+    /// <summary>
+    /// The EXIF orientation of the loaded frame (1 upright), 0 when there is none.
+    /// </summary>
+    public int GetMetadata()
+    {
+        return frame == null ? 0 : frame.GetOrientation();
+    }
+
     public bool IsLocked()
     {
         return locked;
@@ -190,6 +256,27 @@ internal sealed class ImageDocument : IDisposable
     {
         displayName = value;
         RaiseLabelChanged();
+    }
+
+    /// <summary>
+    /// The name the commands show while they run and their results are named after.
+    /// </summary>
+    public string GetView()
+    {
+        return GetTitle();
+    }
+
+    public string GetFileName()
+    {
+        return GetTitle();
+    }
+
+    /// <summary>
+    /// The item of the file set the document was loaded from.
+    /// </summary>
+    public object GetCurrentFile()
+    {
+        return item;
     }
 
     public IFileSet GetFileSet()
@@ -268,6 +355,19 @@ internal sealed class ImageDocument : IDisposable
     public void SetProcessing(bool value)
     {
         processing = value;
+    }
+
+    public void SetBusy(bool value)
+    {
+        SetProcessing(value);
+    }
+
+    /// <summary>
+    /// A saved document has no changes left.
+    /// </summary>
+    public void SetSaved(bool value)
+    {
+        SetModified(!value);
     }
 
     #endregion

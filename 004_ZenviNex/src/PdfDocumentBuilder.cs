@@ -144,7 +144,7 @@ internal sealed class PdfDocumentBuilder : IItemFilter, IDisposable
 
 		bool cancel = false;
 		IStreamSource source = null;
-		long position = frame.GetIndex();
+		long position = frame.GetFrameCount();
 		CancelEventDetails progress = new CancelEventDetails(position, frame.GetXResolution());
 
 		PdfPageSource pageSource = frame as PdfPageSource;

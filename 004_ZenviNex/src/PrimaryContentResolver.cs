@@ -11,6 +11,6 @@ internal sealed class PrimaryContentResolver : ContextBase
 
   protected override IImageFrame Resolve(ZenviNex.ICustomContext customContext)
   {
-    return this.GetFrame().GetFactory().CreatePrimary();
+    return this.GetFrame().GetFactory().GetBrightened();
   }
 }

@@ -11,6 +11,6 @@ internal sealed class SecondaryContentResolver : ContextBase
 
   protected override IImageFrame Resolve(ZenviNex.ICustomContext customContext)
   {
-    return this.GetFrame().GetFactory().CreateSecondary();
+    return this.GetFrame().GetFactory().GetContrasted();
   }
 }
