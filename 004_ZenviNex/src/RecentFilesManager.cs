@@ -150,7 +150,7 @@ using ZenviNex;
         {
             if (_optionsStore == null)
             {
-                _optionsStore = ConfigurationFactory.Create();
+                _optionsStore = ConfigurationFactory.GetInstance();
                 // When options change, the list takes the new size limit and is saved again.
                 _optionsStore.AddOptionsListener((sender, e) =>
                 {

@@ -6,9 +6,10 @@ using ZenviNex;
 
 /// <summary>
 /// Holds one application settings section, caching it in the shared context and persisting it
-/// through an XML file provider under the user's application data folder.
+/// through an XML file provider under the user's application data folder. The options are kept
+/// in the settings too.
 /// </summary>
-internal sealed class SettingsManager : IAppSettingsStore
+internal sealed class SettingsManager : IAppSettingsStore, IOptionsSettingsStore
 {
     #region Private Fields
 
@@ -21,6 +22,8 @@ internal sealed class SettingsManager : IAppSettingsStore
     protected static IAppSettingsStore instance;
 
     private NotifyHandler settingsChanged;
+
+    private OptionsChangedHandler optionsChanged;
 
     #endregion
 
@@ -50,6 +53,18 @@ internal sealed class SettingsManager : IAppSettingsStore
     public void RemoveSettingsListener(NotifyHandler handler)
     {
         this.settingsChanged -= handler;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddOptionsListener(OptionsChangedHandler handler)
+    {
+        this.optionsChanged += handler;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveOptionsListener(OptionsChangedHandler handler)
+    {
+        this.optionsChanged -= handler;
     }
 
     /// <summary>
@@ -103,6 +118,26 @@ internal sealed class SettingsManager : IAppSettingsStore
         else
         {
             ctx.Remove(this.applicationSection);
+        }
+    }
+
+    public OptionsDto GetOptions()
+    {
+        return this.GetSettings2().Options;
+    }
+
+    /// <summary>
+    /// The options are saved with the settings, then the options listeners hear of them.
+    /// </summary>
+    public void SetOptions(OptionsDto options)
+    {
+        SettingsDto settings = this.GetSettings2();
+        settings.Options = options;
+        this.SetSettings2(settings);
+
+        if (this.optionsChanged != null)
+        {
+            this.optionsChanged(this, new OptionsChangedArgs(options));
         }
     }
 

@@ -48,4 +48,9 @@ public sealed class SettingsDto
     /// Starts empty rather than null, so a file without this element still gives a usable list.
     /// </summary>
     public StringCollection MRUList = [];
+
+    /// <summary>
+    /// Starts with the default options, so a file without this element still gives usable ones.
+    /// </summary>
+    public OptionsDto Options = new OptionsDto();
 }

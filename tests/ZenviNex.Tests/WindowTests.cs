@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+using ZenviNex;
+
+/// <summary>
+/// The jobs behind the browse, find, options, recent-files and image-information windows. The
+/// user's data folder is moved to a temp folder (XDG_DATA_HOME), and the sections these tests
+/// cache in the application context are dropped before and after each test.
+/// </summary>
+[Collection("user folders")]
+public class WindowTests : IDisposable
+{
+    readonly TempFolder home = new TempFolder();
+    readonly string oldData = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+
+    public WindowTests()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", home.Path);
+        DropCachedSections();
+    }
+
+    public void Dispose()
+    {
+        DropCachedSections();
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldData);
+        home.Dispose();
+    }
+
+    static void DropCachedSections()
+    {
+        AppBootstrap.GetInstance().Context.Remove("application");
+        AppBootstrap.GetInstance().Context.Remove("RecentFiles");
+    }
+
+    [Fact]
+    public void OptionsSetThroughTheStoreAreHeardSavedAndReadBack()
+    {
+        // As ShowOptions does: the dialog edits a clone, which is then set in the store.
+        IOptionsSettingsStore store = ConfigurationFactory.GetInstance();
+        OptionsDto options = store.GetOptions().Clone();
+        options.ToolBarIconSize = 1;
+        options.RecentFileCount = 4;
+        options.UICulture = "de";
+        Assert.Equal(0, store.GetOptions().ToolBarIconSize);
+
+        OptionsDto heard = null;
+        OptionsChangedHandler listener = (sender, e) => heard = e.GetOptions();
+        store.AddOptionsListener(listener);
+        try
+        {
+            store.SetOptions(options);
+        }
+        finally
+        {
+            store.RemoveOptionsListener(listener);
+        }
+        Assert.Same(options, heard);
+
+        // With the cached settings dropped, the store reads its file again.
+        DropCachedSections();
+        OptionsDto read = store.GetOptions();
+        Assert.NotSame(options, read);
+        Assert.Equal(1, read.ToolBarIconSize);
+        Assert.Equal(4, read.RecentFileCount);
+        Assert.Equal("de", read.UICulture);
+    }
+
+    [Fact]
+    public void RecentFilesKeepTheNewestFirstOnceEachUpToTheOptionsLimit()
+    {
+        IOptionsSettingsStore store = ConfigurationFactory.GetInstance();
+        OptionsDto options = store.GetOptions().Clone();
+        options.RecentFileCount = 3;
+        store.SetOptions(options);
+
+        IEventSource recent = new RecentFilesManager();
+        EntryInfo files = recent.GetState();
+        foreach (string name in new[] { "/a.png", "/b.png", "/c.png", "/d.png", "/b.png" })
+        {
+            files.Insert(0, name);
+        }
+        recent.SetState(files);
+        Assert.True(File.Exists(Path.Combine(home.Path, "ZenviNex", "ZenviNex", "1.0.0", "RecentFiles.xml")));
+
+        // A new manager reads the saved list back in its order.
+        AppBootstrap.GetInstance().Context.Remove("RecentFiles");
+        IEventSource other = new RecentFilesManager();
+        Assert.Equal(new[] { "/b.png", "/d.png", "/c.png" }, other.GetState().Cast<string>());
+
+        // A smaller limit in the options drops the oldest, and the shorter list is saved.
+        options = options.Clone();
+        options.RecentFileCount = 2;
+        store.SetOptions(options);
+        Assert.Equal(new[] { "/b.png", "/d.png" }, other.GetState().Cast<string>());
+        AppBootstrap.GetInstance().Context.Remove("RecentFiles");
+        Assert.Equal(new[] { "/b.png", "/d.png" }, new RecentFilesManager().GetState().Cast<string>());
+    }
+}
