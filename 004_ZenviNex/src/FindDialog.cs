@@ -532,7 +532,7 @@ internal sealed class FindDialog : System.Windows.Forms.Form
 			string[] ar = new string[patterns.Count];
 			patterns.CopyTo(ar, 0);
 			EntryInfo mruCol = this.FindMRU;
-			mruCol.Add(ar);
+			mruCol.AddRange(ar);
 			if (mruCol.Count > 0)
 			{
 				System.Windows.Forms.ComboBox.ObjectCollection items = findTextBox.Items;
@@ -636,7 +636,7 @@ internal sealed class FindDialog : System.Windows.Forms.Form
 		((System.Collections.IDictionary)this.GetCustomContext())[StringTable.LookupString(-1936459266)] = this.findTextBox.Text;
 		((System.Collections.IDictionary)this.GetCustomContext())[StringTable.LookupString(-1936459377)] = searchOptions;
 
-		this.FindMRU.Add(0, this.findTextBox.Text);
+		this.FindMRU.Insert(0, this.findTextBox.Text);
 		return false;
 	}
 

@@ -1090,7 +1090,7 @@ internal sealed class SettingsForm6 : Form
         paths.CopyTo(pathArray, 0);
 
         EntryInfo list = BrowseMRU;
-        list.Initialize(pathArray);
+        list.AddRange(pathArray);
 
         if (list.Count <= 0) return;
 
@@ -1185,7 +1185,7 @@ internal sealed class SettingsForm6 : Form
         // Only such folders are added to the front of the recent list.
         if (comboBoxImageFile.SelectedIndex == -1)
         {
-            BrowseMRU.Add(0, comboBoxImageFile.Text);
+            BrowseMRU.Insert(0, comboBoxImageFile.Text);
         }
 
         if (contextChangedHandler != null)
