@@ -736,7 +736,7 @@ internal sealed class ImageInfoForm : Form
                         new DataView(
                         this.imageInfoDataSet.MediaProperties,
                         String.Format("PropertyType = {0} AND PropertyGroup = {1}",
-                        propertyGroup++, i), null,
+                        i, propertyGroup++), null,
                         DataViewRowState.CurrentRows);
 
                     if (dataView.Count > 0)
@@ -767,7 +767,7 @@ internal sealed class ImageInfoForm : Form
                         DataView dataView = new DataView(
                             imageInfoDataSet.MediaProperties,
                             String.Format("PropertyType = {0} AND PropertyGroup = {1}",
-                            propertyGroup, i), null,
+                            i, propertyGroup), null,
                             DataViewRowState.CurrentRows);
 
                         if (dataView.Count > 0)
@@ -780,11 +780,11 @@ internal sealed class ImageInfoForm : Form
                     propertyCount -= mediaRows.Length;
                 }
             }
-            // Rows of type 7 in group 0 each become their own page, chosen by the row's
-            // PropertyGroup.
+            // Rows of type 7 with a page kind (group 1 to 7) each become their own page, chosen by
+            // the row's PropertyGroup.
             DataView primaryPropertyView = new DataView(
                 this.imageInfoDataSet.MediaProperties,
-                "PropertyType = 7 AND PropertyGroup = 0", null,
+                "PropertyType = 7 AND PropertyGroup > 0", null,
                 DataViewRowState.CurrentRows);
             if (primaryPropertyView.Count > 0)
             {
@@ -827,7 +827,7 @@ internal sealed class ImageInfoForm : Form
 
             DataView primaryPropertyView = new DataView(
                 this.imageInfoDataSet.ImageMetadata,
-                "PropertyType = 7 AND PropertyGroup = 0", "Value DESC",
+                "PropertyType = 7 AND PropertyGroup > 0", "Value DESC",
                 DataViewRowState.CurrentRows);
             if (primaryPropertyView.Count > 0)
             {
@@ -943,10 +943,10 @@ internal sealed class ImageInfoForm : Form
 
         foreach (MediaInfoType infoType in Enum.GetValues(typeof(MediaInfoType)))
         {
-            // Resource keys come from the enum value formatted with "Media_000"; a missing
+            // Resource keys are the enum's number formatted with "Media_000"; a missing
             // resource gives a null value under that key.
             typeImages.Add(Convert.ToInt32(infoType),
-                infoResource.GetObject(infoType.ToString("Media_000")));
+                infoResource.GetObject(Convert.ToInt32(infoType).ToString("Media_000")));
         }
 
         // The resource sets are released once the values are copied into the dictionary.
@@ -977,7 +977,7 @@ internal sealed class ImageInfoForm : Form
             // Keys here are MetadataModel values, unlike the int keys of the media dictionary, so
             // callers convert them with Convert.ToInt32.
             typeImages.Add(metaModel,
-                infoResource.GetObject(metaModel.ToString("Media_000")));
+                infoResource.GetObject(Convert.ToInt32(metaModel).ToString("Media_000")));
         }
         infoResource.ReleaseAllResources();
 
