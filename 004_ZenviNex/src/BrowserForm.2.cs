@@ -867,7 +867,7 @@ internal sealed partial class BrowserForm : Form
 			{
 				if (this.currentPreview != null)
 				{
-					Size size = this.currentPreview.GetImageSize();
+					Size size = this.currentPreview.GetSize();
 					this.ApplyZoom(this.patternBox, this.ComputeZoom(size));
 				}
 			}

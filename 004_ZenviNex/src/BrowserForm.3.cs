@@ -99,7 +99,7 @@ internal sealed partial class BrowserForm : Form
     /// </summary>
     private void SortByColumn(int index)
     {
-        int coldex = this.GetSortState().GetSortColumn();
+        int coldex = this.GetSortState().GetColumn();
         if (coldex == index)
         {
             if (this.ItemList.Sorting == SortOrder.Ascending)
@@ -119,15 +119,15 @@ internal sealed partial class BrowserForm : Form
         {
             // The old header text is restored from the item list, so the column index must also be
             // a valid index into GetItems().
-            this.ItemList.Columns[this.GetSortState().GetSortColumn()].Text = this.GetItems()[this.GetSortState().GetSortColumn()];
+            this.ItemList.Columns[this.GetSortState().GetColumn()].Text = this.GetItems()[this.GetSortState().GetColumn()];
         }
         // Menu items are built one per entry of GetItems(), so the stored sort column doubles as a
         // menu index.
-        this.ColumnsMenu.MenuItems[this.GetSortState().GetSortColumn()].Checked = false;
+        this.ColumnsMenu.MenuItems[this.GetSortState().GetColumn()].Checked = false;
 
         // Sort the column by the new selection...
-        this.GetSortState().SetSortColumn(index);
-        this.GetSortState().SetSortOrder(this.GetSortComparer(index));
+        this.GetSortState().SetColumn(index);
+        this.GetSortState().SetComparer(this.GetSortComparer(index));
         this.SortAscending();
     }
 

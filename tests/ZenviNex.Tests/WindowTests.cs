@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 using ZenviNex;
 
@@ -96,5 +97,39 @@ public class WindowTests : IDisposable
         Assert.Equal(new[] { "/b.png", "/d.png" }, other.GetState().Cast<string>());
         AppBootstrap.GetInstance().Context.Remove("RecentFiles");
         Assert.Equal(new[] { "/b.png", "/d.png" }, new RecentFilesManager().GetState().Cast<string>());
+    }
+
+    [Fact]
+    public void TheSortStateOrdersTheRowsByAColumnInBothDirections()
+    {
+        // As the browse window sorts a size column: the list's sorter is its sort state, which
+        // compares that column through the numeric comparer.
+        var list = new ListView();
+        // Mono's list sorts only once it has a window.
+        list.CreateControl();
+        foreach (var row in new[] { new[] { "b.png", "10" }, new[] { "a.png", "9" }, new[] { "c.png", "100" } })
+        {
+            list.Items.Add(new ListViewItem(row));
+        }
+        var state = new PreviewProvider(1, SortOrder.Ascending);
+        state.SetComparer(ColumnComparers.Numeric);
+        list.Sorting = SortOrder.Ascending;
+        list.ListViewItemSorter = state;
+        Assert.Equal(new[] { "a.png", "b.png", "c.png" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+        list.Sorting = SortOrder.Descending;
+        state.SetOrder(SortOrder.Descending);
+        list.Sort();
+        Assert.Equal(new[] { "c.png", "b.png", "a.png" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+        // By name, as text.
+        state.SetColumn(0);
+        state.SetComparer(System.Collections.Comparer.Default);
+        list.Sort();
+        Assert.Equal(new[] { "c.png", "b.png", "a.png" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+        list.Sorting = SortOrder.Ascending;
+        state.SetOrder(SortOrder.Ascending);
+        list.Sort();
+        Assert.Equal(new[] { "a.png", "b.png", "c.png" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
     }
 }
