@@ -132,4 +132,36 @@ public class WindowTests : IDisposable
         list.Sort();
         Assert.Equal(new[] { "a.png", "b.png", "c.png" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
     }
+
+    [Fact]
+    public void TheInformationWindowBuildsOneTabAStreamGroupAndAMetadataFamily()
+    {
+        // The window's designer code reads hidden keys, so the form is taken without it and given
+        // the controls that building the tabs uses.
+        var form = (ImageInfoForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(ImageInfoForm));
+        GC.SuppressFinalize(form);
+        var data = new ImageInfoDataSet();
+        var tabs = new TabControl();
+        SetField(form, "imageInfoDataSet", data);
+        SetField(form, "tabControl", tabs);
+        SetField(form, "mediaProperties", new DataGridTableStyle());
+
+        // As an FFmpeg file fills it: the format (no stream, group -1), then a video and an audio
+        // stream, each a Media row whose group is the stream's index; and an EXIF tag.
+        data.MediaProperties.AddMediaPropertiesRow((int)MediaInfoType.Media, -1, "Media", "AVI");
+        data.MediaProperties.AddMediaPropertiesRow((int)MediaInfoType.Media, 0, "Video", "320x240");
+        data.MediaProperties.AddMediaPropertiesRow((int)MediaInfoType.Media, 1, "Audio", "PCM");
+        data.ImageMetadata.AddImageMetadataRow(0x010F, 1, "Make", "Make", "Camera", (int)MetadataModel.Exif);
+
+        var load = System.Threading.Tasks.Task.Run(() => typeof(ImageInfoForm)
+            .GetMethod("LoadImageData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Invoke(form, null));
+        Assert.True(load.Wait(TimeSpan.FromSeconds(20)), "the tab building does not end");
+        Assert.Equal(new[] { "Media", "Media", "Media", "Exif" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
+    }
+
+    static void SetField(object target, string name, object value)
+    {
+        target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
+    }
 }
