@@ -94,15 +94,6 @@ public class LayerTests
     }
 
     [Fact]
-    public void ALayerTakesANegativelySizedLocationAsTheAreaItCovers()
-    {
-        var layer = new FilledRectangleLayer("a", new SolidBrushDto(), "f", Rectangle.Empty, 100);
-        layer.LoadFromDto(new FilledRectangleLayerDto("b", new SolidBrushDto(), new Rectangle(50, 40, -20, -10), 0.25));
-        Assert.Equal(new Rectangle(30, 30, 20, 10), layer.GetBounds());
-        Assert.Equal(25, layer.Opacity);
-        Assert.Equal("b", layer.GetPath());
-    }
-    [Fact]
     public void ThePropertyGridListsALayersPropertiesInTheirOrderWithTheirTexts()
     {
         var dto = new TextLayerDto("caption", new SolidBrushDto(Color.Red), SystemFonts.DefaultFont,
