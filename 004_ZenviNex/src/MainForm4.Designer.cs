@@ -365,11 +365,11 @@ sealed internal partial class MainForm4
 	}
 
 	/// <summary>
-	/// No layer is selected yet: the bounds boxes are empty and the preview shows the picture.
+	/// The header shows the picture; no layer is selected yet.
 	/// </summary>
 	private void InitializePreview()
 	{
-		this.thumbnailBox.Image = this.previewBox.BackgroundImage;
+		this.thumbnailBox.Image = this.pageImage == null ? null : this.pageImage.GetThumbnail();
 		this.dataModel = null;
 		this.gridBounds = Rectangle.Empty;
 		this.originalRect = Rectangle.Empty;
