@@ -1,16 +1,19 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using Xunit;
+using ZenviNex.Drawing;
 
 // Docking (DockDragFilter) and paste (ClipboardWrapper, DataObjectWrapper) stop at hidden lookups
 // before they do anything (README, "Docking panels, clipboard and taskbar"), so they are not run here.
 public class DockAndClipboardTests
 {
-    sealed class Context : ITypeDescriptorContext
+    // The property grid's entry of a property, as it hands itself to the converter that expands it.
+    sealed class GridEntry : ITypeDescriptorContext
     {
         readonly PropertyDescriptor property;
-        public Context(PropertyDescriptor property) { this.property = property; }
+        public GridEntry(PropertyDescriptor property) { this.property = property; }
         public IContainer Container { get { return null; } }
         public object Instance { get { return null; } }
         public PropertyDescriptor PropertyDescriptor { get { return property; } }
@@ -19,32 +22,22 @@ public class DockAndClipboardTests
         public object GetService(Type serviceType) { return null; }
     }
 
-    class Shape
+    static PropertyDescriptorCollection CenterPointFields(PathGradientBrushDto brush)
     {
-        [TypeConverter(typeof(RectangleDescriptorConverter))]
-        public Rectangle Bounds { get; set; }
-
-        [ReadOnly(true)]
-        [TypeConverter(typeof(RectangleDescriptorConverter))]
-        public Rectangle Locked { get; set; }
+        PropertyDescriptor centerPoint = TypeDescriptor.GetConverter(brush).GetProperties(brush)["CenterPoint"];
+        return centerPoint.Converter.GetProperties(new GridEntry(centerPoint), brush.CenterPoint, new Attribute[] { BrowsableAttribute.Yes });
     }
 
     [Fact]
-    public void TheFieldsOfARectangleInThePropertyGridAreReadOnlyOnlyWhenTheRectangleIs()
+    public void TheFieldsOfAReadOnlyPropertyInTheGridAreReadOnlyToo()
     {
-        PropertyDescriptorCollection shape = TypeDescriptor.GetProperties(typeof(Shape));
-        Rectangle value = new Rectangle(1, 2, 30, 40);
-        Attribute[] browsable = { BrowsableAttribute.Yes };
+        var brush = new PathGradientBrushDto();
+        PropertyDescriptorCollection derived = CenterPointFields(brush);
+        Assert.True(derived["X"].IsReadOnly);
+        Assert.True(derived["Y"].IsReadOnly);
+        Assert.Equal(brush.CenterPoint.X, derived["X"].GetValue(brush.CenterPoint));
 
-        PropertyDescriptorCollection locked = shape["Locked"].Converter.GetProperties(new Context(shape["Locked"]), value, browsable);
-        Assert.NotEmpty(locked);
-        foreach (PropertyDescriptor field in locked)
-        {
-            Assert.True(field.IsReadOnly, field.Name);
-        }
-        Assert.Equal(30, locked["Width"].GetValue(value));
-
-        PropertyDescriptorCollection open = shape["Bounds"].Converter.GetProperties(new Context(shape["Bounds"]), value, browsable);
-        Assert.False(open["Width"].IsReadOnly);
+        brush.PathGradientMode = PathGradientMode.Custom;
+        Assert.False(CenterPointFields(brush)["X"].IsReadOnly);
     }
 }
