@@ -9,9 +9,10 @@ using Xunit;
 // The file dialogs with preview and the value dialogs of the main window.
 public class DialogTests
 {
-    // File > Open shows FilePreviewControl beside the open dialog; each file chosen goes to
-    // OnFilesChanged. For one file the size label's format is a hidden string, and so is the
-    // binary type description read after it: the run stops there, before the thumbnail.
+    // File > Open shows FilePreviewControl beside the open dialog. Before the dialog is shown it
+    // reads its loader and file set under hidden keys, so the run stops there. Each file chosen
+    // goes to OnFilesChanged: for one file the size label's format is a hidden string, and so is
+    // the binary type description read after it, so the preview stops before the thumbnail.
     [Fact]
     public void OpenDialogPreviewStopsAtTheHiddenSizeFormat()
     {
@@ -24,6 +25,7 @@ public class DialogTests
             {
                 bitmap.Save(path, ImageFormat.Png);
             }
+            Assert.Throws<ArgumentNullException>(() => preview.ShowModal(null));
             var stop = Assert.Throws<TypeInitializationException>(() => preview.OnFilesChanged(new[] { path }));
             Assert.Equal("ResourceParser", stop.TypeName);
             Assert.IsType<ArgumentNullException>(stop.InnerException);
