@@ -7,16 +7,21 @@ using ZenviNex;
 /// <summary>
 /// The work of a progress dialog: runs a command with the dialog's executor, counts the bytes of
 /// the files it has done, asks for a password where a file needs one, keeps the last error as the
-/// dialog's message, stops the command when Cancel was pressed, and closes the dialog when the
-/// command has closed (OK when it made its result).
+/// dialog's message, and closes the dialog when the command has closed: OK when it made its result
+/// and was not cancelled. Cancel sets the command's cancel flag.
 /// </summary>
 internal class CommandDialogContext : BackgroundOperation
 {
     private readonly ProgressDialog dialog;
-    private readonly ContextBase command;
+    private readonly ImageCommand command;
     private bool succeeded;
 
     public CommandDialogContext(ProgressDialog dialog, ContextBase command)
+        : this(dialog, (ImageCommand)command)
+    {
+    }
+
+    protected CommandDialogContext(ProgressDialog dialog, ImageCommand command)
         : base(dialog)
     {
         this.dialog = dialog;
@@ -25,38 +30,51 @@ internal class CommandDialogContext : BackgroundOperation
 
     public override void Execute(CommandExecutor executor)
     {
+        AddHandlers();
+        executor.PrepareCommand(command);
+        executor.ProcessQueue();
+    }
+
+    internal void Cancel()
+    {
+        command.SetEnabled(true);
+    }
+
+    protected override void ReleaseResources()
+    {
+        RemoveHandlers();
+    }
+
+    protected virtual void AddHandlers()
+    {
+        ContextBase context = (ContextBase)command;
         BatchCommand batch = command as BatchCommand;
         if (batch != null)
         {
             batch.AddProcessing(new CommandBase.StateChangedHandler(OnProcessing));
             batch.AddFinished(new CommandBase.SelectionChangedHandler(OnFinished));
         }
-        command.AddResultHandler(new Command.CommandResultEventHandler(OnResult));
-        command.AddExceptionHandler(new Command.CommandExceptionEventHandler(OnException));
-        command.AddClosingHandler(new CancelEventHandler(OnClosing));
-        executor.PrepareCommand(command);
-        executor.ProcessQueue();
+        context.AddResultHandler(new Command.CommandResultEventHandler(OnResult));
+        context.AddExceptionHandler(new Command.CommandExceptionEventHandler(OnException));
+        context.AddClosingHandler(new CancelEventHandler(OnClosing));
     }
 
-    protected override void ReleaseResources()
+    protected virtual void RemoveHandlers()
     {
+        ContextBase context = (ContextBase)command;
         BatchCommand batch = command as BatchCommand;
         if (batch != null)
         {
             batch.RemoveProcessing(new CommandBase.StateChangedHandler(OnProcessing));
             batch.RemoveFinished(new CommandBase.SelectionChangedHandler(OnFinished));
         }
-        command.RemoveResultHandler(new Command.CommandResultEventHandler(OnResult));
-        command.RemoveExceptionHandler(new Command.CommandExceptionEventHandler(OnException));
-        command.RemoveClosingHandler(new CancelEventHandler(OnClosing));
+        context.RemoveResultHandler(new Command.CommandResultEventHandler(OnResult));
+        context.RemoveExceptionHandler(new Command.CommandExceptionEventHandler(OnException));
+        context.RemoveClosingHandler(new CancelEventHandler(OnClosing));
     }
 
     private void OnProcessing(object sender, CommandEventArgs e)
     {
-        if (dialog.IsCancelled())
-        {
-            command.SetEnabled(true);
-        }
         ConfirmProceed(e.GetProgress());
     }
 
@@ -70,18 +88,21 @@ internal class CommandDialogContext : BackgroundOperation
         }
     }
 
-    private void OnResult(object sender, CommandResultEventArgs e)
+    protected void OnResult(object sender, CommandResultEventArgs e)
     {
         succeeded = e.Value != null;
     }
 
-    private void OnException(object sender, CommandExceptionEventArgs e)
+    protected void OnException(object sender, CommandExceptionEventArgs e)
     {
         pendingMessage = e.GetException().Message;
     }
 
-    private void OnClosing(object sender, CancelEventArgs e)
+    /// <summary>
+    /// The command's last event; its Cancel tells whether the command was cancelled.
+    /// </summary>
+    protected void OnClosing(object sender, CancelEventArgs e)
     {
-        dialog.Finish(succeeded ? DialogResult.OK : DialogResult.Cancel);
+        dialog.Finish(succeeded && !e.Cancel ? DialogResult.OK : DialogResult.Cancel);
     }
 }

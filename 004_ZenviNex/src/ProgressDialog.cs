@@ -10,7 +10,7 @@ using ZenviNex;
 /// <summary>
 /// Runs the background operation of its context with the context's command executor while it is
 /// shown, and shows how far it has got. The operation closes it when the work is done; Cancel asks
-/// the operation to stop. The elapsed handlers are called on each update.
+/// a command's work to stop. The elapsed handlers are called on each update.
 /// </summary>
 internal sealed class ProgressDialog : Form
 {
@@ -22,7 +22,6 @@ internal sealed class ProgressDialog : Form
     private ProgressBar progressBar;
     private Label messageLabel;
     private Button cancelButton;
-    private bool cancelled;
 
     public ProgressDialog()
     {
@@ -83,14 +82,6 @@ internal sealed class ProgressDialog : Form
     internal void RemoveElapsedHandler(ElapsedEventHandler handler)
     {
         elapsed = (ElapsedEventHandler)Delegate.Remove(elapsed, handler);
-    }
-
-    /// <summary>
-    /// Whether Cancel was pressed.
-    /// </summary>
-    internal bool IsCancelled()
-    {
-        return cancelled;
     }
 
     /// <summary>
@@ -180,7 +171,11 @@ internal sealed class ProgressDialog : Form
 
     private void OnCancelClick(object sender, EventArgs e)
     {
-        cancelled = true;
+        CommandDialogContext work = operation as CommandDialogContext;
+        if (work != null)
+        {
+            work.Cancel();
+        }
         cancelButton.Enabled = false;
     }
 }

@@ -65,23 +65,29 @@ public class DialogTests
         }
     }
 
-    // The work ShowItemDialog hands the progress dialog: the command runs with the executor and
-    // closes the dialog, OK when it made its result (here the adjusted image), Cancel when not.
+    // The work ShowCommandDialog and ShowItemDialog hand the progress dialog: the command runs
+    // with the executor and closes the dialog, OK when it made its result (here the adjusted
+    // image), Cancel when it failed, with its error kept as the dialog's message (saving frames
+    // stops at ImageUtilities' hidden names, README).
     [Fact]
     public void ProgressDialogWorkClosesTheDialogWithTheCommandsOutcome()
     {
         using (var frame = new ImageWrapper(new Bitmap(4, 3)))
         using (var progress = new ProgressDialog())
-        using (var work = new ItemDialogContext(progress, new BoxShape(frame, "picture.png", "Adjust", 10f, 0f, 1f)))
+        using (var work = new CommandDialogContext(progress, new BoxShape(frame, "picture.png", "Adjust", 10f, 0f, 1f)))
         {
             work.Execute(new ZenviNex.CommandExecutor());
             Assert.Equal(DialogResult.OK, progress.DialogResult);
+            Assert.Null(work.TakeMessage());
         }
+        using (var folder = new TempFolder())
+        using (var frame = new ImageWrapper(new Bitmap(4, 3)))
         using (var progress = new ProgressDialog())
-        using (var work = new CommandDialogContext(progress, new BoxShape(null, "picture.png", "Adjust", 10f, 0f, 1f)))
+        using (var work = new ItemDialogContext(progress, new ItemCommand(frame, "picture.png", "Save frames", folder.Path, 6)))
         {
             work.Execute(new ZenviNex.CommandExecutor());
             Assert.Equal(DialogResult.Cancel, progress.DialogResult);
+            Assert.NotNull(work.TakeMessage());
         }
     }
 }
