@@ -1,6 +1,10 @@
 using System;
 using System.Collections;
 
+// log4net reads its configuration (the log4net section of ZenviNex.exe.config) when the first
+// logger is asked for.
+[assembly: log4net.Config.XmlConfigurator]
+
 internal sealed class Program
 {
     [STAThread]
