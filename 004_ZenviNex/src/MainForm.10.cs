@@ -44,7 +44,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -76,7 +76,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -108,7 +108,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -140,7 +140,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -172,7 +172,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -204,7 +204,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -270,7 +270,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -336,7 +336,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -387,7 +387,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -448,7 +448,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -550,7 +550,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -700,7 +700,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -789,7 +789,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLogWriter().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 }

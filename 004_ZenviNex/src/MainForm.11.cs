@@ -1,5 +1,5 @@
 using ZenviNex;
-using ZenviNex.Command;
+using static ZenviNex.Command;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -144,7 +144,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception pe)
         {
-            GetLog().WriteException(this, pe);
+            GetLogger().WriteException(this, pe);
         }
     }
 
@@ -388,7 +388,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception xe)
         {
-            GetLog().WriteException(this, xe);
+            GetLogger().WriteException(this, xe);
         }
     }
 
@@ -508,7 +508,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ue)
         {
-            GetLog().WriteException(this, ue);
+            GetLogger().WriteException(this, ue);
         }
     }
 
@@ -580,7 +580,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception fe)
         {
-            GetLog().WriteException(this, fe);
+            GetLogger().WriteException(this, fe);
         }
     }
 
@@ -613,7 +613,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception we)
         {
-            GetLog().WriteException(this, we);
+            GetLogger().WriteException(this, we);
         }
     }
 
@@ -628,7 +628,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ae)
         {
-            GetLog().WriteException(this, ae);
+            GetLogger().WriteException(this, ae);
         }
     }
 
@@ -693,7 +693,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception pe)
         {
-            GetLog().WriteException(this, pe);
+            GetLogger().WriteException(this, pe);
         }
     }
 
@@ -715,7 +715,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception fge)
         {
-            GetLog().WriteException(this, fge);
+            GetLogger().WriteException(this, fge);
         }
     }
 
@@ -735,7 +735,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception fge)
         {
-            GetLog().WriteException(this, fge);
+            GetLogger().WriteException(this, fge);
         }
     }
 
@@ -771,7 +771,7 @@ internal sealed partial class MainForm : Form
     /// </summary>
     private bool ExecuteCommand(ContextBase imageHandler)
     {
-        if (GetActiveLayout().GetDeviceInfo() == AnchorSide.None)
+        if (GetDeviceSession().GetDeviceInfo() == AnchorSide.None)
         {
             MessageBox.Show(this, 
                 ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936616159)), 
@@ -813,7 +813,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ce)
         {
-            GetLog().WriteException(this, ce);
+            GetLogger().WriteException(this, ce);
         }
     }
 
@@ -826,7 +826,7 @@ internal sealed partial class MainForm : Form
             // With no command attached, the status falls back to the ready text.
             if (commands == null)
             {
-                PostStatusText(GetReadyStatusText());
+                PostStatusText(GetReadyText());
             }
             else
             {
@@ -836,7 +836,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLog().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -848,7 +848,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception pe)
         {
-            GetLog().WriteException(
+            GetLogger().WriteException(
                 this, pe);
         }
     }
@@ -872,7 +872,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception pe)
         {
-            GetLog().WriteException(this, pe);
+            GetLogger().WriteException(this, pe);
         }
     }
 
@@ -895,7 +895,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception fe)
         {
-            GetLog().WriteException(this, fe);
+            GetLogger().WriteException(this, fe);
         }
     }
 }

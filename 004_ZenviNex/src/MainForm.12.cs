@@ -400,15 +400,15 @@ internal sealed partial class MainForm : Form
 				fifthPanelMenuItem.Checked = true;
 			}
 
-			customMenuItemA.Visible = GetExtensionA().IsAvailable();
-			customMenuItemC.Visible = GetExtensionB().IsAvailable();
-			customMenuItemB.Visible = GetExtensionC().IsAvailable();
-			customMenuItemD.Visible = GetExtensionD().IsAvailable();
+			customMenuItemA.Visible = GetCommandService().IsMatchAll();
+			customMenuItemC.Visible = GetReferenceCommandService().IsMatchAll();
+			customMenuItemB.Visible = GetLinkCommandService().IsMatchAll();
+			customMenuItemD.Visible = GetShareCommandService().IsMatchAll();
 			// Both D and E depend on the availability of extension D.
 			customMenuItemE.Visible = customMenuItemD.Visible;
 
 			LoadDialogStrings();
-			statusPanel.Text = GetStatusText();
+			statusPanel.Text = GetReadyText();
 			// Editing is enabled only while the device session reports a value other than None.
 			// OnCommandStateChanged keeps this up to date.
 			SetEditingEnabled(!(GetDeviceSession().GetDeviceInfo() == AnchorSide.None));
@@ -556,7 +556,7 @@ internal sealed partial class MainForm : Form
 	private void RestoreLayout()
 	{
 		StatusBarPanel[] statusPanels = GetStatusPanels();
-		SettingsDto settingDto = GetSettingsStore().LoadSettings();
+		SettingsDto settingDto = GetSettingsStore().GetSettings2();
 		statusPanels[0] = firstPanel;
 		statusPanels[1] = secondPanel;
 		statusPanels[2] = framePanel;
@@ -648,7 +648,7 @@ internal sealed partial class MainForm : Form
 	private void SaveLayout()
 	{
 		StatusBarPanel[] visiableStatusBarPanels = GetStatusPanels();
-		SettingsDto settingDto = GetSettingsStore().LoadSettings();
+		SettingsDto settingDto = GetSettingsStore().GetSettings2();
 		MainSettingsDto mainSettingsDto = new MainSettingsDto();
 		mainSettingsDto.ShowStatusBar = this.statusBar.Visible;
 

@@ -5,8 +5,6 @@ using System.Data;
 using System.Resources;
 
 using ZenviNex;
-using ZenviNex.Metadata;
-using ZenviNex.Utilities;
 
 internal sealed partial class MainForm : Form {
  #region  Event Handler Methods 
@@ -282,7 +280,7 @@ internal sealed partial class MainForm : Form {
             this.UpdateStatusText();
 
         } catch (Exception ex) {
-            this.lib().WriteException(this, ex);
+            this.GetLogger().WriteException(this, ex);
         }
     }
     /// <summary>
@@ -316,7 +314,7 @@ internal sealed partial class MainForm : Form {
         try {
             this.RebuildRecentMenus();
         } catch (Exception ex) {
-            this.lib().WriteException(this, ex);
+            this.GetLogger().WriteException(this, ex);
         }
     }
     #endregion
@@ -576,7 +574,7 @@ internal sealed partial class MainForm : Form {
                 this.sidebarContextMenu.Show(this, this.PointToClient(ptS));
         } catch (Exception ex) {
             // A failure while showing the menu is logged, and the click is otherwise ignored.
-            this.lib().WriteException(this, ex);
+            this.GetLogger().WriteException(this, ex);
         }
     }
     #endregion
@@ -589,57 +587,57 @@ internal sealed partial class MainForm : Form {
     /// </summary>
     private void ShowStatusText01(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.lih(StringTable.LookupString(-1936539630));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936539630));
     }
 
     private void ShowStatusText02(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.lih(StringTable.LookupString(-1936539587));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936539587));
     }
 
     private void ShowStatusText03(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.lih(StringTable.LookupString(-1936539401));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936539401));
     }
 
     private void ShowStatusText04(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.lih(StringTable.LookupString(-1936539282));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936539282));
     }
 
     private void ShowStatusText05(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.lih(StringTable.LookupString(-1936539265));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936539265));
     }
 
     private void ShowStatusText06(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.lih(StringTable.LookupString(-1936539379));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936539379));
     }
 
     private void ShowStatusText07(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.lih(StringTable.LookupString(-1936539366));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936539366));
     }
 
     private void ShowStatusText08(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.lih(StringTable.LookupString(-1936539351));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936539351));
     }
 
     private void ShowStatusText09(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.lih(StringTable.LookupString(-1936539156));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936539156));
     }
 
     private void ShowStatusText10(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.lih(StringTable.LookupString(-1936539231));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936539231));
     }
 
     private void ShowStatusText11(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.lih(StringTable.LookupString(-1936523704));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523704));
     }
     #endregion
 

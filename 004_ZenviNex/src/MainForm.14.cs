@@ -26,7 +26,7 @@ internal sealed partial class MainForm : Form
     private void OnShowHint(object sender, EventArgs e)
     {
         // OnShowTip uses the same key, so both hints show the same text.
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524284));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524284));
     }
 
     private void OnRunThird(object sender, EventArgs e)
@@ -36,7 +36,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowTip(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524284));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524284));
     }
 
     private void OnRunPrimary(object sender, EventArgs e)
@@ -95,32 +95,32 @@ internal sealed partial class MainForm : Form
 
     private void OnShowNotice(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936523967));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523967));
     }
 
     private void OnShowWarning(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936523942));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523942));
     }
 
     private void OnShowInfo(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936523916));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523916));
     }
 
     private void OnShowPrompt(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936523987));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523987));
     }
 
     private void OnShowMessage(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936523834));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523834));
     }
 
     private void OnShowStatus(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936523881));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523881));
     }
 
     private void OnRunFifth(object sender, EventArgs e)
@@ -130,12 +130,12 @@ internal sealed partial class MainForm : Form
 
     private void OnShowDetail(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936523872));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523872));
     }
 
     private void OnShowSummary(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936523846));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523846));
     }
 
     private void OnRunSixth(object sender, EventArgs e)
@@ -145,7 +145,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowCount(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524716));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524716));
     }
 
     private void OnRunSeventh(object sender, EventArgs e)
@@ -155,7 +155,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowSize(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524693));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524693));
     }
 
     private void OnRunEighth(object sender, EventArgs e)
@@ -170,17 +170,17 @@ internal sealed partial class MainForm : Form
 
     private void OnShowProgress(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524563));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524563));
     }
 
     private void OnShowError(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524669));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524669));
     }
 
     private void OnShowLimit(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936523787));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523787));
     }
 
     private void OnRunTenth(object sender, EventArgs e)
@@ -190,17 +190,17 @@ internal sealed partial class MainForm : Form
 
     private void OnShowTimer(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524459));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524459));
     }
 
     private void OnShowSearch(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524519));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524519));
     }
 
     private void OnShowFilter(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524484));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524484));
     }
 
     private void OnRunEleventh(object sender, EventArgs e)
@@ -210,7 +210,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowSort(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524305));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524305));
     }
 
     private void OnOpenHelp(object sender, EventArgs e)
@@ -222,7 +222,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowRange(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525098));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525098));
     }
 
     private void OnRunTwelfth(object sender, EventArgs e)
@@ -249,22 +249,22 @@ internal sealed partial class MainForm : Form
 
     private void OnShowOrder(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524803));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524803));
     }
 
     private void OnShowGroup(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936524910));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524910));
     }
 
     private void OnShowLayout(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525746));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525746));
     }
 
     private void OnShowTheme(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525703));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525703));
     }
 
     private void TogglePanelOne()
@@ -296,7 +296,7 @@ internal sealed partial class MainForm : Form
         {
         	// Failures are logged and not rethrown, so a failed toggle leaves the status bar
         	// unchanged and the window stays open.
-        	this.GetLog().WriteException(this, ex);
+        	this.GetLogger().WriteException(this, ex);
         }
     }
 
@@ -324,7 +324,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-        	this.GetLog().WriteException(this, ex);
+        	this.GetLogger().WriteException(this, ex);
         }
     }
 
@@ -348,7 +348,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-        	this.GetLog().WriteException(this, ex);
+        	this.GetLogger().WriteException(this, ex);
         }
     }
 
@@ -372,7 +372,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-        	this.GetLog().WriteException(this, ex);
+        	this.GetLogger().WriteException(this, ex);
         }
     }
 
@@ -398,7 +398,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-        	this.GetLog().WriteException(this, ex);
+        	this.GetLogger().WriteException(this, ex);
         }
     }
 
@@ -436,22 +436,22 @@ internal sealed partial class MainForm : Form
 
     private void OnShowSource(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525577));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525577));
     }
 
     private void OnShowTarget(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525682));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525682));
     }
 
     private void OnShowMode(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525659));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525659));
     }
 
     private void OnShowScope(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525633));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525633));
     }
 
     private void OnRunSixteenth(object sender, EventArgs e)
@@ -461,7 +461,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowDepth(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525484));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525484));
     }
 
     private void OnRunSeventeenth(object sender, EventArgs e)
@@ -471,7 +471,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowWidth(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525443));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525443));
     }
 
     private void OnRunEighteenth(object sender, EventArgs e)
@@ -491,13 +491,13 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-        	this.GetLog().WriteException(this, ex);
+        	this.GetLogger().WriteException(this, ex);
         }
     }
 
     private void OnShowHeight(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525358));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525358));
     }
 
     private void OnRunNineteenth(object sender, EventArgs e)
@@ -507,27 +507,27 @@ internal sealed partial class MainForm : Form
 
     private void OnShowColor(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525436));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525436));
     }
 
     private void OnShowFont(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936526144));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936526144));
     }
 
     private void OnShowIcon(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936526051));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936526051));
     }
 
     private void OnShowBadge(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525885));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525885));
     }
 
     private void OnShowLabel(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525858));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525858));
     }
 
     private void OnRunTwentieth(object sender, EventArgs e)
@@ -542,7 +542,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowTitle(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525940));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525940));
     }
 
     private void OnRunTwentySecond(object sender, EventArgs e)
@@ -552,12 +552,12 @@ internal sealed partial class MainForm : Form
 
     private void OnShowFooter(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936525891));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936525891));
     }
 
     private void OnShowHeader(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936526774));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936526774));
     }
 
     private void OnOpenUrl(object sender, EventArgs e)
@@ -572,12 +572,12 @@ internal sealed partial class MainForm : Form
 
     private void OnShowBanner(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936526632));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936526632));
     }
 
     private void OnShowLegend(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936526605));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936526605));
     }
 
     private void OnRunTwentyFourth(object sender, EventArgs e)
@@ -587,7 +587,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowNote(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936526712));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936526712));
     }
 
     private void OnRunTwentyFifth(object sender, EventArgs e)
@@ -597,7 +597,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowAlert(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936526688));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936526688));
     }
 
     private void OnRunTwentySixth(object sender, EventArgs e)
@@ -607,7 +607,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowHelpText(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936526663));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936526663));
     }
 
     private void OnRunWithArguments(object sender, EventArgs e)
@@ -617,7 +617,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowTooltip(object sender, EventArgs e)
     {
-        this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936526569));
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936526569));
     }
 
     private void OnRunTwentySeventh(object sender, EventArgs e)
@@ -627,7 +627,7 @@ internal sealed partial class MainForm : Form
 
     private void OnShowCaption(object sender, EventArgs e)
     {
-    	this.statusPanel.Text = this.GetResourceText(StringTable.LookupString(-1936526557));
+    	this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936526557));
     }
 
     private void OnRunTwentyEighth(object sender, EventArgs e)
@@ -758,4 +758,549 @@ internal sealed partial class MainForm : Form
         }
         return this.rulerController;
     }
+
+    #region Shared services
+
+    /// <summary>
+    /// The log of this form type, fetched once from the bootstrap's logging handler.
+    /// </summary>
+    private ZenviNex.ILog GetLogger()
+    {
+        if (this.logger == null)
+        {
+            this.logger = AppBootstrap.GetInstance().LoggingHandler.GetLog(this.GetType());
+        }
+        return this.logger;
+    }
+
+    /// <summary>
+    /// The application context that runs the message loop; new windows are added to its forms.
+    /// </summary>
+    private PasswordAppContext GetApplication()
+    {
+        if (this.zoomController == null)
+        {
+            this.zoomController = PasswordAppContext.GetInstance();
+        }
+        return this.zoomController;
+    }
+
+    /// <summary>
+    /// The licence session, shared by all windows.
+    /// </summary>
+    private IDeviceSession GetDeviceSession()
+    {
+        if (this.commandWatcher == null)
+        {
+            this.commandWatcher = ControllerFactory.CreateDeviceSession();
+        }
+        return this.commandWatcher;
+    }
+
+    private ZenviNex.CommandExecutor GetCommandExecutor()
+    {
+        if (this.commandExecutor == null)
+        {
+            this.commandExecutor = new ZenviNex.SyncCommandExecutor();
+        }
+        return this.commandExecutor;
+    }
+
+    /// <summary>
+    /// Docks the tool bar and side panels to the edges of the content panel.
+    /// </summary>
+    private DockDragFilter GetDockDragFilter()
+    {
+        if (this.printSettings == null)
+        {
+            this.printSettings = new DockDragFilter(this.contentPanel, this);
+        }
+        return this.printSettings;
+    }
+
+    private IOptionsSettingsStore GetOptionsStore()
+    {
+        if (this.documentModel == null)
+        {
+            this.documentModel = ConfigurationFactory.GetInstance();
+        }
+        return this.documentModel;
+    }
+
+    private IAppSettingsStore GetSettingsStore()
+    {
+        if (this.layoutManager == null)
+        {
+            this.layoutManager = SettingsManager.GetInstance();
+        }
+        return this.layoutManager;
+    }
+
+    private IStatusStore GetStatusStore()
+    {
+        if (this.layoutWatcher == null)
+        {
+            this.layoutWatcher = CultureSettings.Instance();
+        }
+        return this.layoutWatcher;
+    }
+
+    /// <summary>
+    /// The recent-files list.
+    /// </summary>
+    private IEventSource GetEventSource()
+    {
+        if (this.historyTracker == null)
+        {
+            this.historyTracker = RecentFilesManager.Instance();
+        }
+        return this.historyTracker;
+    }
+
+    /// <summary>
+    /// The sign-in tokens, whose gate is asked before an image is shared.
+    /// </summary>
+    private ITokenStore GetController()
+    {
+        if (this.logService == null)
+        {
+            this.logService = TokenStore.GetInstance();
+        }
+        return this.logService;
+    }
+
+    /// <summary>
+    /// How many images may be saved in this process (SaveCount); 0 is no limit. The limit stands
+    /// while the program runs unlicensed; its number is not in this source, so the strictest the
+    /// callers allow is taken: one.
+    /// </summary>
+    private uint GetSaveLimit()
+    {
+        if (this.GetDeviceSession().GetDeviceInfo() == AnchorSide.None)
+        {
+            return 1;
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// The key of this product's licence and registration records.
+    /// </summary>
+    private StringPair GetCurrentKey()
+    {
+        if (this.selectionModel == null)
+        {
+            this.selectionModel = new StringPair(ZenviNex.ApplicationUtilities.GetProductName(), ZenviNex.ApplicationUtilities.GetProductVersion());
+        }
+        return this.selectionModel;
+    }
+
+    /// <summary>
+    /// Sends a file by mail (File menu, send).
+    /// </summary>
+    private IQueryMatcher GetCommandService()
+    {
+        if (this.accelerator1 == null)
+        {
+            this.accelerator1 = new MapiSender();
+        }
+        return this.accelerator1;
+    }
+
+    private IQueryMatcher GetReferenceCommandService()
+    {
+        if (this.accelerator2 == null)
+        {
+            this.accelerator2 = new WebImageService();
+        }
+        return this.accelerator2;
+    }
+
+    private IQueryMatcher GetLinkCommandService()
+    {
+        if (this.accelerator3 == null)
+        {
+            this.accelerator3 = new WebImageService();
+        }
+        return this.accelerator3;
+    }
+
+    private IQueryMatcher GetShareCommandService()
+    {
+        if (this.accelerator4 == null)
+        {
+            this.accelerator4 = new WebImageService();
+        }
+        return this.accelerator4;
+    }
+
+    #endregion
+
+    #region Texts and icons
+
+    /// <summary>
+    /// A text of the strings resource named by resourceBaseName.
+    /// </summary>
+    private string GetString(string key)
+    {
+        return ZenviNex.ApplicationUtilities.GetResourceString(resourceBaseName, key);
+    }
+
+    // The status texts below are read by LoadDialogStrings when the form loads.
+
+    private string GetReadyText()
+    {
+        return this.filePathText;
+    }
+
+    private string GetStatusFormat()
+    {
+        return this.titleText;
+    }
+
+    private string GetRunningStatusFormat()
+    {
+        return this.statusText;
+    }
+
+    private string GetOpeningText()
+    {
+        return this.lastOpenedPath;
+    }
+
+    private string GetSavingFormat()
+    {
+        return this.exportPathText;
+    }
+
+    private string GetSavedFormat()
+    {
+        return this.lastSavedPath;
+    }
+
+    private string GetCompletedText()
+    {
+        return this.recentFileText;
+    }
+
+    private string GetUnsavedText()
+    {
+        return this.searchText;
+    }
+
+    /// <summary>
+    /// The window's own icon, read from the form's resources like the one the designer sets.
+    /// </summary>
+    private System.Drawing.Icon GetProductIcon()
+    {
+        if (this.mainIcon == null)
+        {
+            System.Resources.ResourceManager resourceManager = new System.Resources.ResourceManager(typeof(MainForm));
+            this.mainIcon = (System.Drawing.Icon)resourceManager.GetObject(StringTable.LookupString(-1936629944));
+        }
+        return this.mainIcon;
+    }
+
+    /// <summary>
+    /// The taskbar overlay of a document that has no file yet; its art is not in this source, so
+    /// it is a blank placeholder.
+    /// </summary>
+    private System.Drawing.Icon GetUnsavedIcon()
+    {
+        if (this.alternateIcon == null)
+        {
+            using (System.Drawing.Bitmap blank = new System.Drawing.Bitmap(16, 16))
+            {
+                this.alternateIcon = System.Drawing.Icon.FromHandle(blank.GetHicon());
+            }
+        }
+        return this.alternateIcon;
+    }
+
+    #endregion
+
+    #region Menu handlers
+
+    private void OnRecentFileThreeClick(object sender, EventArgs e)
+    {
+        this.SetTabOleRequired();
+    }
+
+    /// <summary>
+    /// Opens what the clipboard holds in new tabs.
+    /// </summary>
+    private void OnRecentFileFourClick(object sender, EventArgs e)
+    {
+        try
+        {
+            string caption = ZenviNex.ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936537511));
+            using (IFileSet source = MainForm.CreateDefaultSource())
+            {
+                this.AddItemsToTabs(null, source, null, source.GetMatching(null), caption);
+            }
+        }
+        catch (Exception ex)
+        {
+            this.GetLogger().WriteException(this, ex);
+        }
+    }
+
+    private void OnRecentFileTwoPopup(object sender, EventArgs e)
+    {
+        this.UpdateStatusText();
+    }
+
+    /// <summary>
+    /// The view menu's check marks follow what is shown.
+    /// </summary>
+    private void OnInsertMenuPopup(object sender, EventArgs e)
+    {
+        this.openMenuItem.Checked = this.toolBar.Visible;
+        this.aboutMenuItem.Checked = this.statusBar.Visible;
+        this.recordMacroMenuItem.Checked = this.isDirty;
+    }
+
+    private void OnExitItemClick(object sender, EventArgs e)
+    {
+        this.SetZoom25();
+    }
+
+    private void OnUndoItemClick(object sender, EventArgs e)
+    {
+        this.SetZoom50();
+    }
+
+    private void OnCutItemClick(object sender, EventArgs e)
+    {
+        this.SetZoom200();
+    }
+
+    private void OnCopyItemClick(object sender, EventArgs e)
+    {
+        this.SetZoom400();
+    }
+
+    private void OnMacroOneClick(object sender, EventArgs e)
+    {
+        this.SetZoom1600();
+    }
+
+    /// <summary>
+    /// Any other zoom, in the zoom dialog.
+    /// </summary>
+    private void OnReplaceItemClick(object sender, EventArgs e)
+    {
+        this.ShowPropertiesDialog();
+    }
+
+    private void OnContextCopyClick(object sender, EventArgs e)
+    {
+        this.ToggleLock();
+    }
+
+    /// <summary>
+    /// The next page; the tool bar's button calls the same.
+    /// </summary>
+    private void OnRecentFileEightClick(object sender, EventArgs e)
+    {
+        this.ReloadActiveTab();
+    }
+
+    private void OnRulerPointClick(object sender, EventArgs e)
+    {
+        this.RunBasicOperation();
+    }
+
+    private void OnSidebarResizeClick(object sender, EventArgs e)
+    {
+        this.RunBasicOperation();
+    }
+
+    private void OnPagePreviousClick(object sender, EventArgs e)
+    {
+        this.RunSaveCommand();
+    }
+
+    private void OnPageTwoClick(object sender, EventArgs e)
+    {
+        this.RunContrastCommand();
+    }
+
+    private void OnItalicClick(object sender, EventArgs e)
+    {
+        this.RunGammaCommand();
+    }
+
+    private void OnOptionsClick(object sender, EventArgs e)
+    {
+        this.ShowOptions();
+    }
+
+    private void OnCloseTabClick(object sender, EventArgs e)
+    {
+        this.CloseCurrentTab();
+    }
+
+    private void OnCloseOthersClick(object sender, EventArgs e)
+    {
+        this.CloseOtherTabs();
+    }
+
+    private void OnCloseTabsClick(object sender, EventArgs e)
+    {
+        this.CloseTabsAroundPage();
+    }
+
+    private void SetFirstStatus(object sender, EventArgs e)
+    {
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936524062));
+    }
+
+    private void OnContextCopySelect(object sender, EventArgs e)
+    {
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523268));
+    }
+
+    private void OnSidebarResizeSelect(object sender, EventArgs e)
+    {
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523578));
+    }
+
+    private void OnPageTwoSelect(object sender, EventArgs e)
+    {
+        this.statusPanel.Text = this.GetString(StringTable.LookupString(-1936523357));
+    }
+
+    /// <summary>
+    /// The hint of an item whose own hint is not in this source: its caption.
+    /// </summary>
+    private void OnShowItemText(object sender, EventArgs e)
+    {
+        MenuItem item = sender as MenuItem;
+        if (item != null)
+        {
+            this.statusPanel.Text = item.Text;
+        }
+    }
+
+    /// <summary>
+    /// Prints the selected tab's picture, as large as fits the margins.
+    /// </summary>
+    private void OnPrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+    {
+        try
+        {
+            ImagePreviewPage page = this.documentTabs.SelectedTab as ImagePreviewPage;
+            System.Drawing.Image image = page == null ? null : page.ImageBox().Image;
+            if (image != null)
+            {
+                System.Drawing.Rectangle bounds = e.MarginBounds;
+                float scale = Math.Min(1f, Math.Min((float)bounds.Width / image.Width, (float)bounds.Height / image.Height));
+                e.Graphics.DrawImage(image, bounds.Left, bounds.Top, image.Width * scale, image.Height * scale);
+            }
+            e.HasMorePages = false;
+        }
+        catch (Exception ex)
+        {
+            this.GetLogger().WriteException(this, ex);
+        }
+    }
+
+    #endregion
+
+    #region Import and drop
+
+    /// <summary>
+    /// Opens the files chosen in the multi-select open dialog.
+    /// </summary>
+    private void ImportSessionFile()
+    {
+        try
+        {
+            if (this.openProfileDialog.ShowDialog() == DialogResult.OK)
+            {
+                this.OpenDocuments(this.openProfileDialog.FileNames);
+            }
+        }
+        catch (Exception ex)
+        {
+            this.GetLogger().WriteException(this, ex);
+        }
+    }
+
+    /// <summary>
+    /// Browses the frames of a Flash file.
+    /// </summary>
+    private void ImportBatchFile()
+    {
+        try
+        {
+            if (this.openBatchDialog.ShowDialog() == DialogResult.OK)
+            {
+                this.ShowNewViewDialog(this.openBatchDialog.FileName);
+            }
+        }
+        catch (Exception ex)
+        {
+            this.GetLogger().WriteException(this, ex);
+        }
+    }
+
+    /// <summary>
+    /// Browses the folder of the file chosen with preview.
+    /// </summary>
+    private void RunPrimaryAction()
+    {
+        try
+        {
+            FilePreviewControl dialog = this.GetRecentOpenDialog();
+            if (dialog.ShowModal(this) == DialogResult.OK)
+            {
+                string folder = System.IO.Path.GetDirectoryName(dialog.GetFileDialog().FileName);
+                this.ShowSaveDialog(ContextFactory.CreateLoader(), folder);
+            }
+        }
+        catch (Exception ex)
+        {
+            this.GetLogger().WriteException(this, ex);
+        }
+    }
+
+    /// <summary>
+    /// Opens the icons of the file chosen with preview in tabs.
+    /// </summary>
+    private void RunLoggedAction()
+    {
+        FilePreviewControl dialog = this.GetImportOpenDialog();
+        if (dialog.ShowModal(this) == DialogResult.OK)
+        {
+            this.RunTransferDialog(dialog.GetFileDialog().FileName);
+        }
+    }
+
+    private bool CanAcceptData(IDataObject data)
+    {
+        return data.GetDataPresent(DataFormats.FileDrop);
+    }
+
+    /// <summary>
+    /// Opens the dropped files.
+    /// </summary>
+    private void OnDropData(IDataObject data, bool addToHistory, string caption)
+    {
+        try
+        {
+            string[] files = data.GetData(DataFormats.FileDrop) as string[];
+            if (files != null)
+            {
+                this.OpenDocumentsBatch(ContextFactory.CreateLoader(), files, caption, addToHistory);
+            }
+        }
+        catch (Exception ex)
+        {
+            this.GetLogger().WriteException(this, ex);
+        }
+    }
+
+    #endregion
 }

@@ -428,7 +428,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                     this.ImportLayoutFile();
                 }
                 catch(Exception exp) {
-                    this.GetLog().WriteException(this, exp);
+                    this.GetLogger().WriteException(this, exp);
                 }
                 return;
             });
@@ -512,7 +512,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                     this.ImportDataFile();
                 }
                 catch(Exception exp) {
-                    this.GetLog().WriteException(this, exp);
+                    this.GetLogger().WriteException(this, exp);
                 }
                 return;
             });
@@ -534,7 +534,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                     this.ImportArchiveFile();
                 }
                 catch(Exception exp) {
-                    this.GetLog().WriteException(this, exp);
+                    this.GetLogger().WriteException(this, exp);
                 }
                 return;
             });
@@ -612,7 +612,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                 this.ExportSelectedTab();
                 return;
             });
-        this.underlineMenuItem.Select += new System.EventHandler(this.OnUnderlineSelect);
+        this.underlineMenuItem.Select += new System.EventHandler(this.OnShowItemText);
         this.wordsCountItem.Enabled = ((bool)(resources.GetObject(StringTable.LookupString(-1936567803))));
         this.wordsCountItem.Index = 10;
         this.wordsCountItem.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject(StringTable.LookupString(-1936567776))));
@@ -774,7 +774,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
         this.clearRecentItem.ShowShortcut = ((bool)(resources.GetObject(StringTable.LookupString(-1936570041))));
         this.clearRecentItem.Text = resources.GetString(StringTable.LookupString(-1936570003));
         this.clearRecentItem.Visible = ((bool)(resources.GetObject(StringTable.LookupString(-1936570101))));
-        this.clearRecentItem.Select += new System.EventHandler(this.OnClearRecentSelect);
+        this.clearRecentItem.Select += new System.EventHandler(this.OnShowItemText);
         this.saveMenuItem.Enabled = ((bool)(resources.GetObject(StringTable.LookupString(-1936570060))));
         this.saveMenuItem.Index = 23;
         this.saveMenuItem.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject(StringTable.LookupString(-1936569902))));
@@ -813,7 +813,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
         this.recentFileThreeItem.Text = resources.GetString(StringTable.LookupString(-1936713374));
         this.recentFileThreeItem.Visible = ((bool)(resources.GetObject(StringTable.LookupString(-1936713352))));
         this.recentFileThreeItem.Click += new System.EventHandler(this.OnRecentFileThreeClick);
-        this.recentFileThreeItem.Select += new System.EventHandler(this.OnRecentFileThreeSelect);
+        this.recentFileThreeItem.Select += new System.EventHandler(this.OnShowItemText);
         this.recentFileFourItem.Enabled = ((bool)(resources.GetObject(StringTable.LookupString(-1936713443))));
         this.recentFileFourItem.Index = 1;
         this.recentFileFourItem.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject(StringTable.LookupString(-1936713409))));
@@ -821,7 +821,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
         this.recentFileFourItem.Text = resources.GetString(StringTable.LookupString(-1936713219));
         this.recentFileFourItem.Visible = ((bool)(resources.GetObject(StringTable.LookupString(-1936713328))));
         this.recentFileFourItem.Click += new System.EventHandler(this.OnRecentFileFourClick);
-        this.recentFileFourItem.Select += new System.EventHandler(this.OnRecentFileFourSelect);
+        this.recentFileFourItem.Select += new System.EventHandler(this.OnShowItemText);
         this.pageMenuItemThirtySix.Enabled = ((bool)(resources.GetObject(StringTable.LookupString(-1936570623))));
         this.pageMenuItemThirtySix.Index = 2;
         this.pageMenuItemThirtySix.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject(StringTable.LookupString(-1936570582))));
@@ -959,7 +959,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
         this.closeMenuItem.ShowShortcut = ((bool)(resources.GetObject(StringTable.LookupString(-1936572125))));
         this.closeMenuItem.Text = resources.GetString(StringTable.LookupString(-1936571967));
         this.closeMenuItem.Visible = ((bool)(resources.GetObject(StringTable.LookupString(-1936571929))));
-        this.closeMenuItem.Select += new System.EventHandler(this.OnCloseMenuSelect);
+        this.closeMenuItem.Select += new System.EventHandler(this.OnShowItemText);
         this.exitMenuItem.Enabled = ((bool)(resources.GetObject(StringTable.LookupString(-1936571912))));
         this.exitMenuItem.Index = 0;
         this.exitMenuItem.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject(StringTable.LookupString(-1936572005))));
@@ -1117,7 +1117,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                 this.ApplyTabOperationFive();
                 return;
             });
-        this.contextDeleteItem.Select += new System.EventHandler(this.OnContextDeleteSelect);
+        this.contextDeleteItem.Select += new System.EventHandler(this.OnShowItemText);
         this.findMenuItem.Enabled = ((bool)(resources.GetObject(StringTable.LookupString(-1936558402))));
         this.findMenuItem.Index = 14;
         this.findMenuItem.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject(StringTable.LookupString(-1936558234))));
@@ -1217,7 +1217,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                 this.PrintActiveTab();
                 return;
             });
-        this.recentFileNineItem.Select += new System.EventHandler(this.OnRecentFileNineSelect);
+        this.recentFileNineItem.Select += new System.EventHandler(this.OnShowItemText);
         this.pageNextItem.Checked = true;
         this.pageNextItem.Enabled = ((bool)(resources.GetObject(StringTable.LookupString(-1936560078))));
         this.pageNextItem.Index = 4;
@@ -1752,7 +1752,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                 this.ExportWithFilter();
                 return;
             });
-        this.helpTopicsItem.Select += new System.EventHandler(this.SetSecondStatus);
+        this.helpTopicsItem.Select += new System.EventHandler(this.OnShowHelpText);
         this.pageMenuItemEight.Enabled = ((bool)(resources.GetObject(StringTable.LookupString(-1936550799))));
         this.pageMenuItemEight.Index = 11;
         this.pageMenuItemEight.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
@@ -2559,7 +2559,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
         this.pagePreviousItem.Text = resources.GetString(StringTable.LookupString(-1936546505));
         this.pagePreviousItem.Visible = ((bool)(resources.GetObject(StringTable.LookupString(-1936546345))));
         this.pagePreviousItem.Click += new System.EventHandler(this.OnPagePreviousClick);
-        this.pagePreviousItem.Select += new System.EventHandler(this.OnPagePreviousSelect);
+        this.pagePreviousItem.Select += new System.EventHandler(this.OnShowScope);
         this.sidebarResizeItem.Enabled = ((bool)(resources.GetObject(StringTable.LookupString(-1936546318))));
         this.sidebarResizeItem.Index = 1;
         this.sidebarResizeItem.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject(StringTable.LookupString(-1936546394))));
@@ -2763,7 +2763,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                     this.RefreshStatusBar();
                 }
                 catch(Exception exp) {
-                    this.GetLog().WriteException(this, exp);
+                    this.GetLogger().WriteException(this, exp);
                 }
                 return;
             });
@@ -2799,7 +2799,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
         this.closeTabItem.Text = resources.GetString(StringTable.LookupString(-1936534003));
         this.closeTabItem.Visible = ((bool)(resources.GetObject(StringTable.LookupString(-1936533969))));
         this.closeTabItem.Click += new System.EventHandler(this.OnCloseTabClick);
-        this.closeTabItem.Select += new System.EventHandler(this.OnCloseTabSelect);
+        this.closeTabItem.Select += new System.EventHandler(this.OnShowItemText);
         this.closeOthersTabItem.Enabled = ((bool)(resources.GetObject(StringTable.LookupString(-1936533812))));
         this.closeOthersTabItem.Index = 1;
         this.closeOthersTabItem.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject(StringTable.LookupString(-1936533782))));
@@ -2807,7 +2807,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
         this.closeOthersTabItem.Text = resources.GetString(StringTable.LookupString(-1936533840));
         this.closeOthersTabItem.Visible = ((bool)(resources.GetObject(StringTable.LookupString(-1936533677))));
         this.closeOthersTabItem.Click += new System.EventHandler(this.OnCloseOthersClick);
-        this.closeOthersTabItem.Select += new System.EventHandler(this.OnCloseOthersSelect);
+        this.closeOthersTabItem.Select += new System.EventHandler(this.OnShowItemText);
         this.closeTabsItem.Enabled = ((bool)(resources.GetObject(StringTable.LookupString(-1936533647))));
         this.closeTabsItem.Index = 2;
         this.closeTabsItem.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject(StringTable.LookupString(-1936533724))));
@@ -3001,7 +3001,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                     }
                 }
                 catch(Exception exp) {
-                    this.GetLog().WriteException(this, exp);
+                    this.GetLogger().WriteException(this, exp);
                 }
                 return;
             });
@@ -3016,7 +3016,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                     (new System.Windows.Forms.DataObject(e.Data)),
                     true,
                     ZenviNex.ApplicationUtilities.GetResourceString(
-                        this.resourceBaseName, StringTable.LookupString(-1936523557))
+                        resourceBaseName, StringTable.LookupString(-1936523557))
                     );
                 return;
             });
@@ -3026,7 +3026,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                     this.DisposeResources();
                 }
                 catch(Exception exp) {
-                    this.GetLog().WriteException(this, exp);
+                    this.GetLogger().WriteException(this, exp);
                 }
                 return;
             });
@@ -3041,7 +3041,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
                     }
                 }
                 catch(Exception exp) {
-                    this.GetLog().WriteException(this, exp);
+                    this.GetLogger().WriteException(this, exp);
                 }
                 return;
             });

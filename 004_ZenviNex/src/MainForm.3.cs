@@ -24,11 +24,11 @@ internal sealed partial class MainForm : Form
     {
         try
         {
-            this.GetDocumentManager().CloseAllForms();
+            this.GetApplication().CloseAllForms();
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -60,7 +60,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -78,14 +78,14 @@ internal sealed partial class MainForm : Form
                     // was added.
                     TabPage tabPage = documentTabs.TabPages[item.Index];
                     statusPanel.Text = String.Format(
-                        this.GetLocalText(StringTable.LookupString(-1936536799)),
+                        this.GetString(StringTable.LookupString(-1936536799)),
                         tabPage.ToolTipText);
                 }
             }
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -98,7 +98,7 @@ internal sealed partial class MainForm : Form
             {
                 // The recent-files menu items follow the history order, so a menu item's Index is
                 // also the history position. The bounds check skips items that have no entry.
-                EntryInfo files = this.GetHistory().GetEntries();
+                EntryInfo files = this.GetEventSource().GetState();
 
                 if (item.Index < files.Count)
                 {
@@ -113,7 +113,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -124,25 +124,25 @@ internal sealed partial class MainForm : Form
             MenuItem item = sender as MenuItem;
             if (item != null)
             {
-                EntryInfo files = this.GetHistory().GetEntries();
+                EntryInfo files = this.GetEventSource().GetState();
 
                 if (item.Index < files.Count)
                 {
                     statusPanel.Text = String.Format(
-                        this.GetLocalText(StringTable.LookupString(-1936536775)),
+                        this.GetString(StringTable.LookupString(-1936536775)),
                         files.GetAt(item.Index));
                 }
             }
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
     private string AddTabPage(ImagePreviewPage imagePage, bool addToHistory)
     {
-        int zoom = this.GetSettings().GetViewOptions().ZoomFactor;
+        int zoom = this.LoadOptions().ZoomFactor;
 
         ImageDocument document = imagePage.Model();
         // The document is loaded and initialized before its name and path are read for the tab
@@ -183,7 +183,7 @@ internal sealed partial class MainForm : Form
     {
         this.statusPanel.Text = this.GetReadyText();
 
-        int zoom = this.GetSettings().GetViewOptions().ZoomFactor;
+        int zoom = this.LoadOptions().ZoomFactor;
 
         ImagePreviewPage imagePage = new ImagePreviewPage(document);
         string filePath = document.GetFilePath();
@@ -254,7 +254,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -271,7 +271,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -500,7 +500,7 @@ internal sealed partial class MainForm : Form
 
             // Background commands need a docked layout. With no anchor side, the user is warned
             // and nothing is queued.
-            if (this.GetDockLayout().GetDeviceInfo() == AnchorSide.None) {
+            if (this.GetDeviceSession().GetDeviceInfo() == AnchorSide.None) {
                 MessageBox.Show(this, ApplicationUtilities.GetResourceString(resourceBaseName,
                     StringTable.LookupString(-1936616159)), caption,
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -514,11 +514,11 @@ internal sealed partial class MainForm : Form
             this.SubscribeCommandEvents(command);
 
             this.GetCommandExecutor().PrepareCommand(command);
-            this.ProcessCommandQueue(this.GetCommandExecutor());
+            ProcessCommandQueue(this.GetCommandExecutor());
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -566,7 +566,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -588,7 +588,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -622,7 +622,7 @@ internal sealed partial class MainForm : Form
     {
         try
         {
-            if (this.GetDockLayout().GetDeviceInfo() == AnchorSide.None) {
+            if (this.GetDeviceSession().GetDeviceInfo() == AnchorSide.None) {
                 MessageBox.Show(this, ApplicationUtilities.GetResourceString(resourceBaseName,
                     StringTable.LookupString(-1936616159)), command.GetTitle(),
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -632,11 +632,11 @@ internal sealed partial class MainForm : Form
             this.SubscribeAsyncEvents(command);
 
             this.GetCommandExecutor().PrepareCommand(command);
-            this.ProcessCommandQueue(this.GetCommandExecutor());
+            ProcessCommandQueue(this.GetCommandExecutor());
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -682,7 +682,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -704,7 +704,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -712,7 +712,7 @@ internal sealed partial class MainForm : Form
     {
         try
         {
-            if (this.GetDockLayout().GetDeviceInfo() == AnchorSide.None) {
+            if (this.GetDeviceSession().GetDeviceInfo() == AnchorSide.None) {
                 MessageBox.Show(this, ApplicationUtilities.GetResourceString(resourceBaseName,
                     StringTable.LookupString(-1936616159)), command.GetTitle(),
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -722,11 +722,11 @@ internal sealed partial class MainForm : Form
             this.SubscribeBatchEvents(command);
 
             this.GetCommandExecutor().PrepareCommand(command);
-            this.ProcessCommandQueue(this.GetCommandExecutor());
+            ProcessCommandQueue(this.GetCommandExecutor());
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -767,7 +767,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -777,11 +777,11 @@ internal sealed partial class MainForm : Form
         {
             ClipboardCopyCommand command = e.GetCommand() as ClipboardCopyCommand;
 
-            this.PostStatusText(String.Format(this.GetProcessingText(), command.GetName()));
+            this.PostStatusText(String.Format(this.GetStatusFormat(), command.GetName()));
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -793,7 +793,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -832,7 +832,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -847,7 +847,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -866,7 +866,7 @@ internal sealed partial class MainForm : Form
     {
         try
         {
-            if (this.GetDockLayout().GetDeviceInfo() == AnchorSide.None) {
+            if (this.GetDeviceSession().GetDeviceInfo() == AnchorSide.None) {
                 MessageBox.Show(this, ApplicationUtilities.GetResourceString(resourceBaseName,
                     StringTable.LookupString(-1936616159)), caption,
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -883,11 +883,11 @@ internal sealed partial class MainForm : Form
             this.AttachCommandHandlers(command);
 
             this.GetCommandExecutor().PrepareCommand(command);
-            this.ProcessCommandQueue(this.GetCommandExecutor());
+            ProcessCommandQueue(this.GetCommandExecutor());
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
 
@@ -896,7 +896,7 @@ internal sealed partial class MainForm : Form
     {
         try
         {
-            if (this.GetDockLayout().GetDeviceInfo() == AnchorSide.None) {
+            if (this.GetDeviceSession().GetDeviceInfo() == AnchorSide.None) {
                 MessageBox.Show(this, ApplicationUtilities.GetResourceString(resourceBaseName,
                     StringTable.LookupString(-1936616159)), caption,
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -909,11 +909,11 @@ internal sealed partial class MainForm : Form
             this.AttachCommandHandlers(command);
 
             this.GetCommandExecutor().PrepareCommand(command);
-            this.ProcessCommandQueue(this.GetCommandExecutor());
+            ProcessCommandQueue(this.GetCommandExecutor());
         }
         catch (Exception exc)
         {
-            this.GetLog().WriteException(this, exc);
+            this.GetLogger().WriteException(this, exc);
         }
     }
     #endregion

@@ -12,7 +12,7 @@ internal sealed partial class MainForm : Form
 	{
 		try
 		{
-			if (GetCommandArgsManager().GetDeviceInfo() == AnchorSide.None)
+			if (GetDeviceSession().GetDeviceInfo() == AnchorSide.None)
 			{
 				MessageBox.Show(this, 
 					ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936616159)), 
@@ -34,13 +34,13 @@ internal sealed partial class MainForm : Form
 
 			AttachCommandHandlers(cmd);
 
-			GetCommandManager().PrepareCommand(cmd);
+			GetCommandExecutor().PrepareCommand(cmd);
 			// Execute load command
-			ProcessCommandQueue(GetCommandManager());
+			ProcessCommandQueue(GetCommandExecutor());
 		}
 		catch(Exception error)
 		{
-			GetReceivers().WriteException(this, error);
+			GetLogger().WriteException(this, error);
 		}
 	}
 
@@ -48,7 +48,7 @@ internal sealed partial class MainForm : Form
 	{
 		try
 		{
-			if (GetCommandArgsManager().GetDeviceInfo() == AnchorSide.None)
+			if (GetDeviceSession().GetDeviceInfo() == AnchorSide.None)
 			{
 				MessageBox.Show(this, 
 					ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936616159)), 
@@ -70,13 +70,13 @@ internal sealed partial class MainForm : Form
 
 			AttachCommandHandlers(cmd);
 
-			GetCommandManager().PrepareCommand(cmd);
+			GetCommandExecutor().PrepareCommand(cmd);
 			// Execute load command
-			ProcessCommandQueue(GetCommandManager());
+			ProcessCommandQueue(GetCommandExecutor());
 		}
 		catch(Exception error)
 		{
-			GetReceivers().WriteException(this, error);
+			GetLogger().WriteException(this, error);
 		}
 	}
 
@@ -113,7 +113,7 @@ internal sealed partial class MainForm : Form
 		}
 		catch(Exception ex)
 		{
-			GetReceivers().WriteException(this, ex);
+			GetLogger().WriteException(this, ex);
 		}
 	}
 
@@ -126,7 +126,7 @@ internal sealed partial class MainForm : Form
 		}
 		catch(Exception ex)
 		{
-			GetReceivers().WriteException(this, ex);
+			GetLogger().WriteException(this, ex);
 		}
 	}
 
@@ -158,7 +158,7 @@ internal sealed partial class MainForm : Form
 		}
 		catch(Exception ex)
 		{
-			GetReceivers().WriteException(this, ex);
+			GetLogger().WriteException(this, ex);
 		}
 	}
 
@@ -212,7 +212,7 @@ internal sealed partial class MainForm : Form
 		}
 		catch(Exception ex)
 		{
-			GetReceivers().WriteException(this, ex);
+			GetLogger().WriteException(this, ex);
 		}
 	}
 
@@ -238,7 +238,7 @@ internal sealed partial class MainForm : Form
 		}
 		catch(Exception ex)
 		{
-			GetReceivers().WriteException(this, ex);
+			GetLogger().WriteException(this, ex);
 		}
 	}
 
@@ -317,7 +317,7 @@ internal sealed partial class MainForm : Form
 		}
 		catch(Exception ex)
 		{
-			GetReceivers().WriteException(this, ex);
+			GetLogger().WriteException(this, ex);
 		}
 	}
 
@@ -354,7 +354,7 @@ internal sealed partial class MainForm : Form
 		}
 		catch(Exception ex)
 		{
-			GetReceivers().WriteException(this, ex);
+			GetLogger().WriteException(this, ex);
 		}
 	}
 
@@ -368,7 +368,7 @@ internal sealed partial class MainForm : Form
 		}
 		catch(Exception error)
 		{
-			GetReceivers().WriteException(this, error);
+			GetLogger().WriteException(this, error);
 		}
 	}
 
@@ -392,7 +392,7 @@ internal sealed partial class MainForm : Form
 		}
 		catch(Exception ex)
 		{
-			GetReceivers().WriteException(this, ex);
+			GetLogger().WriteException(this, ex);
 		}
 	}
 
@@ -619,7 +619,7 @@ internal sealed partial class MainForm : Form
 		}
 		catch(Exception ex)
 		{
-			GetReceivers().WriteException(this, ex);
+			GetLogger().WriteException(this, ex);
 		}
 	}
 
@@ -643,7 +643,7 @@ internal sealed partial class MainForm : Form
 				if (newWindow)
 				{
 					MainForm target = new MainForm();
-					GetAppContext().Forms.Add(target);
+					GetApplication().Forms.Add(target);
 					target.Show();
 					target.RunCollectionTask(null, codec, items, null, caption);
 				}
@@ -687,7 +687,7 @@ internal sealed partial class MainForm : Form
 					if (newWindow)
 					{
 						MainForm target = new MainForm();
-						GetAppContext().Forms.Add(target);
+						GetApplication().Forms.Add(target);
 						target.Show();
 						target.RunCollectionTask(context, codec, items, fileName, caption);
 					}
@@ -731,7 +731,7 @@ internal sealed partial class MainForm : Form
 					if (newWindow)
 					{
 						MainForm target = new MainForm();
-						GetAppContext().Forms.Add(target);
+						GetApplication().Forms.Add(target);
 						target.Show();
 						target.RunCollectionTask(context, codec, items, fileName, caption);
 					}

@@ -348,7 +348,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception e)
         {
-            GetLog().WriteException(this, e);
+            GetLogger().WriteException(this, e);
         }
     }
 
@@ -367,7 +367,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception e)
         {
-            GetLog().WriteException(this, e);
+            GetLogger().WriteException(this, e);
         }
     }
 
@@ -386,7 +386,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception e)
         {
-            GetLog().WriteException(this, e);
+            GetLogger().WriteException(this, e);
         }
     }
 
@@ -405,7 +405,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception e)
         {
-            GetLog().WriteException(this, e);
+            GetLogger().WriteException(this, e);
         }
     }
 
@@ -424,7 +424,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception e)
         {
-            GetLog().WriteException(this, e);
+            GetLogger().WriteException(this, e);
         }
     }
 
@@ -443,7 +443,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception e)
         {
-            GetLog().WriteException(this, e);
+            GetLogger().WriteException(this, e);
         }
     }
 
@@ -489,7 +489,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLog().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -506,7 +506,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLog().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -522,7 +522,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLog().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -552,7 +552,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetLog().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -563,7 +563,7 @@ internal sealed partial class MainForm : Form
 
     private void RecordRecentFile(string path)
     {
-        EntryInfo recentFiles = GetSettings().GetRecentFiles();
+        EntryInfo recentFiles = GetEventSource().GetState();
         recentFiles.Insert(0, path);
         if (closeListener != null)
         {
@@ -573,7 +573,7 @@ internal sealed partial class MainForm : Form
 
     private void ForgetRecentFile(string path)
     {
-        EntryInfo recentFiles = GetSettings().GetRecentFiles();
+        EntryInfo recentFiles = GetEventSource().GetState();
         recentFiles.Remove(path);
     }
 
@@ -596,11 +596,11 @@ internal sealed partial class MainForm : Form
     {
         try
         {
-            GetSettings().Reload();
+            GetEventSource().Reset();
         }
         catch (Exception e)
         {
-            GetLog().WriteException(this, e);
+            GetLogger().WriteException(this, e);
         }
     }
 
@@ -609,7 +609,7 @@ internal sealed partial class MainForm : Form
         int number = 1;
         clearRecentItem.MenuItems.Clear();
         editContextMenu.MenuItems.Clear();
-        EntryInfo recentFiles = GetSettings().GetRecentFiles();
+        EntryInfo recentFiles = GetEventSource().GetState();
         if (recentFiles.Count > 0)
         {
             foreach (string file in recentFiles)
@@ -627,7 +627,7 @@ internal sealed partial class MainForm : Form
                 }
             }
             clearRecentItem.MergeMenu(editContextMenu);
-            clearRecentItem.Enabled = GetPreferences().GetDeviceInfo() != AnchorSide.None;
+            clearRecentItem.Enabled = GetDeviceSession().GetDeviceInfo() != AnchorSide.None;
         }
         else
         {
@@ -703,7 +703,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception e)
         {
-            GetLog().WriteException(this, e);
+            GetLogger().WriteException(this, e);
         }
     }
 

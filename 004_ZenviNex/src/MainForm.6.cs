@@ -385,7 +385,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 					{
 						string title = ZenviNex.ApplicationUtilities.GetResourceString(resourceBaseName,
 							StringTable.LookupString(-1936538023));
-						statusPanel.Text = string.Format(GetLoadingFormat(), source);
+						statusPanel.Text = string.Format(GetOpeningText(), source);
 
 						ImageDocument document = new ImageDocument(frame);
 						ImagePreviewPage page = new ImagePreviewPage(document);
@@ -511,7 +511,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				// a null reference that the catch below logs.
 				IFileSet fileSet = command.GetFileSet();
 				string title = command.GetTitle();
-				statusPanel.Text = string.Format(GetLoadingFormat(), fileSet);
+				statusPanel.Text = string.Format(GetOpeningText(), fileSet);
 
 				ImageDocument document = new ImageDocument(frame);
 				ImagePreviewPage page = new ImagePreviewPage(document);
@@ -541,7 +541,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 		try
 		{
 			StringPair key = GetCurrentKey();
-			ISettingsCollection settings = GetHost().GetSettings();
+			ISettingsCollection settings = GetDeviceSession().GetSettings();
 			DocumentMetadata metadata = settings.GetItem(key);
 
 			SettingsForm5 dlg = new SettingsForm5();
@@ -569,7 +569,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				{
 					SaveToFile(saveFileDialog.FileName);
 				}
-				GetHost().TryConnect(true);
+				GetDeviceSession().TryConnect(true);
 			}
 		}
 		catch (Exception ex)
@@ -583,7 +583,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 		try
 		{
 			StringPair key = GetCurrentKey();
-			ISelectionNotifier notifier = GetHost().GetNotifier();
+			ISelectionNotifier notifier = GetDeviceSession().GetNotifier();
 			notifier.NotifyChanged(key);
 		}
 		catch (Exception ex)
@@ -595,7 +595,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 	private void SaveToFile(string fileName)
 	{
 		StringPair key = GetCurrentKey();
-		ISettingsCollection settings = GetHost().GetSettings();
+		ISettingsCollection settings = GetDeviceSession().GetSettings();
 		settings.SetName(key, fileName);
 	}
 
@@ -605,12 +605,12 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 			StringTable.LookupString(-1936537990));
 		try
 		{
-			LicenseManager manager = GetHost().GetPropertyMap() as LicenseManager;
+			LicenseManager manager = GetDeviceSession().GetPropertyMap() as LicenseManager;
 			manager.SaveSettings(fileName);
 			// The shared cache is cleared after the licence settings are written, so later checks
 			// read the new file.
 			ValidatingLicenseProvider.ClearSharedCache();
-			GetHost().TryConnect(true);
+			GetDeviceSession().TryConnect(true);
 		}
 		catch (Exception ex)
 		{
@@ -944,16 +944,16 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 					// path. With no page selected, the idle text is shown.
 					if (document.GetFilePath() == null)
 					{
-						statusPanel.Text = GetUnsavedStatusText();
+						statusPanel.Text = GetUnsavedText();
 					}
 					else
 					{
-						statusPanel.Text = GetSavedStatusText();
+						statusPanel.Text = GetCompletedText();
 					}
 					return;
 				}
 			}
-			statusPanel.Text = GetIdleStatusText();
+			statusPanel.Text = GetReadyText();
 		}
 		catch (Exception ex)
 		{

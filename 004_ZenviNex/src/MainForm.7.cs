@@ -136,7 +136,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            GetExceptionListener().WriteException(this, exc);
+            GetLogger().WriteException(this, exc);
         }
     }
 
@@ -148,7 +148,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            GetExceptionListener().WriteException(this, exc);
+            GetLogger().WriteException(this, exc);
         }
     }
 
@@ -348,7 +348,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            GetExceptionListener().WriteException(this, exc);
+            GetLogger().WriteException(this, exc);
         }
     }
 
@@ -360,7 +360,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            GetExceptionListener().WriteException(this, exc);
+            GetLogger().WriteException(this, exc);
         }
     }
 
@@ -372,7 +372,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            GetExceptionListener().WriteException(this, exc);
+            GetLogger().WriteException(this, exc);
         }
     }
 
@@ -384,7 +384,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            GetExceptionListener().WriteException(this, exc);
+            GetLogger().WriteException(this, exc);
         }
     }
 
@@ -396,7 +396,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            GetExceptionListener().WriteException(this, exc);
+            GetLogger().WriteException(this, exc);
         }
     }
 
@@ -410,7 +410,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            GetExceptionListener().WriteException(this, exc);
+            GetLogger().WriteException(this, exc);
         }
     }
 
@@ -423,7 +423,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception exc)
         {
-            GetExceptionListener().WriteException(this, exc);
+            GetLogger().WriteException(this, exc);
         }
     }
 

@@ -102,7 +102,7 @@ internal sealed partial class MainForm : Form
                 // An evaluation limit of 0 means unlimited. Otherwise exports are allowed while
                 // SaveCount is below the limit; for example, with a limit of 5, the sixth export
                 // is refused.
-                uint evaluationLimit = EvaluationLimit();
+                uint evaluationLimit = GetSaveLimit();
                 if (evaluationLimit == 0 || SaveCount < evaluationLimit)
                 {
                     // Convert.ToInt32 throws if the dialog left a value that is not numeric, and
@@ -235,7 +235,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -279,7 +279,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -320,7 +320,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -381,7 +381,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -445,7 +445,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -479,7 +479,7 @@ internal sealed partial class MainForm : Form
 
                         if (exportDialog.ShowDialog() == DialogResult.OK)
                         {
-                            uint evaluationLimit = EvaluationLimit();
+                            uint evaluationLimit = GetSaveLimit();
                             // The trial limit is checked after the file is chosen, so the user
                             // picks a name before being refused. Zero again means unlimited.
                             if (evaluationLimit != 0 &&
@@ -513,7 +513,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -592,7 +592,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -613,7 +613,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -634,7 +634,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -655,7 +655,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -676,7 +676,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -697,7 +697,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -718,7 +718,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -748,7 +748,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -774,7 +774,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -800,7 +800,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -826,7 +826,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -852,7 +852,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -897,7 +897,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -952,7 +952,7 @@ internal sealed partial class MainForm : Form
         }
         catch (Exception ex)
         {
-            GetDebugger().WriteException(this, ex);
+            GetLogger().WriteException(this, ex);
         }
     }
 }

@@ -275,7 +275,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 			// A toolbar docked into an auto-hide panel is shown and hidden through the dock
 			// filter. A free toolbar has its Visible flag flipped directly. In both cases the menu
 			// check mark is read back after the change, so it follows the real state.
-			DockDragFilter controller = this.GetDockFilter();
+			DockDragFilter controller = this.GetDockDragFilter();
 			AutoHidePanel panel = controller.FindPanelByControl(this.toolBar);
 
 			if(panel == null)
@@ -326,11 +326,11 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						IImageFrame image = ctx.GetImage();
 						// If the tab has no image, the default icon is used, so the window never
 						// ends up without an icon.
-						this.Icon = (image != null) ? image.GetIconImage() : this.GetDefaultIcon();
+						this.Icon = (image != null) ? image.GetIconImage() : this.GetProductIcon();
 					}
 					else
 					{
-						this.Icon = this.GetDefaultIcon();
+						this.Icon = this.GetProductIcon();
 					}
 				}
 			}

@@ -5,8 +5,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using ZenviNex.Utilities;
-using ZenviNex.Metadata;
 using ZenviNex.WIAAutomation;
 
 internal sealed partial class MainForm : System.Windows.Forms.Form

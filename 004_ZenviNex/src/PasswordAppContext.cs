@@ -32,9 +32,9 @@ internal sealed class PasswordAppContext : WindowsFormApplicationContext
         {
             ICustomContext customContext = AppBootstrap.GetInstance().Context;
 
-            // Arguments come from the bootstrap context. A missing entry or a value that is not a
-            // string array yields null.
-            string[] args = ((IDictionary)customContext)[Resources.Application_AssemblyMain] as string[];
+            // Arguments come from the bootstrap context, under the key Program.Main stores them
+            // under. A missing entry or a value that is not a string array yields null.
+            string[] args = ((IDictionary)customContext)[StringTable.LookupString(-1936355528)] as string[];
 
             _applicationContext = new PasswordAppContext(new MainForm(args));
         }
