@@ -675,7 +675,7 @@ internal sealed partial class MainForm : Form
 			try
 			{
 				IImageLoader context = ContextFactory.CreateLoader();
-				IFileSet codec = new ResourceNode(fileName);
+				IFileSet codec = new IconFileImage(fileName);
 				values[StringTable.LookupString(-1936518767)] = true;
 				values[StringTable.LookupString(-1936696718)] = codec;
 				values[StringTable.LookupString(-1936696747)] = codec.GetMatching(null);
