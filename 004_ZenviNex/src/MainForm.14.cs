@@ -1027,16 +1027,19 @@ internal sealed partial class MainForm : Form
     }
 
     /// <summary>
-    /// Opens what the clipboard holds in new tabs.
+    /// Pastes: opens the first of the clipboard's formats in a new tab (the item below picks one in
+    /// the browse dialog).
     /// </summary>
     private void OnRecentFileFourClick(object sender, EventArgs e)
     {
         try
         {
             string caption = ZenviNex.ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936537511));
-            using (IFileSet source = MainForm.CreateDefaultSource())
+            IFileSet source = MainForm.CreateDefaultSource();
+            foreach (object item in source.GetMatching(null))
             {
-                this.AddItemsToTabs(null, source, null, source.GetMatching(null), caption);
+                this.StartCommandForObject(null, source, item, source.GetNameOf(item), caption);
+                break;
             }
         }
         catch (Exception ex)
@@ -1148,7 +1151,7 @@ internal sealed partial class MainForm : Form
 
     private void OnCloseTabsClick(object sender, EventArgs e)
     {
-        this.CloseTabsAroundPage();
+        this.CloseAllTabs(true);
     }
 
     private void SetFirstStatus(object sender, EventArgs e)

@@ -227,7 +227,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 							// file. After that, the item adds its own details.
 							if(imageEditContext.GetImageFile() != null)
 							{
-								PropertyItemHelper.PopulateImageInfoDataSet(dataset,
+								ImageInfoExtractor.AddImageProperties(dataset,
 									imageEditContext.GetSourceFile());
 							}
 
