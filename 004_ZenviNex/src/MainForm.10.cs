@@ -761,7 +761,7 @@ internal sealed partial class MainForm : Form
                                             {
                                                 contextData.SetSaved(true);
                                                 ExecuteCommand(new EncodeOperation(convertType, degaultBitmap,
-                                                    contextData.GetFileName(), title, dialog.GetFileSet().FileNames, fileDialog.FileName));
+                                                    contextData.GetFileName(), title, dialog.GetFileDialog().FileNames, fileDialog.FileName));
                                                 // Unlike the other export paths, the count goes up
                                                 // after ExecuteCommand no matter how the command
                                                 // ends, so every confirmed save dialog counts toward

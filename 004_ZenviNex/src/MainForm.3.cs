@@ -157,7 +157,7 @@ internal sealed partial class MainForm : Form
         imagePage.ContextMenu = new ContextMenu();
         imagePage.ToolTipText = filePath;
         imagePage.Text        = fileName;
-        imagePage.ApplyOptions();
+        imagePage.InitializeLayout();
 
         documentTabs.TabPages.Add(imagePage);
 
@@ -192,7 +192,7 @@ internal sealed partial class MainForm : Form
         imagePage.ContextMenu = new ContextMenu();
         imagePage.ToolTipText = filePath;
         imagePage.Text        = filePath;
-        imagePage.ApplyOptions();
+        imagePage.InitializeLayout();
 
         documentTabs.TabPages.Add(imagePage);
 
