@@ -549,7 +549,7 @@ internal sealed partial class MainForm : Form
             // This is the 1-based position one past the frame height. It is only used to raise
             // frameCount so the dialog's range covers it.
             int lastIndex = frame.GetHeight() + 1;
-            int frameCount = frame.GetFrameLimit();
+            int frameCount = frame.GetFrameCount();
             if (frameCount < lastIndex)
             {
                 frameCount = lastIndex;
@@ -810,10 +810,10 @@ internal sealed partial class MainForm : Form
                         }
                         // Convert.ToByte turns a missing (null) value into 0, so absent options
                         // become zero.
-                        record.Option1 = Convert.ToByte(((IDictionary)context)[StringTable.LookupString(-1936596518)]);
-                        record.Option2 = Convert.ToByte(((IDictionary)context)[StringTable.LookupString(-1936596489)]);
+                        record.Quality = Convert.ToByte(((IDictionary)context)[StringTable.LookupString(-1936596518)]);
+                        record.Smoothing = Convert.ToByte(((IDictionary)context)[StringTable.LookupString(-1936596489)]);
                         record.Exposure = Convert.ToInt32(((IDictionary)context)[StringTable.LookupString(-1936679497)]);
-                        record.Option3 = Convert.ToByte(((IDictionary)context)[StringTable.LookupString(-1936596588)]);
+                        record.Format = Convert.ToByte(((IDictionary)context)[StringTable.LookupString(-1936596588)]);
 
                         document.SetProcessing(true);
 
