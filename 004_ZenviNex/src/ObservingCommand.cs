@@ -48,7 +48,7 @@ internal sealed class ObservingCommand : ExecutableBase
         {
             CommandExceptionEventArgs e = new CommandExceptionEventArgs(this, ex, true);
 
-            RaiseException(e);
+            RaiseCommandException(e);
 
             success = !e.Cancel;
         }
@@ -76,7 +76,7 @@ internal sealed class ObservingCommand : ExecutableBase
             return false;
         }
 
-        NameIndexPair item = GetItem() as NameIndexPair;
+        NameIndexPair item = GetData() as NameIndexPair;
 
         return scanner.TryOpenItem(item);
     }
@@ -104,7 +104,7 @@ internal sealed class ObservingCommand : ExecutableBase
             args.SetContinue(false);
         }
 
-        OnExecuting(e);
+        RaiseStateChanged(e);
     }
 
     protected void HandleConfirming(object sender, CommandArgs e)
@@ -118,7 +118,7 @@ internal sealed class ObservingCommand : ExecutableBase
             progress.SetContinue(false);
         }
 
-        OnConfirming(e);
+        RaiseSelectionChanged(e);
     }
 
     #endregion
@@ -127,7 +127,7 @@ internal sealed class ObservingCommand : ExecutableBase
 
     private void OnSessionEvent(IFileSet fileSet, KeyValueEventArgs e)
     {
-        RaiseResult(new CommandResultEventArgs(this, e.SecondValue()));
+        RaiseCommandResult(new CommandResultEventArgs(this, e.SecondValue()));
     }
 
     private void OnMessage(object sender, EventArgs e)
@@ -138,15 +138,15 @@ internal sealed class ObservingCommand : ExecutableBase
 
             if (args != null && scanner != null)
             {
-                scanner.ListItems(args.GetPayload(), 0, GetLoader(),
-                    new ItemCallback(OnItemFound), new ProcessCallback(OnProgress));
+                scanner.ListItems(args.GetPayload(), 0, GetImageLoader(),
+                    new ItemCallback(HandleStarting), new ProcessCallback(HandleFinished));
             }
         }
         catch (Exception ex)
         {
             CommandExceptionEventArgs exceptionArgs = new CommandExceptionEventArgs(this, ex, true);
 
-            RaiseException(exceptionArgs);
+            RaiseCommandException(exceptionArgs);
         }
     }
 
