@@ -218,6 +218,14 @@ internal sealed class ImageDocument : IDisposable
         return frame == null ? 0 : frame.GetOrientation();
     }
 
+    /// <summary>
+    /// The picture type of the shown frame; no frame in this source reports one.
+    /// </summary>
+    public FramePictureType GetFramePictureType()
+    {
+        return FramePictureType.Unknown;
+    }
+
     public bool IsLocked()
     {
         return locked;

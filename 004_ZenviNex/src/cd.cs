@@ -1,15 +1,14 @@
-using System;
+using System.Windows.Forms;
 using ZenviNex;
 
 /// <summary>
-/// The startup module that <see cref="AppBootstrap"/> runs. It is to run the message loop on
-/// PasswordAppContext, whose main window is not in the build yet (see README); until then it
-/// refuses to start.
+/// The startup module that <see cref="AppBootstrap"/> runs: the message loop on PasswordAppContext,
+/// whose main window opens the files given, until the last window closes.
 /// </summary>
 internal sealed class cd : IApplicationModule
 {
 	public void Init()
 	{
-		throw new NotSupportedException("The main window is not in the build yet.");
+		Application.Run(PasswordAppContext.GetInstance());
 	}
 }
