@@ -41,6 +41,14 @@ internal sealed class ImageDocument : IDisposable
     }
 
     /// <summary>
+    /// A document of a picture drawn in memory.
+    /// </summary>
+    public ImageDocument(System.Drawing.Image image)
+        : this(new ImageWrapper(image))
+    {
+    }
+
+    /// <summary>
     /// A document of the file a command wrote.
     /// </summary>
     public ImageDocument(string filePath)

@@ -192,13 +192,8 @@ public class CommandTests
         using (var folder = new TempFolder())
         using (var picture = Picture())
         {
-            Exception error = null;
-            var frames = new ItemCommand(picture, "small.png", "Save frames", folder.Path, 6);
-            frames.AddExceptionHandler((sender, e) => error = e.GetException());
-            var executor = new CommandExecutor();
-            executor.PrepareCommand(frames);
-            executor.ProcessQueue();
-            Assert.Equal("ImageUtilities", Assert.IsType<TypeInitializationException>(error).TypeName);
+            Outcome frames = Execute(new ItemCommand(picture, "small.png", "Save frames", folder.Path, 6));
+            Assert.Equal("ImageUtilities", Assert.IsType<TypeInitializationException>(frames.Error).TypeName);
 
             Outcome pages = Execute(new ExportOperation(picture, "small.png", "Export", null, Path.Combine(folder.Path, "pages.tif")));
             Assert.Equal("FreeImageHelper", Assert.IsType<TypeInitializationException>(pages.Error).TypeName);
