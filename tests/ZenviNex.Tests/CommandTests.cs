@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -149,6 +150,38 @@ public class CommandTests
         {
             Assert.Equal(4, reduced.GetBitsPerPixel());
             Assert.Equal(new Size(4, 2), reduced.GetSize());
+        }
+    }
+
+    // An EXIF orientation of 6 (the camera turned clockwise) is undone by a clockwise quarter turn.
+    [Fact]
+    public void MetadataCommandTurnsThePictureUpright()
+    {
+        using (var picture = Picture())
+        using (var upright = Result(new MetadataCommand(picture, 6, "small.png", "Orientation")))
+        {
+            Assert.Equal(new Size(2, 4), upright.GetSize());
+            Assert.Equal(Color.Red.ToArgb(), Pixel(upright, 1, 3).ToArgb());
+        }
+    }
+
+    // The layer editor's layers are flattened over the picture, or alone on a transparent ground.
+    [Fact]
+    public void MetadataOperationFlattensTheLayers()
+    {
+        using (var picture = Picture())
+        {
+            var layers = new ArrayList { new FilledRectangleLayer("f", new ZenviNex.Drawing.SolidBrushDto(Color.Lime), "f", new Rectangle(0, 0, 2, 2), 100) };
+            using (var over = Result(new MetadataOperation(picture, "small.png", "Layers", null, layers, true)))
+            {
+                Assert.Equal(Color.Lime.ToArgb(), Pixel(over, 1, 1).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), Pixel(over, 3, 0).ToArgb());
+            }
+            using (var alone = Result(new MetadataOperation(picture, "small.png", "Layers", null, layers, false)))
+            {
+                Assert.Equal(Color.Lime.ToArgb(), Pixel(alone, 0, 0).ToArgb());
+                Assert.Equal(0, Pixel(alone, 3, 0).A);
+            }
         }
     }
 
