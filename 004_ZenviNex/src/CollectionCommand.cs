@@ -51,14 +51,28 @@ internal sealed class CollectionCommand : CommandBase
         return true;
     }
 
+    /// <summary>
+    /// The sub-task's notices are passed on as they are; once this command is cancelled, the
+    /// entry is cancelled and marked as failed first.
+    /// </summary>
     private void OnItemStarting(object sender, CommandEventArgs e)
     {
-        HandleStarting(e.GetProgress());
+        if (GetEnabled())
+        {
+            e.GetProgress().Cancel = true;
+            e.GetProgress().SetContinue(false);
+        }
+        RaiseStateChanged(e);
     }
 
     private void OnItemFinished(object sender, CommandArgs e)
     {
-        HandleFinished(e.GetProgress());
+        if (GetEnabled())
+        {
+            e.GetProgress().Cancel = true;
+            e.GetProgress().SetContinue(false);
+        }
+        RaiseSelectionChanged(e);
     }
 
     private void OnItemResult(object sender, CommandResultEventArgs e)

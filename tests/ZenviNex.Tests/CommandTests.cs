@@ -11,8 +11,9 @@ using ZenviNex;
 
 // The commands behind the menus, run as MainForm.ExecuteCommand runs them: the command's result,
 // exception, validating and closing handlers wired (WireCommand), then prepared on the program's
-// CommandExecutor and the queue processed. The main window refuses them while the program is
-// unlicensed, which it is with no licence installed; the work itself is run behind that gate.
+// CommandExecutor and the queue processed. The main window refuses them while the session reports
+// no anchor side, as it does with no licence installed (LicenceTests); the work itself is run
+// behind that gate.
 public class CommandTests
 {
     sealed class Outcome
@@ -61,13 +62,6 @@ public class CommandTests
     static Color Pixel(IImageFrame frame, int x, int y)
     {
         return ((Bitmap)frame.GetThumbnail()).GetPixel(x, y);
-    }
-
-    [Fact]
-    public void TheMainWindowRefusesCommandsWhileUnlicensed()
-    {
-        // ExecuteCommand and the other runners refuse when the session reports no anchor side.
-        Assert.Equal(AnchorSide.None, ControllerFactory.CreateDeviceSession().GetDeviceInfo());
     }
 
     [Fact]
