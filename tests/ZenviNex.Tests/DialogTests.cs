@@ -9,9 +9,10 @@ using Xunit;
 // The file dialogs with preview and the value dialogs of the main window.
 public class DialogTests
 {
-    // File > Open shows FilePreviewControl beside the open dialog; each file chosen goes to
-    // OnFilesChanged. For one file the size label's format is a hidden string, and so is the
-    // binary type description read after it: the run stops there, before the thumbnail.
+    // File > Open shows FilePreviewControl beside the open dialog. Before the dialog is shown it
+    // reads its loader and file set under hidden keys, so the run stops there. Each file chosen
+    // goes to OnFilesChanged: for one file the size label's format is a hidden string, and so is
+    // the binary type description read after it, so the preview stops before the thumbnail.
     [Fact]
     public void OpenDialogPreviewStopsAtTheHiddenSizeFormat()
     {
@@ -24,6 +25,7 @@ public class DialogTests
             {
                 bitmap.Save(path, ImageFormat.Png);
             }
+            Assert.Throws<ArgumentNullException>(() => preview.ShowModal(null));
             var stop = Assert.Throws<TypeInitializationException>(() => preview.OnFilesChanged(new[] { path }));
             Assert.Equal("ResourceParser", stop.TypeName);
             Assert.IsType<ArgumentNullException>(stop.InnerException);
@@ -63,23 +65,29 @@ public class DialogTests
         }
     }
 
-    // The work ShowItemDialog hands the progress dialog: the command runs with the executor and
-    // closes the dialog, OK when it made its result (here the adjusted image), Cancel when not.
+    // The work ShowCommandDialog and ShowItemDialog hand the progress dialog: the command runs
+    // with the executor and closes the dialog, OK when it made its result (here the adjusted
+    // image), Cancel when it failed, with its error kept as the dialog's message (saving frames
+    // stops at ImageUtilities' hidden names, README).
     [Fact]
     public void ProgressDialogWorkClosesTheDialogWithTheCommandsOutcome()
     {
         using (var frame = new ImageWrapper(new Bitmap(4, 3)))
         using (var progress = new ProgressDialog())
-        using (var work = new ItemDialogContext(progress, new BoxShape(frame, "picture.png", "Adjust", 10f, 0f, 1f)))
+        using (var work = new CommandDialogContext(progress, new BoxShape(frame, "picture.png", "Adjust", 10f, 0f, 1f)))
         {
             work.Execute(new ZenviNex.CommandExecutor());
             Assert.Equal(DialogResult.OK, progress.DialogResult);
+            Assert.Null(work.TakeMessage());
         }
+        using (var folder = new TempFolder())
+        using (var frame = new ImageWrapper(new Bitmap(4, 3)))
         using (var progress = new ProgressDialog())
-        using (var work = new CommandDialogContext(progress, new BoxShape(null, "picture.png", "Adjust", 10f, 0f, 1f)))
+        using (var work = new ItemDialogContext(progress, new ItemCommand(frame, "picture.png", "Save frames", folder.Path, 6)))
         {
             work.Execute(new ZenviNex.CommandExecutor());
             Assert.Equal(DialogResult.Cancel, progress.DialogResult);
+            Assert.NotNull(work.TakeMessage());
         }
     }
 }
