@@ -213,6 +213,23 @@ internal sealed class ImageDocument : IDisposable
         return GetPageFrame();
     }
 
+    /// <summary>
+    /// The loaded frame when GDI+ holds its picture, whose file's properties (EXIF) it keeps; else
+    /// null.
+    /// </summary>
+    public ImageFrameBase GetImageFile()
+    {
+        return frame as ImageFrameBase;
+    }
+
+    /// <summary>
+    /// The picture of the loaded frame, as GDI+ holds it.
+    /// </summary>
+    public System.Drawing.Image GetSourceFile()
+    {
+        return frame == null ? null : frame.GetThumbnail();
+    }
+
     public bool HasFrames()
     {
         return GetPageCount() > 1;
