@@ -8,8 +8,8 @@ using ZenviNex;
         }
 
         /// <summary>
-        /// The primary frame is created by the owning frame's factory; the context argument is not
-        /// used.
+        /// The picture turned a quarter turn counter-clockwise (the owning frame's factory's
+        /// GetBrightened); the context argument is not used.
         /// </summary>
         protected override IImageFrame Resolve(ICustomContext context)
         {
@@ -25,7 +25,7 @@ using ZenviNex;
         }
 
         /// <summary>
-        /// Mirrors the primary factory but creates the secondary frame.
+        /// The picture turned a quarter turn clockwise (the factory's GetContrasted).
         /// </summary>
         protected override IImageFrame Resolve(ICustomContext context)
         {

@@ -8,8 +8,8 @@ internal sealed class ImageContextHandler : ContextBase
 	}
 
 	/// <summary>
-	/// The root context is always a fresh frame from the wrapped frame's factory; the context
-	/// argument is not used.
+	/// Always a fresh frame from the wrapped frame's factory, the picture in 48 bits a pixel (its
+	/// GetNegative); the context argument is not used.
 	/// </summary>
 	protected override IImageFrame Resolve(ICustomContext context)
 	{

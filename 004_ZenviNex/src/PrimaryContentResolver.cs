@@ -1,4 +1,4 @@
-/// <summary>Resolves the primary content of an image.</summary>
+/// <summary>Turns an image a quarter turn counter-clockwise (the factory's GetBrightened).</summary>
 internal sealed class PrimaryContentResolver : ContextBase
 {
   /// <summary>Initializes a new instance of the PrimaryContentResolver class.</summary>

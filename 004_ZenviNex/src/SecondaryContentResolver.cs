@@ -1,4 +1,4 @@
-/// <summary>Resolves the secondary content of an image.</summary>
+/// <summary>Turns an image a quarter turn clockwise (the factory's GetContrasted).</summary>
 internal sealed class SecondaryContentResolver : ContextBase
 {
   /// <summary>Initializes a new instance of the SecondaryContentResolver class.</summary>
