@@ -41,6 +41,14 @@ internal sealed class ImageDocument : IDisposable
     }
 
     /// <summary>
+    /// A document of a picture drawn in memory.
+    /// </summary>
+    public ImageDocument(System.Drawing.Image image)
+        : this(new ImageWrapper(image))
+    {
+    }
+
+    /// <summary>
     /// A document of the file a command wrote.
     /// </summary>
     public ImageDocument(string filePath)
@@ -203,6 +211,23 @@ internal sealed class ImageDocument : IDisposable
     public IImageFrame GetSelectedItem()
     {
         return GetPageFrame();
+    }
+
+    /// <summary>
+    /// The loaded frame when GDI+ holds its picture, whose file's properties (EXIF) it keeps; else
+    /// null.
+    /// </summary>
+    public ImageFrameBase GetImageFile()
+    {
+        return frame as ImageFrameBase;
+    }
+
+    /// <summary>
+    /// The picture of the loaded frame, as GDI+ holds it.
+    /// </summary>
+    public System.Drawing.Image GetSourceFile()
+    {
+        return frame == null ? null : frame.GetThumbnail();
     }
 
     public bool HasFrames()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -10,8 +11,9 @@ using ZenviNex;
 
 // The commands behind the menus, run as MainForm.ExecuteCommand runs them: the command's result,
 // exception, validating and closing handlers wired (WireCommand), then prepared on the program's
-// CommandExecutor and the queue processed. The main window refuses them while the program is
-// unlicensed, which it is with no licence installed; the work itself is run behind that gate.
+// CommandExecutor and the queue processed. The main window refuses them while the session reports
+// no anchor side, as it does with no licence installed (LicenceTests); the work itself is run
+// behind that gate.
 public class CommandTests
 {
     sealed class Outcome
@@ -60,13 +62,6 @@ public class CommandTests
     static Color Pixel(IImageFrame frame, int x, int y)
     {
         return ((Bitmap)frame.GetThumbnail()).GetPixel(x, y);
-    }
-
-    [Fact]
-    public void TheMainWindowRefusesCommandsWhileUnlicensed()
-    {
-        // ExecuteCommand and the other runners refuse when the session reports no anchor side.
-        Assert.Equal(AnchorSide.None, ControllerFactory.CreateDeviceSession().GetDeviceInfo());
     }
 
     [Fact]
@@ -152,6 +147,38 @@ public class CommandTests
         }
     }
 
+    // An EXIF orientation of 6 (the camera turned clockwise) is undone by a clockwise quarter turn.
+    [Fact]
+    public void MetadataCommandTurnsThePictureUpright()
+    {
+        using (var picture = Picture())
+        using (var upright = Result(new MetadataCommand(picture, 6, "small.png", "Orientation")))
+        {
+            Assert.Equal(new Size(2, 4), upright.GetSize());
+            Assert.Equal(Color.Red.ToArgb(), Pixel(upright, 1, 3).ToArgb());
+        }
+    }
+
+    // The layer editor's layers are flattened over the picture, or alone on a transparent ground.
+    [Fact]
+    public void MetadataOperationFlattensTheLayers()
+    {
+        using (var picture = Picture())
+        {
+            var layers = new ArrayList { new FilledRectangleLayer("f", new ZenviNex.Drawing.SolidBrushDto(Color.Lime), "f", new Rectangle(0, 0, 2, 2), 100) };
+            using (var over = Result(new MetadataOperation(picture, "small.png", "Layers", null, layers, true)))
+            {
+                Assert.Equal(Color.Lime.ToArgb(), Pixel(over, 1, 1).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), Pixel(over, 3, 0).ToArgb());
+            }
+            using (var alone = Result(new MetadataOperation(picture, "small.png", "Layers", null, layers, false)))
+            {
+                Assert.Equal(Color.Lime.ToArgb(), Pixel(alone, 0, 0).ToArgb());
+                Assert.Equal(0, Pixel(alone, 3, 0).A);
+            }
+        }
+    }
+
     // File > Save as icon (KindedNode, kind 1) writes the picture as an icon file and reads it
     // back; the PDF export (ExportRequest) writes its file, and reading it back stops at the PDF
     // frame's hidden resource name (README).
@@ -192,13 +219,8 @@ public class CommandTests
         using (var folder = new TempFolder())
         using (var picture = Picture())
         {
-            Exception error = null;
-            var frames = new ItemCommand(picture, "small.png", "Save frames", folder.Path, 6);
-            frames.AddExceptionHandler((sender, e) => error = e.GetException());
-            var executor = new CommandExecutor();
-            executor.PrepareCommand(frames);
-            executor.ProcessQueue();
-            Assert.Equal("ImageUtilities", Assert.IsType<TypeInitializationException>(error).TypeName);
+            Outcome frames = Execute(new ItemCommand(picture, "small.png", "Save frames", folder.Path, 6));
+            Assert.Equal("ImageUtilities", Assert.IsType<TypeInitializationException>(frames.Error).TypeName);
 
             Outcome pages = Execute(new ExportOperation(picture, "small.png", "Export", null, Path.Combine(folder.Path, "pages.tif")));
             Assert.Equal("FreeImageHelper", Assert.IsType<TypeInitializationException>(pages.Error).TypeName);
