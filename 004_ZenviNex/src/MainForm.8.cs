@@ -433,7 +433,7 @@ internal sealed partial class MainForm : Form
                             // cancel it is disposed here, so it is never left undisposed.
                             bitmap.MakeTransparent(colorChooser.Color);
 
-                            AddDocumentTab(new ImageDocument(new ImageWrapper(bitmap)));
+                            AddDocumentTab(new ImageDocument(bitmap));
                         }
                         else
                         {

@@ -225,10 +225,10 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 
 							// File-level properties are loaded only when the document has an image
 							// file. After that, the item adds its own details.
-							if(imageEditContext.GetImage() != null)
+							if(imageEditContext.GetImageFile() != null)
 							{
 								ImageInfoExtractor.AddImageProperties(dataset,
-									imageEditContext.GetImage().GetThumbnail());
+									imageEditContext.GetSourceFile());
 							}
 
 							imageItem.FillInfo(dataset);
