@@ -67,14 +67,6 @@ internal abstract class BatchCommand : ContextBase
     }
 
     /// <summary>
-    /// The caption of the batch's messages and progress dialog (ContextBase's caption).
-    /// </summary>
-    public string GetTitle()
-    {
-        return GetCaption();
-    }
-
-    /// <summary>
     /// Returns the same array the batch holds, so changes to it show up in later runs.
     /// </summary>
     public string[] GetTargets()

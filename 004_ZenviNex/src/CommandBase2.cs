@@ -18,12 +18,4 @@ internal abstract class CommandBase2 : CommandBase
     {
         return document;
     }
-
-    /// <summary>
-    /// Whether the document's file goes into the recent files once the result is shown.
-    /// </summary>
-    public bool IsPersistent()
-    {
-        return IsMru();
-    }
 }

@@ -188,32 +188,6 @@ internal sealed class ImageDocument : IDisposable
     }
 
     /// <summary>
-    /// The frame the commands of the Image menu work on: what the tab shows.
-    /// </summary>
-    public IImageFrame GetImage()
-    {
-        return GetCurrentFrame();
-    }
-
-    /// <summary>
-    /// The page shown, which the exports take.
-    /// </summary>
-    public IImageFrame GetSelectedImage()
-    {
-        return GetPageFrame();
-    }
-
-    public IImageFrame GetItem()
-    {
-        return frame;
-    }
-
-    public IImageFrame GetSelectedItem()
-    {
-        return GetPageFrame();
-    }
-
-    /// <summary>
     /// The loaded frame when GDI+ holds its picture, whose file's properties (EXIF) it keeps; else
     /// null.
     /// </summary>
@@ -289,19 +263,6 @@ internal sealed class ImageDocument : IDisposable
     {
         displayName = value;
         RaiseLabelChanged();
-    }
-
-    /// <summary>
-    /// The name the commands show while they run and their results are named after.
-    /// </summary>
-    public string GetView()
-    {
-        return GetTitle();
-    }
-
-    public string GetFileName()
-    {
-        return GetTitle();
     }
 
     /// <summary>
@@ -388,19 +349,6 @@ internal sealed class ImageDocument : IDisposable
     public void SetProcessing(bool value)
     {
         processing = value;
-    }
-
-    public void SetBusy(bool value)
-    {
-        SetProcessing(value);
-    }
-
-    /// <summary>
-    /// A saved document has no changes left.
-    /// </summary>
-    public void SetSaved(bool value)
-    {
-        SetModified(!value);
     }
 
     #endregion

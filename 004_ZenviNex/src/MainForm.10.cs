@@ -24,7 +24,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetImage();
+                    IImageFrame degaultBitmap = contextData.GetCurrentFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538930));
@@ -36,7 +36,7 @@ internal sealed partial class MainForm : Form
                         }
                         else
                         {
-                            ExecuteCommand(new ThumbnailItem(degaultBitmap, contextData.GetFileName(), title));
+                            ExecuteCommand(new ThumbnailItem(degaultBitmap, contextData.GetTitle(), title));
                         }
                     }
                 }
@@ -58,7 +58,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetImage();
+                    IImageFrame degaultBitmap = contextData.GetCurrentFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538897));
@@ -68,7 +68,7 @@ internal sealed partial class MainForm : Form
                         }
                         else
                         {
-                            ExecuteCommand(new AlternateOperation(degaultBitmap, contextData.GetFileName(), title));
+                            ExecuteCommand(new AlternateOperation(degaultBitmap, contextData.GetTitle(), title));
                         }
                     }
                 }
@@ -90,7 +90,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetImage();
+                    IImageFrame degaultBitmap = contextData.GetCurrentFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936539005));
@@ -100,7 +100,7 @@ internal sealed partial class MainForm : Form
                         }
                         else
                         {
-                            ExecuteCommand(new ColorOperation(degaultBitmap, contextData.GetFileName(), title));
+                            ExecuteCommand(new ColorOperation(degaultBitmap, contextData.GetTitle(), title));
                         }
                     }
                 }
@@ -122,7 +122,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetImage();
+                    IImageFrame degaultBitmap = contextData.GetCurrentFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538972));
@@ -132,7 +132,7 @@ internal sealed partial class MainForm : Form
                         }
                         else
                         {
-                            ExecuteCommand(new SecondaryContentResolver(degaultBitmap, contextData.GetFileName(), title));
+                            ExecuteCommand(new SecondaryContentResolver(degaultBitmap, contextData.GetTitle(), title));
                         }
                     }
                 }
@@ -154,7 +154,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetImage();
+                    IImageFrame degaultBitmap = contextData.GetCurrentFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538949));
@@ -164,7 +164,7 @@ internal sealed partial class MainForm : Form
                         }
                         else
                         {
-                            ExecuteCommand(new PrimaryContentResolver(degaultBitmap, contextData.GetFileName(), title));
+                            ExecuteCommand(new PrimaryContentResolver(degaultBitmap, contextData.GetTitle(), title));
                         }
                     }
                 }
@@ -186,7 +186,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetImage();
+                    IImageFrame degaultBitmap = contextData.GetCurrentFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538788));
@@ -196,7 +196,7 @@ internal sealed partial class MainForm : Form
                         }
                         else
                         {
-                            ExecuteCommand(new CropOperation(degaultBitmap, contextData.GetFileName(), title));
+                            ExecuteCommand(new CropOperation(degaultBitmap, contextData.GetTitle(), title));
                         }
                     }
                 }
@@ -222,7 +222,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetImage();
+                    IImageFrame degaultBitmap = contextData.GetCurrentFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538768));
@@ -260,7 +260,7 @@ internal sealed partial class MainForm : Form
                                     }
 
                                     ExecuteCommand(new ResizeOperation(degaultBitmap,
-                                        contextData.GetFileName(), title, imageWidth, imageHeight, resolution));
+                                        contextData.GetTitle(), title, imageWidth, imageHeight, resolution));
                                 }
                             }
                         }
@@ -288,7 +288,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetImage();
+                    IImageFrame degaultBitmap = contextData.GetCurrentFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538846));
@@ -326,7 +326,7 @@ internal sealed partial class MainForm : Form
                                     imageHeight = Convert.ToInt32(dicContext[StringTable.LookupString(-1936589717)]);
 
                                     ExecuteCommand(new CropRegion(degaultBitmap,
-                                        contextData.GetFileName(), title, left, top, imageWidth, imageHeight));
+                                        contextData.GetTitle(), title, left, top, imageWidth, imageHeight));
                                 }
                             }
                         }
@@ -354,7 +354,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetImage();
+                    IImageFrame degaultBitmap = contextData.GetCurrentFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936697294));
@@ -376,7 +376,7 @@ internal sealed partial class MainForm : Form
                                 dialog.Icon = degaultBitmap.GetIconImage();
                                 if (dialog.ShowDialog(this) == DialogResult.OK)
                                 {
-                                    ExecuteCommand(new MetadataOperation(degaultBitmap, contextData.GetFileName(), title, null,
+                                    ExecuteCommand(new MetadataOperation(degaultBitmap, contextData.GetTitle(), title, null,
                                         dicContext[StringTable.LookupString(-1936696735)] as IList, true));
                                 }
                             }
@@ -405,7 +405,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetImage();
+                    IImageFrame degaultBitmap = contextData.GetCurrentFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936615995));
@@ -438,7 +438,7 @@ internal sealed partial class MainForm : Form
                                     gamma = Convert.ToSingle(dicContext[StringTable.LookupString(-1936616185)]);
 
                                     ExecuteCommand(new BoxShape(degaultBitmap,
-                                        contextData.GetFileName(), title, brightness, contrast, gamma));
+                                        contextData.GetTitle(), title, brightness, contrast, gamma));
                                 }
                             }
                         }
@@ -466,7 +466,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetSelectedImage();
+                    IImageFrame degaultBitmap = contextData.GetPageFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538817));
@@ -510,7 +510,7 @@ internal sealed partial class MainForm : Form
                                         // IndexOutOfRangeException, which the catch below logs.
                                         int filterIndex = pos > 0 ? pos + pos - 2 : 0;
                                         fileDialog.Filter = filters[filterIndex] + '|' + filters[filterIndex + 1];
-                                        fileDialog.FileName = Path.ChangeExtension(contextData.GetFileName(), ImageUtilities.Names[pos]);
+                                        fileDialog.FileName = Path.ChangeExtension(contextData.GetTitle(), ImageUtilities.Names[pos]);
 
                                         if (fileDialog.ShowDialog(this) == DialogResult.OK)
                                         {
@@ -524,9 +524,9 @@ internal sealed partial class MainForm : Form
                                                 // dialog runs, so it stays marked even if the export
                                                 // is cancelled or fails. Only SaveCount depends on
                                                 // the dialog's result.
-                                                contextData.SetSaved(true);
+                                                contextData.SetModified(false);
                                                 if (ShowCommandDialog(new ExportOperation(degaultBitmap,
-                                                    contextData.GetFileName(), title, fileNames, fileDialog.FileName)))
+                                                    contextData.GetTitle(), title, fileNames, fileDialog.FileName)))
                                                 {
                                                     // The counter grows only when the command dialog
                                                     // reports success, so a cancelled export does not
@@ -568,7 +568,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetSelectedImage();
+                    IImageFrame degaultBitmap = contextData.GetPageFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, titleMessageId);
@@ -612,7 +612,7 @@ internal sealed partial class MainForm : Form
                                         // throws there.
                                         int filterIndex = convertType > 0 ? convertType + convertType - 2 : 0;
                                         fileDialog.Filter = filters[filterIndex] + '|' + filters[filterIndex + 1];
-                                        fileDialog.FileName = Path.ChangeExtension(contextData.GetFileName(), ImageUtilities.Names[convertType]);
+                                        fileDialog.FileName = Path.ChangeExtension(contextData.GetTitle(), ImageUtilities.Names[convertType]);
 
                                         using (SettingsForm4 settingsForm = new SettingsForm4(fileDialog))
                                         {
@@ -676,9 +676,9 @@ internal sealed partial class MainForm : Form
                                                     record.Exposure = Convert.ToInt32(settingsContext[StringTable.LookupString(-1936679497)]);
                                                     record.Format = Convert.ToByte(settingsContext[StringTable.LookupString(-1936596588)]);
 
-                                                    contextData.SetSaved(true);
+                                                    contextData.SetModified(false);
                                                     if (ShowCommandDialog(new ExportAction(convertType, degaultBitmap,
-                                                        contextData.GetFileName(), title, fileNames, fileDialog.FileName, record)))
+                                                        contextData.GetTitle(), title, fileNames, fileDialog.FileName, record)))
                                                     {
                                                         SaveCount++;
                                                     }
@@ -718,7 +718,7 @@ internal sealed partial class MainForm : Form
                 if (childForm != null)
                 {
                     ImageDocument contextData = childForm.Model();
-                    IImageFrame degaultBitmap = contextData.GetSelectedImage();
+                    IImageFrame degaultBitmap = contextData.GetPageFrame();
                     if (degaultBitmap != null)
                     {
                         string title = ApplicationUtilities.GetResourceString(resourceBaseName, titleMessageId);
@@ -752,16 +752,16 @@ internal sealed partial class MainForm : Form
                                         // indices 8 and 9.
                                         int filterIndex = convertType > 0 ? convertType + convertType - 2 : 0;
                                         fileDialog.Filter = filters[filterIndex] + '|' + filters[filterIndex + 1];
-                                        fileDialog.FileName = Path.ChangeExtension(contextData.GetFileName(), ImageUtilities.Names[convertType]);
+                                        fileDialog.FileName = Path.ChangeExtension(contextData.GetTitle(), ImageUtilities.Names[convertType]);
 
                                         if (fileDialog.ShowDialog(this) == DialogResult.OK)
                                         {
                                             uint limitVersion = GetSaveLimit();
                                             if (limitVersion == 0 || SaveCount < limitVersion)
                                             {
-                                                contextData.SetSaved(true);
+                                                contextData.SetModified(false);
                                                 ExecuteCommand(new EncodeOperation(convertType, degaultBitmap,
-                                                    contextData.GetFileName(), title, dialog.GetFileDialog().FileNames, fileDialog.FileName));
+                                                    contextData.GetTitle(), title, dialog.GetFileDialog().FileNames, fileDialog.FileName));
                                                 // Unlike the other export paths, the count goes up
                                                 // after ExecuteCommand no matter how the command
                                                 // ends, so every confirmed save dialog counts toward

@@ -121,7 +121,7 @@ internal sealed partial class MainForm : Form
                     {
                         // The document is marked busy before the command is built and shown, so it
                         // reads as in use while the command runs.
-                        commandHandler.SetBusy(true);
+                        commandHandler.SetProcessing(true);
 
                         KindedNode convertCommand = new KindedNode(format, imageForm, 
                             commandHandler.GetFilePath(), invalidMessage, selectedFiles, fileDialog.FileName);
@@ -365,7 +365,7 @@ internal sealed partial class MainForm : Form
                             mediaSettings.Mode = Convert.ToInt32(dialogContext[StringTable.LookupString(-1936658310)]);
                         }
 
-                        commandHandler.SetBusy(true);
+                        commandHandler.SetProcessing(true);
                         // The output format comes from the filter the user picked in the options
                         // dialog's file dialog, not from a fixed parameter.
                         int filterIndex                   = optionsDialog.GetFileDialog().FilterIndex;
@@ -484,7 +484,7 @@ internal sealed partial class MainForm : Form
                         // busy and without counting a save.
                         if (PromptForOptions(operation))
                         {
-                            commandHandler.SetBusy(true);
+                            commandHandler.SetProcessing(true);
 
                             ExportRequest swfSaveCommand = new ExportRequest(imageForm, 
                                 commandHandler.GetFilePath(), invalidMessage, selectedFiles, infoDialog.GetFileDialog().FileName, 
@@ -572,7 +572,7 @@ internal sealed partial class MainForm : Form
 
                 // The document is marked busy even if ExecuteCommand then refuses to run because
                 // no layout side is active.
-                commandHandler.SetBusy(true);
+                commandHandler.SetProcessing(true);
                 this.ExecuteCommand(new ExportRequest2(filter, imageForm, commandHandler.GetFilePath(), 
                     invalidMessage, selectedFiles));
             }

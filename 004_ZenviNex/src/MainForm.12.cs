@@ -107,7 +107,7 @@ internal sealed partial class MainForm : Form
 		if (GetDeviceSession().GetDeviceInfo() == AnchorSide.None)
 		{
 			string message = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936616159));
-			MessageBox.Show(this, message, command.GetTitle(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(this, message, command.GetCaption(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return false;
 		}
 
@@ -124,7 +124,7 @@ internal sealed partial class MainForm : Form
 		if (GetDeviceSession().GetDeviceInfo() == AnchorSide.None)
 		{
 			string message = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936616159));
-			MessageBox.Show(this, message, command.GetTitle(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(this, message, command.GetCaption(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return false;
 		}
 
@@ -134,7 +134,7 @@ internal sealed partial class MainForm : Form
 		// under fixed keys. UpdateProgress reads the same first key back.
 		using (ProgressDialog progressDialog = new ProgressDialog())
 		{
-			progressDialog.Text = command.GetTitle();
+			progressDialog.Text = command.GetCaption();
 			ICustomContext context = progressDialog.GetContext();
 			((IDictionary)context)[StringTable.LookupString(-1936521121)] = new CommandDialogContext(progressDialog, command);
 			((IDictionary)context)[StringTable.LookupString(-1936521147)] = GetCommandExecutor();
@@ -200,7 +200,7 @@ internal sealed partial class MainForm : Form
 		if (GetDeviceSession().GetDeviceInfo() == AnchorSide.None)
 		{
 			string message = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936616159));
-			MessageBox.Show(this, message, command.GetTitle(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(this, message, command.GetCaption(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return false;
 		}
 
@@ -208,7 +208,7 @@ internal sealed partial class MainForm : Form
 		WireItemEvents(command);
 		using (ProgressDialog progressDialog = new ProgressDialog())
 		{
-			progressDialog.Text = command.GetTitle();
+			progressDialog.Text = command.GetCaption();
 			ICustomContext context = progressDialog.GetContext();
 			((IDictionary)context)[StringTable.LookupString(-1936521121)] = new ItemDialogContext(progressDialog, command);
 			((IDictionary)context)[StringTable.LookupString(-1936521147)] = GetCommandExecutor();

@@ -677,7 +677,7 @@ internal sealed partial class MainForm : Form
                 ImageDocument document = command.GetDocument();
                 // Whether the document is marked modified comes from the command's IsPersistent
                 // flag.
-                this.PostCommandRefresh(document, frame, command.IsPersistent());
+                this.PostCommandRefresh(document, frame, command.IsMru());
             }
         }
         catch (Exception exc)

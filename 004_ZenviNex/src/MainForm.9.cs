@@ -203,7 +203,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument imageEditContext = view.Model();
-					IImageFrame imageItem = imageEditContext.GetItem();
+					IImageFrame imageItem = imageEditContext.GetFrame();
 
 					// For documents with frames, an item that is a single frame or a frame
 					// sequence is replaced by the selected item, so the dialog describes the
@@ -212,7 +212,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 					if(imageEditContext.HasFrames())
 					{
 						if(imageItem is ImageFrameBase || imageItem is FrameSequenceBase)
-							imageItem = imageEditContext.GetSelectedItem();
+							imageItem = imageEditContext.GetPageFrame();
 					}
 
 					if(imageItem != null)
@@ -323,7 +323,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 					ImageDocument ctx = view.Model();
 					if(this.isDirty)
 					{
-						IImageFrame image = ctx.GetImage();
+						IImageFrame image = ctx.GetCurrentFrame();
 						// If the tab has no image, the default icon is used, so the window never
 						// ends up without an icon.
 						this.Icon = (image != null) ? image.GetIconImage() : this.GetProductIcon();
@@ -477,7 +477,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, resourceName);
@@ -487,7 +487,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new IndexedNode(image, ctx.GetView(), caption, taskIndex));
+							this.ExecuteCommand(new IndexedNode(image, ctx.GetTitle(), caption, taskIndex));
 						}
 					}
 				}
@@ -509,7 +509,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538511));
@@ -519,7 +519,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new ImageContextHandler(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new ImageContextHandler(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -541,7 +541,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538602));
@@ -551,7 +551,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new PasteCommand(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new PasteCommand(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -573,7 +573,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538580));
@@ -583,7 +583,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new SecondaryRecordFactory(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new SecondaryRecordFactory(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -605,7 +605,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538430));
@@ -615,7 +615,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new DefaultImageLoader(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new DefaultImageLoader(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -637,7 +637,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538395));
@@ -647,7 +647,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new CropCommand(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new CropCommand(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -669,7 +669,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538490));
@@ -679,7 +679,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new ContextualLayer(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new ContextualLayer(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -701,7 +701,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538469));
@@ -711,7 +711,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new FlipCommand(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new FlipCommand(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -733,7 +733,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538436));
@@ -743,7 +743,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new ContextLoader(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new ContextLoader(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -765,7 +765,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538287));
@@ -775,7 +775,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new BlurCommand(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new BlurCommand(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -797,7 +797,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538253));
@@ -807,7 +807,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new CustomContextSource(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new CustomContextSource(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -829,7 +829,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538347));
@@ -839,7 +839,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new DefaultContextImage(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new DefaultContextImage(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -861,7 +861,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538313));
@@ -871,7 +871,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new GrayscaleCommand(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new GrayscaleCommand(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -893,7 +893,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538167));
@@ -903,7 +903,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new BrightnessCommand(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new BrightnessCommand(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -925,7 +925,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538133));
@@ -935,7 +935,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new ResolvedContextSource(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new ResolvedContextSource(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -957,7 +957,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538218));
@@ -967,7 +967,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new GammaCommand(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new GammaCommand(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -989,7 +989,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936538189));
@@ -999,7 +999,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new RedEyeCommand(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new RedEyeCommand(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -1021,7 +1021,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936539055));
@@ -1031,7 +1031,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new RenameCommand(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new RenameCommand(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -1053,7 +1053,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936539024));
@@ -1065,7 +1065,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						{
 							// This is the only command that also receives the document metadata
 							// alongside the image and view.
-							this.ExecuteCommand(new MetadataCommand(image, ctx.GetMetadata(), ctx.GetView(), caption));
+							this.ExecuteCommand(new MetadataCommand(image, ctx.GetMetadata(), ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -1087,7 +1087,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936539118));
@@ -1097,7 +1097,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new PrimaryRecordFactory(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new PrimaryRecordFactory(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
@@ -1119,7 +1119,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 				if(view != null)
 				{
 					ImageDocument ctx = view.Model();
-					IImageFrame image = ctx.GetImage();
+					IImageFrame image = ctx.GetCurrentFrame();
 					if(image != null)
 					{
 						string caption = ApplicationUtilities.GetResourceString(resourceBaseName, StringTable.LookupString(-1936539091));
@@ -1129,7 +1129,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 						}
 						else
 						{
-							this.ExecuteCommand(new SaveCommand(image, ctx.GetView(), caption));
+							this.ExecuteCommand(new SaveCommand(image, ctx.GetTitle(), caption));
 						}
 					}
 				}
