@@ -77,14 +77,6 @@ internal class ExecutableBase : CommandBase
         RaiseClosing(e);
     }
 
-    /// <summary>
-    /// The loader the document of the result is opened with.
-    /// </summary>
-    public IImageLoader GetContext()
-    {
-        return GetImageLoader();
-    }
-
     public object GetData()
     {
         return item;

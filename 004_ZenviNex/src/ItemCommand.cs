@@ -1,11 +1,10 @@
-using System.ComponentModel;
 using System.IO;
 
 /// <summary>
 /// Saves the frames of a picture, each as a file of its own in a folder, in the format of the save
 /// dialog's filter (ImageUtilities.SaveImage); the files are named after the document with the
-/// frame's number. The last file written is read back as the result. Completing is the closing
-/// notice, raised last in every case.
+/// frame's number. The last file written is read back as the result. Its closing notice is raised
+/// last in every case.
 /// </summary>
 internal sealed class ItemCommand : BatchCommand
 {
@@ -31,16 +30,6 @@ internal sealed class ItemCommand : BatchCommand
         this.format = format;
         this.first = first;
         this.last = last;
-    }
-
-    public void AddCompletingHandler(CancelEventHandler handler)
-    {
-        AddClosingHandler(handler);
-    }
-
-    public void RemoveCompletingHandler(CancelEventHandler handler)
-    {
-        RemoveClosingHandler(handler);
     }
 
     /// <summary>

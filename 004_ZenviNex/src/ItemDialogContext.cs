@@ -20,13 +20,13 @@ internal sealed class ItemDialogContext : CommandDialogContext
     {
         item.AddResultHandler(new Command.CommandResultEventHandler(OnResult));
         item.AddExceptionHandler(new Command.CommandExceptionEventHandler(OnException));
-        item.AddCompletingHandler(new CancelEventHandler(OnClosing));
+        item.AddClosingHandler(new CancelEventHandler(OnClosing));
     }
 
     protected override void RemoveHandlers()
     {
         item.RemoveResultHandler(new Command.CommandResultEventHandler(OnResult));
         item.RemoveExceptionHandler(new Command.CommandExceptionEventHandler(OnException));
-        item.RemoveCompletingHandler(new CancelEventHandler(OnClosing));
+        item.RemoveClosingHandler(new CancelEventHandler(OnClosing));
     }
 }

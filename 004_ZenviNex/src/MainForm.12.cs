@@ -183,7 +183,7 @@ internal sealed partial class MainForm : Form
 	{
 		command.AddExceptionHandler(new Command.CommandExceptionEventHandler(OnCommandCompleted));
 		command.AddValidatingHandler(new CancelEventHandler(OnCommandValidating));
-		command.AddCompletingHandler(new CancelEventHandler(HandleItemCancel));
+		command.AddClosingHandler(new CancelEventHandler(HandleItemCancel));
 		command.AddResultHandler(new Command.CommandResultEventHandler(HandleCommandResult2));
 	}
 
@@ -192,7 +192,7 @@ internal sealed partial class MainForm : Form
 		command.RemoveResultHandler(new Command.CommandResultEventHandler(HandleCommandResult2));
 		command.RemoveExceptionHandler(new Command.CommandExceptionEventHandler(OnCommandCompleted));
 		command.RemoveValidatingHandler(new CancelEventHandler(OnCommandValidating));
-		command.RemoveCompletingHandler(new CancelEventHandler(HandleItemCancel));
+		command.RemoveClosingHandler(new CancelEventHandler(HandleItemCancel));
 	}
 
 	private bool ShowItemDialog(ItemCommand command)

@@ -148,7 +148,7 @@ internal sealed partial class MainForm : Form
 			{
 				ExecutableBase command = e.Command as ExecutableBase;
 				IFileSet codec = command.GetFileSet();
-				ImageDocument document = new ImageDocument(command.GetContext(), codec, command.GetPath(), command.GetData(), command.GetTitle());
+				ImageDocument document = new ImageDocument(command.GetImageLoader(), codec, command.GetPath(), command.GetData(), command.GetTitle());
 				this.PostCommandResult(document, frame, command.IsMru());
 			}
 			else
