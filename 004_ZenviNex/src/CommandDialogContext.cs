@@ -13,15 +13,10 @@ using ZenviNex;
 internal class CommandDialogContext : BackgroundOperation
 {
     private readonly ProgressDialog dialog;
-    private readonly ImageCommand command;
+    private readonly ContextBase command;
     private bool succeeded;
 
     public CommandDialogContext(ProgressDialog dialog, ContextBase command)
-        : this(dialog, (ImageCommand)command)
-    {
-    }
-
-    protected CommandDialogContext(ProgressDialog dialog, ImageCommand command)
         : base(dialog)
     {
         this.dialog = dialog;
@@ -45,32 +40,30 @@ internal class CommandDialogContext : BackgroundOperation
         RemoveHandlers();
     }
 
-    protected virtual void AddHandlers()
+    private void AddHandlers()
     {
-        ContextBase context = (ContextBase)command;
         BatchCommand batch = command as BatchCommand;
         if (batch != null)
         {
             batch.AddProcessing(new CommandBase.StateChangedHandler(OnProcessing));
             batch.AddFinished(new CommandBase.SelectionChangedHandler(OnFinished));
         }
-        context.AddResultHandler(new Command.CommandResultEventHandler(OnResult));
-        context.AddExceptionHandler(new Command.CommandExceptionEventHandler(OnException));
-        context.AddClosingHandler(new CancelEventHandler(OnClosing));
+        command.AddResultHandler(new Command.CommandResultEventHandler(OnResult));
+        command.AddExceptionHandler(new Command.CommandExceptionEventHandler(OnException));
+        command.AddClosingHandler(new CancelEventHandler(OnClosing));
     }
 
-    protected virtual void RemoveHandlers()
+    private void RemoveHandlers()
     {
-        ContextBase context = (ContextBase)command;
         BatchCommand batch = command as BatchCommand;
         if (batch != null)
         {
             batch.RemoveProcessing(new CommandBase.StateChangedHandler(OnProcessing));
             batch.RemoveFinished(new CommandBase.SelectionChangedHandler(OnFinished));
         }
-        context.RemoveResultHandler(new Command.CommandResultEventHandler(OnResult));
-        context.RemoveExceptionHandler(new Command.CommandExceptionEventHandler(OnException));
-        context.RemoveClosingHandler(new CancelEventHandler(OnClosing));
+        command.RemoveResultHandler(new Command.CommandResultEventHandler(OnResult));
+        command.RemoveExceptionHandler(new Command.CommandExceptionEventHandler(OnException));
+        command.RemoveClosingHandler(new CancelEventHandler(OnClosing));
     }
 
     private void OnProcessing(object sender, CommandEventArgs e)
@@ -88,12 +81,12 @@ internal class CommandDialogContext : BackgroundOperation
         }
     }
 
-    protected void OnResult(object sender, CommandResultEventArgs e)
+    private void OnResult(object sender, CommandResultEventArgs e)
     {
         succeeded = e.Value != null;
     }
 
-    protected void OnException(object sender, CommandExceptionEventArgs e)
+    private void OnException(object sender, CommandExceptionEventArgs e)
     {
         pendingMessage = e.GetException().Message;
     }
@@ -101,7 +94,7 @@ internal class CommandDialogContext : BackgroundOperation
     /// <summary>
     /// The command's last event; its Cancel tells whether the command was cancelled.
     /// </summary>
-    protected void OnClosing(object sender, CancelEventArgs e)
+    private void OnClosing(object sender, CancelEventArgs e)
     {
         dialog.Finish(succeeded && !e.Cancel ? DialogResult.OK : DialogResult.Cancel);
     }
