@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Windows.Forms;
 using System.Xml;
 using log4net;
 using log4net.Repository;
@@ -8,7 +10,7 @@ using ZenviNex;
 
 /// <summary>
 /// The program's start: what the log handler hands to log4net is written to the log file that the
-/// program's configuration names. The data folder is moved to a temp folder (XDG_DATA_HOME).
+/// program's configuration names; the start module puts the visual styles handler the forms apply. The data folder is moved to a temp folder (XDG_DATA_HOME).
 /// </summary>
 [Collection("user folders")]
 public class MainWindowTests : IDisposable
@@ -41,5 +43,35 @@ public class MainWindowTests : IDisposable
         string text = File.ReadAllText(Path.Combine(home.Path, "ZenviNex", "ZenviNex", "1.0.0", "ZenviNex.log"));
         Assert.Contains("ERROR MainForm - opening failed", text);
         Assert.Contains("InvalidOperationException: broken", text);
+    }
+
+    [Fact]
+    public void StartModulePutsTheVisualStylesHandlerThatTheFormsApply()
+    {
+        IDictionary context = AppBootstrap.GetInstance().Context;
+        string key = typeof(IVisualStylesHandler).FullName;
+        try
+        {
+            // The module stops after it, where PasswordAppContext reads the start arguments under
+            // their hidden key, before the message loop.
+            Assert.ThrowsAny<Exception>(() => new cd().Init());
+
+            // As the forms do (MainForm.ApplyVisualStyles): the handler under its type name.
+            var handler = (IVisualStylesHandler)context[key];
+            using (var form = new Form())
+            {
+                var button = new Button { FlatStyle = FlatStyle.Flat };
+                var panel = new Panel();
+                panel.Controls.Add(button);
+                form.Controls.Add(panel);
+                handler.UpdateControls(form);
+                Assert.Equal(FlatStyle.Standard, button.FlatStyle);
+            }
+        }
+        finally
+        {
+            (context[key] as IDisposable)?.Dispose();
+            context.Remove(key);
+        }
     }
 }
