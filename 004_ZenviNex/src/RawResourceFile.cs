@@ -9,6 +9,17 @@ internal sealed class RawResourceFile : BinaryDocumentBase
 	{
 	}
 
+	/// <summary>
+	/// The bytes are a Delphi form (they begin with TPF0): its text is what BinaryTextWriter writes.
+	/// </summary>
+	protected override string ReadText()
+	{
+		using (BinaryTextWriter writer = new BinaryTextWriter(new MemoryStream(GetBytes())))
+		{
+			return writer.ToString();
+		}
+	}
+
 	public static IBlockSource Load(Stream stream)
 	{
 		return LoadFromStream(stream, null, null);
