@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Windows.Forms;
@@ -55,6 +56,8 @@ internal sealed partial class BrowserForm : Form
 			this.TitleFormat = values[StringTable.LookupString(-1936579472)] as string;
 			this.ShowItem(values[StringTable.LookupString(-1936696718)] as IFileSet);
 			this.FillList(values[StringTable.LookupString(-1936696747)] as ICollection);
+			// An 8x8 tile of the checker brush behind the preview keeps transparent areas visible.
+			this.patternBox.BackgroundImage = ImageUtilities.CreateFilledImage(this.GetCheckerBrush(), 8, 8);
 		}
 		catch (Exception ex)
 		{
@@ -117,12 +120,102 @@ internal sealed partial class BrowserForm : Form
 	}
 
 	/// <summary>
-	/// Shows the file set and lists all its entries.
+	/// Lists all the entries of the file set through a ListCommand, refreshing the set first when
+	/// asked; its result shows the set and fills the list.
 	/// </summary>
-	private void Browse(IFileSet fileSet)
+	private void Browse(IFileSet fileSet, bool refreshFirst)
 	{
-		this.ShowItem(fileSet);
-		this.FillList(fileSet.GetMatching(null));
+		ListCommand command = new ListCommand(fileSet, refreshFirst, null, null);
+		command.AddResultHandler(this.OnListResult);
+		command.AddExceptionHandler(this.OnCommandException);
+		command.AddCancelHandler(this.OnCommandFinished);
+		this.RunCommand(command);
+	}
+
+	/// <summary>
+	/// Up: a ContextCommand gives the subset of the file set shown, which is then browsed.
+	/// </summary>
+	private void BrowseSubset()
+	{
+		ContextCommand command = new ContextCommand(this.CurrentItem, null);
+		command.AddResultHandler(this.OnSubsetResult);
+		command.AddExceptionHandler(this.OnCommandException);
+		command.AddCancelHandler(this.OnCommandFinished);
+		this.RunCommand(command);
+	}
+
+	private CommandExecutor GetExecutor()
+	{
+		if (this.commandExecutor == null)
+		{
+			this.commandExecutor = new SyncCommandExecutor();
+		}
+		return this.commandExecutor;
+	}
+
+	/// <summary>
+	/// Queues the command and runs the queue; the window is busy until the command has finished.
+	/// </summary>
+	private void RunCommand(ImageCommand command)
+	{
+		this.activeCommand = command;
+		this.SetBusy(true);
+		this.GetExecutor().PrepareCommand(command);
+		this.GetExecutor().ProcessQueue();
+	}
+
+	private void OnListResult(object sender, CommandResultEventArgs e)
+	{
+		this.InvokeOnForm(delegate
+		{
+			this.ShowItem(((ListCommand)e.Command).GetSource());
+			this.FillList(e.Value as ICollection);
+		});
+	}
+
+	private void OnSubsetResult(object sender, CommandResultEventArgs e)
+	{
+		this.InvokeOnForm(delegate
+		{
+			this.Browse((IFileSet)e.Value, false);
+		});
+	}
+
+	private void OnCommandException(object sender, CommandExceptionEventArgs e)
+	{
+		this.GetLogger().WriteException(this, e.GetException());
+	}
+
+	/// <summary>
+	/// Every command ends here, whatever its outcome; the window stays busy while a command
+	/// started after it runs.
+	/// </summary>
+	private void OnCommandFinished(object sender, CancelEventArgs e)
+	{
+		this.InvokeOnForm(delegate
+		{
+			if (this.activeCommand == sender)
+			{
+				this.activeCommand = null;
+				this.SetBusy(false);
+			}
+		});
+	}
+
+	/// <summary>
+	/// The executor runs the commands on a worker thread: their handlers reach the controls on the
+	/// window's thread and wait for it, so an exception there goes back to the command.
+	/// </summary>
+	private void InvokeOnForm(MethodInvoker method)
+	{
+		if (this.InvokeRequired)
+		{
+			this.Invoke(method);
+		}
+		else
+		{
+			method();
+		}
 	}
 
 	/// <summary>
@@ -138,7 +231,7 @@ internal sealed partial class BrowserForm : Form
 		IFileSet inner = this.CurrentItem.Filter(item.Tag, null, null);
 		if (inner != null)
 		{
-			this.Browse(inner);
+			this.Browse(inner, false);
 		}
 		else
 		{
@@ -152,12 +245,11 @@ internal sealed partial class BrowserForm : Form
 		{
 			if (e.Button == this.ItemToolButton)
 			{
-				this.Browse(this.CurrentItem.GetSubset());
+				this.BrowseSubset();
 			}
 			else if (e.Button == this.reloadButton)
 			{
-				this.CurrentItem.Refresh();
-				this.Browse(this.CurrentItem);
+				this.Browse(this.CurrentItem, true);
 			}
 			else if (e.Button == this.exportButton)
 			{
@@ -174,11 +266,31 @@ internal sealed partial class BrowserForm : Form
 		}
 	}
 
+	private IDeviceSession GetDeviceSession()
+	{
+		if (this.serviceHost == null)
+		{
+			this.serviceHost = ControllerFactory.CreateDeviceSession();
+		}
+		return this.serviceHost;
+	}
+
 	/// <summary>
-	/// Copies the selected entries to a folder the user picks.
+	/// Copies the selected entries to a folder the user picks; unlicensed, the export is refused
+	/// with a warning, as the other windows refuse their work.
 	/// </summary>
 	private void ExportSelected()
 	{
+		if (this.GetDeviceSession().GetDeviceInfo() == AnchorSide.None)
+		{
+			MessageBox.Show(
+				this,
+				ApplicationUtilities.GetResourceString(ResourceBaseName, StringTable.LookupString(-1936616159)),
+				this.Text,
+				MessageBoxButtons.OK,
+				MessageBoxIcon.Exclamation);
+			return;
+		}
 		if (this.folderDialog.ShowDialog(this) != DialogResult.OK)
 		{
 			return;
