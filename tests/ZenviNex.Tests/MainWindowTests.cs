@@ -10,7 +10,8 @@ using ZenviNex;
 
 /// <summary>
 /// The program's start: what the log handler hands to log4net is written to the log file that the
-/// program's configuration names; the start module puts the visual styles handler the forms apply. The data folder is moved to a temp folder (XDG_DATA_HOME).
+/// program's configuration names; the start module puts the visual styles handler the forms apply.
+/// The data folder is moved to a temp folder (XDG_DATA_HOME).
 /// </summary>
 [Collection("user folders")]
 public class MainWindowTests : IDisposable
