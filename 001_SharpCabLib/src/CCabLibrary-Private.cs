@@ -206,6 +206,8 @@ internal sealed class CabDecompressStream : System.IO.Stream {
                 // Decompressed data cannot be addressed directly, so seeking from the start
                 // rewinds the decompressor and replays output up to the offset.
                 position = 0;
+                bufPos = 0;
+                bufLen = 0;
                 decompressor.Reset();
                 break;
             case System.IO.SeekOrigin.End:
