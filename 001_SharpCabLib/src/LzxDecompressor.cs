@@ -515,7 +515,7 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 		}
 
 		int p = offset;
-		int end = curpos + dataLength - 6;
+		int end = curpos + dataLength - 10;
 
 		while (true) {
 			if (data[p++] != 0xE8) {
@@ -549,7 +549,7 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 			p += 4;
 			curpos += 5;
 		}
-		this.intel_curpos = end + 6;
+		this.intel_curpos = end + 10;
 
 		//restore saved data.
 		for (int i = 0; i < 6; i++)
