@@ -94,7 +94,7 @@ internal sealed class Pbkdf2Generator
 
             //Calculate the new Key state
             int remaining = keyBytes - keyOffset;
-            _buffer = Iterate(reset ? null : _b);
+            _buffer = Iterate(reset || keyOffset > 0 ? null : _b);
 
             if (remaining > _nBytes)
             {
