@@ -38,6 +38,6 @@ internal partial struct Fixed16 : IComparable, IFormattable
     /// </summary>
     public static int Compare(Fixed16 left, Fixed16 right)
     {
-        return left.rawValue - right.rawValue;
+        return left.rawValue.CompareTo(right.rawValue);
     }
 }
