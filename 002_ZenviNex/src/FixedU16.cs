@@ -42,6 +42,6 @@ internal partial struct FixedU16 : IComparable, IFormattable
     /// </summary>
     public static int Compare(FixedU16 left, FixedU16 right)
     {
-        return (int)(left.rawValue - right.rawValue);
+        return left.rawValue.CompareTo(right.rawValue);
     }
 }
