@@ -42,9 +42,9 @@ internal struct Section : IFormattable
             if (Rows != null)
             {
                 blackBox.Write(ResourceStrings.GetString(826172998));
-                // GridSize[][] is an array of arrays, so it converts to object[] and its rows
-                // become separate format arguments.
-                blackBox.WriteLine(string.Format(formatProvider, defaultFormat, Rows));
+                // GridSize[][] is an array of arrays and converts to object[], so it is wrapped
+                // in object[] to keep its rows from becoming separate format arguments.
+                blackBox.WriteLine(string.Format(formatProvider, defaultFormat, new object[] { Rows }));
             }
             unused = blackBox.ToString();
         }
