@@ -27,7 +27,7 @@ namespace ZenviNex.Converters
             int eOffset = BigEndianReader.ReadInt32(value, startIndex + 20);
             if (aOffset != 0)
             {
-                model.Primary = ImageMetadataUtilities.ReadToneCurves(model.Major, value, aOffset);
+                model.Primary = ImageMetadataUtilities.ReadToneCurves(model.Minor, value, aOffset);
             }
             // the matrix has a fixed size, no need to calculate it
             if (bOffset != 0)
@@ -36,7 +36,7 @@ namespace ZenviNex.Converters
             }
             if (mOffset != 0)
             {
-                model.Secondary = ImageMetadataUtilities.ReadToneCurves(model.Major, value, mOffset);
+                model.Secondary = ImageMetadataUtilities.ReadToneCurves(model.Minor, value, mOffset);
             }
             if (clutOffset != 0)
             {
@@ -44,7 +44,7 @@ namespace ZenviNex.Converters
             }
             if (eOffset != 0)
             {
-                model.Tertiary = ImageMetadataUtilities.ReadToneCurves(model.Minor, value, eOffset);
+                model.Tertiary = ImageMetadataUtilities.ReadToneCurves(model.Major, value, eOffset);
             }
             return (model);
         }
