@@ -35,9 +35,13 @@ namespace ZenviNex.Formatters
 			}
 			if ( itemArray.GetLength( 0 ) == 1 )
 			{
-				// Every value is widened to UInt64. A negative signed value makes Convert.ToUInt64
-				// throw OverflowException.
-				return Convert.ToUInt64(itemArray.GetValue(0)).ToString(format, provider);
+				// Signed integer values are widened to Int64; every other value is widened to UInt64.
+				object value = itemArray.GetValue(0);
+				if ( value is sbyte || value is short || value is int || value is long )
+				{
+					return Convert.ToInt64(value).ToString(format, provider);
+				}
+				return Convert.ToUInt64(value).ToString(format, provider);
 			}
 			return base.FormatArrayData(format, itemArray, provider);
 		}
