@@ -23,6 +23,10 @@ namespace ZenviNex.Formatters {
 				}
 				// The value is taken as a power of two after integer division. For example, 7/1
 				// gives 1 << 7 = 128, so the text is "1/128 sec".
+				if (divisor < 0) {
+					int seconds = (1 << -divisor);
+					return string.Format(provider, "{0} sec", seconds.ToString(format, provider));
+				}
 				int exposureTime = (1 << divisor);
 				return string.Format(provider, "1/{0} sec", exposureTime.ToString(format, provider));
 			}
