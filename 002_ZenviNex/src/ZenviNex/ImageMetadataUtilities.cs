@@ -453,6 +453,12 @@ namespace ZenviNex
 						{
 							return Encoding.ASCII.GetString(propertyItem.Value).TrimEnd('\0');
 						}
+						if (propertyId == UserCommentId && propertyItem.Type == 7 && propertyItem.Value.Length >= 8)
+						{
+							string charset = Encoding.ASCII.GetString(propertyItem.Value, 0, 8).TrimEnd('\0', ' ');
+							Encoding commentEncoding = charset == "UNICODE" ? Encoding.Unicode : Encoding.ASCII;
+							return commentEncoding.GetString(propertyItem.Value, 8, propertyItem.Value.Length - 8).TrimEnd('\0');
+						}
 						return Encoding.Unicode.GetString(propertyItem.Value).TrimEnd('\0');
 					}
 				}
