@@ -152,7 +152,7 @@ namespace ZenviNex
 						break;
 				}
 
-				Trace.Assert( !show, GetCategory( description ), error.ToString() );
+				Trace.WriteLineIf( show, error.ToString(), GetCategory( description ) );
 				// Flushed on every event so output is not lost if the process ends abruptly.
 				Trace.Flush();
 			}
