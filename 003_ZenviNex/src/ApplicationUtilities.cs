@@ -382,9 +382,8 @@ namespace ZenviNex
 
 		public static object GetFileCreationTime()
 		{
-			// This reads the location of the assembly that contains this class, because the nested
-			// call makes this method the caller.
-			string location = GetAssemblyLocation();
+			// This reads the location of the assembly that called this method.
+			string location = Assembly.GetCallingAssembly().Location;
 
 			if (location != null)
 			{
