@@ -351,10 +351,16 @@ namespace ZenviNex.Com
 								  typeof(System.Collections.IEnumerator) == returnType) {
 							System.Collections.IEnumerator enumerator = returnValue as System.Collections.IEnumerator;
 							if (enumerator != null) {
-								// The item type is taken from get_Current on the wrapped interface
-								// itself. The enumerator is wrapped only if that returns an
-								// interface.
-								System.Reflection.MethodInfo get_current = _ifcType.GetMethod("get_Current");
+								// The item type is taken from the Item accessor of the wrapped
+								// collection interface. The enumerator is wrapped only if that
+								// returns an interface.
+								System.Reflection.MethodInfo get_current = null;
+								foreach (System.Reflection.MethodInfo m in _ifcType.GetMethods()) {
+									if (m.Name == "get_Item" || m.Name == "Item") {
+										get_current = m;
+										break;
+									}
+								}
 								if (get_current != null && get_current.ReturnType.IsInterface) {
 									returnValue = new ComEnumerator(enumerator, get_current.ReturnType);
 								}
