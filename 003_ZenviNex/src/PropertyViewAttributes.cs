@@ -124,9 +124,8 @@ namespace ZenviNex
 
 		public override Int32 GetHashCode()
 		{
-			// Hashes only the name, but Equals compares order and display name, so two equal
-			// instances with different names can hash differently; a null name throws here.
-			return _name.GetHashCode();
+			// Hashes order and display name, the same fields that Equals compares.
+			return _order.GetHashCode() ^ (_displayName == null ? 0 : _displayName.GetHashCode());
 		}
 
 		public override Boolean Equals(Object obj)
