@@ -115,7 +115,9 @@ namespace ZenviNex {
 		/// </summary>
 		public void PrepareCommand(Command command) {
 			if(command != null) {
-				CommandQueue.Enqueue(command);
+				lock(CommandQueue.SyncRoot) {
+					CommandQueue.Enqueue(command);
+				}
 			}
 		}
 

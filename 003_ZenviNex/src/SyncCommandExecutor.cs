@@ -64,12 +64,15 @@ namespace ZenviNex
         {
             // While a command runs, queued commands wait until its completion callback calls
             // ProcessQueue again.
-            if (_command == null)
+            lock (CommandQueue.SyncRoot)
             {
-                if (CommandQueue.Count > 0)
+                if (_command == null)
                 {
-                    Command command = (Command)CommandQueue.Dequeue();
-                    PerformCommand(command);
+                    if (CommandQueue.Count > 0)
+                    {
+                        Command command = (Command)CommandQueue.Dequeue();
+                        PerformCommand(command);
+                    }
                 }
             }
         }
