@@ -50,6 +50,8 @@ namespace ZenviNex
 						}
 						catch ( XmlException )
 						{}
+						catch ( InvalidOperationException )
+						{}
 						finally
 						{
 							xmlTextReader.Close();
