@@ -209,7 +209,7 @@ internal abstract class ArchiveBase : IDisposable, IDirectoryWalker
                                         // example, 86400 gives 1970-01-02 00:00 UTC, shown in
                                         // local time. A value of 0 means no timestamp and leaves
                                         // the write time as File.Create set it.
-                                        DateTime lastWrite = UnixEpoch.ToLocalTime() + new TimeSpan(0, 0, 0, timestamp, 0);File.SetLastWriteTime(targetPath, lastWrite);
+                                        DateTime lastWrite = (UnixEpoch + new TimeSpan(0, 0, 0, timestamp, 0)).ToLocalTime();File.SetLastWriteTime(targetPath, lastWrite);
                                     }
                                     // The reported byte count is the length of the file as
                                     // written, not the size claimed by the entry.

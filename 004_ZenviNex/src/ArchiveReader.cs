@@ -159,7 +159,7 @@ internal sealed class ArchiveReader : ArchiveBase
 		// rather than shown as the epoch.
 		if (item.Timestamp != 0)
 			h[StringTable.LookupString(-1936661817)] =
-				UnixEpoch.ToLocalTime() + new TimeSpan(0, 0, 0, item.Timestamp, 0);
+				(UnixEpoch + new TimeSpan(0, 0, 0, item.Timestamp, 0)).ToLocalTime();
 		else
 			// Date/time unknown.
 			h[StringTable.LookupString(-1936661817)] = null;
@@ -429,8 +429,8 @@ internal sealed class ArchiveReader : ArchiveBase
 						{
 							if (entry.Timestamp != 0)
 							{
-								DateTime dt = UnixEpoch.ToLocalTime() + 
-									new TimeSpan(0, 0, 0, entry.Timestamp, 0);
+								DateTime dt = (UnixEpoch + 
+									new TimeSpan(0, 0, 0, entry.Timestamp, 0)).ToLocalTime();
 								DateTime last = Directory.GetLastWriteTime(tempOutPath);
 
 								// The write time is only changed when it differs, to avoid a

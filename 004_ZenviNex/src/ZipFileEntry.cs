@@ -238,7 +238,7 @@ internal sealed class ZipFileEntry : ArchiveBase
         {
             // The stored header time is read as Unix seconds added to the local epoch. A zero time
             // means it is unknown and is reported as null.
-            dictionary[(String)StringTable.LookupString(-1936661817)] = (DateTime)(ArchiveBase.UnixEpoch.ToLocalTime() + TimeSpan.FromSeconds((double)entry.dosTime));
+            dictionary[(String)StringTable.LookupString(-1936661817)] = (DateTime)(ArchiveBase.UnixEpoch + TimeSpan.FromSeconds((double)entry.dosTime)).ToLocalTime();
         }
         else
         {
