@@ -100,7 +100,7 @@ internal abstract class BackgroundOperation : IDisposable
 		using (StringWriter writer = new StringWriter())
 		{
 			if (desc != null)
-				writer.WriteLine(title, desc);
+				writer.WriteLine("{0}{1}", title, desc);
 			else
 				writer.WriteLine(title);
 			writer.WriteLine(codaShortDescription);
