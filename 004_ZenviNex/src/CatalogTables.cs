@@ -6,8 +6,9 @@ using System.Globalization;
 
 internal sealed partial class CatalogTables {
 	/// <summary>
-	/// Answers whether a value carries no content worth keeping. A block counts as empty only when
-	/// it has no items and every entry is neither a field nor a reference and holds an empty value.
+	/// Answers whether a value carries no content worth keeping. A block with items counts as empty;
+	/// one without counts as empty only when every entry is neither a field nor a reference and holds
+	/// an empty value.
 	/// Lists are never empty here, and any other object, null included, counts as empty.
 	/// </summary>
 	private static bool IsTriviallyEmpty(object e) {
@@ -361,23 +362,18 @@ internal sealed partial class CatalogTables {
 				case 745:
 					using( StringWriter writer = new StringWriter(CultureInfo.InvariantCulture) ) {
 						byte format = reader.ReadByte();
-						// The count is the number of elements. With format 1 and count 3 holding
-						// 5,6,7, the output is "5,6,7".
+						// The count is the number of elements. With format 1, count 3 and start 5,
+						// the output is "5,6,7".
 						int count = reader.ReadInt32();
 						switch( format ) {
 							case 1:
+								// Consecutive values: one start value, then count numbers from it.
+								int start = reader.ReadInt32();
 								for( int i = 0; i < count; i++ ) {
 									if( i != 0 ) {
 										writer.Write(',');
 									}
-									int number = reader.ReadInt32();
-									writer.Write(number.ToString());
-									// This break leaves only the loop, so an int above count stops
-									// reading early. Any remaining elements are not consumed from
-									// the stream.
-									if( number > count ) {
-										break;
-									}
+									writer.Write((start + i).ToString());
 								}
 								x.SetValue(writer.ToString());
 								break;
