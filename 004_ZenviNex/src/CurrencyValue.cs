@@ -273,10 +273,10 @@ internal partial struct CurrencyValue : IComparable, IFormattable, IConvertible
         }
 
         if (r.m_value < m_value) { 
-            return -1;
+            return 1;
         } else { 
             if (r.m_value > m_value) {
-                return  1; 
+                return  -1; 
             } 
             else 
             { 
