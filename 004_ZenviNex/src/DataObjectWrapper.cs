@@ -244,7 +244,6 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         object result = null;
         if (ppstm != System.IntPtr.Zero) {
             OleHelper.IStream iStream = (OleHelper.IStream) (System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(ppstm));
-            System.Runtime.InteropServices.Marshal.Release(ppstm);
             IntPtr hGlobal = OleHelper.StreamToHGlobal(iStream);
             try {
                 result = ReadHGlobalMedium(format, data, hGlobal, nhost, itemCallback, progress);
@@ -262,7 +261,6 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         object result = null;
         if (pUnkForm != System.IntPtr.Zero) {
             OleHelper.IStorage storage = (OleHelper.IStorage) (System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(pUnkForm));
-            System.Runtime.InteropServices.Marshal.Release(pUnkForm);
             IntPtr hGlobal = OleHelper.StorageToHGlobal(storage);
             try {
                 result = ReadHGlobalMedium(format, data, hGlobal, nhost, itemCallback, progress);
@@ -859,7 +857,7 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
                     return false;
                 }
             } else {
-                if (!this.SaveStorageObject(format, targetDir, formatName, itemCallback, progress)) {
+                if (!this.SaveStorageObject(format, targetDir, GetEntryFileName(formatName, ((int) format.ClipFormat).ToString(CultureInfo.InvariantCulture)), itemCallback, progress)) {
                     return false;
                 }
             }
