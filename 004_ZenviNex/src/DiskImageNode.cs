@@ -579,6 +579,10 @@ sealed class DiskImageNode : IFileSet, IDisposable
             if (!IsWithinFolder(path, filePath))
             {
                 filePath = GetTargetFilePath(path, info, info.Index.ToString());
+                if (!IsWithinFolder(path, filePath))
+                {
+                    continue;
+                }
             }
             if (itemCallback != null)
             {
