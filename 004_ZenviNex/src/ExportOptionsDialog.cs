@@ -861,7 +861,7 @@ internal sealed class ExportOptionsDialog : DialogBase
         {
             try
             {
-                if (!this.ValidateNonNegativeInt(this.frameRateComboBox, 65535))
+                if (!this.ValidateNonNegativeDecimal(this.frameRateComboBox, 65535))
                 {
                     args.Cancel = true;
                 }
@@ -1023,7 +1023,7 @@ internal sealed class ExportOptionsDialog : DialogBase
             {
                 if ((this.aspectRatioComboBox.FindStringExact(this.aspectRatioComboBox.Text) < 0))
                 {
-                    if (!this.ValidateNonNegativeInt(this.aspectRatioComboBox, 65535))
+                    if (!this.ValidateNonNegativeDecimal(this.aspectRatioComboBox, 65535))
                     {
                         args.Cancel = true;
                     }
@@ -2564,7 +2564,7 @@ internal sealed class ExportOptionsDialog : DialogBase
     }
     private void OnSampleRateValidating(object sender, System.ComponentModel.CancelEventArgs args) {
         try {
-            if (!this.ValidatePositiveInt(this.sampleRateComboBox, 65535)) {
+            if (!this.ValidatePositiveInt(this.sampleRateComboBox, int.MaxValue)) {
                 args.Cancel = true;
             }
         }
