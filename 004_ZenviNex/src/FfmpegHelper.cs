@@ -587,8 +587,9 @@ internal sealed class FfmpegHelper {
             }
         }
         switch ((AvCodec.CodecId)codecID) {
-        case AvCodec.CodecId.CODEC_ID_AMR_NB:
         case AvCodec.CodecId.CODEC_ID_AMR_WB:
+            return new int[]{16000};
+        case AvCodec.CodecId.CODEC_ID_AMR_NB:
         case AvCodec.CodecId.CODEC_ID_GSM:
         case AvCodec.CodecId.CODEC_ID_GSM_MS:
             return new int[]{8000};
@@ -610,8 +611,9 @@ internal sealed class FfmpegHelper {
     public static int[] GetSupportedBitrates(int formatID, int codecID, int sampleRate) {
         switch ((AvCodec.CodecId)codecID) {
         case AvCodec.CodecId.CODEC_ID_AMR_NB:
-        case AvCodec.CodecId.CODEC_ID_AMR_WB:
             return new int[]{4750, 5150, 5900, 6700, 7400, 7950, 10200, 12200};
+        case AvCodec.CodecId.CODEC_ID_AMR_WB:
+            return new int[]{6600, 8850, 12650, 14250, 15850, 18250, 19850, 23050, 23850};
         case AvCodec.CodecId.CODEC_ID_MP2:
             if (sampleRate < 28000) {
                 return new int[]{0, 8000, 16000, 24000, 32000, 40000, 48000, 56000, 64000, 80000, 96000, 112000, 128000, 144000, 160000};
@@ -2544,6 +2546,11 @@ internal sealed class FfmpegHelper {
         /// <param name="interpolation">補間法の種類。</param>
         private static bool ConvertBitmap(System.Drawing.Rectangle roi, System.Drawing.Bitmap frame, int width, int height, int fmt, IntPtr videoFrame, int interpolation) {
             System.Drawing.Imaging.PixelFormat pixelFormat = frame.PixelFormat;
+            if (pixelFormat == System.Drawing.Imaging.PixelFormat.Format4bppIndexed) {
+                using (System.Drawing.Bitmap expanded = frame.Clone(new System.Drawing.Rectangle(0, 0, frame.Width, frame.Height), System.Drawing.Imaging.PixelFormat.Format32bppArgb)) {
+                    return ConvertBitmap(roi, expanded, width, height, fmt, videoFrame, interpolation);
+                }
+            }
             string val = null;
             System.Drawing.Color[] palette = null;
             if ((pixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) == System.Drawing.Imaging.PixelFormat.Indexed) {
@@ -2615,7 +2622,7 @@ internal sealed class FfmpegHelper {
                     paletteBGRA[p] = palette[p].ToArgb();
                 }
                 // 1024 bytes hold 256 palette entries of 4 bytes each, the size swscale expects
-                // for an 8-bit palette. Only 8bpp uses it; 4bpp passes no palette.
+                // for an 8-bit palette. Only 8bpp uses it; 4bpp is expanded to 32 bits first.
                 paletteData = Marshal.AllocHGlobal(1024);
                 Marshal.Copy(paletteBGRA, 0, paletteData, paletteBGRA.Length);
             }
@@ -2729,10 +2736,9 @@ internal sealed class FfmpegHelper {
             int dstLen = src.Length;
             int filledSamples = dstLen / (srcChannels * srcSampleSize);
             IntPtr tsrc;
-            // With equal channel counts, no rate conversion is done. Data is copied or
-            // format-converted as a single interleaved channel, so the sample rates are not
-            // reconciled on this path.
-            if (destChannels == srcChannels) {
+            // With equal channel counts and rates, no rate conversion is needed. Data is copied or
+            // format-converted as a single interleaved channel.
+            if (destChannels == srcChannels && srcRate == destRate) {
                 if (srcFmt == destFmt) {
                     Marshal.Copy(src, 0, dst, src.Length);
                 } else {
@@ -2748,16 +2754,16 @@ internal sealed class FfmpegHelper {
                     inputStride[0] = srcSampleSize;
                     int[] outputStride = new int[6];
                     outputStride[0] = dstSampleSize;
-                    // The count here is all samples across channels, while the copy path above
-                    // returns samples per channel.
-                    filledSamples = src.Length / srcSampleSize;
-                    destLen = AvCodec.av_audio_convert(destAudioConvert, outputData, outputStride, inputData, inputStride, filledSamples);
+                    // The conversion count is all samples across channels, while the returned
+                    // count stays per channel.
+                    int totalSamples = src.Length / srcSampleSize;
+                    destLen = AvCodec.av_audio_convert(destAudioConvert, outputData, outputStride, inputData, inputStride, totalSamples);
                     AvUtil.av_free(tsrc);
                     AvCodec.av_audio_convert_free(destAudioConvert);
                 }
                 return filledSamples;
             }
-            // The resampler is used only when the channel count changes. It handles rate, format
+            // The resampler is used when the channel count or rate changes. It handles rate, format
             // and channels together, with a 16-tap filter, 10 phase bits, linear off and cutoff
             // 0.8.
             IntPtr audioResampleCtx = AvCodec.av_audio_resample_init(destChannels, srcChannels, destRate, srcRate, destFmt, srcFmt, 16, 10, 0, 0.8);
