@@ -216,6 +216,10 @@ internal sealed class FrameSequence : FrameSequenceBase
     public override bool SeekFrame(int index)
     {
         DisposeCurrentFrame();
+        if (frameEnumerator == null)
+        {
+            return false;
+        }
         if (index < position)
         {
             // With no info block a backward seek leaves the position unchanged.
