@@ -325,12 +325,12 @@ internal sealed class ImageCollection2 : IEnumerable, ICloneable, IDisposable, I
         }
     }
     /// <summary>
-    /// The copy is built on the same records instance and has no decoder, so its page and sheet
+    /// The copy is built on a clone of the records and has no decoder, so its page and sheet
     /// counts report -1.
     /// </summary>
     public object Clone()
     {
-        return new ImageCollection2(records);
+        return new ImageCollection2(records.Clone() as IRecordCollection);
     }
     /// <summary>
     /// Shows the decoder's text when there is one, and otherwise falls back to the type name.
