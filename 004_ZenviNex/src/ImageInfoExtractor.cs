@@ -72,9 +72,9 @@ internal sealed class ImageInfoExtractor
 		if (frame != null)
 		{
 			ImageFormat icon = ImageFormat.Icon;
-			// Icons are not read through GDI+ frame dimensions. Their frame count comes from the
-			// frame itself instead.
-			if (!icon.Equals(frame.GetImageFormat()))
+			// Icons, and frames without a thumbnail, are not read through GDI+ frame dimensions.
+			// Their frame count comes from the frame itself instead.
+			if (!icon.Equals(frame.GetImageFormat()) && frame.GetThumbnail() != null)
 			{
 				System.Drawing.Image image = frame.GetThumbnail();
 				System.Guid[] frameDimensionsList = image.FrameDimensionsList;
