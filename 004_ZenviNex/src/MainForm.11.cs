@@ -257,9 +257,10 @@ internal sealed partial class MainForm : Form
                         mediaSettings = new MediaSettings(imageForm.GetBitsPerPixel());
                         imgRes = imageForm.GetExposure();
                         // The frame rate is taken as the inverse of the exposure, so an exposure
-                        // of 1/30 yields 30/1. A zero denominator is skipped, because the swap
-                        // would otherwise give a rational with a zero denominator.
-                        if (imgRes.Denominator != 0)
+                        // of 1/30 yields 30/1. A zero numerator is skipped, because the swap
+                        // would otherwise give a rational with a zero denominator. A zero
+                        // denominator is skipped as well.
+                        if (imgRes.Numerator != 0 && imgRes.Denominator != 0)
                         {
                             dialogContext[StringTable.LookupString(-1936658412)] = new SRational(imgRes.Denominator, imgRes.Numerator);
                         }

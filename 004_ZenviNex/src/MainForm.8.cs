@@ -83,9 +83,9 @@ internal sealed partial class MainForm : Form
                 settings = new MediaSettings(frame.GetBitsPerPixel());
                 SRational exposure = frame.GetExposure();
                 // The exposure is stored inverted under the frame-rate key: an exposure of 1/250
-                // becomes 250/1. A zero denominator is skipped, so the key stays absent and
-                // FrameRate keeps its default on read-back.
-                if (exposure.Denominator != 0)
+                // becomes 250/1. A zero numerator or denominator is skipped, so the key stays
+                // absent and FrameRate keeps its default on read-back.
+                if (exposure.Numerator != 0 && exposure.Denominator != 0)
                     exportContext[StringTable.LookupString(-1936658412)] =
                         new SRational(exposure.Denominator, exposure.Numerator);
             }
