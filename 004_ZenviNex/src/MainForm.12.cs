@@ -260,7 +260,7 @@ internal sealed partial class MainForm : Form
 							maximum = Convert.ToInt32(bytesDone);
 						}
 						closeListener.SetProgressValue2(maximum);
-						closeListener.SetProgressMaximum(Convert.ToInt32(maximum * bytesTotal / bytesDone % (maximum + 1L)));
+						closeListener.SetProgressMaximum(Convert.ToInt32(Math.Min(maximum * bytesTotal / bytesDone, (long)int.MaxValue)));
 						closeListener.SetProgressState2(busy ? 8 : 2);
 					}
 					else
