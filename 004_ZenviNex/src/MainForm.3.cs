@@ -346,7 +346,14 @@ internal sealed partial class MainForm : Form
                     ImagePreviewPage imagePage = new ImagePreviewPage(imageDocument);
 
                     // A failed page only shows a warning. The remaining files are still opened.
-                    string errMsg = this.AddTabPage(imagePage, addToHistory);
+                    string errMsg;
+                    try {
+                        errMsg = this.AddTabPage(imagePage, addToHistory);
+                    }
+                    catch (Exception exc) {
+                        this.GetLogger().WriteException(this, exc);
+                        errMsg = exc.Message;
+                    }
                     if (errMsg == null) {
                         openCount++;
                     }
