@@ -325,10 +325,10 @@ internal sealed class NumberFormatting
 		// marks negatives. Exponent output keeps its sign.
 		if ((useExponents || (d >= 0)) || (format != FormatOptions.Currency))
 		{
-			tmp.AppendFormat(provider, digitsPart, d);}
+			tmp.Append(d.ToString(digitsPart, provider));}
 		else
 		{
-			tmp.AppendFormat(provider, digitsPart, -d);
+			tmp.Append((-d).ToString(digitsPart, provider));
 		}
 
 		if (useExponents)
