@@ -462,7 +462,7 @@ internal sealed class ProfileInfoPanel: GroupBox {
     private void CustomInitializeComponent() {
         this.deviceManufacturerLabel.DataBindings["Text"].Format += new ConvertEventHandler(ProfileRenderingIntentConverstionHandler);
         this.deviceAttributesLabel.DataBindings["Text"].Format += new ConvertEventHandler(ProfileDeviceSignatureConverstionHandler);
-        this.xYZIlluminatorYLabel.DataBindings["Text"].Format += new ConvertEventHandler(ProfileFlagsConverstionHandler);
+        this.xYZIlluminatorYLabel.DataBindings["Text"].Format += new ConvertEventHandler(ProfileDeviceSignatureConverstionHandler);
         this.flagsValueLabel.DataBindings["Text"].Format += new ConvertEventHandler(ICCProfileSize_Format);
     }
 }
