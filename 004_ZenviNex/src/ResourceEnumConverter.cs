@@ -57,9 +57,9 @@ internal class ResourceEnumConverter : EnumConverter
 					var converted = this.ConvertToString(null, CultureInfo.CurrentUICulture, value);
                     if (converted != null)
                     {
-                        // Hashtable.Add throws on a duplicate key, so two enum values that share
-                        // one localized label break the first lookup.
-                        enumValues.Add(converted, value);
+                        // When two enum values share one localized label, the first one is kept.
+                        if (!enumValues.Contains(converted))
+                            enumValues.Add(converted, value);
                     }
                 }
             }
