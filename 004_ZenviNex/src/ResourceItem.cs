@@ -432,7 +432,7 @@ internal sealed class ResourceItem : IFileSet, IDisposable
 		{
 			CellKey key = (CellKey)obj;
 			bool flag2 = true;
-			string text = Path.Combine(folder, this.BuildMessage(key));
+			string text = Path.Combine(folder, Path.GetFileName(this.BuildMessage(key)));
 			if (itemCallback != null)
 			{
 				FileEventArgs args = new FileEventArgs(text);
