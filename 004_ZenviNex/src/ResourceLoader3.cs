@@ -111,12 +111,13 @@ internal sealed class ResourceLoader3 : BinaryDocumentBase
 			// The progress starts out marked as cancelled before the copy begins.
 			progress.SetCancelled(true);
 
-			// The writer is handed the memory stream inside the using block, so it is disposed
-			// once this method returns.
-			using (Stream tempStream = new MemoryStream())
+			// The writer is handed the memory stream rewound to its start; it stays open
+			// so the writer can read it when the output is generated.
+			Stream tempStream = new MemoryStream();
 			{
 				StreamCopier copier = new StreamCopier(stream);
 				copier.CopyTo(tempStream, progress, null);
+				tempStream.Position = 0;
 				resourceWriter.AddResource(resName, (object)tempStream);
 			}
 		}
