@@ -49,6 +49,7 @@ sealed class SerializedObject: BinaryDocumentBase
         using (Stream stream = new MemoryStream(this.GetBytes())) 
         {
             IFormatter        serializer = new BinaryFormatter();   
+            serializer.Binder = new RestrictedTypeBinder();
             object            data       = serializer.Deserialize(stream);
             ObjectFormatInfo  format     = new ObjectFormatInfo();
 
@@ -63,5 +64,44 @@ sealed class SerializedObject: BinaryDocumentBase
             dataText = String.Format(format, "\r\n{0}\r\n", data);
         }
         return dataText;
+    }
+
+    private sealed class RestrictedTypeBinder: SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName, false);
+
+            if (!IsAllowed(type)) {
+                throw new SerializationException("Type is not permitted: " + typeName);
+            }
+            return type;
+        }
+
+        private static bool IsAllowed(Type type)
+        {
+            if (type == null) {
+                return false;
+            }
+            if (type.IsArray) {
+                return IsAllowed(type.GetElementType());
+            }
+            if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) ||
+                type == typeof(DateTime) || type == typeof(TimeSpan) || type == typeof(Guid)) {
+                return true;
+            }
+            if (!type.IsGenericType && type.Namespace == "System.Collections") {
+                return true;
+            }
+            if (type.IsGenericType && type.Namespace == "System.Collections.Generic") {
+                foreach (Type argument in type.GetGenericArguments()) {
+                    if (!IsAllowed(argument)) {
+                        return false;
+                    }
+                }
+                return true;
+            }
+            return false;
+        }
     }
 }
