@@ -92,6 +92,7 @@ internal sealed partial class BrowserForm : Form
         // Details view sorts through the sort state, so the sorter is set before columns are
         // added.
         this.ItemList.ListViewItemSorter = this.GetSortState();
+        this.ItemList.Columns.Clear();
         this.ItemList.Columns.Add(this.DefaultColumn);
         this.AddColumns();
         switch (this.GetSortState().GetOrder())
@@ -590,7 +591,7 @@ internal sealed partial class BrowserForm : Form
             }
             // If the text runs out of breaks first, y becomes negative and the caret is left where
             // it is.
-            y = num4;
+            y = (num4 < 0 && num > 0) ? num4 : num4 + 1;
         }
         if (y < 0)
         {
