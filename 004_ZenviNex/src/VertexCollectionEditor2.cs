@@ -137,9 +137,10 @@ internal sealed class VertexCollectionEditor2 : UITypeEditor
         {
             Point p = pathPoints[x];
             // Shifting by the bounds origin before scaling maps the polygon onto the preview box,
-            // e.g. bounds X 10 and width 100 into a 20 pixel box turns X 60 into (60-10)*0.2 = 10.
-            p.X = (int)((p.X - bounds.X) * widthScaleFactor);
-            p.Y = (int)((p.Y - bounds.Y) * heightScaleFactor);
+            // e.g. bounds X 10 and width 100 into a 20 pixel box turns X 60 into (60-10)*0.2 = 10,
+            // counted from the box's own position.
+            p.X = (int)((p.X - bounds.X) * widthScaleFactor) + e.Bounds.X;
+            p.Y = (int)((p.Y - bounds.Y) * heightScaleFactor) + e.Bounds.Y;
             pathPoints[x] = p;
         }
 
@@ -157,8 +158,8 @@ internal sealed class VertexCollectionEditor2 : UITypeEditor
             Point firstPoint = senderVertex.Point;
             // The edited vertex uses the same shift and scale so its marker lands on its place in
             // the polygon.
-            firstPoint.X = (int)((firstPoint.X - bounds.X) * widthScaleFactor);
-            firstPoint.Y = (int)((firstPoint.Y - bounds.Y) * heightScaleFactor);
+            firstPoint.X = (int)((firstPoint.X - bounds.X) * widthScaleFactor) + e.Bounds.X;
+            firstPoint.Y = (int)((firstPoint.Y - bounds.Y) * heightScaleFactor) + e.Bounds.Y;
             Brush brush = Brushes.Red;
             // A yellow marker is used on a red vertex so it stays visible against its own colour.
             if (senderVertex.Color == Color.Red)

@@ -513,10 +513,10 @@ internal sealed class VertexCollectionEditor : System.ComponentModel.Design.Coll
         for (int lsCounter = 0; lsCounter < lePolygon.Length; lsCounter++)
         {
             Point lePoint = lePolygon[lsCounter];
-            // Points are shifted so the bounds origin lands at zero; they are not offset by the
-            // cell's own position.
-            lePoint.X = (int)((lePoint.X - bounds.X) * ratioY);
-            lePoint.Y = (int)((lePoint.Y - bounds.Y) * ratioX);
+            // Points are shifted so the bounds origin lands at zero, then offset by the cell's own
+            // position.
+            lePoint.X = (int)((lePoint.X - bounds.X) * ratioY) + lsEventArgs.Bounds.X;
+            lePoint.Y = (int)((lePoint.Y - bounds.Y) * ratioX) + lsEventArgs.Bounds.Y;
 
             lePolygon[lsCounter] = lePoint;
         }
