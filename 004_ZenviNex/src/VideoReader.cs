@@ -531,6 +531,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
                             }
 
                             buffer = GetDecompressedPicture(frame, _pixelFmt, _width, _height);
+                            AvUtil.av_free(frame);
 
                             // A picture with no known time stamp is treated as matching minPts so
                             // the loop can end on it.
@@ -564,8 +565,10 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
             IntPtr frame = AvCodec.avcodec_alloc_frame();
             bytesDecoded = AvCodec.avcodec_decode_video(_pCodecCtx, frame, ref gotPicture, IntPtr.Zero, 0);
             if (bytesDecoded >= 0) {
-                if (gotPicture != 0)
+                if (gotPicture != 0) {
                     buffer = GetDecompressedPicture(frame, _pixelFmt, _width, _height);
+                    AvUtil.av_free(frame);
+                }
                 else {
                     AvUtil.av_free(frame);
                 }
@@ -1052,7 +1055,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
         // point, so the seek target walks back toward frame 0 while the decode target ts stays
         // fixed at the requested frame.
         while (frameNo >= 0L) {
-            if (SeekFrame(seekTs, SeekFlagBackward | SeekFlagAny) < 0)
+            if (SeekFrame(seekTs, SeekFlagBackward) < 0)
                 return null;
 
             // The decoder still holds pictures from before the seek; flushing keeps them out of
@@ -1070,7 +1073,10 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
         if (buffer == IntPtr.Zero)
             return null;
 
-        return CreateFrame(buffer);
+        IImageFrame result = CreateFrame(buffer);
+        AvCodec.avpicture_free(buffer);
+        AvUtil.av_free(buffer);
+        return result;
     }
 
     /// <summary>
@@ -1093,7 +1099,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
         long ts = _startTime + AvUtil.av_rescale(frameNo, (long)_timebase.den * _framebase.den, (long)_timebase.num * _framebase.num);
         long seekTs = ts;
         while (frameNo >= 0L) {
-            if (SeekFrame(seekTs, SeekFlagBackward | SeekFlagAny) < 0)
+            if (SeekFrame(seekTs, SeekFlagBackward) < 0)
                 return false;
 
             AvCodec.avcodec_flush_buffers(_pCodecCtx);
@@ -1167,7 +1173,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
             seekTs += _videoDuration - 1L;
 
         while (frameNo >= 0L) {
-            if (SeekFrame(seekTs, SeekFlagBackward | SeekFlagAny) < 0)
+            if (SeekFrame(seekTs, SeekFlagBackward) < 0)
                 return false;
 
             AvCodec.avcodec_flush_buffers(_pCodecCtx);
