@@ -363,7 +363,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
 
                 ok = true;
 
-                string filePath = System.IO.Path.Combine(destinationDirectory, d.DisplayName + ".vhd");
+                string filePath = System.IO.Path.Combine(destinationDirectory, System.IO.Path.GetFileName(d.DisplayName + ".vhd"));
 
 
                 if (idl != null)
