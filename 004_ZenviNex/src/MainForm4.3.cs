@@ -449,9 +449,9 @@ internal sealed partial class MainForm4 : Form
 
 		// The font is cloned so the layer never shares the global default font object.
 		TextLayerDto newText = new TextLayerDto(defaultName, 
-			SolidBrushDto.Default, 
+			SolidBrushDto.Default.Clone() as BrushDto, 
 			(Font) Control.DefaultFont.Clone(), 
-			StringFormatDto.Default, 
+			StringFormatDto.Default.Clone() as StringFormatDto, 
 			new Rectangle(0, 0, canvasSize.Width / 2, canvasSize.Height / 2));
 
 		using (SettingsForm3 dialog = new SettingsForm3(caption))
@@ -561,7 +561,7 @@ internal sealed partial class MainForm4 : Form
 
 		FilledRectangleLayerDto newRect = new FilledRectangleLayerDto(
 			defaultName, 
-			SolidBrushDto.Default,
+			SolidBrushDto.Default.Clone() as BrushDto,
 			new Rectangle(0, 0, canvasSize.Width / 2, canvasSize.Height / 2));
 
 		using (SettingsForm3 dialog = new SettingsForm3(caption))
@@ -597,7 +597,7 @@ internal sealed partial class MainForm4 : Form
 
 		FilledEllipseLayerDto newRect = new FilledEllipseLayerDto(
 			defaultName, 
-			SolidBrushDto.Default,
+			SolidBrushDto.Default.Clone() as BrushDto,
 			new Rectangle(0, 0, canvasSize.Width / 2, canvasSize.Height / 2));
 
 		using (SettingsForm3 dialog = new SettingsForm3(caption))

@@ -20,12 +20,12 @@ namespace ZenviNex.Drawing
         private float m_Width;
 
         /// <summary>
-        /// The default pen shares the single SolidBrushDto.Default instance and leaves alignment,
+        /// The default pen holds its own copy of SolidBrushDto.Default and leaves alignment,
         /// dash style and cap at their zero values.
         /// </summary>
         public PenDto()
         {
-            m_Brush = SolidBrushDto.Default;
+            m_Brush = SolidBrushDto.Default.Clone() as BrushDto;
             m_Width = 1;
         }
 
