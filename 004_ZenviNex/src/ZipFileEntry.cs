@@ -130,7 +130,7 @@ internal sealed class ZipFileEntry : ArchiveBase
         if ( (field & 0x04) != 0 )
         {
             extLen = reader.ReadUInt16();
-            ushort extTypeLen = reader.ReadUInt16();
+            ushort extTypeLen = extLen;
             extBuffer = reader.ReadBytes(extTypeLen);
         }
 
