@@ -30,6 +30,9 @@ public class FrameworkTests
             Assert.Equal(150, read.Zoom);
             // A section never written gives the defaults.
             Assert.Null(((Options)new XmlSettingsProvider(storage).GetSettings(typeof(Options), "other")).Name);
+            // So does a damaged one.
+            File.WriteAllText(storage.GetPath("damaged"), "<Options><Zoom>wide</Zoom></Options>");
+            Assert.Equal(0, ((Options)new XmlSettingsProvider(storage).GetSettings(typeof(Options), "damaged")).Zoom);
         }
     }
 
@@ -38,6 +41,14 @@ public class FrameworkTests
         var doc = new XmlDocument();
         doc.LoadXml("<Settings><Parameters><Owner>" + value + "</Owner></Parameters></Settings>");
         return doc;
+    }
+
+    [Fact]
+    public void NumbersAreWrittenByTheDigitPatternsTheyGet()
+    {
+        // As a Delphi form's floating-point property is written (ZenviNex.Viewer).
+        Assert.Equal("42", NumberFormatting.FormatDouble(42, FormatOptions.General, 15, 0, System.Globalization.NumberFormatInfo.InvariantInfo));
+        Assert.Equal("1234.50", NumberFormatting.FormatDouble(1234.5, FormatOptions.Decimal, 6, 2, System.Globalization.NumberFormatInfo.InvariantInfo));
     }
 
     [Fact]

@@ -117,4 +117,26 @@ public class LayerTests
         brush.PathGradientMode = PathGradientMode.Custom;
         Assert.False(converter.GetProperties(brush)["CenterPoint"].IsReadOnly);
     }
+
+    [Fact]
+    public void ANewPensBrushIsItsOwnAndAVertexPreviewIsDrawnInItsCell()
+    {
+        // The property grid edits the brush of a new pen; the next new pen is still black.
+        ((SolidBrushDto)new PenDto().Brush).Color = Color.Red;
+        Assert.Equal(Color.Black, ((SolidBrushDto)new PenDto().Brush).Color);
+
+        var square = new VertexCollection(new[] { new Vertex(new Point(0, 0), Color.Red), new Vertex(new Point(10, 0), Color.Red),
+            new Vertex(new Point(10, 10), Color.Red), new Vertex(new Point(0, 10), Color.Red) });
+        using (var picture = new Bitmap(100, 100))
+        {
+            using (var g = Graphics.FromImage(picture))
+            {
+                g.Clear(Color.White);
+                var editor = (System.Drawing.Design.UITypeEditor)TypeDescriptor.GetEditor(square, typeof(System.Drawing.Design.UITypeEditor));
+                editor.PaintValue(new System.Drawing.Design.PaintValueEventArgs(null, square, g, new Rectangle(40, 40, 20, 20)));
+            }
+            Assert.NotEqual(Color.White.ToArgb(), picture.GetPixel(42, 50).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), picture.GetPixel(10, 10).ToArgb());
+        }
+    }
 }

@@ -27,6 +27,10 @@ public class MetadataTests
         Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
         // APEX shutter speed 7 (an SRATIONAL tag) is an exposure time of 1/128 s.
         Assert.Equal("1/128 sec", string.Format(Formatter("ShutterSpeedMetadataFormatter"), "{0}", ArrayUtilities.ReadSRationalArray(LittleEndian(14, 2))));
+        // A negative value is an exposure of more than a second: -2 is 4 s.
+        Assert.Equal("4 sec", string.Format(Formatter("ShutterSpeedMetadataFormatter"), "{0}", ArrayUtilities.ReadSRationalArray(LittleEndian(-4, 2))));
+        // A signed tag (SSHORT) keeps its sign.
+        Assert.Equal("-5", string.Format(Formatter("NumericMetadataFormatter"), "{0}", new short[] { -5 }));
         // APEX aperture 4 (a RATIONAL tag) is f/4, the square root of 2 to the 4th.
         Assert.Equal("f/4.0", string.Format(Formatter("ApertureMetadataFormatter"), "{0:0.0}", ArrayUtilities.ReadRationalArray(LittleEndian(8, 2))));
         // An enum-valued tag is shown by its text; a value with no member by the fallback text.
@@ -118,6 +122,20 @@ public class MetadataTests
         Assert.Equal(new DateTime(2024, 5, 17, 12, 30, 0), header["ProfileCreationDate"]);
         Assert.Equal("XYZ ", header["ProfileConnectionSpaceSignature"]);
         Assert.Equal(1, header["ProfileRenderingIntent"]);
+
+        // A lutAtoBType tag with one input and three output channels: three B curves, one per
+        // output, and one A curve, one per input (parametric curves of 16 bytes each).
+        var table = new MemoryStream();
+        Write(table, "mAB "); Write(table, 0);
+        table.Write(new byte[] { 1, 3, 0, 0 }, 0, 4);
+        Write(table, 32, 0, 0, 0, 80);
+        for (int i = 0; i < 4; i++)
+        {
+            Write(table, "para"); Write(table, 0, 0, 0x10000);
+        }
+        var lut = (LayerTable)new ZenviNex.Converters.LutAtoBTypeConverter().ConvertFromBytes(table.ToArray(), 8, 88);
+        Assert.Equal(3, lut.Primary.Length);
+        Assert.Single(lut.Tertiary);
     }
 
     [Fact]
