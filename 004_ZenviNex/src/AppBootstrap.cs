@@ -37,7 +37,7 @@ internal sealed class AppBootstrap : ApplicationBootstrap {
   /// </returns>
   protected override IApplicationModule CreateStartupModule() {
     // The startup module type is created fresh on every call; the base decides when this runs.
-    return new cd();
+    return new StartupModule();
   }
 
   #endregion

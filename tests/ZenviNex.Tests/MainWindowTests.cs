@@ -55,7 +55,7 @@ public class MainWindowTests : IDisposable
         {
             // The module stops after it, where PasswordAppContext reads the start arguments under
             // their hidden key, before the message loop.
-            Assert.ThrowsAny<Exception>(() => new cd().Init());
+            Assert.ThrowsAny<Exception>(() => new StartupModule().Init());
 
             // As the forms do (MainForm.ApplyVisualStyles): the handler under its type name.
             var handler = (IVisualStylesHandler)context[key];

@@ -7,7 +7,7 @@ using ZenviNex;
 /// message loop on PasswordAppContext, whose main window opens the files given, until the last
 /// window closes.
 /// </summary>
-internal sealed class cd : IApplicationModule
+internal sealed class StartupModule : IApplicationModule
 {
 	public void Init()
 	{
