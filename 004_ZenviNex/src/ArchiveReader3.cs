@@ -538,9 +538,7 @@ internal sealed class ArchiveReader3 : ArchiveBase
       if (obj == null)
         return false;
       
-      string a = Name;
-
-      return string.Equals(a, obj.ToString());
+      return string.Equals(Name, obj.ToString());
     }
 
     public int CompareTo(object obj)
@@ -548,9 +546,7 @@ internal sealed class ArchiveReader3 : ArchiveBase
       if (obj == null)
         return 1;
 
-      string a = Name;
-
-      return string.Compare(a, obj.ToString());
+      return string.Compare(Name, obj.ToString());
     }
   }
 }

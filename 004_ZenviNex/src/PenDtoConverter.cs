@@ -45,8 +45,7 @@ internal sealed class PenDtoConverter : PropertiesDeluxeTypeConverter
             // The list separator of the culture splits the fields, e.g. "a;2;Inset" with ";" gives
             // brush text, width 2 and Inset alignment.
             char ch1 = culture.TextInfo.ListSeparator[0];
-            string pstr = text1;
-            string[] strArray1 = pstr.Split(ch1);
+            string[] strArray1 = text1.Split(ch1);
             TypeConverter converter = TypeDescriptor.GetConverter(typeof(BrushDto));
             TypeConverter converter2 = TypeDescriptor.GetConverter(typeof(float));
             float size = 1;

@@ -48,8 +48,7 @@ internal sealed class RawResourceFile : BinaryDocumentBase
 		// reporting.
 		using (Stream stream = File.OpenRead(path))
 		{
-			string _path = path;
-			dto = LoadFromStream(stream, _path, status);
+			dto = LoadFromStream(stream, path, status);
 		}
 		return dto;
 	}

@@ -252,7 +252,7 @@ using System.Runtime.CompilerServices;
 
 		private void InitializeComponent() 
 		{
-			this.Name = (string)StringTable.LookupString(-1936329214);
+			this.Name = StringTable.LookupString(-1936329214);
             base.MouseUp += (MouseEventHandler)new MouseEventHandler(this.OnPanelMouseUp);
 		}
 

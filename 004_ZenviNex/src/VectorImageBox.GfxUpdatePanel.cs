@@ -576,14 +576,13 @@ internal sealed partial class BrowserForm : Form
         {
             String text = this.ContentBox.Text;
             char[] chArray = new char[] { '\n', '\r' };
-            char[] chArray2 = chArray;
             int num4 = y;
             // Each pass finds the next '\r' or '\n' after the previous one, starting from index 0
             // because num4 begins at -1. A "\r\n" pair counts as two breaks, so the position
             // reached can differ from the line number in CRLF text.
             for (int i = 0; i < num; i++)
             {
-                num4 = text.IndexOfAny(chArray2, ++num4);
+                num4 = text.IndexOfAny(chArray, ++num4);
                 if (num4 < 0)
                 {
                     break;

@@ -36,8 +36,7 @@ internal sealed class XmlResourceFile : BinaryDocumentBase
 		// The stream is disposed when loading returns or throws.
 		using (Stream stream = File.OpenRead(path))
 		{
-			string _path = path;
-			dto = LoadFromStream(stream, _path, status);
+			dto = LoadFromStream(stream, path, status);
 		}
 		return dto;
 	}

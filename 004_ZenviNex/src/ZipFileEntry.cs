@@ -38,14 +38,14 @@ internal sealed class ZipFileEntry : ArchiveBase
     static ZipFileEntry()
     {
         string[] keys = new string[8];
-        keys[0] = (string)StringTable.LookupString(-1936661973);
-        keys[1] = (string)StringTable.LookupString(-1936600886);
-        keys[2] = (string)StringTable.LookupString(-1936662425);
-        keys[3] = (string)StringTable.LookupString(-1936661817);
-        keys[4] = (string)StringTable.LookupString(-1936661683);
-        keys[5] = (string)StringTable.LookupString(-1936662336);
-        keys[6] = (string)StringTable.LookupString(-1936679544);
-        keys[7] = (string)StringTable.LookupString(-1936662416);
+        keys[0] = StringTable.LookupString(-1936661973);
+        keys[1] = StringTable.LookupString(-1936600886);
+        keys[2] = StringTable.LookupString(-1936662425);
+        keys[3] = StringTable.LookupString(-1936661817);
+        keys[4] = StringTable.LookupString(-1936661683);
+        keys[5] = StringTable.LookupString(-1936662336);
+        keys[6] = StringTable.LookupString(-1936679544);
+        keys[7] = StringTable.LookupString(-1936662416);
         ZipFileEntry.metadataKeys = (string[])keys;
     }
 
@@ -86,7 +86,7 @@ internal sealed class ZipFileEntry : ArchiveBase
     [SpecialName]
     public override string GetBasePath()
     {
-        return (string)StringTable.LookupString(-1936369649);
+        return StringTable.LookupString(-1936369649);
     }
 
     [SpecialName]
@@ -145,15 +145,15 @@ internal sealed class ZipFileEntry : ArchiveBase
             if ( nameSugestion.Length == 0 )
             {
                 nameSugestion = Path.GetFileNameWithoutExtension(fileName);
-                if (FileUtilities.ContainsPatternMatch(fileName, new string[] { (string)StringTable.LookupString(-1936486285), (string)StringTable.LookupString(-1936486394) }))
-                    nameSugestion += (string)StringTable.LookupString(-1936662285);
+                if (FileUtilities.ContainsPatternMatch(fileName, new string[] { StringTable.LookupString(-1936486285), StringTable.LookupString(-1936486394) }))
+                    nameSugestion += StringTable.LookupString(-1936662285);
             }
         }
         else
         {
             nameSugestion = Path.GetFileNameWithoutExtension(fileName);
-            if (FileUtilities.ContainsPatternMatch(fileName, new string[] { (string)StringTable.LookupString(-1936486285), (string)StringTable.LookupString(-1936486394) }))
-                nameSugestion += (string)StringTable.LookupString(-1936662285);
+            if (FileUtilities.ContainsPatternMatch(fileName, new string[] { StringTable.LookupString(-1936486285), StringTable.LookupString(-1936486394) }))
+                nameSugestion += StringTable.LookupString(-1936662285);
         }
             
         // file comment
@@ -229,25 +229,25 @@ internal sealed class ZipFileEntry : ArchiveBase
 
         IDictionary dictionary = new Hashtable();
         {
-            string key = (String)StringTable.LookupString(-1936661973);
+            string key = StringTable.LookupString(-1936661973);
             dictionary[key] = (object)FileUtilities.GetShellDisplayName(this.GetDisplayName(overlord), true);
         }
-        dictionary[(String)StringTable.LookupString(-1936600886)] = (object)entry.crc.ToString((String)StringTable.LookupString(-1936661954));
-        dictionary[(String)StringTable.LookupString(-1936662425)] = (object)entry.compressedSize.ToString((String)StringTable.LookupString(-1936661954));
+        dictionary[StringTable.LookupString(-1936600886)] = (object)entry.crc.ToString(StringTable.LookupString(-1936661954));
+        dictionary[StringTable.LookupString(-1936662425)] = (object)entry.compressedSize.ToString(StringTable.LookupString(-1936661954));
         if (entry.dosTime != 0)
         {
             // The stored header time is read as Unix seconds added to the local epoch. A zero time
             // means it is unknown and is reported as null.
-            dictionary[(String)StringTable.LookupString(-1936661817)] = (DateTime)(ArchiveBase.UnixEpoch + TimeSpan.FromSeconds((double)entry.dosTime)).ToLocalTime();
+            dictionary[StringTable.LookupString(-1936661817)] = (ArchiveBase.UnixEpoch + TimeSpan.FromSeconds(entry.dosTime)).ToLocalTime();
         }
         else
         {
-            dictionary[(String)StringTable.LookupString(-1936661817)] = (object)null;
+            dictionary[StringTable.LookupString(-1936661817)] = (object)null;
         }
-        dictionary[(String)StringTable.LookupString(-1936661683)] = (CompressionMethod)entry.method;
-        dictionary[(String)StringTable.LookupString(-1936662336)] = (ICSharpCode.SharpZipLib.Zip.HostSystemID)entry.hostSystem;
-        dictionary[(String)StringTable.LookupString(-1936679544)] = (object)entry.comment;
-        dictionary[(String)StringTable.LookupString(-1936662416)] = (object)entry.size.ToString((String)StringTable.LookupString(-1936488857));
+        dictionary[StringTable.LookupString(-1936661683)] = (CompressionMethod)entry.method;
+        dictionary[StringTable.LookupString(-1936662336)] = (ICSharpCode.SharpZipLib.Zip.HostSystemID)entry.hostSystem;
+        dictionary[StringTable.LookupString(-1936679544)] = (object)entry.comment;
+        dictionary[StringTable.LookupString(-1936662416)] = (object)entry.size.ToString(StringTable.LookupString(-1936488857));
         return dictionary;
     }
 
