@@ -492,7 +492,7 @@ internal sealed class FfmpegHelper {
         if (vrt == IntPtr.Zero) {
             return null;
         }
-        return ((AvFormat.zr)Marshal.PtrToStructure(vrt, typeof(AvFormat.zr))).iwi;
+        return ((AvFormat.AVOutputFormat)Marshal.PtrToStructure(vrt, typeof(AvFormat.AVOutputFormat))).iwi;
     }
 
     /// <summary>このメソッドは、出力フォーマットのMIMEタイプを取得します。</summary>
@@ -503,7 +503,7 @@ internal sealed class FfmpegHelper {
         if (vrt == IntPtr.Zero) {
             return null;
         }
-        return ((AvFormat.zr)Marshal.PtrToStructure(vrt, typeof(AvFormat.zr))).iwh;
+        return ((AvFormat.AVOutputFormat)Marshal.PtrToStructure(vrt, typeof(AvFormat.AVOutputFormat))).mime_type;
     }
 
     /// <summary>このメソッドは、ビット数に対応するピクセルフォーマット名を取得します。</summary>
@@ -1035,26 +1035,26 @@ internal sealed class FfmpegHelper {
         }
         FfmpegHelper.CodecInfo vrt = null;
         System.Collections.IList result = new System.Collections.ArrayList();
-        AvFormat.zr format = (AvFormat.zr)Marshal.PtrToStructure(outputFormat, typeof(AvFormat.zr));
+        AvFormat.AVOutputFormat format = (AvFormat.AVOutputFormat)Marshal.PtrToStructure(outputFormat, typeof(AvFormat.AVOutputFormat));
         // Without a tag table, the list is the format's default codecs plus a fixed list for known
         // names. Codecs with no encoder are skipped.
-        if (format.iws == IntPtr.Zero) {
-            if ((int)format.iwl != 0) {
-                vrt = CreateCodecInfo(formatName, (int)format.iwl, 0);
+        if (format.codec_tag == IntPtr.Zero) {
+            if ((int)format.video_codec != 0) {
+                vrt = CreateCodecInfo(formatName, (int)format.video_codec, 0);
                 if (vrt != null) {
                     vrt.IsDefault = true;
                     result.Add(vrt);
                 }
             }
-            if ((int)format.iwk != 0) {
-                vrt = CreateCodecInfo(formatName, (int)format.iwk, 0);
+            if ((int)format.audio_codec != 0) {
+                vrt = CreateCodecInfo(formatName, (int)format.audio_codec, 0);
                 if (vrt != null) {
                     vrt.IsDefault = true;
                     result.Add(vrt);
                 }
             }
-            if ((int)format.iwt != 0) {
-                vrt = CreateCodecInfo(formatName, (int)format.iwt, 0);
+            if ((int)format.subtitle_codec != 0) {
+                vrt = CreateCodecInfo(formatName, (int)format.subtitle_codec, 0);
                 if (vrt != null) {
                     vrt.IsDefault = true;
                     result.Add(vrt);
@@ -1126,7 +1126,7 @@ internal sealed class FfmpegHelper {
             // format.iws is a zero-terminated array of pointers. Each points to (id, tag) pairs of
             // Int32 ending with id 0. The outer step is IntPtr.Size, so this works on 32- and
             // 64-bit.
-            while ((tags = Marshal.ReadIntPtr(format.iws, offset)) != IntPtr.Zero) {
+            while ((tags = Marshal.ReadIntPtr(format.codec_tag, offset)) != IntPtr.Zero) {
                 int position = 0;
                 int id = Marshal.ReadInt32(tags, position);
                 int tag = Marshal.ReadInt32(tags, position = position + 4);
@@ -1137,17 +1137,17 @@ internal sealed class FfmpegHelper {
                         case 0:
                             // Media type 0 is matched against iwl, 1 against iwk and 3 against iwt
                             // to mark the format's default codec.
-                            if (id == (int)format.iwl) {
+                            if (id == (int)format.video_codec) {
                                 vrt.IsDefault = true;
                             }
                             break;
                         case 1:
-                            if (id == (int)format.iwk) {
+                            if (id == (int)format.audio_codec) {
                                 vrt.IsDefault = true;
                             }
                             break;
                         case 3:
-                            if (id == (int)format.iwt) {
+                            if (id == (int)format.subtitle_codec) {
                                 vrt.IsDefault = true;
                             }
                             break;
@@ -1206,37 +1206,37 @@ internal sealed class FfmpegHelper {
     /// <param name="formatName">フォーマット名。</param>
     /// <param name="encoder">エンコーダ構造体のポインタ。</param>
     private static FfmpegHelper.CodecInfo CreateCodecInfoFromPointer(string formatName, IntPtr encoder) {
-        AvCodec.ar codec = (AvCodec.ar)Marshal.PtrToStructure(encoder, typeof(AvCodec.ar));
-        FfmpegHelper.CodecInfo vrt = new FfmpegHelper.CodecInfo((int)codec.bby);
-        vrt.ShortName = codec.bbw;
-        vrt.LongName = codec.bcj;
-        vrt.MediaType = (int)codec.bbx;
-        if (codec.bci != IntPtr.Zero) {
-            vrt.PixelFormatNames = ReadPixelFormatNames(codec.bci);
+        AvCodec.AVCodec codec = (AvCodec.AVCodec)Marshal.PtrToStructure(encoder, typeof(AvCodec.AVCodec));
+        FfmpegHelper.CodecInfo vrt = new FfmpegHelper.CodecInfo((int)codec.id);
+        vrt.ShortName = codec.name;
+        vrt.LongName = codec.long_name;
+        vrt.MediaType = (int)codec.type;
+        if (codec.pix_fmts != IntPtr.Zero) {
+            vrt.PixelFormatNames = ReadPixelFormatNames(codec.pix_fmts);
         }
-        if (codec.bch != IntPtr.Zero) {
+        if (codec.supported_framerates != IntPtr.Zero) {
             // These two formats always report 25 and 30000/1001 when the encoder lists rates.
             if (formatName != null && (formatName == StringTable.LookupString(-1936658478) || formatName == StringTable.LookupString(-1936658472))) {
                 vrt.FrameRates = new SRational[]{new SRational(25, 1), new SRational(30000, 1001)};
             } else {
                 int offset = 0;
                 System.Collections.IList rates = new System.Collections.ArrayList();
-                int num = Marshal.ReadInt32(codec.bch, offset);
-                int den = Marshal.ReadInt32(codec.bch, offset = offset + 4);
+                int num = Marshal.ReadInt32(codec.supported_framerates, offset);
+                int den = Marshal.ReadInt32(codec.supported_framerates, offset = offset + 4);
                 // For MPEG-1/2 at most 8 rates are taken. Other codecs read pairs until a {0,0}
                 // pair.
-                if (codec.bby == AvCodec.CodecId.CODEC_ID_MPEG1VIDEO || codec.bby == AvCodec.CodecId.CODEC_ID_MPEG2VIDEO) {
+                if (codec.id == AvCodec.CodecId.CODEC_ID_MPEG1VIDEO || codec.id == AvCodec.CodecId.CODEC_ID_MPEG2VIDEO) {
                     int count = 8;
                     while (!(num == 0 && den == 0) && count-- > 0) {
                         rates.Add(new SRational(num, den));
-                        num = Marshal.ReadInt32(codec.bch, offset = offset + 4);
-                        den = Marshal.ReadInt32(codec.bch, offset = offset + 4);
+                        num = Marshal.ReadInt32(codec.supported_framerates, offset = offset + 4);
+                        den = Marshal.ReadInt32(codec.supported_framerates, offset = offset + 4);
                     }
                 } else {
                     while (num != 0 || den != 0) {
                         rates.Add(new SRational(num, den));
-                        num = Marshal.ReadInt32(codec.bch, offset = offset + 4);
-                        den = Marshal.ReadInt32(codec.bch, offset = offset + 4);
+                        num = Marshal.ReadInt32(codec.supported_framerates, offset = offset + 4);
+                        den = Marshal.ReadInt32(codec.supported_framerates, offset = offset + 4);
                     }
                 }
                 vrt.FrameRates = new SRational[rates.Count];
@@ -1246,7 +1246,7 @@ internal sealed class FfmpegHelper {
                 Array.Sort<SRational>(vrt.FrameRates);
             }
         }
-        if (codec.bck != IntPtr.Zero) {
+        if (codec.supported_samplerates != IntPtr.Zero) {
             int index = -1;
             if (formatName != null) {
                 if (LookupTables.CompressionIds == null) {
@@ -1268,7 +1268,7 @@ internal sealed class FfmpegHelper {
             switch (index) {
             case 0:
             case 1:
-                if (codec.bby == AvCodec.CodecId.CODEC_ID_MP3) {
+                if (codec.id == AvCodec.CodecId.CODEC_ID_MP3) {
                     vrt.SampleRates = new int[]{11025, 22050, 44100};
                 } else {
                     vrt.SampleRates = new int[]{5512, 11025, 22050, 44100};
@@ -1279,14 +1279,14 @@ internal sealed class FfmpegHelper {
             case 4:
             case 5:
             case 6:
-                if (codec.bby == AvCodec.CodecId.CODEC_ID_MP3) {
+                if (codec.id == AvCodec.CodecId.CODEC_ID_MP3) {
                     vrt.SampleRates = new int[]{16000, 22050, 24000, 32000, 44100, 48000};
                 } else {
-                    vrt.SampleRates = ReadSampleRates(codec.bck);
+                    vrt.SampleRates = ReadSampleRates(codec.supported_samplerates);
                 }
                 break;
             case 7:
-                switch (codec.bby) {
+                switch (codec.id) {
                 case AvCodec.CodecId.CODEC_ID_AAC:
                     vrt.SampleRates = new int[]{44100};
                     break;
@@ -1305,15 +1305,15 @@ internal sealed class FfmpegHelper {
                 }
                 break;
             default:
-                vrt.SampleRates = ReadSampleRates(codec.bck);
+                vrt.SampleRates = ReadSampleRates(codec.supported_samplerates);
                 break;
             }
         }
-        if (codec.bcl != IntPtr.Zero) {
-            vrt.PixelFormats = ReadPixelFormats(codec.bcl);
+        if (codec.sample_fmts != IntPtr.Zero) {
+            vrt.PixelFormats = ReadPixelFormats(codec.sample_fmts);
         }
-        if (codec.bcm != IntPtr.Zero) {
-            vrt.ChannelLayouts = ReadChannelLayouts(codec.bcm);
+        if (codec.channel_layouts != IntPtr.Zero) {
+            vrt.ChannelLayouts = ReadChannelLayouts(codec.channel_layouts);
         }
         return vrt;
     }
@@ -1391,11 +1391,11 @@ internal sealed class FfmpegHelper {
             return null;
         }
         AvCodec.CodecContext codecInfo = (AvCodec.CodecContext)Marshal.PtrToStructure(codec, typeof(AvCodec.CodecContext));
-        IntPtr vrt = AvCodec.avcodec_find_encoder(codecInfo.bes);
+        IntPtr vrt = AvCodec.avcodec_find_encoder(codecInfo.codec_id);
         if (vrt != IntPtr.Zero) {
-            AvCodec.ar encoder = (AvCodec.ar)Marshal.PtrToStructure(vrt, typeof(AvCodec.ar));
-            if (encoder.bbw != null) {
-                return encoder.bbw;
+            AvCodec.AVCodec encoder = (AvCodec.AVCodec)Marshal.PtrToStructure(vrt, typeof(AvCodec.AVCodec));
+            if (encoder.name != null) {
+                return encoder.name;
             }
         }
         return null;
@@ -1408,11 +1408,11 @@ internal sealed class FfmpegHelper {
             return null;
         }
         AvCodec.CodecContext codecInfo = (AvCodec.CodecContext)Marshal.PtrToStructure(decoder, typeof(AvCodec.CodecContext));
-        IntPtr vrt = AvCodec.avcodec_find_decoder(codecInfo.bes);
+        IntPtr vrt = AvCodec.avcodec_find_decoder(codecInfo.codec_id);
         if (vrt != IntPtr.Zero) {
-            AvCodec.ar codec = (AvCodec.ar)Marshal.PtrToStructure(vrt, typeof(AvCodec.ar));
-            if (codec.bbw != null) {
-                return codec.bbw;
+            AvCodec.AVCodec codec = (AvCodec.AVCodec)Marshal.PtrToStructure(vrt, typeof(AvCodec.AVCodec));
+            if (codec.name != null) {
+                return codec.name;
             }
         }
         return null;
@@ -1425,22 +1425,22 @@ internal sealed class FfmpegHelper {
             return null;
         }
         AvCodec.CodecContext codecInfo = (AvCodec.CodecContext)Marshal.PtrToStructure(decoder, typeof(AvCodec.CodecContext));
-        IntPtr vrt = AvCodec.avcodec_find_decoder(codecInfo.bes);
+        IntPtr vrt = AvCodec.avcodec_find_decoder(codecInfo.codec_id);
         if (vrt != IntPtr.Zero) {
-            AvCodec.ar codec = (AvCodec.ar)Marshal.PtrToStructure(vrt, typeof(AvCodec.ar));
-            if (codec.bcj != null) {
-                return codec.bcj;
+            AvCodec.AVCodec codec = (AvCodec.AVCodec)Marshal.PtrToStructure(vrt, typeof(AvCodec.AVCodec));
+            if (codec.long_name != null) {
+                return codec.long_name;
             }
-            if (codec.bbw != null) {
-                return codec.bbw;
+            if (codec.name != null) {
+                return codec.name;
             }
         }
         // Falls back to the context's own name bytes when the first byte is not zero, and lastly
         // to the numeric codec id.
-        if (codecInfo.beq != null && codecInfo.beq[0] != 0) {
-            return System.Text.Encoding.UTF8.GetString(codecInfo.beq);
+        if (codecInfo.codec_name != null && codecInfo.codec_name[0] != 0) {
+            return System.Text.Encoding.UTF8.GetString(codecInfo.codec_name);
         }
-        return codecInfo.bes.ToString();
+        return codecInfo.codec_id.ToString();
     }
 
     /// <summary>ピクセルフォーマットのビット数を取得します。</summary>
@@ -1607,12 +1607,12 @@ internal sealed class FfmpegHelper {
     /// <returns>インデックス。見つからない場合は -1。</returns>
     /// <param name="formatContext">フォーマットコンテキスト。</param>
     public static int FindVideoStreamIndex(ref AvFormat.FormatContext formatContext) {
-        for (int i = 0; i < formatContext.iud; i++) {
-            if (formatContext.iue[i] != IntPtr.Zero) {
-                AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(formatContext.iue[i], typeof(AvFormat.StreamInfo));
-                if (streamInfo.isv != IntPtr.Zero) {
-                    AvCodec.CodecContext vrt = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
-                    if (vrt.ber == AvCodec.CodecType.CODEC_TYPE_VIDEO && vrt.bdi != AvUtil.tv.PIX_FMT_NONE) {
+        for (int i = 0; i < formatContext.nb_streams; i++) {
+            if (formatContext.streams[i] != IntPtr.Zero) {
+                AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(formatContext.streams[i], typeof(AvFormat.StreamInfo));
+                if (streamInfo.codec != IntPtr.Zero) {
+                    AvCodec.CodecContext vrt = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
+                    if (vrt.codec_type == AvCodec.CodecType.CODEC_TYPE_VIDEO && vrt.pix_fmt != AvUtil.PixelFormat.PIX_FMT_NONE) {
                         return i;
                     }
                 }
@@ -1625,12 +1625,12 @@ internal sealed class FfmpegHelper {
     /// <returns>インデックス。見つからない場合は -1。</returns>
     /// <param name="formatContext">フォーマットコンテキスト。</param>
     public static int FindAudioStreamIndex(ref AvFormat.FormatContext formatContext) {
-        for (int i = 0; i < formatContext.iud; i++) {
-            if (formatContext.iue[i] != IntPtr.Zero) {
-                AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(formatContext.iue[i], typeof(AvFormat.StreamInfo));
-                if (streamInfo.isv != IntPtr.Zero) {
-                    AvCodec.CodecContext vrt = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
-                    if (vrt.ber == AvCodec.CodecType.CODEC_TYPE_AUDIO && vrt.bdm != 0) {
+        for (int i = 0; i < formatContext.nb_streams; i++) {
+            if (formatContext.streams[i] != IntPtr.Zero) {
+                AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(formatContext.streams[i], typeof(AvFormat.StreamInfo));
+                if (streamInfo.codec != IntPtr.Zero) {
+                    AvCodec.CodecContext vrt = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
+                    if (vrt.codec_type == AvCodec.CodecType.CODEC_TYPE_AUDIO && vrt.channels != 0) {
                         return i;
                     }
                 }
@@ -1645,27 +1645,27 @@ internal sealed class FfmpegHelper {
     /// <param name="program">プログラムの先頭ストリーム番号。</param>
     public static int FindProgramAudioStream(IntPtr formatContext, int program) {
         AvFormat.FormatContext vrt = (AvFormat.FormatContext)Marshal.PtrToStructure(formatContext, typeof(AvFormat.FormatContext));
-        if (vrt.ivn == IntPtr.Zero) {
+        if (vrt.programs == IntPtr.Zero) {
             return -1;
         }
-        for (int i = 0; i < vrt.ivm; i++) {
-            IntPtr programPtr = Marshal.ReadIntPtr(vrt.ivn, i * IntPtr.Size);
+        for (int i = 0; i < vrt.nb_programs; i++) {
+            IntPtr programPtr = Marshal.ReadIntPtr(vrt.programs, i * IntPtr.Size);
             if (programPtr != IntPtr.Zero) {
-                AvFormat.aab programInfo = (AvFormat.aab)Marshal.PtrToStructure(programPtr, typeof(AvFormat.aab));
-                if (programInfo.ixu != IntPtr.Zero) {
-                    int[] indexes = new int[programInfo.ixv];
-                    Marshal.Copy(programInfo.ixu, indexes, 0, indexes.Length);
+                AvFormat.AVProgram programInfo = (AvFormat.AVProgram)Marshal.PtrToStructure(programPtr, typeof(AvFormat.AVProgram));
+                if (programInfo.stream_index != IntPtr.Zero) {
+                    int[] indexes = new int[programInfo.nb_stream_indexes];
+                    Marshal.Copy(programInfo.stream_index, indexes, 0, indexes.Length);
                     // A program matches when the first index in its stream list equals program.
                     // Only the following indexes are searched for an audio stream with nonzero
                     // bdm.
                     if (indexes.Length > 0 && program == indexes[0]) {
                         for (int j = 1; j < indexes.Length; j++) {
                             int index = indexes[j];
-                            if (vrt.iue[index] != IntPtr.Zero) {
-                                AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(vrt.iue[index], typeof(AvFormat.StreamInfo));
-                                if (streamInfo.isv != IntPtr.Zero) {
-                                    AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
-                                    if (codec.ber == AvCodec.CodecType.CODEC_TYPE_AUDIO && codec.bdm != 0) {
+                            if (vrt.streams[index] != IntPtr.Zero) {
+                                AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(vrt.streams[index], typeof(AvFormat.StreamInfo));
+                                if (streamInfo.codec != IntPtr.Zero) {
+                                    AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
+                                    if (codec.codec_type == AvCodec.CodecType.CODEC_TYPE_AUDIO && codec.channels != 0) {
                                         return index;
                                     }
                                 }
@@ -1684,35 +1684,35 @@ internal sealed class FfmpegHelper {
     /// <param name="program">音声ストリームのインデックス。</param>
     public static int FindProgramVideoStream(IntPtr formatContext, int program) {
         AvFormat.FormatContext vrt = (AvFormat.FormatContext)Marshal.PtrToStructure(formatContext, typeof(AvFormat.FormatContext));
-        if (vrt.ivn == IntPtr.Zero) {
+        if (vrt.programs == IntPtr.Zero) {
             return -1;
         }
-        for (int i = 0; i < vrt.ivm; i++) {
-            IntPtr programPtr = Marshal.ReadIntPtr(vrt.ivn, i * IntPtr.Size);
+        for (int i = 0; i < vrt.nb_programs; i++) {
+            IntPtr programPtr = Marshal.ReadIntPtr(vrt.programs, i * IntPtr.Size);
             if (programPtr == IntPtr.Zero) {
                 continue;
             }
-            AvFormat.aab programInfo = (AvFormat.aab)Marshal.PtrToStructure(programPtr, typeof(AvFormat.aab));
-            if (programInfo.ixu != IntPtr.Zero) {
-                int[] indexes = new int[programInfo.ixv];
-                Marshal.Copy(programInfo.ixu, indexes, 0, indexes.Length);
+            AvFormat.AVProgram programInfo = (AvFormat.AVProgram)Marshal.PtrToStructure(programPtr, typeof(AvFormat.AVProgram));
+            if (programInfo.stream_index != IntPtr.Zero) {
+                int[] indexes = new int[programInfo.nb_stream_indexes];
+                Marshal.Copy(programInfo.stream_index, indexes, 0, indexes.Length);
                 if (indexes.Length > 0) {
                     bool found = false;
                     int videoIndex = -1;
                     for (int j = 0; j < indexes.Length; j++) {
                         int index = indexes[j];
-                        if (vrt.iue[index] != IntPtr.Zero) {
-                            AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(vrt.iue[index], typeof(AvFormat.StreamInfo));
-                            if (streamInfo.isv != IntPtr.Zero) {
-                                AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
-                                if (codec.ber == AvCodec.CodecType.CODEC_TYPE_AUDIO) {
+                        if (vrt.streams[index] != IntPtr.Zero) {
+                            AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(vrt.streams[index], typeof(AvFormat.StreamInfo));
+                            if (streamInfo.codec != IntPtr.Zero) {
+                                AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
+                                if (codec.codec_type == AvCodec.CodecType.CODEC_TYPE_AUDIO) {
                                     // A video index is returned only once both the given audio
                                     // stream and a video stream have been seen in the same
                                     // program, in either order.
                                     if (program == index) {
                                         found = true;
                                     }
-                                } else if (codec.ber == AvCodec.CodecType.CODEC_TYPE_VIDEO && codec.bdi != AvUtil.tv.PIX_FMT_NONE) {
+                                } else if (codec.codec_type == AvCodec.CodecType.CODEC_TYPE_VIDEO && codec.pix_fmt != AvUtil.PixelFormat.PIX_FMT_NONE) {
                                     videoIndex = index;
                                 }
                                 if (found && videoIndex >= 0) {
@@ -1795,8 +1795,8 @@ internal sealed class FfmpegHelper {
             if (formatContext == IntPtr.Zero) {
                 throw new System.OutOfMemoryException();
             }
-            AvFormat.zr formatInfo = (AvFormat.zr)Marshal.PtrToStructure(outputFormat, typeof(AvFormat.zr));
-            formatFlags = formatInfo.iwp;
+            AvFormat.AVOutputFormat formatInfo = (AvFormat.AVOutputFormat)Marshal.PtrToStructure(outputFormat, typeof(AvFormat.AVOutputFormat));
+            formatFlags = formatInfo.flags;
             // A nonzero config.Bitrate is used as the video codec id and a nonzero config.Width as
             // the audio codec id. When either is zero, that stream is not created and its field
             // stays IntPtr.Zero.
@@ -1807,17 +1807,17 @@ internal sealed class FfmpegHelper {
                 audioStream = AddAudioStream((AvCodec.CodecId)config.Width);
             }
             AvFormat.FormatContext context = (AvFormat.FormatContext)Marshal.PtrToStructure(formatContext, typeof(AvFormat.FormatContext));
-            context.iua = outputFormat;
+            context.oformat = outputFormat;
             // Converts DateTime ticks (100 ns units since year 1) to seconds since 1970-01-01.
             // 621355968000000000 is the tick count at the 1970 epoch.
-            context.iug = (System.DateTime.Now.Ticks - 621355968000000000L) / 10000000L;
-            context.ivd = 500000;
-            context.ive = 699999;
+            context.timestamp = (System.DateTime.Now.Ticks - 621355968000000000L) / 10000000L;
+            context.preload = 500000;
+            context.max_delay = 699999;
             // Bit 1 of the output format flags means the format writes no file of its own. The
             // file is opened only when that bit is clear, and Dispose3 closes it under the same
             // test on formatFlags.
-            if ((formatInfo.iwp & 1) == 0) {
-                ret = AvFormat.url_fopen(out context.iuc, fileName, 1);
+            if ((formatInfo.flags & 1) == 0) {
+                ret = AvFormat.url_fopen(out context.pb, fileName, 1);
                 if (ret < 0) {
                     throw new System.InvalidOperationException(ApplicationUtilities.FormatResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936657970), new object[] {
                         fileName}));
@@ -1871,15 +1871,15 @@ internal sealed class FfmpegHelper {
             AvFormat.FormatContext context = (AvFormat.FormatContext)Marshal.PtrToStructure(formatContext, typeof(AvFormat.FormatContext));
             // Each stream's codec context (isv) is freed before the stream itself, because the
             // pointer is read from the stream.
-            for (int i = 0; i < context.iud; i++) {
-                IntPtr stream = context.iue[i];
+            for (int i = 0; i < context.nb_streams; i++) {
+                IntPtr stream = context.streams[i];
                 if (stream != IntPtr.Zero) {
-                    AvUtil.av_free(((AvFormat.StreamInfo)Marshal.PtrToStructure(stream, typeof(AvFormat.StreamInfo))).isv);
+                    AvUtil.av_free(((AvFormat.StreamInfo)Marshal.PtrToStructure(stream, typeof(AvFormat.StreamInfo))).codec);
                     AvUtil.av_free(stream);
                 }
             }
             if ((formatFlags & 1) == 0) {
-                AvFormat.url_fclose(context.iuc);
+                AvFormat.url_fclose(context.pb);
             }
             AvUtil.av_free(formatContext);
             formatContext = IntPtr.Zero;
@@ -1894,32 +1894,32 @@ internal sealed class FfmpegHelper {
                 throw new System.InvalidOperationException(ApplicationUtilities.GetResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936657928)));
             }
             AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(stream, typeof(AvFormat.StreamInfo));
-            if (streamInfo.isv != IntPtr.Zero) {
-                AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
-                codec.bes = codecID;
-                codec.ber = AvCodec.CodecType.CODEC_TYPE_AUDIO;
+            if (streamInfo.codec != IntPtr.Zero) {
+                AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
+                codec.codec_id = codecID;
+                codec.codec_type = AvCodec.CodecType.CODEC_TYPE_AUDIO;
                 if (settings.Height != 0) {
-                    codec.bet = settings.Height;
+                    codec.codec_tag = settings.Height;
                 }
                 if (settings.BitRate != 0) {
-                    codec.bcx = settings.BitRate;
+                    codec.bit_rate = settings.BitRate;
                 }
                 if (settings.SampleRate != 0) {
-                    codec.bdl = settings.SampleRate;
+                    codec.sample_rate = settings.SampleRate;
                 }
                 if (settings.Channels != -1) {
-                    codec.bdn = (AvCodec.aw)settings.Channels;
+                    codec.sample_fmt = (AvCodec.SampleFormat)settings.Channels;
                 }
                 if (settings.Duration != 0L) {
-                    codec.bkg = settings.Duration;
+                    codec.channel_layout = settings.Duration;
                 }
-                codec.bdm = settings.BitDepth;
+                codec.channels = settings.BitDepth;
                 // Bit 64 on the output format is FFmpeg's global-header request. The matching
                 // 0x400000 flag is set on the codec so that it emits its headers out of band.
                 if ((formatFlags & 64) != 0) {
-                    codec.bcz = codec.bcz | 4194304;
+                    codec.flags = codec.flags | 4194304;
                 }
-                Marshal.StructureToPtr(codec, streamInfo.isv, false);
+                Marshal.StructureToPtr(codec, streamInfo.codec, false);
             }
             return stream;
         }
@@ -1933,102 +1933,102 @@ internal sealed class FfmpegHelper {
                 throw new System.InvalidOperationException(ApplicationUtilities.GetResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936658019)));
             }
             AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(stream, typeof(AvFormat.StreamInfo));
-            if (streamInfo.isv == IntPtr.Zero) {
+            if (streamInfo.codec == IntPtr.Zero) {
                 return stream;
             }
-            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
-            codec.bes = codecID;
-            codec.ber = AvCodec.CodecType.CODEC_TYPE_VIDEO;
+            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
+            codec.codec_id = codecID;
+            codec.codec_type = AvCodec.CodecType.CODEC_TYPE_VIDEO;
             if (settings.Profile != 0) {
-                codec.bet = settings.Profile;
+                codec.codec_tag = settings.Profile;
             }
             long denominator = settings.FrameRate.Denominator;
             // The codec time base is the inverse of the frame rate, so the denominator is passed
             // first. For example, 30000/1001 fps gives a time base of 1001/30000, reduced with a
             // 2^31-1 limit.
-            AvUtil.av_reduce(ref codec.bde.num, ref codec.bde.den, denominator, settings.FrameRate.Numerator, 2147483647L);
+            AvUtil.av_reduce(ref codec.time_base.num, ref codec.time_base.den, denominator, settings.FrameRate.Numerator, 2147483647L);
             if (settings.BufferSize != 0) {
-                codec.bcx = settings.BufferSize;
-                if (codec.bde.den != 0) {
+                codec.bit_rate = settings.BufferSize;
+                if (codec.time_base.den != 0) {
                     // bcy is raised to at least bcx * hci / hcj. It is never lowered, and it is
                     // skipped when hcj is zero.
-                    int vrt = codec.bcx * codec.bde.num / codec.bde.den;
-                    if (vrt > codec.bcy) {
-                        codec.bcy = vrt;
+                    int vrt = codec.bit_rate * codec.time_base.num / codec.time_base.den;
+                    if (vrt > codec.bit_rate_tolerance) {
+                        codec.bit_rate_tolerance = vrt;
                     }
                 }
             }
             System.Drawing.Size size = settings.FrameSize;
-            codec.bdf = size.Width;
-            codec.bdg = size.Height;
-            codec.bdi = AvCodec.avcodec_get_pix_fmt(settings.Encoder);
+            codec.width = size.Width;
+            codec.height = size.Height;
+            codec.pix_fmt = AvCodec.avcodec_get_pix_fmt(settings.Encoder);
             if (settings.AspectRatio.Denominator != 0) {
                 // The ratio is computed as height*num / (width*den) and reduced to a fraction with
                 // terms no larger than 255.
-                codec.bgi = AvUtil.av_d2q((double)codec.bdg * settings.AspectRatio.Numerator / (codec.bdf * settings.AspectRatio.Denominator), 255);
+                codec.sample_aspect_ratio = AvUtil.av_d2q((double)codec.height * settings.AspectRatio.Numerator / (codec.width * settings.AspectRatio.Denominator), 255);
             }
-            streamInfo.itw = codec.bgi;
+            streamInfo.sample_aspect_ratio = codec.sample_aspect_ratio;
             switch (codecID) {
             case AvCodec.CodecId.CODEC_ID_MPEG1VIDEO:
                 if (settings.Level != 0) {
-                    codec.bdx = 16;
+                    codec.max_b_frames = 16;
                 }
-                codec.bdh = 12;
-                codec.bhm = 2;
+                codec.gop_size = 12;
+                codec.mb_decision = 2;
                 break;
             case AvCodec.CodecId.CODEC_ID_MPEG2VIDEO:
                 if (settings.Level != 0) {
-                    codec.bdx = 16;
+                    codec.max_b_frames = 16;
                 }
-                codec.bdh = 12;
-                codec.bjj = 1;
-                codec.bhm = 2;
+                codec.gop_size = 12;
+                codec.trellis = 1;
+                codec.mb_decision = 2;
                 break;
             case AvCodec.CodecId.CODEC_ID_MPEG4:
                 if (settings.Level != 0) {
-                    codec.bdx = 16;
+                    codec.max_b_frames = 16;
                 }
-                codec.bdh = 250;
-                codec.bhb = 1023;
-                codec.bjj = 1;
-                codec.bhm = 2;
+                codec.gop_size = 250;
+                codec.me_range = 1023;
+                codec.trellis = 1;
+                codec.mb_decision = 2;
                 break;
             case AvCodec.CodecId.CODEC_ID_H264:
-                codec.bhy = codec.bhy | 240;
-                codec.bcz = codec.bcz | 2048;
-                codec.bjn = codec.bjn | 307;
-                codec.bea = 1;
-                codec.bgp = 256;
-                codec.bdb = 7;
-                codec.bgy = 7;
-                codec.bhb = 16;
-                codec.bjj = 1;
-                codec.bjg = 6;
-                codec.bdx = 16;
-                codec.bhi = 1;
-                codec.bdh = 250;
-                codec.bjf = 25;
-                codec.bfs = 0.71f;
-                codec.bhq = 40;
-                codec.bds = 0.6f;
-                codec.bdu = 10;
-                codec.bdv = 51;
-                codec.bdw = 4;
+                codec.flags2 = codec.flags2 | 240;
+                codec.flags = codec.flags | 2048;
+                codec.partitions = codec.partitions | 307;
+                codec.b_frame_strategy = 1;
+                codec.me_cmp = 256;
+                codec.me_method = 7;
+                codec.me_subpel_quality = 7;
+                codec.me_range = 16;
+                codec.trellis = 1;
+                codec.refs = 6;
+                codec.max_b_frames = 16;
+                codec.coder_type = 1;
+                codec.gop_size = 250;
+                codec.keyint_min = 25;
+                codec.i_quant_factor = 0.71f;
+                codec.scenechange_threshold = 40;
+                codec.qcompress = 0.6f;
+                codec.qmin = 10;
+                codec.qmax = 51;
+                codec.max_qdiff = 4;
                 codec.bkl = 2;
                 codec.bim = 20;
-                codec.bjo = 1;
+                codec.directpred = 1;
                 codec.bkm = 2;
-                codec.bfn = StringTable.LookupString(-1936657986);
+                codec.rc_eq = StringTable.LookupString(-1936657986);
                 codec.bje = 0;
                 break;
             case AvCodec.CodecId.CODEC_ID_SNOW:
-                codec.bex = -2;
+                codec.strict_std_compliance = -2;
                 break;
             }
             if ((formatFlags & 64) != 0) {
-                codec.bcz = codec.bcz | 4194304;
+                codec.flags = codec.flags | 4194304;
             }
-            Marshal.StructureToPtr(codec, streamInfo.isv, false);
+            Marshal.StructureToPtr(codec, streamInfo.codec, false);
             Marshal.StructureToPtr(streamInfo, stream, false);
             return stream;
         }
@@ -2037,23 +2037,23 @@ internal sealed class FfmpegHelper {
         /// <param name="codecCtx">ストリーム構造体</param>
         private void OpenAudio(IntPtr codecCtx) {
             AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(codecCtx, typeof(AvFormat.StreamInfo));
-            if (streamInfo.isv == IntPtr.Zero) {
+            if (streamInfo.codec == IntPtr.Zero) {
                 return;
             }
-            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
-            if (codec.ber != AvCodec.CodecType.CODEC_TYPE_AUDIO) {
+            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
+            if (codec.codec_type != AvCodec.CodecType.CODEC_TYPE_AUDIO) {
                 return;
             }
-            IntPtr codecInfo = AvCodec.avcodec_find_encoder(codec.bes);
+            IntPtr codecInfo = AvCodec.avcodec_find_encoder(codec.codec_id);
             if (codecInfo == IntPtr.Zero) {
                 string name = null;
-                if (codec.bet != 0) {
-                    name = ArrayCodec.FourCCToDisplayString(codec.bet);
+                if (codec.codec_tag != 0) {
+                    name = ArrayCodec.FourCCToDisplayString(codec.codec_tag);
                 }
                 throw new System.NotImplementedException(ApplicationUtilities.FormatResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936658857), new object[] {
                     name}));
             }
-            int vrt = AvCodec.avcodec_open(streamInfo.isv, codecInfo);
+            int vrt = AvCodec.avcodec_open(streamInfo.codec, codecInfo);
             if (vrt < 0) {
                 throw new System.NotSupportedException(ApplicationUtilities.GetResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936658826)));
             }
@@ -2064,23 +2064,23 @@ internal sealed class FfmpegHelper {
         /// <param name="codecCtx">ストリーム構造体</param>
         private void OpenVideo(IntPtr codecCtx) {
             AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(codecCtx, typeof(AvFormat.StreamInfo));
-            if (streamInfo.isv == IntPtr.Zero) {
+            if (streamInfo.codec == IntPtr.Zero) {
                 return;
             }
-            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
-            if (codec.ber != AvCodec.CodecType.CODEC_TYPE_VIDEO) {
+            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
+            if (codec.codec_type != AvCodec.CodecType.CODEC_TYPE_VIDEO) {
                 return;
             }
-            IntPtr codecInfo = AvCodec.avcodec_find_encoder(codec.bes);
+            IntPtr codecInfo = AvCodec.avcodec_find_encoder(codec.codec_id);
             if (codecInfo == IntPtr.Zero) {
                 string name = null;
-                if (codec.bet != 0) {
-                    name = ArrayCodec.FourCCToDisplayString(codec.bet);
+                if (codec.codec_tag != 0) {
+                    name = ArrayCodec.FourCCToDisplayString(codec.codec_tag);
                 }
                 throw new System.NotImplementedException(ApplicationUtilities.FormatResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936658933), new object[] {
                     name}));
             }
-            int ret = AvCodec.avcodec_open(streamInfo.isv, codecInfo);
+            int ret = AvCodec.avcodec_open(streamInfo.codec, codecInfo);
             if (ret < 0) {
                 throw new System.NotSupportedException(ApplicationUtilities.GetResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936658902)));
             }
@@ -2089,12 +2089,12 @@ internal sealed class FfmpegHelper {
             if ((formatFlags & 32) == 0) {
                 // The encode buffer is at least 256 KiB, or 6 bytes per pixel plus 200. For
                 // 1920x1080 that is 12441800 bytes.
-                videoOutBufferSize = System.Math.Max(262144, (codec.bdf * codec.bdg * 6) + 200);
+                videoOutBufferSize = System.Math.Max(262144, (codec.width * codec.height * 6) + 200);
                 videoOutBuffer = AvUtil.av_malloc(videoOutBufferSize);
             }
-            int fmt = (int)codec.bdi;
+            int fmt = (int)codec.pix_fmt;
             videoPicture = AvCodec.avcodec_alloc_frame();
-            ret = AvCodec.avpicture_alloc(videoPicture, fmt, codec.bdf, codec.bdg);
+            ret = AvCodec.avpicture_alloc(videoPicture, fmt, codec.width, codec.height);
             if (ret < 0) {
                 throw new System.OutOfMemoryException();
             }
@@ -2104,7 +2104,7 @@ internal sealed class FfmpegHelper {
         /// <param name="codecCtx">ストリーム構造体</param>
         private void CloseAudio(IntPtr codecCtx) {
             if (codecCtx != IntPtr.Zero) {
-                AvCodec.avcodec_close(((AvFormat.StreamInfo)Marshal.PtrToStructure(codecCtx, typeof(AvFormat.StreamInfo))).isv);
+                AvCodec.avcodec_close(((AvFormat.StreamInfo)Marshal.PtrToStructure(codecCtx, typeof(AvFormat.StreamInfo))).codec);
             }
             if (audioFifo != IntPtr.Zero) {
                 AvUtil.av_fifo_free(audioFifo);
@@ -2124,7 +2124,7 @@ internal sealed class FfmpegHelper {
         /// <param name="codecCtx">ストリーム構造体</param>
         private void CloseVideo(IntPtr codecCtx) {
             if (codecCtx != IntPtr.Zero) {
-                AvCodec.avcodec_close(((AvFormat.StreamInfo)Marshal.PtrToStructure(codecCtx, typeof(AvFormat.StreamInfo))).isv);
+                AvCodec.avcodec_close(((AvFormat.StreamInfo)Marshal.PtrToStructure(codecCtx, typeof(AvFormat.StreamInfo))).codec);
             }
             if (videoPicture != IntPtr.Zero) {
                 AvCodec.avpicture_free(videoPicture);
@@ -2145,66 +2145,66 @@ internal sealed class FfmpegHelper {
                 throw new System.InvalidOperationException(ApplicationUtilities.GetResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936657928)));
             }
             AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(codecCtx, typeof(AvFormat.StreamInfo));
-            if (streamInfo.isv == IntPtr.Zero) {
+            if (streamInfo.codec == IntPtr.Zero) {
                 return;
             }
-            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
+            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
             int outputSize;
             int val;
             long packPts;
             if (sampleFrame == null) {
                 // Flushing applies only to codecs with a frame size above 1. Other codecs receive
                 // every buffer at once and leave nothing in the FIFO.
-                if (codec.bdo <= 1) {
+                if (codec.frame_size <= 1) {
                     return;
                 }
                 int size = AvUtil.av_fifo_size(audioFifo);
                 if (size <= 0) {
                     return;
                 }
-                val = AvCodec.av_get_bits_per_sample_format(codec.bdn);
+                val = AvCodec.av_get_bits_per_sample_format(codec.sample_fmt);
                 outputSize = val >> 3;
-                int outputFrameSize = codec.bdo;
+                int outputFrameSize = codec.frame_size;
                 if (audioSampleBuffer != IntPtr.Zero) {
                     AvUtil.av_free(audioSampleBuffer);
                     audioSampleBuffer = IntPtr.Zero;
                 }
                 audioSampleBuffer = AvUtil.av_mallocz(audioSampleBufferSize);
                 AvUtil.av_fifo_generic_read(audioFifo, audioSampleBuffer, size, null);
-                AvCodec.ar codecInfo = (AvCodec.ar)Marshal.PtrToStructure(codec.bec, typeof(AvCodec.ar));
-                if ((codecInfo.bce & 64) != 0) {
+                AvCodec.AVCodec codecInfo = (AvCodec.AVCodec)Marshal.PtrToStructure(codec.codec, typeof(AvCodec.AVCodec));
+                if ((codecInfo.capabilities & 64) != 0) {
                     // When bit 64 is set in the encoder's capabilities, the last partial block is
                     // encoded by shrinking bdo to the samples left. bdo is restored after the
                     // call.
-                    codec.bdo = size / (outputSize * codec.bdm);
-                    Marshal.StructureToPtr(codec, streamInfo.isv, false);
+                    codec.frame_size = size / (outputSize * codec.channels);
+                    Marshal.StructureToPtr(codec, streamInfo.codec, false);
                 } else {
                     // Without that capability, the flush returns without encoding when a full
                     // frame would not fit in the sample buffer.
-                    int read = codec.bdo * outputSize * codec.bdm;
+                    int read = codec.frame_size * outputSize * codec.channels;
                     if (read >= audioSampleBufferSize) {
                         return;
                     }
                 }
-                int result = AvCodec.avcodec_encode_audio(streamInfo.isv, audioOutBuffer, audioOutBufferSize, audioSampleBuffer);
-                codec.bdo = outputFrameSize;
-                Marshal.StructureToPtr(codec, streamInfo.isv, false);
+                int result = AvCodec.avcodec_encode_audio(streamInfo.codec, audioOutBuffer, audioOutBufferSize, audioSampleBuffer);
+                codec.frame_size = outputFrameSize;
+                Marshal.StructureToPtr(codec, streamInfo.codec, false);
                 // If encoding the remainder gives no packet, the encoder is drained with a null
                 // input. The loop keeps writing packets until it returns 0 or less.
                 if (result <= 0) {
-                    result = AvCodec.avcodec_encode_audio(streamInfo.isv, audioOutBuffer, audioOutBufferSize, IntPtr.Zero);
+                    result = AvCodec.avcodec_encode_audio(streamInfo.codec, audioOutBuffer, audioOutBufferSize, IntPtr.Zero);
                 }
                 while (result > 0) {
-                    codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
+                    codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
                     packPts = long.MinValue;
-                    if (codec.bgj != IntPtr.Zero) {
-                        AvCodec.PictureInfo packet = (AvCodec.PictureInfo)Marshal.PtrToStructure(codec.bgj, typeof(AvCodec.PictureInfo));
-                        if (packet.bax != long.MinValue) {
-                            packPts = AvUtil.av_rescale_q(packet.bax, codec.bde, streamInfo.ita);
+                    if (codec.coded_frame != IntPtr.Zero) {
+                        AvCodec.PictureInfo packet = (AvCodec.PictureInfo)Marshal.PtrToStructure(codec.coded_frame, typeof(AvCodec.PictureInfo));
+                        if (packet.pts != long.MinValue) {
+                            packPts = AvUtil.av_rescale_q(packet.pts, codec.time_base, streamInfo.time_base);
                         }
                     }
-                    WritePacket(streamInfo.ist, audioOutBuffer, result, packPts);
-                    result = AvCodec.avcodec_encode_audio(streamInfo.isv, audioOutBuffer, audioOutBufferSize, IntPtr.Zero);
+                    WritePacket(streamInfo.index, audioOutBuffer, result, packPts);
+                    result = AvCodec.avcodec_encode_audio(streamInfo.codec, audioOutBuffer, audioOutBufferSize, IntPtr.Zero);
                 }
                 return;
             }
@@ -2221,15 +2221,15 @@ internal sealed class FfmpegHelper {
                         // delta is the gap in output samples between the stream timestamp and what
                         // has been written or queued. The FIFO byte count is divided by bdm*2,
                         // which counts 2 bytes per sample.
-                        double delta = (double)time * codec.bdl / 1e6 - audioSamplesWritten + audioSampleOffset - AvUtil.av_fifo_size(audioFifo) / (codec.bdm + codec.bdm);
-                        double sourceDelta = delta * decoder.ReadHeaderSize() / codec.bdl;
+                        double delta = (double)time * codec.sample_rate / 1e6 - audioSamplesWritten + audioSampleOffset - AvUtil.av_fifo_size(audioFifo) / (codec.channels + codec.channels);
+                        double sourceDelta = delta * decoder.ReadHeaderSize() / codec.sample_rate;
                         int count = (int)sourceDelta * (decoder.ReadInt32() << 1);
                         // Gaps of 50 samples or less are ignored. Gaps larger than syncTolerance
                         // (0.1 s) worth of samples are fixed by cutting or padding the data.
                         // Smaller gaps are handed to the resampler, clamped to plus or minus
                         // settings.Quality.
                         if (System.Math.Abs(delta) > 50.0) {
-                            if (System.Math.Abs(delta) > syncTolerance * codec.bdl) {
+                            if (System.Math.Abs(delta) > syncTolerance * codec.sample_rate) {
                                 if (count < 0) {
                                     // A negative count drops bytes from the start. If it would
                                     // remove the whole buffer, the block is skipped.
@@ -2257,23 +2257,23 @@ internal sealed class FfmpegHelper {
                     } else {
                         // With settings.Quality at 0, no correction is made. The written-sample
                         // counter is reset to match the timestamp instead.
-                        audioSamplesWritten = audioSampleOffset + time * codec.bdl / 1000000L - AvUtil.av_fifo_size(audioFifo) / (codec.bdm + codec.bdm);
+                        audioSamplesWritten = audioSampleOffset + time * codec.sample_rate / 1000000L - AvUtil.av_fifo_size(audioFifo) / (codec.channels + codec.channels);
                     }
                 }
             }
             int frameSize = sampleFrame.ReadFlags();
-            val = AvCodec.av_get_bits_per_sample_format(codec.bdn);
+            val = AvCodec.av_get_bits_per_sample_format(codec.sample_fmt);
             outputSize = val >> 3;
-            int inputSize = AvCodec.av_get_bits_per_sample(codec.bes);
+            int inputSize = AvCodec.av_get_bits_per_sample(codec.codec_id);
             int dataSize = data.Length;
             // This is a worst-case sample estimate. It rounds the input up to whole frames, scales
             // by the output/input rate, doubles the result and adds 10000. It is kept at least
             // bdo, then converted to bytes.
             dataSize = (dataSize + (frameSize * sampleFrame.ReadInt32()) - 1) / (frameSize * sampleFrame.ReadInt32());
-            dataSize = ((dataSize * codec.bdl) + sampleFrame.ReadHeaderSize()) / sampleFrame.ReadHeaderSize();
+            dataSize = ((dataSize * codec.sample_rate) + sampleFrame.ReadHeaderSize()) / sampleFrame.ReadHeaderSize();
             dataSize = dataSize + dataSize + 10000;
-            dataSize = System.Math.Max(dataSize, codec.bdo);
-            dataSize *= outputSize * codec.bdm;
+            dataSize = System.Math.Max(dataSize, codec.frame_size);
+            dataSize *= outputSize * codec.channels;
             int encodeSize = dataSize;
             // If the codec's bits per sample exceed the sample format's, the encode buffer is
             // scaled up. 16384 bytes of headroom are added.
@@ -2285,52 +2285,52 @@ internal sealed class FfmpegHelper {
             // Both buffers survive between calls.
             audioOutBuffer = AvCodec.av_fast_realloc(audioOutBuffer, ref audioOutBufferSize, encodeSize);
             audioSampleBuffer = AvCodec.av_fast_realloc(audioSampleBuffer, ref audioSampleBufferSize, dataSize);
-            int sampleBufferSize = ConvertSamples(sampleFrame.ReadInt32(), (AvCodec.aw)sampleFrame.ReadCount(), sampleFrame.ReadHeaderSize(), data, codec.bdm, codec.bdn, codec.bdl, audioSampleBuffer, quality);
+            int sampleBufferSize = ConvertSamples(sampleFrame.ReadInt32(), (AvCodec.SampleFormat)sampleFrame.ReadCount(), sampleFrame.ReadHeaderSize(), data, codec.channels, codec.sample_fmt, codec.sample_rate, audioSampleBuffer, quality);
             if (sampleBufferSize > 0) {
-                int dataByteSize = sampleBufferSize * outputSize * codec.bdm;
-                if (codec.bdo > 1) {
+                int dataByteSize = sampleBufferSize * outputSize * codec.channels;
+                if (codec.frame_size > 1) {
                     if (AvUtil.av_fifo_realloc2(audioFifo, AvUtil.av_fifo_size(audioFifo) + dataByteSize) < 0) {
                         throw new System.OutOfMemoryException();
                     }
                     AvUtil.av_fifo_generic_write(audioFifo, audioSampleBuffer, dataByteSize, null);
-                    int frame_bytes = codec.bdo * outputSize * codec.bdm;
+                    int frame_bytes = codec.frame_size * outputSize * codec.channels;
                     // Only whole frames of frame_bytes are encoded. The remainder stays in the
                     // FIFO for the next call or the final flush.
                     while (AvUtil.av_fifo_size(audioFifo) >= frame_bytes) {
                         AvUtil.av_fifo_generic_read(audioFifo, audioSampleBuffer, frame_bytes, null);
-                        dataByteSize = AvCodec.avcodec_encode_audio(streamInfo.isv, audioOutBuffer, encodeSize, audioSampleBuffer);
+                        dataByteSize = AvCodec.avcodec_encode_audio(streamInfo.codec, audioOutBuffer, encodeSize, audioSampleBuffer);
                         if (dataByteSize > 0) {
-                            codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
+                            codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
                             packPts = long.MinValue;
-                            if (codec.bgj != IntPtr.Zero) {
-                                AvCodec.PictureInfo packet = (AvCodec.PictureInfo)Marshal.PtrToStructure(codec.bgj, typeof(AvCodec.PictureInfo));
-                                if (packet.bax != long.MinValue) {
-                                    packPts = AvUtil.av_rescale_q(packet.bax, codec.bde, streamInfo.ita);
+                            if (codec.coded_frame != IntPtr.Zero) {
+                                AvCodec.PictureInfo packet = (AvCodec.PictureInfo)Marshal.PtrToStructure(codec.coded_frame, typeof(AvCodec.PictureInfo));
+                                if (packet.pts != long.MinValue) {
+                                    packPts = AvUtil.av_rescale_q(packet.pts, codec.time_base, streamInfo.time_base);
                                 }
                             }
-                            WritePacket(streamInfo.ist, audioOutBuffer, dataByteSize, packPts);
-                            audioSamplesWritten += codec.bdo;
+                            WritePacket(streamInfo.index, audioOutBuffer, dataByteSize, packPts);
+                            audioSamplesWritten += codec.frame_size;
                         }
                     }
                     return;
                 }
                 // With a frame size of 1 or less, the whole converted block is encoded in one
                 // call. Its size is given in coded bytes when inputSize is known.
-                audioSamplesWritten += dataByteSize / (outputSize * codec.bdm);
+                audioSamplesWritten += dataByteSize / (outputSize * codec.channels);
                 if (inputSize != 0) {
                     dataByteSize = (dataByteSize * inputSize) / val;
                 }
-                dataByteSize = AvCodec.avcodec_encode_audio(streamInfo.isv, audioOutBuffer, dataByteSize, audioSampleBuffer);
+                dataByteSize = AvCodec.avcodec_encode_audio(streamInfo.codec, audioOutBuffer, dataByteSize, audioSampleBuffer);
                 if (dataByteSize > 0) {
-                    codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
+                    codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
                     packPts = long.MinValue;
-                    if (codec.bgj != IntPtr.Zero) {
-                        AvCodec.PictureInfo packet = (AvCodec.PictureInfo)Marshal.PtrToStructure(codec.bgj, typeof(AvCodec.PictureInfo));
-                        if (packet.bax != long.MinValue) {
-                            packPts = AvUtil.av_rescale_q(packet.bax, codec.bde, streamInfo.ita);
+                    if (codec.coded_frame != IntPtr.Zero) {
+                        AvCodec.PictureInfo packet = (AvCodec.PictureInfo)Marshal.PtrToStructure(codec.coded_frame, typeof(AvCodec.PictureInfo));
+                        if (packet.pts != long.MinValue) {
+                            packPts = AvUtil.av_rescale_q(packet.pts, codec.time_base, streamInfo.time_base);
                         }
                     }
-                    WritePacket(streamInfo.ist, audioOutBuffer, dataByteSize, packPts);
+                    WritePacket(streamInfo.index, audioOutBuffer, dataByteSize, packPts);
                 }
             }
         }
@@ -2345,13 +2345,13 @@ internal sealed class FfmpegHelper {
             AvCodec.av_init_packet(packet);
             AvFormat.PacketInfo packetInfo = (AvFormat.PacketInfo)Marshal.PtrToStructure(packet, typeof(AvFormat.PacketInfo));
             if (pts != long.MinValue) {
-                packetInfo.irg = pts;
+                packetInfo.pts = pts;
             }
             // Every audio packet gets flag bit 1, so each one is marked as a key packet.
-            packetInfo.irl = packetInfo.irl | 1;
-            packetInfo.irk = streamIndex;
-            packetInfo.iri = buf;
-            packetInfo.irj = size;
+            packetInfo.flags = packetInfo.flags | 1;
+            packetInfo.stream_index = streamIndex;
+            packetInfo.data = buf;
+            packetInfo.size = size;
             Marshal.StructureToPtr(packetInfo, packet, false);
             int res = AvFormat.av_interleaved_write_frame(formatContext, packet);
             if (res < 0) {
@@ -2370,10 +2370,10 @@ internal sealed class FfmpegHelper {
                 throw new System.InvalidOperationException(ApplicationUtilities.GetResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936658019)));
             }
             AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(codecCtx, typeof(AvFormat.StreamInfo));
-            if (streamInfo.isv == IntPtr.Zero) {
+            if (streamInfo.codec == IntPtr.Zero) {
                 return;
             }
-            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
+            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
             long pts;
             int flags;
             AvCodec.PictureInfo packet;
@@ -2384,21 +2384,21 @@ internal sealed class FfmpegHelper {
                 int got_packet;
                 // Drains delayed frames from the encoder until it returns no more data. Formats
                 // with flag 32 keep no encoder output to flush.
-                while ((got_packet = AvCodec.avcodec_encode_video(streamInfo.isv, videoOutBuffer, videoOutBufferSize, IntPtr.Zero)) > 0) {
-                    codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
+                while ((got_packet = AvCodec.avcodec_encode_video(streamInfo.codec, videoOutBuffer, videoOutBufferSize, IntPtr.Zero)) > 0) {
+                    codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
                     pts = long.MinValue;
                     flags = 0;
-                    if (codec.bgj != IntPtr.Zero) {
-                        packet = (AvCodec.PictureInfo)Marshal.PtrToStructure(codec.bgj, typeof(AvCodec.PictureInfo));
-                        if (packet.bax != long.MinValue) {
-                            pts = AvUtil.av_rescale_q(packet.bax, codec.bde, streamInfo.ita);
+                    if (codec.coded_frame != IntPtr.Zero) {
+                        packet = (AvCodec.PictureInfo)Marshal.PtrToStructure(codec.coded_frame, typeof(AvCodec.PictureInfo));
+                        if (packet.pts != long.MinValue) {
+                            pts = AvUtil.av_rescale_q(packet.pts, codec.time_base, streamInfo.time_base);
                         }
                         // A nonzero bav on the coded frame sets packet flag 1.
-                        if (packet.bav != 0) {
+                        if (packet.key_frame != 0) {
                             flags = 1;
                         }
                     }
-                    WriteVideoPacket(streamInfo.ist, videoOutBuffer, got_packet, pts, flags);
+                    WriteVideoPacket(streamInfo.index, videoOutBuffer, got_packet, pts, flags);
                 }
                 return;
             }
@@ -2410,7 +2410,7 @@ internal sealed class FfmpegHelper {
                 if (frameTime != long.MinValue) {
                     // Converts the microsecond timestamp into frame units of the codec time base.
                     // For example, 1000000 µs at 1/25 gives 25.
-                    double time = (double)frameTime * codec.bde.den / (1000000 * codec.bde.num);
+                    double time = (double)frameTime * codec.time_base.den / (1000000 * codec.time_base.num);
                     if (settings.StreamIndex != 0) {
                         double val = time - videoFrameCount + videoFrameOffset;
                         // Frames more than 1.1 behind are dropped. In mode 2 (or negative mode
@@ -2445,15 +2445,15 @@ internal sealed class FfmpegHelper {
             if (roi.Width > 0 && roi.Height > 0) {
                 bool result;
                 if (videoFrame == null) {
-                    result = ConvertImage(roi, cameraFrame.GetThumbnail(), codec.bdf, codec.bdg, (int)codec.bdi, videoPicture, settings.Mode);
+                    result = ConvertImage(roi, cameraFrame.GetThumbnail(), codec.width, codec.height, (int)codec.pix_fmt, videoPicture, settings.Mode);
                 } else {
                     IntPtr frameData = videoFrame.GetFrameBuffer();
-                    num = ((AvCodec.PictureInfo)Marshal.PtrToStructure(frameData, typeof(AvCodec.PictureInfo))).baw;
-                    result = ConvertFrame(roi, videoFrame.GetPixelFormatId(), frameData, codec.bdf, codec.bdg, (int)codec.bdi, videoPicture, settings.Mode);
+                    num = ((AvCodec.PictureInfo)Marshal.PtrToStructure(frameData, typeof(AvCodec.PictureInfo))).pict_type;
+                    result = ConvertFrame(roi, videoFrame.GetPixelFormatId(), frameData, codec.width, codec.height, (int)codec.pix_fmt, videoPicture, settings.Mode);
                 }
                 if (!result) {
                     throw new System.InvalidOperationException(ApplicationUtilities.FormatResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936658720), new object[] {
-                        FfmpegHelper.GetPixelFormatName((int)codec.bdi)}));
+                        FfmpegHelper.GetPixelFormatName((int)codec.pix_fmt)}));
                 }
             }
             // imageCount copies of the same converted picture are written, and each copy advances
@@ -2461,30 +2461,30 @@ internal sealed class FfmpegHelper {
             for (int i = 0; i < imageCount; i++) {
                 if ((formatFlags & 32) != 0) {
                     long addOptions = videoFrameCount;
-                    WriteVideoPacket(streamInfo.ist, videoPicture, Marshal.SizeOf(typeof(AvCodec.ScalerContext)), addOptions, 1);
+                    WriteVideoPacket(streamInfo.index, videoPicture, Marshal.SizeOf(typeof(AvCodec.ScalerContext)), addOptions, 1);
                 } else {
                     AvCodec.PictureInfo frameInfo = (AvCodec.PictureInfo)Marshal.PtrToStructure(videoPicture, typeof(AvCodec.PictureInfo));
                     // The picture's pts is videoFrameCount, in codec time base units. The decoded
                     // frame's baw value is carried over.
-                    frameInfo.bba = System.Convert.ToInt32(streamInfo.ite);
-                    frameInfo.bax = videoFrameCount;
-                    frameInfo.baw = num;
+                    frameInfo.quality = System.Convert.ToInt32(streamInfo.quality);
+                    frameInfo.pts = videoFrameCount;
+                    frameInfo.pict_type = num;
                     Marshal.StructureToPtr(frameInfo, videoPicture, false);
-                    int count = AvCodec.avcodec_encode_video(streamInfo.isv, videoOutBuffer, videoOutBufferSize, videoPicture);
+                    int count = AvCodec.avcodec_encode_video(streamInfo.codec, videoOutBuffer, videoOutBufferSize, videoPicture);
                     if (count > 0) {
-                        codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.isv, typeof(AvCodec.CodecContext));
+                        codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
                         pts = long.MinValue;
                         flags = 0;
-                        if (codec.bgj != IntPtr.Zero) {
-                            packet = (AvCodec.PictureInfo)Marshal.PtrToStructure(codec.bgj, typeof(AvCodec.PictureInfo));
-                            if (packet.bax != long.MinValue) {
-                                pts = AvUtil.av_rescale_q(packet.bax, codec.bde, streamInfo.ita);
+                        if (codec.coded_frame != IntPtr.Zero) {
+                            packet = (AvCodec.PictureInfo)Marshal.PtrToStructure(codec.coded_frame, typeof(AvCodec.PictureInfo));
+                            if (packet.pts != long.MinValue) {
+                                pts = AvUtil.av_rescale_q(packet.pts, codec.time_base, streamInfo.time_base);
                             }
-                            if (packet.bav != 0) {
+                            if (packet.key_frame != 0) {
                                 flags = 1;
                             }
                         }
-                        WriteVideoPacket(streamInfo.ist, videoOutBuffer, count, pts, flags);
+                        WriteVideoPacket(streamInfo.index, videoOutBuffer, count, pts, flags);
                     }
                 }
                 videoFrameCount = videoFrameCount + 1;
@@ -2502,12 +2502,12 @@ internal sealed class FfmpegHelper {
             AvCodec.av_init_packet(packet);
             AvFormat.PacketInfo packetInfo = (AvFormat.PacketInfo)Marshal.PtrToStructure(packet, typeof(AvFormat.PacketInfo));
             if (pts != long.MinValue) {
-                packetInfo.irg = pts;
+                packetInfo.pts = pts;
             }
-            packetInfo.irl = packetInfo.irl | flags;
-            packetInfo.irk = streamIndex;
-            packetInfo.iri = buf;
-            packetInfo.irj = size;
+            packetInfo.flags = packetInfo.flags | flags;
+            packetInfo.stream_index = streamIndex;
+            packetInfo.data = buf;
+            packetInfo.size = size;
             Marshal.StructureToPtr(packetInfo, packet, false);
             int res = AvFormat.av_interleaved_write_frame(formatContext, packet);
             if (res < 0) {
@@ -2637,7 +2637,7 @@ internal sealed class FfmpegHelper {
                 0,
                 0};
             AvCodec.ScalerContext outputData = (AvCodec.ScalerContext)Marshal.PtrToStructure(videoFrame, typeof(AvCodec.ScalerContext));
-            SwScale.sws_scale(swsCtx, inputData, inputStride, 0, roi.Height, outputData.baq, outputData.bar);
+            SwScale.sws_scale(swsCtx, inputData, inputStride, 0, roi.Height, outputData.data, outputData.linesize);
             SwScale.sws_freeContext(swsCtx);
             frame.UnlockBits(bitmapdata);
             if (paletteData != IntPtr.Zero) {
@@ -2681,28 +2681,28 @@ internal sealed class FfmpegHelper {
             }
             // With no offset, the source planes are used as they are.
             if (roi.X == 0 && roi.Y == 0) {
-                dest_data = frameData.bar;
-                src_data = frameData.baq;
-                pps = SwScale.sws_scale(swsCtx, src_data, dest_data, 0, roi.Height, destData.baq, destData.bar);
+                dest_data = frameData.linesize;
+                src_data = frameData.data;
+                pps = SwScale.sws_scale(swsCtx, src_data, dest_data, 0, roi.Height, destData.data, destData.linesize);
             } else {
                 IntPtr cropPicture = AvCodec.avcodec_alloc_frame();
                 // av_picture_crop sets up the offset planes. If it fails, only plane 0 is moved by
                 // Y rows of stride plus X pixels of GetBitsPerPixel/8 bytes.
                 pps = AvCodec.av_picture_crop(cropPicture, frame, fmt, roi.Y, roi.X);
                 if (pps < 0) {
-                    dest_data = frameData.bar;
+                    dest_data = frameData.linesize;
                     src_data = new IntPtr[] {
-                        frameData.baq[0],
-                        frameData.baq[1],
-                        frameData.baq[2],
-                        frameData.baq[3]};
+                        frameData.data[0],
+                        frameData.data[1],
+                        frameData.data[2],
+                        frameData.data[3]};
                     src_data[0] = new IntPtr(src_data[0].ToInt64() + (roi.Y * dest_data[0]) + (roi.X * FfmpegHelper.GetBitsPerPixel(fmt) / 8));
                 } else {
                     AvCodec.ScalerContext cropPictureInfo = (AvCodec.ScalerContext)Marshal.PtrToStructure(cropPicture, typeof(AvCodec.ScalerContext));
-                    dest_data = cropPictureInfo.bar;
-                    src_data = cropPictureInfo.baq;
+                    dest_data = cropPictureInfo.linesize;
+                    src_data = cropPictureInfo.data;
                 }
-                pps = SwScale.sws_scale(swsCtx, src_data, dest_data, 0, roi.Height, destData.baq, destData.bar);
+                pps = SwScale.sws_scale(swsCtx, src_data, dest_data, 0, roi.Height, destData.data, destData.linesize);
                 AvUtil.av_free(cropPicture);
             }
             SwScale.sws_freeContext(swsCtx);
@@ -2727,7 +2727,7 @@ internal sealed class FfmpegHelper {
         /// <param name="destRate">出力のサンプルレート。</param>
         /// <param name="dst">出力バッファ。</param>
         /// <param name="formatQuality">サンプル補正量。</param>
-        private static int ConvertSamples(int srcChannels, AvCodec.aw srcFmt, int srcRate, byte[] src, int destChannels, AvCodec.aw destFmt, int destRate, IntPtr dst, int formatQuality) {
+        private static int ConvertSamples(int srcChannels, AvCodec.SampleFormat srcFmt, int srcRate, byte[] src, int destChannels, AvCodec.SampleFormat destFmt, int destRate, IntPtr dst, int formatQuality) {
             int destLen = 0;
             if (src == null) {
                 return 0;

@@ -24,42 +24,42 @@ internal sealed class ImageInfoUpdater
         AvFormat.FormatContext context = (AvFormat.FormatContext)Marshal.PtrToStructure(formatContext, typeof(AvFormat.FormatContext));
         IList list = new ArrayList();
 
-        for (int index = 0; index < context.iud; ++index)
+        for (int index = 0; index < context.nb_streams; ++index)
         {
-            if (context.iue[index] == IntPtr.Zero)
+            if (context.streams[index] == IntPtr.Zero)
             {
                 continue;
             }
 
-            AvFormat.StreamInfo stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(context.iue[index], typeof(AvFormat.StreamInfo));
-            if (stream.isv == IntPtr.Zero)
+            AvFormat.StreamInfo stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(context.streams[index], typeof(AvFormat.StreamInfo));
+            if (stream.codec == IntPtr.Zero)
             {
                 continue;
             }
 
-            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(stream.isv, typeof(AvCodec.CodecContext));
-            if (codec.ber == AvCodec.CodecType.CODEC_TYPE_VIDEO)
+            AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(stream.codec, typeof(AvCodec.CodecContext));
+            if (codec.codec_type == AvCodec.CodecType.CODEC_TYPE_VIDEO)
             {
                 FrameInfo item  = new FrameInfo(index);
                 item.Index      = index;
-                item.Code       = codec.bet;
-                item.Label      = FfmpegHelper.GetCodecName(stream.isv);
-                item.Note       = FfmpegHelper.GetPixelFormatName((int)codec.bdi);
-                item.Delay      = codec.bcx;
-                item.Rate       = new SRational(stream.isw.num, stream.isw.den);
-                item.Resolution = new Size(codec.bdf, codec.bdg);
+                item.Code       = codec.codec_tag;
+                item.Label      = FfmpegHelper.GetCodecName(stream.codec);
+                item.Note       = FfmpegHelper.GetPixelFormatName((int)codec.pix_fmt);
+                item.Delay      = codec.bit_rate;
+                item.Rate       = new SRational(stream.r_frame_rate.num, stream.r_frame_rate.den);
+                item.Resolution = new Size(codec.width, codec.height);
                 list.Add(item);
             }
-            else if (codec.ber == AvCodec.CodecType.CODEC_TYPE_AUDIO)
+            else if (codec.codec_type == AvCodec.CodecType.CODEC_TYPE_AUDIO)
             {
                 StreamInfo item   = new StreamInfo(index);
                 item.Sequence     = index;
-                item.Code         = codec.bet;
-                item.Title        = FfmpegHelper.GetCodecName(stream.isv);
-                item.Milliseconds = codec.bcx;
-                item.Total        = codec.bdl;
-                item.Bits         = codec.bdm;
-                item.Ticks        = codec.bkg;
+                item.Code         = codec.codec_tag;
+                item.Title        = FfmpegHelper.GetCodecName(stream.codec);
+                item.Milliseconds = codec.bit_rate;
+                item.Total        = codec.sample_rate;
+                item.Bits         = codec.channels;
+                item.Ticks        = codec.channel_layout;
                 list.Add(item);
             }
         }

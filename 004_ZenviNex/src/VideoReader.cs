@@ -110,46 +110,46 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
         // keeping a copy.
         IntPtr source = GetFormatContext();
         AvFormat.FormatContext ctx = (AvFormat.FormatContext)Marshal.PtrToStructure(source, typeof(AvFormat.FormatContext));
-        AvFormat.FormatInfo info = (AvFormat.FormatInfo)Marshal.PtrToStructure(ctx.itz, typeof(AvFormat.FormatInfo));
-        _creator = info.isa;
-        _name = info.irz;
+        AvFormat.FormatInfo info = (AvFormat.FormatInfo)Marshal.PtrToStructure(ctx.iformat, typeof(AvFormat.FormatInfo));
+        _creator = info.long_name;
+        _name = info.name;
         _longName = info.isj;
 
         Encoding encoding = Encoding.UTF8;
         // The metadata fields are fixed-size buffers, so the trailing NUL padding is trimmed.
-        if (ctx.iuh != null)
-            _title = encoding.GetString(ctx.iuh).TrimEnd('\0');
-        if (ctx.iui != null)
-            _artist = encoding.GetString(ctx.iui).TrimEnd('\0');
+        if (ctx.title != null)
+            _title = encoding.GetString(ctx.title).TrimEnd('\0');
+        if (ctx.author != null)
+            _artist = encoding.GetString(ctx.author).TrimEnd('\0');
         if (ctx.iul != null)
             _copyright = encoding.GetString(ctx.iul).TrimEnd('\0');
-        if (ctx.iuk != null)
-            _comment = encoding.GetString(ctx.iuk).TrimEnd('\0');
+        if (ctx.comment != null)
+            _comment = encoding.GetString(ctx.comment).TrimEnd('\0');
 
-        _fileSize = ctx.iut;
+        _fileSize = ctx.file_size;
 
         if (videoStreamIndex < 0)
             videoStreamIndex = FfmpegHelper.FindVideoStreamIndex(ref ctx);
 
         if (videoStreamIndex >= 0) {
-            if (ctx.iue[videoStreamIndex] != IntPtr.Zero) {
-                AvFormat.StreamInfo stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(ctx.iue[videoStreamIndex], typeof(AvFormat.StreamInfo));
-                _totalFrames = stream.itq;
-                if (stream.itf != long.MinValue)
-                    _startTime = stream.itf;
+            if (ctx.streams[videoStreamIndex] != IntPtr.Zero) {
+                AvFormat.StreamInfo stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(ctx.streams[videoStreamIndex], typeof(AvFormat.StreamInfo));
+                _totalFrames = stream.nb_frames;
+                if (stream.start_time != long.MinValue)
+                    _startTime = stream.start_time;
 
-                _videoDuration = stream.itg;
-                _timebase = stream.ita;
-                _framebase = stream.isw;
+                _videoDuration = stream.duration;
+                _timebase = stream.time_base;
+                _framebase = stream.r_frame_rate;
 
                 // Without a stream duration, start and duration are taken from the container,
                 // which gives them in microseconds, and rescaled to the stream time base. With a
                 // 1/90000 time base, 2,000,000 µs becomes 180000 ticks.
                 if (_videoDuration == long.MinValue) {
-                    if (ctx.iur != long.MinValue && _timebase.num != 0)
-                        _startTime = AvUtil.av_rescale(ctx.iur, _timebase.den, 1000000L * _timebase.num);
-                    if (ctx.ius != long.MinValue && _timebase.num != 0)
-                        _videoDuration = AvUtil.av_rescale(ctx.ius, _timebase.den, 1000000L * _timebase.num);
+                    if (ctx.start_time != long.MinValue && _timebase.num != 0)
+                        _startTime = AvUtil.av_rescale(ctx.start_time, _timebase.den, 1000000L * _timebase.num);
+                    if (ctx.duration != long.MinValue && _timebase.num != 0)
+                        _videoDuration = AvUtil.av_rescale(ctx.duration, _timebase.den, 1000000L * _timebase.num);
                 }
 
                 // Frame count from duration: duration * (timebase.num * framebase.num) /
@@ -159,31 +159,31 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
                     _totalFrames = AvUtil.av_rescale(_videoDuration, (long)_timebase.num * _framebase.num, (long)_timebase.den * _framebase.den);
                 }
 
-                if (stream.isv != IntPtr.Zero) {
-                    AvCodec.CodecContext codecCtx = (AvCodec.CodecContext)Marshal.PtrToStructure(stream.isv, typeof(AvCodec.CodecContext));
+                if (stream.codec != IntPtr.Zero) {
+                    AvCodec.CodecContext codecCtx = (AvCodec.CodecContext)Marshal.PtrToStructure(stream.codec, typeof(AvCodec.CodecContext));
 
                     // Find the decoder for the video stream
-                    if (codecCtx.ber == 0) {
+                    if (codecCtx.codec_type == 0) {
                         _streamNo = videoStreamIndex;
-                        _width = codecCtx.bdf;
-                        _height = codecCtx.bdg;
-                        _pixelFmt = (int)codecCtx.bdi;
-                        _bpp = codecCtx.bgg;
+                        _width = codecCtx.width;
+                        _height = codecCtx.height;
+                        _pixelFmt = (int)codecCtx.pix_fmt;
+                        _bpp = codecCtx.bits_per_coded_sample;
 
                         if (_bpp == 0)
                             _bpp = FfmpegHelper.GetBitsPerPixel(_pixelFmt);
 
-                        if (codecCtx.bet != 0)
-                            _codecVideoName = ArrayCodec.FourCCToDisplayString(codecCtx.bet);
+                        if (codecCtx.codec_tag != 0)
+                            _codecVideoName = ArrayCodec.FourCCToDisplayString(codecCtx.codec_tag);
 
-                        IntPtr pCodec = AvCodec.avcodec_find_decoder(codecCtx.bes);
+                        IntPtr pCodec = AvCodec.avcodec_find_decoder(codecCtx.codec_id);
                         if (pCodec != IntPtr.Zero) {
-                            int ret = AvCodec.avcodec_open(stream.isv, pCodec);
+                            int ret = AvCodec.avcodec_open(stream.codec, pCodec);
                             if (ret < 0)
                                 throw new NotSupportedException(
                                     ApplicationUtilities.GetResourceString(resourceName, "UnknownError"));
 
-                            _pCodecCtx = stream.isv;
+                            _pCodecCtx = stream.codec;
                             _audioStreamNo = audioStreamIndex;
                             // An audio stream of the same program is preferred over any audio
                             // stream in the file.
@@ -214,18 +214,18 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
             // With no video stream, the default stream is only checked to give a more precise
             // error; this branch always throws.
             videoStreamIndex = AvFormat.av_find_default_stream_index(source);
-            if (videoStreamIndex >= 0 && ctx.iue[videoStreamIndex] != IntPtr.Zero) {
-                AvFormat.StreamInfo stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(ctx.iue[videoStreamIndex], typeof(AvFormat.StreamInfo));
-                if (stream.isv != IntPtr.Zero) {
-                    AvCodec.CodecContext codecCtx = (AvCodec.CodecContext)Marshal.PtrToStructure(stream.isv, typeof(AvCodec.CodecContext));
+            if (videoStreamIndex >= 0 && ctx.streams[videoStreamIndex] != IntPtr.Zero) {
+                AvFormat.StreamInfo stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(ctx.streams[videoStreamIndex], typeof(AvFormat.StreamInfo));
+                if (stream.codec != IntPtr.Zero) {
+                    AvCodec.CodecContext codecCtx = (AvCodec.CodecContext)Marshal.PtrToStructure(stream.codec, typeof(AvCodec.CodecContext));
 
                     // Find the decoder for the video stream
-                    if (codecCtx.ber == 0) {
-                        if (codecCtx.bet != 0) {
-                            _codecVideoName = ArrayCodec.FourCCToDisplayString(codecCtx.bet);
+                    if (codecCtx.codec_type == 0) {
+                        if (codecCtx.codec_tag != 0) {
+                            _codecVideoName = ArrayCodec.FourCCToDisplayString(codecCtx.codec_tag);
                         }
 
-                        IntPtr pCodec = AvCodec.avcodec_find_decoder(codecCtx.bes);
+                        IntPtr pCodec = AvCodec.avcodec_find_decoder(codecCtx.codec_id);
                         if (pCodec == IntPtr.Zero) {
                             string format = ApplicationUtilities.FormatResourceString(resourceName,
                                                                                       "FormatNotSupported",
@@ -463,7 +463,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
         IntPtr[] dstSlice = new IntPtr[] { data.Scan0, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero };
         int[] dstStrides = new int[] { data.Stride, 0, 0, 0 };
 
-        SwScale.sws_scale(swsCtx, pict.baq, pict.bar, 0, height, dstSlice, dstStrides);
+        SwScale.sws_scale(swsCtx, pict.data, pict.linesize, 0, height, dstSlice, dstStrides);
         SwScale.sws_freeContext(swsCtx);
 
         // The bitmap must stay locked until sws_scale has written all rows into Scan0.
@@ -499,15 +499,15 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
                     break;
 
                 AvFormat.PacketInfo pack = (AvFormat.PacketInfo)Marshal.PtrToStructure(packet, typeof(AvFormat.PacketInfo));
-                if (pack.irk == _streamNo) {
+                if (pack.stream_index == _streamNo) {
 
                     // The packet time stamp plus its duration marks the end of the picture, so a
                     // frame whose start is just below minPts but runs past it still counts.
                     // Without a duration, one tick is added.
-                    if (pack.irh != long.MinValue) {
-                        pts = pack.irh;
-                        if (pack.irm > 0)
-                            pts += pack.irm;
+                    if (pack.dts != long.MinValue) {
+                        pts = pack.dts;
+                        if (pack.duration > 0)
+                            pts += pack.duration;
                         else
                             pts++;
                     }
@@ -516,10 +516,10 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
                     // The packet value is written into the unmanaged codec context before
                     // decoding, and the context is read back afterwards because the decoder
                     // changes it.
-                    context.bke = pack.irg;
+                    context.reordered_opaque = pack.pts;
                     Marshal.StructureToPtr(context, _pCodecCtx, false);
 
-                    bytesDecoded = AvCodec.avcodec_decode_video(_pCodecCtx, frame, ref gotPicture, pack.iri, pack.irj);
+                    bytesDecoded = AvCodec.avcodec_decode_video(_pCodecCtx, frame, ref gotPicture, pack.data, pack.size);
 
                     if (bytesDecoded >= 0) {
                         context = (AvCodec.CodecContext)Marshal.PtrToStructure(_pCodecCtx, typeof(AvCodec.CodecContext));
@@ -604,15 +604,15 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
         AvCodec.PictureInfo buffer = (AvCodec.PictureInfo)Marshal.PtrToStructure(frameBuffer, typeof(AvCodec.PictureInfo));
         // The copy carries the frame details, including the time stamp read later by
         // GetPresentationTime and the count read by GetFrameCount.
-        buffer.baw = frame.baw;
+        buffer.pict_type = frame.pict_type;
         buffer.bay = frame.bay;
         buffer.baz = frame.baz;
-        buffer.bax = frame.bax;
-        buffer.bbv = frame.bbv;
-        buffer.bba = frame.bba;
+        buffer.pts = frame.pts;
+        buffer.reordered_opaque = frame.reordered_opaque;
+        buffer.quality = frame.quality;
         buffer.bbo = frame.bbo;
         buffer.bbp = frame.bbp;
-        buffer.bav = frame.bav;
+        buffer.key_frame = frame.key_frame;
         Marshal.StructureToPtr(buffer, frameBuffer, false);
         return frameBuffer;
     }
@@ -643,8 +643,8 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
     private long GetStreamPosition() {
         AvFormat.FormatContext ctx = (AvFormat.FormatContext)Marshal.PtrToStructure(GetFormatContext(), typeof(AvFormat.FormatContext));
         // Returns 0 when the stream index is out of range or the stream entry is empty.
-        if (_streamNo < ctx.iud && ctx.iue[_streamNo] != IntPtr.Zero) {
-            return ((AvFormat.StreamInfo)Marshal.PtrToStructure(ctx.iue[_streamNo], typeof(AvFormat.StreamInfo))).itk;
+        if (_streamNo < ctx.nb_streams && ctx.streams[_streamNo] != IntPtr.Zero) {
+            return ((AvFormat.StreamInfo)Marshal.PtrToStructure(ctx.streams[_streamNo], typeof(AvFormat.StreamInfo))).cur_dts;
         }
 
         return 0L;
@@ -690,48 +690,48 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
 
         // The audio values go into the settings first; the video block after them may read the
         // same codec fields into other properties.
-        if (index >= 0 && ctx.iue[index] != IntPtr.Zero) {
-            AvFormat.StreamInfo stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(ctx.iue[index], typeof(AvFormat.StreamInfo));
-            AvCodec.CodecContext codecCtx = (AvCodec.CodecContext)Marshal.PtrToStructure(stream.isv, typeof(AvCodec.CodecContext));
-            if (codecCtx.bes != 0) {
-                settings.Width = (int)codecCtx.bes;
-                if (codecCtx.bet != 65534)
-                    settings.Height = codecCtx.bet;
-                settings.Author = FfmpegHelper.GetEncoderName(stream.isv);
+        if (index >= 0 && ctx.streams[index] != IntPtr.Zero) {
+            AvFormat.StreamInfo stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(ctx.streams[index], typeof(AvFormat.StreamInfo));
+            AvCodec.CodecContext codecCtx = (AvCodec.CodecContext)Marshal.PtrToStructure(stream.codec, typeof(AvCodec.CodecContext));
+            if (codecCtx.codec_id != 0) {
+                settings.Width = (int)codecCtx.codec_id;
+                if (codecCtx.codec_tag != 65534)
+                    settings.Height = codecCtx.codec_tag;
+                settings.Author = FfmpegHelper.GetEncoderName(stream.codec);
             }
 
-            settings.BitRate = codecCtx.bcx;
-            settings.SampleRate = codecCtx.bdl;
-            settings.Channels = (int)codecCtx.bdn;
-            settings.BitDepth = codecCtx.bdm;
-            settings.Duration = codecCtx.bkg;
+            settings.BitRate = codecCtx.bit_rate;
+            settings.SampleRate = codecCtx.sample_rate;
+            settings.Channels = (int)codecCtx.sample_fmt;
+            settings.BitDepth = codecCtx.channels;
+            settings.Duration = codecCtx.channel_layout;
         }
 
         index = _streamNo;
         if (index < 0)
             index = FfmpegHelper.FindVideoStreamIndex(ref ctx);
 
-        if (index >= 0 && ctx.iue[index] != IntPtr.Zero) {
-            AvFormat.StreamInfo stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(ctx.iue[index], typeof(AvFormat.StreamInfo));
-            AvCodec.CodecContext codecCtx = (AvCodec.CodecContext)Marshal.PtrToStructure(stream.isv, typeof(AvCodec.CodecContext));
-            if (codecCtx.bes != 0) {
-                settings.Bitrate = (int)codecCtx.bes;
-                settings.Profile = codecCtx.bet;
-                settings.Language = FfmpegHelper.GetEncoderName(stream.isv);
+        if (index >= 0 && ctx.streams[index] != IntPtr.Zero) {
+            AvFormat.StreamInfo stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(ctx.streams[index], typeof(AvFormat.StreamInfo));
+            AvCodec.CodecContext codecCtx = (AvCodec.CodecContext)Marshal.PtrToStructure(stream.codec, typeof(AvCodec.CodecContext));
+            if (codecCtx.codec_id != 0) {
+                settings.Bitrate = (int)codecCtx.codec_id;
+                settings.Profile = codecCtx.codec_tag;
+                settings.Language = FfmpegHelper.GetEncoderName(stream.codec);
             }
 
-            settings.BufferSize = codecCtx.bcx;
-            settings.FrameRate = new SRational(stream.isw.num, stream.isw.den);
-            settings.FrameSize = new Size(codecCtx.bdf, codecCtx.bdg);
+            settings.BufferSize = codecCtx.bit_rate;
+            settings.FrameRate = new SRational(stream.r_frame_rate.num, stream.r_frame_rate.den);
+            settings.FrameSize = new Size(codecCtx.width, codecCtx.height);
 
             AvUtil.Rational aspect = default(AvUtil.Rational);
             // Display aspect = width * sample aspect numerator : height * sample aspect
             // denominator, reduced with terms of at most 1048576. 720x576 with a 16:15 sample
             // aspect reduces to 4:3.
-            AvUtil.av_reduce(ref aspect.num, ref aspect.den, codecCtx.bdf * codecCtx.bgi.num, codecCtx.bdg * codecCtx.bgi.den, 1048576L);
+            AvUtil.av_reduce(ref aspect.num, ref aspect.den, codecCtx.width * codecCtx.sample_aspect_ratio.num, codecCtx.height * codecCtx.sample_aspect_ratio.den, 1048576L);
             settings.AspectRatio = new SRational(aspect.num, aspect.den);
-            settings.Encoder = FfmpegHelper.GetPixelFormatName((int)codecCtx.bdi);
-            settings.Level = codecCtx.bfc;
+            settings.Encoder = FfmpegHelper.GetPixelFormatName((int)codecCtx.pix_fmt);
+            settings.Level = codecCtx.has_b_frames;
         }
 
         // The title depends on the container name and, for some containers, on the video codec id
@@ -1011,7 +1011,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
     public long GetPresentationTime() {
         long pts = 0L;
         if (_pictFrame != IntPtr.Zero) {
-            pts = ((AvCodec.PictureInfo)Marshal.PtrToStructure(_pictFrame, typeof(AvCodec.PictureInfo))).bbv;
+            pts = ((AvCodec.PictureInfo)Marshal.PtrToStructure(_pictFrame, typeof(AvCodec.PictureInfo))).reordered_opaque;
             // An unknown time stamp passes through as long.MinValue instead of being shifted and
             // rescaled.
             if (pts == long.MinValue)
@@ -1030,7 +1030,7 @@ internal sealed class VideoReader : IEnumerable, ICloneable, IDisposable, IImage
 
     public int GetFrameCount() {
         if (_pictFrame != IntPtr.Zero)
-            return ((AvCodec.PictureInfo)Marshal.PtrToStructure(_pictFrame, typeof(AvCodec.PictureInfo))).baw;
+            return ((AvCodec.PictureInfo)Marshal.PtrToStructure(_pictFrame, typeof(AvCodec.PictureInfo))).pict_type;
 
         return 0;
     }

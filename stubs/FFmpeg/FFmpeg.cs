@@ -1,9 +1,9 @@
 // Stand-in for the FFmpeg libraries (libavcodec, libavformat, libavutil of FFmpeg 0.5/0.6) that
 // the media classes call: the functions, and the structures with the members the callers read
-// (under the callers' names; the native layout is not known). The FFmpeg that Debian serves no
-// longer has most of these entry points, so no codec or container is available here: opening,
-// probing and finding codecs fail with an error code (or give no handle), which the callers
-// report as a file they cannot open. Memory blocks and the rational arithmetic are done here.
+// (under FFmpeg's names where the callers' use shows them, else under the callers' names; the
+// native layout is not known). The FFmpeg that Debian serves no longer has most of these entry
+// points, so no codec or container is available here: opening, probing and finding codecs fail
+// with an error code (or give no handle), which the callers report as a file they cannot open. Memory blocks and the rational arithmetic are done here.
 using System;
 using System.Runtime.InteropServices;
 
@@ -96,7 +96,7 @@ internal static class AvCodec
     /// <summary>
     /// Sample formats.
     /// </summary>
-    internal enum aw
+    internal enum SampleFormat
     {
         SAMPLE_FMT_NONE = -1,
     }
@@ -108,7 +108,7 @@ internal static class AvCodec
         public int channels;
         public long channel_layout;
         public int sample_rate;
-        public aw sample_fmt;
+        public SampleFormat sample_fmt;
         public int frame_size;
         public CodecId codec_id;
         public int bits_per_coded_sample;
@@ -117,90 +117,75 @@ internal static class AvCodec
         public int width;
         public int height;
         public AvUtil.Rational sample_aspect_ratio;
-        public int pix_fmt;
         public int has_b_frames;
-        public CodecId bes;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
-        public byte[] beq;
-        public CodecType ber;
-        public AvUtil.tv bdi;
-        public int bdm;
-        public int bet;
-        public int bcx;
-        public int bdl;
-        public aw bdn;
-        public long bkg;
-        public int bcz;
-        public AvUtil.Rational bde;
-        public int bcy;
-        public int bdf;
-        public int bdg;
-        public AvUtil.Rational bgi;
-        public int bdx;
-        public int bdh;
-        public int bhm;
-        public int bjj;
-        public int bhb;
-        public int bhy;
-        public int bjn;
-        public int bea;
-        public int bgp;
-        public int bdb;
-        public int bgy;
-        public int bjg;
-        public int bhi;
-        public int bjf;
-        public float bfs;
-        public int bhq;
-        public float bds;
-        public int bdu;
-        public int bdv;
-        public int bdw;
+        public byte[] codec_name;
+        public AvUtil.PixelFormat pix_fmt;
+        public int flags;
+        public AvUtil.Rational time_base;
+        public int bit_rate_tolerance;
+        public int max_b_frames;
+        public int gop_size;
+        public int mb_decision;
+        public int trellis;
+        public int me_range;
+        public int flags2;
+        public int partitions;
+        public int b_frame_strategy;
+        public int me_cmp;
+        public int me_method;
+        public int me_subpel_quality;
+        public int refs;
+        public int coder_type;
+        public int keyint_min;
+        public float i_quant_factor;
+        public int scenechange_threshold;
+        public float qcompress;
+        public int qmin;
+        public int qmax;
+        public int max_qdiff;
         public int bkl;
         public int bim;
-        public int bjo;
+        public int directpred;
         public int bkm;
         [MarshalAs(UnmanagedType.LPStr)]
-        public string bfn;
+        public string rc_eq;
         public int bje;
-        public int bex;
-        public int bdo;
-        public IntPtr bec;
-        public IntPtr bgj;
-        public int bgg;
-        public long bke;
-        public int bfc;
+        public int strict_std_compliance;
+        public IntPtr codec;
+        public IntPtr coded_frame;
+        public long reordered_opaque;
     }
 
     [StructLayout(LayoutKind.Sequential)]
-    internal struct ar
+    internal struct AVCodec
     {
-        public CodecId bby;
+        public CodecId id;
         [MarshalAs(UnmanagedType.LPStr)]
-        public string bbw;
+        public string name;
         [MarshalAs(UnmanagedType.LPStr)]
-        public string bcj;
-        public int bbx;
-        public IntPtr bci;
-        public IntPtr bch;
-        public IntPtr bck;
-        public IntPtr bcl;
-        public IntPtr bcm;
-        public int bce;
+        public string long_name;
+        public int type;
+        public IntPtr pix_fmts;
+        public IntPtr supported_framerates;
+        public IntPtr supported_samplerates;
+        public IntPtr sample_fmts;
+        public IntPtr channel_layouts;
+        public int capabilities;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct PictureInfo
     {
-        public long bax;
-        public int bav;
-        public int baw;
-        public int bba;
-        public int bbv;
+        public long pts;
+        public int key_frame;
+        public int pict_type;
+        public int quality;
+        public int reordered_opaque;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
-        public IntPtr[] baq;
+        public IntPtr[] data;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
-        public int[] bar;
+        public int[] linesize;
         public int bay;
         public int baz;
         public int bbo;
@@ -211,9 +196,9 @@ internal static class AvCodec
     internal struct ScalerContext
     {
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
-        public int[] bar;
+        public int[] linesize;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
-        public IntPtr[] baq;
+        public IntPtr[] data;
     }
 
     #region Functions
@@ -242,18 +227,18 @@ internal static class AvCodec
         internal static void av_free_packet(IntPtr packet) { }
         internal static IntPtr av_fast_realloc(IntPtr buffer, ref int size, int minimumSize) { return IntPtr.Zero; }
         internal static int av_get_bits_per_sample(CodecId id) { return 0; }
-        internal static int av_get_bits_per_sample_format(aw format) { return 0; }
-        internal static AvUtil.tv avcodec_get_pix_fmt(string name) { return AvUtil.tv.PIX_FMT_NONE; }
+        internal static int av_get_bits_per_sample_format(SampleFormat format) { return 0; }
+        internal static AvUtil.PixelFormat avcodec_get_pix_fmt(string name) { return AvUtil.PixelFormat.PIX_FMT_NONE; }
         internal static IntPtr avcodec_get_pix_fmt_name(int format) { return IntPtr.Zero; }
         internal static IntPtr avcodec_get_sample_fmt_name(int format) { return IntPtr.Zero; }
         internal static long avcodec_get_channel_layout(string name) { return 0; }
         internal static void avcodec_get_channel_layout_string(System.Text.StringBuilder buffer, int size, int channels, long layout) { }
         internal static int avcodec_channel_layout_num_channels(long layout) { return 0; }
         internal static long avcodec_guess_channel_layout(int channels, CodecId id, string formatName) { return 0; }
-        internal static IntPtr av_audio_convert_alloc(aw outputFormat, int outputChannels, aw inputFormat, int inputChannels, float[] matrix, int flags) { return IntPtr.Zero; }
+        internal static IntPtr av_audio_convert_alloc(SampleFormat outputFormat, int outputChannels, SampleFormat inputFormat, int inputChannels, float[] matrix, int flags) { return IntPtr.Zero; }
         internal static void av_audio_convert_free(IntPtr context) { }
         internal static int av_audio_convert(IntPtr context, IntPtr[] output, int[] outputStride, IntPtr[] input, int[] inputStride, int length) { return Unavailable; }
-        internal static IntPtr av_audio_resample_init(int outputChannels, int inputChannels, int outputRate, int inputRate, aw outputFormat, aw inputFormat, int filterLength, int log2PhaseCount, int linear, double cutoff) { return IntPtr.Zero; }
+        internal static IntPtr av_audio_resample_init(int outputChannels, int inputChannels, int outputRate, int inputRate, SampleFormat outputFormat, SampleFormat inputFormat, int filterLength, int log2PhaseCount, int linear, double cutoff) { return IntPtr.Zero; }
         internal static int audio_resample(IntPtr context, IntPtr output, IntPtr input, int sampleCount) { return Unavailable; }
         internal static void audio_resample_close(IntPtr context) { }
         internal static void av_resample_compensate(IntPtr context, int sampleDelta, int compensationDistance) { }
@@ -284,50 +269,30 @@ internal static class AvFormat
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
         public byte[] genre;
         public long file_size;
-        public int iud;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
-        public IntPtr[] iue;
-        public IntPtr ivn;
-        public int ivm;
-        public IntPtr iua;
-        public long iug;
-        public int ivd;
-        public int ive;
-        public IntPtr iuc;
-        public IntPtr itz;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
-        public byte[] iuh;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
-        public byte[] iui;
+        public IntPtr programs;
+        public int nb_programs;
+        public IntPtr oformat;
+        public long timestamp;
+        public int preload;
+        public int max_delay;
+        public IntPtr pb;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
         public byte[] iul;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
-        public byte[] iuk;
-        public int iut;
-        public long iur;
-        public long ius;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct StreamInfo
     {
         public long cur_dts;
-        public long itk;
         public long nb_frames;
         public long start_time;
         public long duration;
         public AvUtil.Rational time_base;
         public IntPtr codec;
         public AvUtil.Rational r_frame_rate;
-        public IntPtr isv;
-        public AvUtil.Rational itw;
-        public AvUtil.Rational ita;
-        public int ist;
-        public int ite;
-        public int itq;
-        public int itf;
-        public int itg;
-        public AvUtil.Rational isw;
+        public AvUtil.Rational sample_aspect_ratio;
+        public int index;
+        public int quality;
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -338,13 +303,8 @@ internal static class AvFormat
         public int duration;
         public int size;
         public IntPtr data;
-        public long irg;
-        public int irl;
-        public int irk;
-        public IntPtr iri;
-        public int irj;
-        public int irh;
-        public int irm;
+        public int flags;
+        public int dts;
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -355,32 +315,28 @@ internal static class AvFormat
         [MarshalAs(UnmanagedType.LPStr)]
         public string name;
         [MarshalAs(UnmanagedType.LPStr)]
-        public string isa;
-        [MarshalAs(UnmanagedType.LPStr)]
-        public string irz;
-        [MarshalAs(UnmanagedType.LPStr)]
         public string isj;
     }
 
     [StructLayout(LayoutKind.Sequential)]
-    internal struct zr
+    internal struct AVOutputFormat
     {
-        public IntPtr iws;
-        public int iwl;
-        public int iwk;
-        public int iwt;
-        public int iwp;
+        public IntPtr codec_tag;
+        public int video_codec;
+        public int audio_codec;
+        public int subtitle_codec;
+        public int flags;
         [MarshalAs(UnmanagedType.LPStr)]
         public string iwi;
         [MarshalAs(UnmanagedType.LPStr)]
-        public string iwh;
+        public string mime_type;
     }
 
     [StructLayout(LayoutKind.Sequential)]
-    internal struct aab
+    internal struct AVProgram
     {
-        public IntPtr ixu;
-        public int ixv;
+        public IntPtr stream_index;
+        public int nb_stream_indexes;
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -425,7 +381,7 @@ internal static class AvUtil
     /// <summary>
     /// Pixel formats.
     /// </summary>
-    internal enum tv
+    internal enum PixelFormat
     {
         PIX_FMT_NONE = -1,
     }
