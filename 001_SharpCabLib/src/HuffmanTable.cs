@@ -2,14 +2,14 @@ using System;
 using SharpCabLib;
 
 /// <summary>
-/// One LZX Huffman tree: its code lengths (aga), kept from block to block, and a lookup table
+/// One LZX Huffman tree: its code lengths, kept from block to block, and a lookup table
 /// over the top 16 bits of the decoder's bit buffer. Trees other than the pretree read their
 /// lengths as deltas through the pretree.
 /// </summary>
 internal sealed class HuffmanTable
 {
 	private const int LookupBits = 16;
-	public readonly byte[] aga;
+	public readonly byte[] Lengths;
 	private readonly int tableBits;
 	private readonly LzxDecompressor owner;
 	private readonly HuffmanTable pretree;
@@ -17,7 +17,7 @@ internal sealed class HuffmanTable
 
 	public HuffmanTable(int symbols, int tableBits, LzxDecompressor owner, HuffmanTable pretree)
 	{
-		this.aga = new byte[symbols];
+		this.Lengths = new byte[symbols];
 		this.tableBits = tableBits;
 		this.owner = owner;
 		this.pretree = pretree;
@@ -26,16 +26,16 @@ internal sealed class HuffmanTable
 	/// <summary>
 	/// Clears the code lengths, as at the start of a stream.
 	/// </summary>
-	public void ago()
+	public void Reset()
 	{
-		Array.Clear(this.aga, 0, this.aga.Length);
+		Array.Clear(this.Lengths, 0, this.Lengths.Length);
 		this.table = null;
 	}
 
 	/// <summary>
 	/// Drops the lookup table at the start of a block; the lengths stay for the deltas.
 	/// </summary>
-	public void ags()
+	public void ClearTable()
 	{
 		this.table = null;
 	}
@@ -45,23 +45,23 @@ internal sealed class HuffmanTable
 	/// pretree codes that change a length by a delta (0-16) or give runs (17: 4-19 zeros, 18:
 	/// 20-51 zeros, 19: 4-5 times one delta).
 	/// </summary>
-	public void agq(int first, int last)
+	public void ReadLengths(int first, int last)
 	{
-		for (int i = 0; i < this.pretree.aga.Length; i++)
+		for (int i = 0; i < this.pretree.Lengths.Length; i++)
 		{
-			this.pretree.aga[i] = (byte)this.owner.ReadBits(4);
+			this.pretree.Lengths[i] = (byte)this.owner.ReadBits(4);
 		}
-		this.pretree.agr();
+		this.pretree.BuildTable();
 		int x = first;
 		while (x < last)
 		{
-			int z = this.pretree.agt(this.owner.GetBitBuffer());
+			int z = this.pretree.DecodeSymbol(this.owner.GetBitBuffer());
 			if (z == 17)
 			{
 				int run = this.owner.ReadBits(4) + 4;
 				for (; run > 0 && x < last; run--)
 				{
-					this.aga[x++] = 0;
+					this.Lengths[x++] = 0;
 				}
 			}
 			else if (z == 18)
@@ -69,22 +69,22 @@ internal sealed class HuffmanTable
 				int run = this.owner.ReadBits(5) + 20;
 				for (; run > 0 && x < last; run--)
 				{
-					this.aga[x++] = 0;
+					this.Lengths[x++] = 0;
 				}
 			}
 			else if (z == 19)
 			{
 				int run = this.owner.ReadBits(1) + 4;
-				z = this.pretree.agt(this.owner.GetBitBuffer());
-				byte length = (byte)((this.aga[x] + 17 - z) % 17);
+				z = this.pretree.DecodeSymbol(this.owner.GetBitBuffer());
+				byte length = (byte)((this.Lengths[x] + 17 - z) % 17);
 				for (; run > 0 && x < last; run--)
 				{
-					this.aga[x++] = length;
+					this.Lengths[x++] = length;
 				}
 			}
 			else
 			{
-				this.aga[x] = (byte)((this.aga[x] + 17 - z) % 17);
+				this.Lengths[x] = (byte)((this.Lengths[x] + 17 - z) % 17);
 				x++;
 			}
 		}
@@ -93,11 +93,11 @@ internal sealed class HuffmanTable
 	/// <summary>
 	/// Reads the aligned-offset tree: eight three-bit lengths.
 	/// </summary>
-	public void agp()
+	public void ReadAlignedLengths()
 	{
-		for (int i = 0; i < this.aga.Length; i++)
+		for (int i = 0; i < this.Lengths.Length; i++)
 		{
-			this.aga[i] = (byte)this.owner.ReadBits(3);
+			this.Lengths[i] = (byte)this.owner.ReadBits(3);
 		}
 	}
 
@@ -105,15 +105,15 @@ internal sealed class HuffmanTable
 	/// Builds the lookup table from the lengths (canonical codes: by length, then by symbol).
 	/// A tree without codes is allowed; one with too many codes is not.
 	/// </summary>
-	public void agr()
+	public void BuildTable()
 	{
 		this.table = new ushort[1 << LookupBits];
 		int code = 0;
 		for (int length = 1; length <= LookupBits; length++)
 		{
-			for (int symbol = 0; symbol < this.aga.Length; symbol++)
+			for (int symbol = 0; symbol < this.Lengths.Length; symbol++)
 			{
-				if (this.aga[symbol] == length)
+				if (this.Lengths[symbol] == length)
 				{
 					int start = code << (LookupBits - length);
 					int count = 1 << (LookupBits - length);
@@ -135,10 +135,10 @@ internal sealed class HuffmanTable
 	/// <summary>
 	/// Decodes one symbol from the top of the bit buffer and consumes its code.
 	/// </summary>
-	public int agt(int bitBuffer)
+	public int DecodeSymbol(int bitBuffer)
 	{
-		int symbol = this.table[BitOps.baa(bitBuffer, 32 - LookupBits)];
-		this.owner.ConsumeBits(this.aga[symbol]);
+		int symbol = this.table[BitOps.ShiftRightUnsigned(bitBuffer, 32 - LookupBits)];
+		this.owner.ConsumeBits(this.Lengths[symbol]);
 		return symbol;
 	}
 }
@@ -151,7 +151,7 @@ internal static class BitOps
 	/// <summary>
 	/// Shifts right without carrying the sign bit.
 	/// </summary>
-	public static int baa(int value, int shift)
+	public static int ShiftRightUnsigned(int value, int shift)
 	{
 		return (int)((uint)value >> shift);
 	}

@@ -142,9 +142,9 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 			this.lt = new HuffmanTable(249, 6, this, this.pretree);
 			this.mt = new HuffmanTable(8, 7, this, this.pretree);
 		} else {
-			this.md.ago();
-			this.lt.ago();
-			this.mt.ago();
+			this.md.Reset();
+			this.lt.Reset();
+			this.mt.Reset();
 		}
 		R0 = R1 = R2 = 1;
 		header_read = 0;
@@ -261,8 +261,8 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 				switch (this.block_type) {
 					case VERBATIM_BLOCK:
 					case ALIGNED_BLOCK:
-						this.md.ags();
-						this.lt.ags();
+						this.md.ClearTable();
+						this.lt.ClearTable();
 						this.buildHuffmanTree();
 						break;
 
@@ -312,7 +312,7 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 	/// <param name="count">How many bits to read</param>
 	/// <returns>Value read from bitstream</returns>
 	internal int ReadBits(int count) {
-		int result = BitOps.baa(this.bitBuffer, 32 - count);
+		int result = BitOps.ShiftRightUnsigned(this.bitBuffer, 32 - count);
 		this.ConsumeBits(count);
 		return result;
 	}
@@ -407,17 +407,17 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 	/// Builds main and length Huffman trees from the header read.
 	/// </summary>
 	private void buildHuffmanTree() {
-		this.md.agq(0, 256);
-		this.md.agq(256, 256 + (this.main_elements << 3));
-		this.lt.agq(0, 249);
+		this.md.ReadLengths(0, 256);
+		this.md.ReadLengths(256, 256 + (this.main_elements << 3));
+		this.lt.ReadLengths(0, 249);
 
-		if (this.md.aga[0xE8] != 0) {
+		if (this.md.Lengths[0xE8] != 0) {
 			this.intel_started = true;
 		}
 
 		//assign Huffman tree values
-		this.md.agr();
-		this.lt.agr();
+		this.md.BuildTable();
+		this.lt.BuildTable();
 	}
 
 	/// <summary>
@@ -435,7 +435,7 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 
 		//read data from Huffman tree
 		do {
-			int res = this.md.agt(this.bitBuffer);
+			int res = this.md.DecodeSymbol(this.bitBuffer);
 
 			//literal?
 			if (res < 256) {
@@ -447,9 +447,9 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 				int len = (res -= 256) & 7;
 
 				if (len == 7)
-					len += this.lt.agt(this.bitBuffer);
+					len += this.lt.DecodeSymbol(this.bitBuffer);
 
-				int slot = BitOps.baa(res, 3);
+				int slot = BitOps.ShiftRightUnsigned(res, 3);
 				if (slot > 2) {
 					if (slot > 3)
 						res = this.ReadLongBits(this.extra_bits[slot]) + this.position_base[slot];
@@ -577,7 +577,7 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 	/// </summary>
 	/// <param name="count">How many bits to read</param>
 	private int ReadLongBits(int count) {
-		int result = BitOps.baa(this.bitBuffer, 32 - count);
+		int result = BitOps.ShiftRightUnsigned(this.bitBuffer, 32 - count);
 		this.SkipBit(count);
 		return result;
 	}
@@ -617,8 +617,8 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 	/// Reads the aligned offset tree
 	/// </summary>
 	private void read_aligned_tree() {
-		this.mt.agp();
-		this.mt.agr();
+		this.mt.ReadAlignedLengths();
+		this.mt.BuildTable();
 	}
 
 	/// <summary>
@@ -634,7 +634,7 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 		int l = this.R2;
 
 		do {
-			int res = this.md.agt(this.bitBuffer);
+			int res = this.md.DecodeSymbol(this.bitBuffer);
 
 			if (res < 256) {
 				window[p] = (byte)res;
@@ -646,17 +646,17 @@ internal sealed class LzxDecompressor : IDisposable, IDecompressor {
 
 
 				if (len == 7)
-					len += this.lt.agt(this.bitBuffer);
+					len += this.lt.DecodeSymbol(this.bitBuffer);
 
-				int slot = BitOps.baa(res, 3);
+				int slot = BitOps.ShiftRightUnsigned(res, 3);
 				if (slot > 2) {
 					int extra_bits = this.extra_bits[slot];
 					int position_footer = this.position_base[slot];
 
 					if (extra_bits > 3) {
-						position_footer += (this.ReadBits(extra_bits - 3) << 3) + this.mt.agt(this.bitBuffer);
+						position_footer += (this.ReadBits(extra_bits - 3) << 3) + this.mt.DecodeSymbol(this.bitBuffer);
 					} else if (extra_bits == 3) {
-						position_footer += this.mt.agt(this.bitBuffer);
+						position_footer += this.mt.DecodeSymbol(this.bitBuffer);
 					} else if (extra_bits != 0) {
 						position_footer += this.ReadBits(extra_bits);
 					} else {

@@ -108,13 +108,13 @@ internal sealed class CabExtractor : IImageLoader {
     if (arguments != null && arguments.Length > 0) {
       fileName = (string)arguments[0];
     }
-    return FreeBitmap.mpi(data, fileName, true);
+    return FreeBitmap.FromBytes(data, fileName, true);
   }
 
   public IImageFrame ConvertStream(Stream inputStream, string file, ItemCallback options, ProcessCallback progress, params object[] args) {
     // The loader always asks for the full image; the options and extra arguments are not used.
     bool loadFull = true;
-    return FreeBitmap.mph(inputStream, file, loadFull, progress);
+    return FreeBitmap.FromStream(inputStream, file, loadFull, progress);
   }
 
   public IImageFrame ConvertFile(string file, ItemCallback options, ProcessCallback progress, params object[] args) {
@@ -132,7 +132,7 @@ internal sealed class CabExtractor : IImageLoader {
       // The cancelled flag is set to true before a load that then goes ahead, so callers cannot
       // read it as "the user stopped this".
       status.SetCancelled(true);
-      frame = FreeBitmap.mpj(file, true);
+      frame = FreeBitmap.FromFile(file, true);
       // Reported bytes are the loaded frame's file size; a null frame from the loader would throw
       // here.
       status.SetBytesDone(frame.GetFileSize());

@@ -36,6 +36,6 @@ internal class EncodeOperation : TaggedEntry
                 return null;
             }
         }
-        return GetEnabled() ? null : FreeBitmap.mpj(GetLabel(), true);
+        return GetEnabled() ? null : FreeBitmap.FromFile(GetLabel(), true);
     }
 }

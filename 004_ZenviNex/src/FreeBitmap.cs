@@ -87,7 +87,7 @@ internal sealed class FreeBitmap : IImageFrame
     /// Loads an image from its bytes; the format comes from the bytes, else from the file name.
     /// Null when FreeImage cannot read it.
     /// </summary>
-    public static FreeBitmap mpi(byte[] bytes, string name, bool loadFull)
+    public static FreeBitmap FromBytes(byte[] bytes, string name, bool loadFull)
     {
         GCHandle pin = GCHandle.Alloc(bytes, GCHandleType.Pinned);
         IntPtr stream = FreeImageNative.OpenMemory(pin.AddrOfPinnedObject(), bytes.Length);
@@ -122,12 +122,12 @@ internal sealed class FreeBitmap : IImageFrame
     /// <summary>
     /// Loads an image from a stream, read to its end.
     /// </summary>
-    public static FreeBitmap mph(Stream stream, string name, bool loadFull, ProcessCallback progress)
+    public static FreeBitmap FromStream(Stream stream, string name, bool loadFull, ProcessCallback progress)
     {
         using (MemoryStream buffer = new MemoryStream())
         {
             stream.CopyTo(buffer);
-            return mpi(buffer.ToArray(), name, loadFull);
+            return FromBytes(buffer.ToArray(), name, loadFull);
         }
     }
 
@@ -135,7 +135,7 @@ internal sealed class FreeBitmap : IImageFrame
     /// Loads an image file; TIFF, GIF and icon files of more than one page stay open as a
     /// multi-page bitmap. Null when FreeImage cannot read it.
     /// </summary>
-    public static FreeBitmap mpj(string file, bool loadFull)
+    public static FreeBitmap FromFile(string file, bool loadFull)
     {
         bool windows = Environment.OSVersion.Platform == PlatformID.Win32NT;
         FREE_IMAGE_FORMAT fif = windows ? FreeImageNative.GetFileTypeU(file, 0) : FreeImageNative.GetFileType(file, 0);

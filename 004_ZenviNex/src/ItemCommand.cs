@@ -56,6 +56,6 @@ internal sealed class ItemCommand : BatchCommand
                 }
             }
         }
-        return path == null ? null : FreeBitmap.mpj(path, true);
+        return path == null ? null : FreeBitmap.FromFile(path, true);
     }
 }

@@ -11,8 +11,8 @@ internal sealed class ShockwaveObject : ComponentBase, IRichEditCallback {
 		System.Guid clsid = new System.Guid(StringTable.LookupString(-1936490143));
 		object instance = ApplicationUtilities.CreateInstanceFromClsid(clsid, new object[0]);
 		OleHelper.IOleObject oleObject = instance as OleHelper.IOleObject;
-		NativeMethods.FormatEtc format = OleHelper.nby(oleObject, size);
-		bool inserted = OleHelper.nbv(richEditOle, oleObject, format);
+		NativeMethods.FormatEtc format = OleHelper.GetObjectFormat(oleObject, size);
+		bool inserted = OleHelper.InsertObject(richEditOle, oleObject, format);
 		if (inserted) {
 			SetSite(instance);
 		}

@@ -77,22 +77,22 @@ internal sealed class MessageProcessor : IDisposable
 		windowHandle = hwnd;
 		appId = new TwIdentity();
 		// Zero marks the manager as closed until OpenSource succeeds.
-		appId.fuk = 0;
-		appId.ful.igv = (short)majorNum;
-		appId.ful.igw = (short)minorNum;
-		appId.ful.igx = 19;
-		appId.ful.igy = 1;
-		appId.ful.igz = info;
-		appId.fum = 1;
-		appId.fun = 9;
-		appId.fuo = 7;
-		appId.fup = productFamily;
-		appId.fuq = manufacturer;
-		appId.fur = productName;
+		appId.Id = 0;
+		appId.Version.MajorNum = (short)majorNum;
+		appId.Version.MinorNum = (short)minorNum;
+		appId.Version.Language = 19;
+		appId.Version.Country = 1;
+		appId.Version.Info = info;
+		appId.ProtocolMajor = 1;
+		appId.ProtocolMinor = 9;
+		appId.SupportedGroups = 7;
+		appId.Manufacturer = productFamily;
+		appId.ProductFamily = manufacturer;
+		appId.ProductName = productName;
 		sourceId = new TwIdentity();
 		// Zero marks no source open, so TransferImages and ProcessWindowMessage do nothing until
 		// one is opened.
-		sourceId.fuk = 0;
+		sourceId.Id = 0;
 		// One native buffer sized for EventMessage, rewritten on every ProcessWindowMessage and
 		// freed only in ReleaseBuffer.
 		eventRecord.Handle = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(eventMessage));
@@ -133,7 +133,7 @@ internal sealed class MessageProcessor : IDisposable
 
 		dsmSetup(appId, IntPtr.Zero, TwDataGroup.Control, TwDataArgType.Status, TwMessage.Get, status);
 
-		TwCC code = (TwCC)status.dhg;
+		TwCC code = (TwCC)status.ConditionCode;
 		if (code != TwCC.Success)
 			throw new LoadError(code);
 	}
@@ -147,7 +147,7 @@ internal sealed class MessageProcessor : IDisposable
 		TwStatus status = new TwStatus();
 		dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.Status, TwMessage.Get, status);
 
-		TwCC code = (TwCC)status.dhg;
+		TwCC code = (TwCC)status.ConditionCode;
 		if (code != TwCC.Success)
 			throw new LoadError(code);
 	}
@@ -237,12 +237,12 @@ internal sealed class MessageProcessor : IDisposable
 		// open afterwards.
 		CloseSource();
 
-		// A zero fuk on appId is read as the manager being closed; OpenSource is tried once, and a
+		// A zero Id on appId is read as the manager being closed; OpenSource is tried once, and a
 		// value still zero means it could not be opened.
-		if (appId.fuk == 0)
+		if (appId.Id == 0)
 		{
 			OpenSource();
-			if (appId.fuk == 0)
+			if (appId.Id == 0)
 				return null;
 		}
 
@@ -251,7 +251,7 @@ internal sealed class MessageProcessor : IDisposable
 		{
 			// SortedList keys on the product name; two sources with the same name make Add throw
 			// ArgumentException.
-			sources.Add(source.fur, source);
+			sources.Add(source.ProductName, source);
 			TwReturnCode rc;
 			do {
 				// A fresh identity each pass, because the list keeps the object and the next call
@@ -259,7 +259,7 @@ internal sealed class MessageProcessor : IDisposable
 				source = new TwIdentity();
 				rc = dsmSetup(appId, IntPtr.Zero, TwDataGroup.Control, TwDataArgType.Identity, TwMessage.GetNext, source);
 				if (rc.Equals(TwReturnCode.Success))
-					sources.Add(source.fur, source);
+					sources.Add(source.ProductName, source);
 				else
 					return sources;
 			} while (rc.Equals(TwReturnCode.Success));
@@ -274,10 +274,10 @@ internal sealed class MessageProcessor : IDisposable
 	/// </summary>
 	public bool SetCapabilityPair(ref NativeFileRecord width, ref NativeFileRecord height)
 	{
-		if (appId.fuk == 0)
+		if (appId.Id == 0)
 		{
 			OpenSource();
-			if (appId.fuk == 0)
+			if (appId.Id == 0)
 				return false;
 		}
 
@@ -308,10 +308,10 @@ internal sealed class MessageProcessor : IDisposable
 	/// </summary>
 	public ICollection GetCapabilityValues(ref NativeFileRecord x)
 	{
-		if (appId.fuk == 0)
+		if (appId.Id == 0)
 		{
 			OpenSource();
-			if (appId.fuk == 0)
+			if (appId.Id == 0)
 				return null;
 		}
 
@@ -351,10 +351,10 @@ internal sealed class MessageProcessor : IDisposable
 	{
 		CloseSource();
 
-		if (appId.fuk == 0)
+		if (appId.Id == 0)
 		{
 			OpenSource();
-			if (appId.fuk == 0)
+			if (appId.Id == 0)
 				return false;
 		}
 
@@ -387,10 +387,10 @@ internal sealed class MessageProcessor : IDisposable
 	{
 		CloseSource();
 
-		if (appId.fuk == 0)
+		if (appId.Id == 0)
 		{
 			OpenSource();
-			if (appId.fuk == 0)
+			if (appId.Id == 0)
 				return false;
 		}
 
@@ -430,22 +430,22 @@ internal sealed class MessageProcessor : IDisposable
 			// through vRect; an all-zero vRect sends no layout change.
 			if (vRect.Top != 0f)
 			{
-				frame.eqw.SecondPoint.SetFromValue(vRect.Top);
+				frame.Frame.SecondPoint.SetFromValue(vRect.Top);
 				modify = true;
 			}
 			if (vRect.Bottom != 0f)
 			{
-				frame.eqw.FourthPoint.SetFromValue(vRect.Bottom);
+				frame.Frame.FourthPoint.SetFromValue(vRect.Bottom);
 				modify = true;
 			}
 			if (vRect.Left != 0f)
 			{
-				frame.eqw.FirstPoint.SetFromValue(vRect.Left);
+				frame.Frame.FirstPoint.SetFromValue(vRect.Left);
 				modify = true;
 			}
 			if (vRect.Right != 0f)
 			{
-				frame.eqw.ThirdPoint.SetFromValue(vRect.Right);
+				frame.Frame.ThirdPoint.SetFromValue(vRect.Right);
 				modify = true;
 			}
 			if (modify)
@@ -462,15 +462,15 @@ internal sealed class MessageProcessor : IDisposable
 		// Both flags follow useLongAlign together.
 		if (useLongAlign)
 		{
-			data.bmg = 1;
-			data.bmh = 1;
+			data.ShowUI = 1;
+			data.ModalUI = 1;
 		}
 		else
 		{
-			data.bmg = 0;
-			data.bmh = 0;
+			data.ShowUI = 0;
+			data.ModalUI = 0;
 		}
-		data.bmi = windowHandle;
+		data.ParentHandle = windowHandle;
 		TwReturnCode rc3 = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.UserInterface, TwMessage.EnableDs, data);
 		if (!rc3.Equals(TwReturnCode.Success))
 		{
@@ -486,10 +486,10 @@ internal sealed class MessageProcessor : IDisposable
 	/// </summary>
 	public int GetImageCount()
 	{
-		if (appId.fuk == 0)
+		if (appId.Id == 0)
 		{
 			OpenSource();
-			if (appId.fuk == 0)
+			if (appId.Id == 0)
 				return -1;
 		}
 
@@ -512,10 +512,10 @@ internal sealed class MessageProcessor : IDisposable
 
 	public TwXfermechType[] GetXferMechanisms()
 	{
-		if (appId.fuk == 0)
+		if (appId.Id == 0)
 		{
 			OpenSource();
-			if (appId.fuk == 0)
+			if (appId.Id == 0)
 				return null;
 		}
 
@@ -547,10 +547,10 @@ internal sealed class MessageProcessor : IDisposable
 
 	public TwXfermechType[] GetCurrentXferMechanisms()
 	{
-		if (appId.fuk == 0)
+		if (appId.Id == 0)
 		{
 			OpenSource();
-			if (appId.fuk == 0)
+			if (appId.Id == 0)
 				return null;
 		}
 
@@ -581,10 +581,10 @@ internal sealed class MessageProcessor : IDisposable
 
 	public TwImageFileFormat[] GetImageFileFormats()
 	{
-		if (appId.fuk == 0)
+		if (appId.Id == 0)
 		{
 			OpenSource();
-			if (appId.fuk == 0)
+			if (appId.Id == 0)
 				return null;
 		}
 
@@ -615,10 +615,10 @@ internal sealed class MessageProcessor : IDisposable
 
 	public TwAudioFileFormat[] GetAudioFileFormats()
 	{
-		if (appId.fuk == 0)
+		if (appId.Id == 0)
 		{
 			OpenSource();
-			if (appId.fuk == 0)
+			if (appId.Id == 0)
 				return null;
 		}
 
@@ -649,10 +649,10 @@ internal sealed class MessageProcessor : IDisposable
 
 	public TwCompression[] GetCompressionTypes()
 	{
-		if (appId.fuk == 0)
+		if (appId.Id == 0)
 		{
 			OpenSource();
-			if (appId.fuk == 0)
+			if (appId.Id == 0)
 				return null;
 		}
 
@@ -684,14 +684,14 @@ internal sealed class MessageProcessor : IDisposable
 	/// <summary>
 	/// Pulls every pending image with the mechanism currently set on the source. Each pass reads
 	/// ImageInfo, transfers one image, then sends EndXfer, which writes the remaining count into
-	/// pending.iba; the loop stops at zero. Any failed step closes the source and returns the
+	/// pending.Count; the loop stops at zero. Any failed step closes the source and returns the
 	/// images gathered so far. With no source identity open, an empty list comes back.
 	/// </summary>
 	public IList TransferImages(IImageLoader loader)
 	{
 		IList result = new ArrayList();
 
-		if (sourceId.fuk == 0)
+		if (sourceId.Id == 0)
 			return result;
 
 		TwReturnCode rc;
@@ -712,7 +712,7 @@ internal sealed class MessageProcessor : IDisposable
 		do
 		{
 			// Cleared each pass so only a count written by EndXfer keeps the loop going.
-			pending.iba = 0;
+			pending.Count = 0;
 			ptr = IntPtr.Zero;
 			BitmapHeader info = new BitmapHeader();
 			rc = dsmSetup(appId, sourceId, TwDataGroup.Image, TwDataArgType.ImageInfo, TwMessage.Get, info);
@@ -858,7 +858,7 @@ internal sealed class MessageProcessor : IDisposable
 				return result;
 			}
 		}
-		while (pending.iba != 0);
+		while (pending.Count != 0);
 
 		// Clears any transfers still pending once the loop is done; the result is not checked.
 		rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.PendingXfers, TwMessage.Reset, pending);
@@ -1635,7 +1635,7 @@ internal sealed class MessageProcessor : IDisposable
 	{
 		ArrayList result = new ArrayList();
 
-		if (sourceId.fuk == 0)
+		if (sourceId.Id == 0)
 			return result;
 
 		TwReturnCode rc;
@@ -1657,7 +1657,7 @@ internal sealed class MessageProcessor : IDisposable
 
 		do
 		{
-			pending.iba = 0;
+			pending.Count = 0;
 			hnaHandle = IntPtr.Zero;
 			TwImageNativeXfer info = new TwImageNativeXfer();
 			rc = dsmSetup(appId, sourceId, TwDataGroup.Audio, TwDataArgType.AudioInfo, TwMessage.Get, info);
@@ -1767,7 +1767,7 @@ internal sealed class MessageProcessor : IDisposable
 				return result;
 			}
 		}
-		while (pending.iba != 0);
+		while (pending.Count != 0);
 
 		rc = dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.PendingXfers, TwMessage.Reset, pending);
 
@@ -1780,7 +1780,7 @@ internal sealed class MessageProcessor : IDisposable
 	/// </summary>
 	public FilterResult ProcessWindowMessage(ref System.Windows.Forms.Message msg)
 	{
-		if (sourceId.fuk == 0)
+		if (sourceId.Id == 0)
 			return FilterResult.NotHandled;
 
 		int pos = NativeMethods.GetMessagePos();
@@ -1827,15 +1827,15 @@ internal sealed class MessageProcessor : IDisposable
 	/// </summary>
 	public void CloseSource()
 	{
-		if (sourceId.fuk != 0)
+		if (sourceId.Id != 0)
 		{
 			TwCallback data = new TwCallback();
 			dsmSetup(appId, sourceId, TwDataGroup.Control, TwDataArgType.UserInterface, TwMessage.DisableDs, data);
 
 			dsmSetup(appId, IntPtr.Zero, TwDataGroup.Control, TwDataArgType.Identity, TwMessage.CloseDs, sourceId);
 
-			// A zero fuk on sourceId is what the rest of the class reads as no source open.
-			sourceId.fuk = 0;
+			// A zero Id on sourceId is what the rest of the class reads as no source open.
+			sourceId.Id = 0;
 		}
 
 		sourceEnabled = false;
@@ -1847,11 +1847,11 @@ internal sealed class MessageProcessor : IDisposable
 	public void CloseManager()
 	{
 		CloseSource();
-		if (appId.fuk != 0)
+		if (appId.Id != 0)
 		{
 			dsmSetup(appId, IntPtr.Zero, TwDataGroup.Control, TwDataArgType.Parent, TwMessage.CloseDsm, ref windowHandle);
 
-			appId.fuk = 0;
+			appId.Id = 0;
 		}
 	}
 
@@ -1875,8 +1875,8 @@ internal sealed class MessageProcessor : IDisposable
 	/// </summary>
 	public string GetSourceName()
 	{
-		if ((sourceId != null) && (sourceId.fuk != 0))
-			return sourceId.fur;
+		if ((sourceId != null) && (sourceId.Id != 0))
+			return sourceId.ProductName;
 
 		return null;
 	}

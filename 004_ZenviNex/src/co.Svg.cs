@@ -479,7 +479,7 @@ internal sealed class ClassIdObject : IRichEditCallback {
 		// The object is created from the stored class id string; an id that is not a valid GUID
 		// throws in the Guid constructor.
 		object _rtf = ApplicationUtilities.CreateInstanceFromClsid(new Guid(browserLauncherUniqueClsidString), new object[0]);
-		bool _succeeded = OleHelper.nbv(doc, _rtf as OleHelper.IOleObject, _ole2link);
+		bool _succeeded = OleHelper.InsertObject(doc, _rtf as OleHelper.IOleObject, _ole2link);
 		if (_succeeded) {
 			OnObjectCreated(_rtf);
 		}

@@ -232,12 +232,12 @@ namespace ZenviNex
             return false;
         }
 
-        internal static NativeMethods.FormatEtc nby(IOleObject oleObject, System.Drawing.Size size)
+        internal static NativeMethods.FormatEtc GetObjectFormat(IOleObject oleObject, System.Drawing.Size size)
         {
             return default(NativeMethods.FormatEtc);
         }
 
-        internal static bool nbv(IRichEditOle richEdit, IOleObject oleObject, NativeMethods.FormatEtc format)
+        internal static bool InsertObject(IRichEditOle richEdit, IOleObject oleObject, NativeMethods.FormatEtc format)
         {
             return false;
         }

@@ -19,7 +19,7 @@ public class FreeImageTests
                 bitmap.SetPixel(2, 1, Color.Blue);
                 bitmap.Save(path, ImageFormat.Png);
             }
-            using (FreeBitmap frame = FreeBitmap.mpj(path, true))
+            using (FreeBitmap frame = FreeBitmap.FromFile(path, true))
             {
                 Assert.Equal(new Size(3, 2), frame.GetSize());
                 Assert.Equal("PNG", frame.GetFormatName());
@@ -52,7 +52,7 @@ public class FreeImageTests
                 FreeImageNative.AppendPage(multi, second.GetHandle());
                 Assert.True(FreeImageNative.CloseMultiBitmap(multi, 0));
             }
-            using (FreeBitmap frame = FreeBitmap.mpj(path, true))
+            using (FreeBitmap frame = FreeBitmap.FromFile(path, true))
             {
                 Assert.Equal(2, frame.GetFrameCount());
                 Assert.Equal(new Size(3, 2), frame.GetSize());

@@ -145,7 +145,7 @@ public class ImageModelTests
         {
             string path = Path.Combine(folder.Path, "two.ico");
             File.WriteAllBytes(path, both);
-            using (IImageFrame frame = FreeBitmap.mpj(path, true))
+            using (IImageFrame frame = FreeBitmap.FromFile(path, true))
             {
                 Assert.Equal(2, frame.GetFrameCount());
                 Assert.True(frame.IsIndexed());

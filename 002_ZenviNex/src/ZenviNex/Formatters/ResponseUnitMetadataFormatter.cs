@@ -5,7 +5,7 @@ namespace ZenviNex.Formatters {
 	public class ResponseUnitMetadataFormatter : ObjectFormatInfo {
 		public ResponseUnitMetadataFormatter() : base() {
 		}
-		private static readonly string km = ApplicationUtilities.GetResourceName(typeof(ResponseUnitMetadataFormatter),
+		private static readonly string _resourceManagerName = ApplicationUtilities.GetResourceName(typeof(ResponseUnitMetadataFormatter),
 			"ZenviNex.Formatters.ResponseUnitMetadataFormatter");
 
 		protected override string FormatArrayData(string format, System.Array itemArray, System.IFormatProvider provider) {
@@ -19,9 +19,9 @@ namespace ZenviNex.Formatters {
 				ResponseUnit value = (ResponseUnit)System.Enum.ToObject(e, itemArray.GetValue(0));
 				// A null result means the resource has no entry for this name, so the fallback
 				// label carries the raw name instead.
-				string result = ApplicationUtilities.GetResourceString(km, value.ToString(format));
+				string result = ApplicationUtilities.GetResourceString(_resourceManagerName, value.ToString(format));
 				if (result == null) {
-					result = ApplicationUtilities.FormatResourceString(km, "UnknownUnit", new object[] { value.ToString(format) });
+					result = ApplicationUtilities.FormatResourceString(_resourceManagerName, "UnknownUnit", new object[] { value.ToString(format) });
 				}
 				return result;
 			}

@@ -5,7 +5,7 @@ namespace ZenviNex.Formatters {
 	public class SampleFormatMetadataFormatter : ObjectFormatInfo {
 		public SampleFormatMetadataFormatter() : base() {
 		}
-		private static readonly string kn = ApplicationUtilities.GetResourceName(typeof(SampleFormatMetadataFormatter),
+		private static readonly string _resourceManagerName = ApplicationUtilities.GetResourceName(typeof(SampleFormatMetadataFormatter),
 			"ZenviNex.Formatters.SampleFormatMetadataFormatter");
 
 		protected override string FormatArrayData(string format, System.Array itemArray, System.IFormatProvider provider) {
@@ -20,9 +20,9 @@ namespace ZenviNex.Formatters {
 				SampleFormat value = (SampleFormat)System.Enum.ToObject(e, itemArray.GetValue(i));
 				// Names missing from the resource fall back to the "UnknownFormat" label, so the
 				// output keeps one entry per input element.
-				items[i] = ApplicationUtilities.GetResourceString(kn, value.ToString(format));
+				items[i] = ApplicationUtilities.GetResourceString(_resourceManagerName, value.ToString(format));
 				if (items[i] == null) {
-					items[i] = ApplicationUtilities.FormatResourceString(kn, "UnknownFormat", new object[] { value.ToString(format) });
+					items[i] = ApplicationUtilities.FormatResourceString(_resourceManagerName, "UnknownFormat", new object[] { value.ToString(format) });
 				}
 			}
 			return base.FormatArrayData(format, items, provider);

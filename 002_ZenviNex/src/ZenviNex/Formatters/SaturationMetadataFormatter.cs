@@ -5,7 +5,7 @@ namespace ZenviNex.Formatters {
 	public class SaturationMetadataFormatter : ObjectFormatInfo {
 		public SaturationMetadataFormatter() : base() {
 		}
-		private static readonly string ko = ApplicationUtilities.GetResourceName(typeof(SaturationMetadataFormatter),
+		private static readonly string _resourceManagerName = ApplicationUtilities.GetResourceName(typeof(SaturationMetadataFormatter),
 			"ZenviNex.Formatters.SaturationMetadataFormatter");
 
 		protected override string FormatArrayData(string format, System.Array itemArray, System.IFormatProvider provider) {
@@ -19,9 +19,9 @@ namespace ZenviNex.Formatters {
 				Saturation value = (Saturation)System.Enum.ToObject(e, itemArray.GetValue(0));
 				// A missing resource entry gives null, and the raw enum name then goes into the
 				// "Unknown" label.
-				string result = ApplicationUtilities.GetResourceString(ko, value.ToString(format));
+				string result = ApplicationUtilities.GetResourceString(_resourceManagerName, value.ToString(format));
 				if (result == null) {
-					result = ApplicationUtilities.FormatResourceString(ko, "Unknown", new object[] { value.ToString(format) });
+					result = ApplicationUtilities.FormatResourceString(_resourceManagerName, "Unknown", new object[] { value.ToString(format) });
 				}
 				return result;
 			}

@@ -5,7 +5,7 @@ namespace ZenviNex.Formatters {
 	public class SceneCaptureTypeMetadataFormatter : ObjectFormatInfo {
 		public SceneCaptureTypeMetadataFormatter() : base() {
 		}
-		private static readonly string kp = ApplicationUtilities.GetResourceName(typeof(SceneCaptureTypeMetadataFormatter),
+		private static readonly string _resourceManagerName = ApplicationUtilities.GetResourceName(typeof(SceneCaptureTypeMetadataFormatter),
 			"ZenviNex.Formatters.SceneCaptureTypeMetadataFormatter");
 
 		protected override string FormatArrayData(string format, System.Array itemArray, System.IFormatProvider provider) {
@@ -19,9 +19,9 @@ namespace ZenviNex.Formatters {
 				SceneCaptureType value = (SceneCaptureType)System.Enum.ToObject(e, itemArray.GetValue(0));
 				// A null lookup means no localized text exists for this name, so the
 				// "UnknownCaptureType" label is used with the raw name.
-				string result = ApplicationUtilities.GetResourceString(kp, value.ToString(format));
+				string result = ApplicationUtilities.GetResourceString(_resourceManagerName, value.ToString(format));
 				if (result == null) {
-					result = ApplicationUtilities.FormatResourceString(kp, "UnknownCaptureType", new object[] { value.ToString(format) });
+					result = ApplicationUtilities.FormatResourceString(_resourceManagerName, "UnknownCaptureType", new object[] { value.ToString(format) });
 				}
 				return result;
 			}

@@ -5,7 +5,7 @@ namespace ZenviNex.Formatters {
 	public class SensingMethodMetadataFormatter : ObjectFormatInfo {
 		public SensingMethodMetadataFormatter() : base() {
 		}
-		private static readonly string kq = ApplicationUtilities.GetResourceName(typeof(SensingMethodMetadataFormatter),
+		private static readonly string _resourceManagerName = ApplicationUtilities.GetResourceName(typeof(SensingMethodMetadataFormatter),
 			"ZenviNex.Formatters.SensingMethodMetadataFormatter");
 
 		protected override string FormatArrayData(string format, System.Array itemArray, System.IFormatProvider provider) {
@@ -19,9 +19,9 @@ namespace ZenviNex.Formatters {
 				SensingMethod value = (SensingMethod)System.Enum.ToObject(e, itemArray.GetValue(0));
 				// A missing entry returns null, and the raw enum name is then shown inside the
 				// "Unknown" label.
-				string result = ApplicationUtilities.GetResourceString(kq, value.ToString(format));
+				string result = ApplicationUtilities.GetResourceString(_resourceManagerName, value.ToString(format));
 				if (result == null) {
-					result = ApplicationUtilities.FormatResourceString(kq, "Unknown", new object[] { value.ToString(format) });
+					result = ApplicationUtilities.FormatResourceString(_resourceManagerName, "Unknown", new object[] { value.ToString(format) });
 				}
 				return result;
 			}

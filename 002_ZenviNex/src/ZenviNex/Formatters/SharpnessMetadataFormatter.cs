@@ -5,7 +5,7 @@ namespace ZenviNex.Formatters {
 	public class SharpnessMetadataFormatter : ObjectFormatInfo {
 		public SharpnessMetadataFormatter() : base() {
 		}
-		private static readonly string kr = ApplicationUtilities.GetResourceName(typeof(SharpnessMetadataFormatter),
+		private static readonly string _resourceManagerName = ApplicationUtilities.GetResourceName(typeof(SharpnessMetadataFormatter),
 			"ZenviNex.Formatters.SharpnessMetadataFormatter");
 
 		protected override string FormatArrayData(string format, System.Array itemArray, System.IFormatProvider provider) {
@@ -19,9 +19,9 @@ namespace ZenviNex.Formatters {
 				Sharpness value = (Sharpness)System.Enum.ToObject(e, itemArray.GetValue(0));
 				// A null lookup falls back to the "Unknown" label, which is built from the raw
 				// enum name.
-				string result = ApplicationUtilities.GetResourceString(kr, value.ToString(format));
+				string result = ApplicationUtilities.GetResourceString(_resourceManagerName, value.ToString(format));
 				if (result == null) {
-					result = ApplicationUtilities.FormatResourceString(kr, "Unknown", new object[] { value.ToString(format) });
+					result = ApplicationUtilities.FormatResourceString(_resourceManagerName, "Unknown", new object[] { value.ToString(format) });
 				}
 				return result;
 			}

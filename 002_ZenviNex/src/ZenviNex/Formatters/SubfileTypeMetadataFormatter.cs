@@ -6,7 +6,7 @@ namespace ZenviNex.Formatters {
 		public SubfileTypeMetadataFormatter() : base() {
 		}
 
-		private static readonly string ks = ApplicationUtilities.GetResourceName(typeof(SubfileTypeMetadataFormatter),
+		private static readonly string _resourceManagerName = ApplicationUtilities.GetResourceName(typeof(SubfileTypeMetadataFormatter),
 			"ZenviNex.Formatters.SubfileTypeMetadataFormatter");
 
 		protected override string FormatArrayData(string format, System.Array itemArray, System.IFormatProvider provider) {
@@ -20,9 +20,9 @@ namespace ZenviNex.Formatters {
 				SubfileType value = (SubfileType)System.Enum.ToObject(e, itemArray.GetValue(0));
 				// A missing resource entry gives null, so the raw enum name is wrapped in the
 				// "Unknown" label.
-				string result = ApplicationUtilities.GetResourceString(ks, value.ToString(format));
+				string result = ApplicationUtilities.GetResourceString(_resourceManagerName, value.ToString(format));
 				if (result == null) {
-					result = ApplicationUtilities.FormatResourceString(ks, "Unknown", new object[] { value.ToString(format) });
+					result = ApplicationUtilities.FormatResourceString(_resourceManagerName, "Unknown", new object[] { value.ToString(format) });
 				}
 				return result;
 			}

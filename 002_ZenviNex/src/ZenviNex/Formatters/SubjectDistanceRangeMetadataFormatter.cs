@@ -5,7 +5,7 @@ namespace ZenviNex.Formatters {
 	public class SubjectDistanceRangeMetadataFormatter : ObjectFormatInfo {
 		public SubjectDistanceRangeMetadataFormatter() : base() {
 		}
-		private static readonly string kt = ApplicationUtilities.GetResourceName(typeof(SubjectDistanceRangeMetadataFormatter),
+		private static readonly string _resourceManagerName = ApplicationUtilities.GetResourceName(typeof(SubjectDistanceRangeMetadataFormatter),
 			"ZenviNex.Formatters.SubjectDistanceRangeMetadataFormatter");
 
 		protected override string FormatArrayData(string format, System.Array itemArray, System.IFormatProvider provider) {
@@ -18,9 +18,9 @@ namespace ZenviNex.Formatters {
 				SubjectDistanceRange value = (SubjectDistanceRange)System.Enum.ToObject(e, itemArray.GetValue(0));
 				// A null lookup means no localized name exists, so the "Unknown" label is built
 				// with the raw enum name.
-				string result = ApplicationUtilities.GetResourceString(kt, value.ToString(format));
+				string result = ApplicationUtilities.GetResourceString(_resourceManagerName, value.ToString(format));
 				if (result == null) {
-					result = ApplicationUtilities.FormatResourceString(kt, "Unknown", new object[] { value.ToString(format) });
+					result = ApplicationUtilities.FormatResourceString(_resourceManagerName, "Unknown", new object[] { value.ToString(format) });
 				}
 				return result;
 			}

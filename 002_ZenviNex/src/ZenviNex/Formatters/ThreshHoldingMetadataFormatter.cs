@@ -5,7 +5,7 @@ namespace ZenviNex.Formatters {
 	public class ThreshHoldingMetadataFormatter : ObjectFormatInfo {
 		public ThreshHoldingMetadataFormatter() : base() {
 		}
-		private static readonly string ku = ApplicationUtilities.GetResourceName(typeof(ThreshHoldingMetadataFormatter),
+		private static readonly string _resourceManagerName = ApplicationUtilities.GetResourceName(typeof(ThreshHoldingMetadataFormatter),
 			"ZenviNex.Formatters.ThreshHoldingMetadataFormatter");
 
 		protected override string FormatArrayData(string format, System.Array itemArray, System.IFormatProvider provider) {
@@ -19,9 +19,9 @@ namespace ZenviNex.Formatters {
 				ThreshHolding value = (ThreshHolding)System.Enum.ToObject(e, itemArray.GetValue(0));
 				// A missing resource entry returns null, and the raw enum name then goes into the
 				// "Unknown" label.
-				string result = ApplicationUtilities.GetResourceString(ku, value.ToString(format));
+				string result = ApplicationUtilities.GetResourceString(_resourceManagerName, value.ToString(format));
 				if (result == null) {
-					result = ApplicationUtilities.FormatResourceString(ku, "Unknown", new object[] { value.ToString(format) });
+					result = ApplicationUtilities.FormatResourceString(_resourceManagerName, "Unknown", new object[] { value.ToString(format) });
 				}
 				return result;
 			}

@@ -5,7 +5,7 @@ namespace ZenviNex.Formatters {
 	public class ThumbnailFormatMetadataFormatter : ObjectFormatInfo {
 		public ThumbnailFormatMetadataFormatter() : base() {
 		}
-		private static readonly string kv = ApplicationUtilities.GetResourceName(typeof(ThumbnailFormatMetadataFormatter),
+		private static readonly string _resourceManagerName = ApplicationUtilities.GetResourceName(typeof(ThumbnailFormatMetadataFormatter),
 			"ZenviNex.Formatters.ThumbnailFormatMetadataFormatter");
 
 		protected override string FormatArrayData(string format, System.Array itemArray, System.IFormatProvider provider) {
@@ -19,9 +19,9 @@ namespace ZenviNex.Formatters {
 				ThumbnailFormat value = (ThumbnailFormat)System.Enum.ToObject(e, itemArray.GetValue(0));
 				// A null lookup falls back to the "UnknownFormat" label, which carries the raw
 				// enum name.
-				string result = ApplicationUtilities.GetResourceString(kv, value.ToString(format));
+				string result = ApplicationUtilities.GetResourceString(_resourceManagerName, value.ToString(format));
 				if (result == null) {
-					result = ApplicationUtilities.FormatResourceString(kv, "UnknownFormat", new object[] { value.ToString(format) });
+					result = ApplicationUtilities.FormatResourceString(_resourceManagerName, "UnknownFormat", new object[] { value.ToString(format) });
 				}
 				return result;
 			}

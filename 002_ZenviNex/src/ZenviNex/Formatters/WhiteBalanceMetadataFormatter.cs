@@ -6,7 +6,7 @@ namespace ZenviNex.Formatters {
 		public WhiteBalanceMetadataFormatter() : base() {
 
 		}
-		private static readonly string kx = ApplicationUtilities.GetResourceName(typeof(WhiteBalanceMetadataFormatter),
+		private static readonly string _resourceManagerName = ApplicationUtilities.GetResourceName(typeof(WhiteBalanceMetadataFormatter),
 			"ZenviNex.Formatters.WhiteBalanceMetadataFormatter");
 
 		protected override string FormatArrayData(string format, System.Array itemArray, System.IFormatProvider provider) {
@@ -20,9 +20,9 @@ namespace ZenviNex.Formatters {
 				WhiteBalance value = (WhiteBalance)System.Enum.ToObject(e, itemArray.GetValue(0));
 				// A missing resource entry gives null, so the raw enum name is shown inside the
 				// "Unknown" label.
-				string result = ApplicationUtilities.GetResourceString(kx, value.ToString(format));
+				string result = ApplicationUtilities.GetResourceString(_resourceManagerName, value.ToString(format));
 				if (result == null) {
-					result = ApplicationUtilities.FormatResourceString(kx, "Unknown", new object[] { value.ToString(format) });
+					result = ApplicationUtilities.FormatResourceString(_resourceManagerName, "Unknown", new object[] { value.ToString(format) });
 				}
 				return result;
 			}

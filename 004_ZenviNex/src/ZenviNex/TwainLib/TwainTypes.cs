@@ -4,68 +4,67 @@ using System.Runtime.InteropServices;
 namespace ZenviNex.TwainLib
 {
   /// <summary>
-  /// TW_VERSION, under the names the scanner code uses: igv major and igw minor number, igx
-  /// language, igy country, igz the version text.
+  /// TW_VERSION: the major and minor number, language, country and the version text.
   /// </summary>
   [StructLayout(LayoutKind.Sequential, Pack = 2, CharSet = CharSet.Ansi)]
   internal struct TwVersion
   {
-    public short igv;
-    public short igw;
-    public short igx;
-    public short igy;
+    public short MajorNum;
+    public short MinorNum;
+    public short Language;
+    public short Country;
     [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 34)]
-    public string igz;
+    public string Info;
   }
 
   /// <summary>
-  /// TW_IDENTITY: fuk the id the source manager gives, ful the version, fum and fun the protocol
-  /// major and minor number, fuo the supported groups, then the three names (34 characters each).
+  /// TW_IDENTITY: the id the source manager gives, the version, the protocol major and minor
+  /// number, the supported groups, then the three names (34 characters each).
   /// </summary>
   [StructLayout(LayoutKind.Sequential, Pack = 2, CharSet = CharSet.Ansi)]
   internal sealed class TwIdentity
   {
-    public int fuk;
-    public TwVersion ful;
-    public short fum;
-    public short fun;
-    public int fuo;
+    public int Id;
+    public TwVersion Version;
+    public short ProtocolMajor;
+    public short ProtocolMinor;
+    public int SupportedGroups;
     [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 34)]
-    public string fup;
+    public string Manufacturer;
     [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 34)]
-    public string fuq;
+    public string ProductFamily;
     [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 34)]
-    public string fur;
+    public string ProductName;
   }
 
   /// <summary>
-  /// TW_STATUS: dhg the condition code.
+  /// TW_STATUS: the condition code.
   /// </summary>
   [StructLayout(LayoutKind.Sequential, Pack = 2)]
   internal sealed class TwStatus
   {
-    public short dhg;
+    public short ConditionCode;
     public short Reserved;
   }
 
   /// <summary>
-  /// TW_USERINTERFACE: bmg show the source's interface, bmh modal, bmi the parent window.
+  /// TW_USERINTERFACE: show the source's interface, modal, the parent window.
   /// </summary>
   [StructLayout(LayoutKind.Sequential, Pack = 2)]
   internal sealed class TwCallback
   {
-    public short bmg;
-    public short bmh;
-    public IntPtr bmi;
+    public short ShowUI;
+    public short ModalUI;
+    public IntPtr ParentHandle;
   }
 
   /// <summary>
-  /// TW_PENDINGXFERS: iba the number of transfers left.
+  /// TW_PENDINGXFERS: the number of transfers left.
   /// </summary>
   [StructLayout(LayoutKind.Sequential, Pack = 2)]
   internal sealed class PendingTransfers
   {
-    public short iba;
+    public short Count;
     public int Reserved;
   }
 
@@ -81,12 +80,12 @@ namespace ZenviNex.TwainLib
   }
 
   /// <summary>
-  /// TW_IMAGELAYOUT: eqw the frame (left, top, right, bottom), then the document, page and frame numbers.
+  /// TW_IMAGELAYOUT: the frame (left, top, right, bottom), then the document, page and frame numbers.
   /// </summary>
   [StructLayout(LayoutKind.Sequential, Pack = 2)]
   internal sealed class TwImageFrame
   {
-    public PointQuad eqw;
+    public PointQuad Frame;
     public int DocumentNumber;
     public int PageNumber;
     public int FrameNumber;
