@@ -46,7 +46,7 @@ public class FrameworkTests
     [Fact]
     public void NumbersAreWrittenByTheDigitPatternsTheyGet()
     {
-        // As a Delphi form's floating-point property is written (ZenviNex.Viewer).
+        // As a Delphi form's floating-point property is written (BinaryTextWriter).
         Assert.Equal("42", NumberFormatting.FormatDouble(42, FormatOptions.General, 15, 0, System.Globalization.NumberFormatInfo.InvariantInfo));
         Assert.Equal("1234.50", NumberFormatting.FormatDouble(1234.5, FormatOptions.Decimal, 6, 2, System.Globalization.NumberFormatInfo.InvariantInfo));
     }
