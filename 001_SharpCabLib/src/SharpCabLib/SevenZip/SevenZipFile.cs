@@ -1,78 +1,261 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using SharpCompress.Archives.SevenZip;
+using SevenZipPackage = SharpCompress.Archives.SevenZip.SevenZipArchive;
+using SharpCompress.Readers;
+using SharpCabLib.Rar;
+
 namespace SharpCabLib.SevenZip
 {
     /// <summary>
-    /// Values are long because some method ids, such as Aes, use more than 16 bits; keep the base
-    /// type when adding members.
+    /// Reads a 7z archive; SharpCompress parses and unpacks it. Each entry with data is given its
+    /// own folder (FolderIndex) whose stream is that entry's unpacked bytes, at Offset 0. An
+    /// archive whose header is encrypted raises AskingPassword before it is read.
     /// </summary>
-    public enum CompressionMethod : long
+    public class SevenZipFile
     {
-        None = 0x00000000,
-        Delta = 0x00000003,
-        Swap2 = 0x00020302,
-        Swap4 = 0x00020304,
-        Deflate = 0x00040108,
-        Deflate64 = 0x00040109,
-        BZip2 = 0x00040202,
-        Z = 0x00000405,
-        Lzh = 0x00000406,
-        Cab = 0x00000408,
-        Lzma = 0x00030101,
-        Lzma2 = 0x00000021,
-        Ppmd = 0x00030401,
-        Bcj = 0x03030103,
-        Bcj2 = 0x0303011B,
-        PowerPC = 0x03030205,
-        Alpha = 0x03030301,
-        IA64 = 0x03030401,
-        Arm = 0x03030501,
-        M68 = 0x03030605,
-        ArmThumb = 0x03030701,
-        Sparc = 0x03030805,
-        Aes = 0x06F10701
+        private Stream stream;
+        private SevenZipPackage archive;
+        private string openedWith;
+        private SevenZipEntry[] entries;
+        private ArrayList folders;
+
+        public event AskingPasswordEventHandler AskingPassword;
+
+        /// <summary>
+        /// The password for encrypted data; setting it reopens the archive on the next read.
+        /// </summary>
+        public string Password;
+
+        public void Open(string path)
+        {
+            Open(File.OpenRead(path));
+        }
+
+        public void Open(string path, long offset)
+        {
+            Open(File.OpenRead(path), offset);
+        }
+
+        /// <summary>
+        /// Opens an archive that starts at offset in the stream (after a self-extractor).
+        /// </summary>
+        public void Open(Stream stream, long offset)
+        {
+            stream.Position = offset;
+            MemoryStream copy = new MemoryStream();
+            stream.CopyTo(copy);
+            Open(copy);
+        }
+
+        public void Open(Stream stream)
+        {
+            this.stream = stream;
+            while (true)
+            {
+                string tried = Password;
+                try
+                {
+                    Load();
+                    return;
+                }
+                catch (SharpCompress.Common.CryptographicException)
+                {
+                    Folder folder = new Folder();
+                    folder.IsCrypted = true;
+                    SevenZipAskingPasswordEventArgs e = new SevenZipAskingPasswordEventArgs(SevenZipPropertyId.EncodedHeader, folder);
+                    if (AskingPassword != null)
+                    {
+                        AskingPassword(this, e);
+                    }
+                    if (e.Cancel || e.Skip || e.Password == null || e.Password == tried)
+                    {
+                        throw;
+                    }
+                    Password = e.Password;
+                }
+            }
+        }
+
+        public SevenZipEntry[] GetEntries()
+        {
+            return entries;
+        }
+
+        public IList GetFolders()
+        {
+            return folders;
+        }
+
+        /// <summary>
+        /// The index of the entry with that name, or -1.
+        /// </summary>
+        public int FindEntry(string name, bool ignoreCase)
+        {
+            for (int i = 0; i < entries.Length; i++)
+            {
+                if (string.Compare(entries[i].FileName, name, ignoreCase) == 0)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// The unpacked bytes of a folder, null for -1 (an entry without data); a wrong password
+        /// gives an exception or data that fails its CRC.
+        /// </summary>
+        public Stream GetFolderStream(int folderIndex)
+        {
+            if (folderIndex < 0)
+            {
+                return null;
+            }
+            if (Password != openedWith)
+            {
+                Load();
+            }
+            return ((Folder)folders[folderIndex]).Source.OpenEntryStream();
+        }
+
+        public void Close()
+        {
+            if (archive != null)
+            {
+                archive.Dispose();
+                archive = null;
+            }
+            if (stream != null)
+            {
+                stream.Close();
+                stream = null;
+            }
+        }
+
+        private void Load()
+        {
+            stream.Position = 0;
+            ReaderOptions options = new ReaderOptions();
+            options.Password = Password;
+            options.LeaveStreamOpen = true;
+            SevenZipPackage opened = SevenZipPackage.Open(stream, options);
+            List<SevenZipEntry> list = new List<SevenZipEntry>();
+            ArrayList blocks = new ArrayList();
+            foreach (SevenZipArchiveEntry source in opened.Entries)
+            {
+                SevenZipEntry entry = new SevenZipEntry(source);
+                if (!entry.EmptyStream)
+                {
+                    Folder folder = new Folder();
+                    folder.Source = source;
+                    folder.IsCrypted = source.IsEncrypted;
+                    folder.Entries.Add(entry);
+                    entry.FolderIndex = blocks.Add(folder);
+                }
+                list.Add(entry);
+            }
+            if (archive != null)
+            {
+                archive.Dispose();
+            }
+            archive = opened;
+            openedWith = Password;
+            entries = list.ToArray();
+            folders = blocks;
+        }
     }
 
     /// <summary>
-    /// Each value is the one-byte tag for a header property; the order of members does not set
-    /// their values.
+    /// One file or folder of a 7z archive.
     /// </summary>
-    public enum SevenZipPropertyId
+    public class SevenZipEntry
     {
-        End = 0x00,
+        public readonly string FileName;
+        public readonly bool IsDirectory;
+        public readonly bool IsCrypted;
+        public readonly bool Anti;
+        public readonly long Size;
+        public readonly long CompressedSize;
+        public readonly int Crc;
+        public readonly bool CrcDefined;
+        public readonly int Attributes;
+        public readonly object CreationTime;
+        public readonly object LastWriteTime;
+        public readonly object LastAccessTime;
+        /// <summary>
+        /// The packing method; empty for an entry without data or an encrypted one, whose
+        /// method SharpCompress does not tell.
+        /// </summary>
+        public readonly ICollection Coders;
+        /// <summary>
+        /// -1 for an entry without data.
+        /// </summary>
+        public int FolderIndex = -1;
+        public readonly long Offset;
 
-        Header = 0x01,
+        internal SevenZipEntry(SevenZipArchiveEntry source)
+        {
+            FileName = source.Key.Replace('\\', '/');
+            IsDirectory = source.IsDirectory;
+            IsCrypted = source.IsEncrypted;
+            Anti = source.IsAnti;
+            Size = source.Size;
+            CompressedSize = source.CompressedSize;
+            Crc = (int)source.Crc;
+            CrcDefined = source.Crc != 0 || source.Size == 0;
+            Attributes = source.Attrib ?? 0;
+            CreationTime = Local(source.CreatedTime);
+            LastWriteTime = Local(source.LastModifiedTime);
+            LastAccessTime = Local(source.LastAccessedTime);
+            Coders = EmptyStream || IsCrypted ? new string[0] : new string[] { source.CompressionType.ToString() };
+        }
 
-        ArchiveProperties = 0x02,
+        public bool EmptyStream
+        {
+            get { return IsDirectory || Size == 0; }
+        }
 
-        AdditionalStreamsInfo = 0x03,
-        MainStreamsInfo = 0x04,
-        FilesInfo = 0x05,
+        public bool CanDecompress
+        {
+            get { return true; }
+        }
 
-        PackInfo = 0x06,
-        UnpackInfo = 0x07,
-        SubStreamsInfo = 0x08,
+        public override string ToString()
+        {
+            return FileName;
+        }
 
-        Size = 0x09,
-        Crc = 0x0A,
+        private static object Local(DateTime? time)
+        {
+            return time.HasValue ? (object)time.Value.ToLocalTime() : null;
+        }
+    }
 
-        Folder = 0x0B,
+    /// <summary>
+    /// A block of packed data and the entries it holds.
+    /// </summary>
+    public class Folder
+    {
+        public bool IsCrypted;
+        public readonly IList Entries = new ArrayList();
+        internal SevenZipArchiveEntry Source;
+    }
 
-        CodersUnpackSize = 0x0C,
-        NumUnpackStream = 0x0D,
+    /// <summary>
+    /// A password request while the archive's header (PropId) or a folder is read.
+    /// </summary>
+    public class SevenZipAskingPasswordEventArgs : AskingPasswordEventArgs
+    {
+        public readonly SevenZipPropertyId PropId;
+        public readonly Folder Folder;
 
-        EmptyStream = 0x0E,
-        EmptyFile = 0x0F,
-        Anti = 0x10,
-
-        Name = 0x11,
-        CTime = 0x12,
-        ATime = 0x13,
-        MTime = 0x14,
-        WinAttributes = 0x15,
-        Comment = 0x16,
-
-        EncodedHeader = 0x17,
-
-        StartPos = 0x18,
-        Dummy = 0x19
+        public SevenZipAskingPasswordEventArgs(SevenZipPropertyId propId, Folder folder)
+        {
+            PropId = propId;
+            Folder = folder;
+        }
     }
 }
