@@ -1,4 +1,4 @@
-// Stand-in for the sign-in dialog of GoogleAuthenticator (004_ZenviNex/src/ResourceEntry2.cs). With no sign-in
+// Stand-in for the sign-in dialog of GoogleAuthenticator (src/ResourceEntry2.cs). With no sign-in
 // service (GoogleAuthFlow) there is no page to show: the dialog closes at once as cancelled.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Stand-in for the Google sign-in service (GoogleAuthenticator's provider, 004_ZenviNex/src/ResourceEntry2.cs).
+// Stand-in for the Google sign-in service (GoogleAuthenticator's provider, src/ResourceEntry2.cs).
 // The service is not rebuilt: no consent page is offered and no token is ever issued or refreshed.
 using System;
 using ZenviNex;

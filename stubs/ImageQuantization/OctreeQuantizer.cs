@@ -1,5 +1,5 @@
 // Stand-in for the ImageQuantization library that ImageUtilities.QuantizeImage
-// (004_ZenviNex/src/ImageUtilities.cs) uses and that is not in this source or on a package
+// (src/ImageUtilities.cs) uses and that is not in this source or on a package
 // registry. Only what that caller uses: an octree quantizer that reduces an image to at most
 // maxColors colours plus one transparent entry and returns an 8-bit indexed bitmap.
 using System;

@@ -4,7 +4,7 @@ namespace SharpCabLib
 {
     /// <summary>
     /// The library's error messages, read by key from its message table
-    /// (001_SharpCabLib/Resources/Messages.resx).
+    /// (Resources/Messages.resx).
     /// </summary>
     internal static class ResourceHelper
     {
