@@ -25,7 +25,7 @@ internal abstract class ArchiveBase : IDisposable, IDirectoryWalker
     public abstract System.Collections.IDictionary GetMetadata(object entry);
     public abstract bool IsFolder(object entry);
     public abstract bool IsFile(object entry);
-    public abstract bool IsHidden(object entry);
+    public abstract bool IsReadable(object entry);
     public abstract System.Collections.ICollection Search(string path, string[] patterns);
     public abstract object Run(object entry, int kind, IImageLoader loader, ItemCallback itemCallback, ProcessCallback progress);
     public abstract bool TryRun(System.Collections.ICollection entries, string targetDirectory, ItemCallback itemCallback, ProcessCallback progress);

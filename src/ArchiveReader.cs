@@ -206,7 +206,7 @@ internal sealed class ArchiveReader : ArchiveBase
 	/// <summary>
 	/// Is the archive still loaded?
 	/// </summary>
-	public override bool IsHidden(object obj)
+	public override bool IsReadable(object obj)
 	{
 		// Only reports whether the archive is still open, whatever obj is.
 		return _arFile != null;

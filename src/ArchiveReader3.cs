@@ -159,7 +159,7 @@ internal sealed class ArchiveReader3 : ArchiveBase
   /// <summary>Check whether the source stream is open.</summary>
   ///
   /// <param name="input">An element.</param>
-  public override bool IsHidden(object input)
+  public override bool IsReadable(object input)
   {
     return ((_stream != null) ? true : false);
   }

@@ -128,7 +128,7 @@ sealed class Bzip2FileSource : ArchiveBase
         return false;
     }
 
-    public override bool IsHidden(object entry)
+    public override bool IsReadable(object entry)
     {
         // Reports true for as long as the stream is open, so the result tracks the open state
         // rather than the entry.

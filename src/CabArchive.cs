@@ -380,7 +380,7 @@ internal sealed class CabArchive: ArchiveBase
 	/// <returns><c>false</c> if the item is an entry that cannot be
 	/// decompressed or is split across cabinets; otherwise, whether
 	/// the archive is still open.</returns>
-	public override bool IsHidden(object item) {
+	public override bool IsReadable(object item) {
 		CabNode node = item as CabNode;
 		return ((node != null &&
 		        (!node.CanDecompress || node.SplitBefore || node.IsSplitAfter))) ? false : cabinet != null;
@@ -441,7 +441,7 @@ internal sealed class CabArchive: ArchiveBase
 	private object ExtractNode(CabFile cab, CabNode node, int flags, IImageLoader loader, ItemCallback onItem, ProcessCallback onProgress) {
 		object result = null;
 		
-		if (node != null && IsHidden(node)) {
+		if (node != null && IsReadable(node)) {
 			bool proceed = true; // Extract by default
 			if (onItem != null) { // Notify the delegate, if available
 				FileEventArgs args = new FileEventArgs(node.Name);

@@ -339,7 +339,7 @@ internal abstract class DiscFileSystemBase : ArchiveBase
         return (fileSystem.DirectoryExists(path));
     }
 
-    public override bool IsHidden(object item)
+    public override bool IsReadable(object item)
     {
         if (fileSystem != null)
         {

@@ -16,7 +16,7 @@ internal interface IDirectoryWalker : IDisposable
     void Close();
     bool IsFolder(object item);
     bool IsFile(object item);
-    bool IsHidden(object item);
+    bool IsReadable(object item);
     string GetDisplayName(object item);
     string GetFullName(object item);
     IDictionary GetMetadata(object item);

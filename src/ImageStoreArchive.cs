@@ -94,7 +94,7 @@ sealed class ImageStoreArchive : ArchiveBase
         return false;
     }
 
-    public override bool IsHidden(object entry)
+    public override bool IsReadable(object entry)
     {
         return (this.archiveStream != null);
     }

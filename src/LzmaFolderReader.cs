@@ -243,7 +243,7 @@ internal sealed class LzmaFolderReader : ArchiveBase {
     return false;
   }
 
-  public override bool IsHidden(object key) {
+  public override bool IsReadable(object key) {
     // Reports true for as long as the stream is open, for any key.
     return this.inputStream != null;
   }

@@ -564,7 +564,7 @@ internal sealed class PpmdArchive : ArchiveBase
 		return false;
 	}
 
-	public override bool IsHidden(object obj)
+	public override bool IsReadable(object obj)
 	{
 		ArchiveItem item = obj as ArchiveItem;
 		if (item != null) {

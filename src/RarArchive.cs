@@ -340,7 +340,7 @@ internal sealed class RarArchive : ArchiveBase {
 		return false;
 	}
 
-	public override bool IsHidden(object item) {
+	public override bool IsReadable(object item) {
 		if (rarFile == null) {
 			return false;
 		}
@@ -400,7 +400,7 @@ internal sealed class RarArchive : ArchiveBase {
 	private object ExtractObject(RarFile file, RarItemInfo item, int type,
 			IImageLoader update, ItemCallback extrFunc, ProcessCallback compFunc) {
 		object extract = null;
-		if ((item != null) && IsHidden(item)) {
+		if ((item != null) && IsReadable(item)) {
 			bool extraction = true;
 			ItemCallback extrAction = extrFunc;
 			if (extrAction != null) {

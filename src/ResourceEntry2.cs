@@ -245,7 +245,7 @@ internal class ResourceEntry2 : IFileSet, System.IDisposable {
             // This changes the view in place, so every holder of this set sees the new entry.
             currentEntry = name;
             result = this;
-        } else if(walker.IsHidden(item)) {
+        } else if(walker.IsReadable(item)) {
             if(FileUtilities.ContainsPatternMatch(name, ImageTypes.SupportedExtensions)) {
                 result = new OleResourceEntry(this, path, name, item, onItem, onProcess);
             } else {

@@ -236,7 +236,7 @@ sealed class SevenZipArchive : ArchiveBase
 		return entry.ToString().EndsWith(StringTable.LookupString(-1936486088));
 	}
 
-	public override bool IsHidden(object entry)
+	public override bool IsReadable(object entry)
 	{
 		return archive != null;
 	}

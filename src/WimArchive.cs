@@ -249,7 +249,7 @@ internal sealed class WimArchive : ArchiveBase
 		return false;
 	}
 
-	public override bool IsHidden(object e)
+	public override bool IsReadable(object e)
 	{
 		WimItem item = e as WimItem;
 		if (item != null)

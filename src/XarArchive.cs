@@ -171,7 +171,7 @@ internal sealed class XarArchive : ArchiveBase {
 		return false;
 	}
 
-	public override bool IsHidden(object item) {
+	public override bool IsReadable(object item) {
 		ArchiveEntry entry = item as ArchiveEntry;
 		// Only entries whose compression method is not supported are reported hidden, while the
 		// archive is open.

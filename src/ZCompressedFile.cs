@@ -42,7 +42,7 @@ internal sealed class ZCompressedFile : ArchiveBase
         if (stream != null)
         {
             stream.Close();
-            // Clearing the field makes repeated Close calls harmless and makes IsHidden, Run and
+            // Clearing the field makes repeated Close calls harmless and makes IsReadable, Run and
             // TryRun treat the archive as closed.
             stream = null;
         }
@@ -143,7 +143,7 @@ internal sealed class ZCompressedFile : ArchiveBase
         return false;
     }
 
-    public override bool IsHidden(object entry)
+    public override bool IsReadable(object entry)
     {
         // Returns true while the stream is open and false after Close.
         return stream != null;

@@ -261,7 +261,7 @@ internal sealed class ZipFileEntry : ArchiveBase
         return false;
     }
 
-    public override bool IsHidden(object overlord)
+    public override bool IsReadable(object overlord)
     {
         // Returns true as long as the stream is open.
         return this.stream != null;

@@ -203,7 +203,7 @@ internal sealed class ZipFileSystem : ArchiveBase
         return false;
     }
 
-    public override bool IsHidden(object item)
+    public override bool IsReadable(object item)
     {
         ZipFileSystem.ZipEntryInfo info = item as ZipFileSystem.ZipEntryInfo;
         if (info != null && info.Method != CompressionMethod.Stored && info.Method != CompressionMethod.Deflated)
