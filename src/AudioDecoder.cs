@@ -57,7 +57,7 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
 
     private static readonly string _resourceManager = ResourceHelper.GetResourceName(StringTable.LookupString(-1936660805));
 
-    private void Initialize(int sx, int vx)
+    private void Initialize(int audioStreamIndex, int videoStreamIndex)
     {
         IntPtr formatContext = GetFormatContext();
         var fmt = (AvFormat.FormatContext)Marshal.PtrToStructure(formatContext, typeof(AvFormat.FormatContext));
@@ -94,16 +94,16 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
 
         _fileSize = fmt.file_size;
 
-        if (sx < 0)
+        if (audioStreamIndex < 0)
         {
-            sx = FfmpegHelper.FindAudioStreamIndex(ref fmt);
+            audioStreamIndex = FfmpegHelper.FindAudioStreamIndex(ref fmt);
         }
 
-        if (sx >= 0)
+        if (audioStreamIndex >= 0)
         {
-            if (fmt.streams[sx] != IntPtr.Zero)
+            if (fmt.streams[audioStreamIndex] != IntPtr.Zero)
             {
-                var stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(fmt.streams[sx], typeof(AvFormat.StreamInfo));
+                var stream = (AvFormat.StreamInfo)Marshal.PtrToStructure(fmt.streams[audioStreamIndex], typeof(AvFormat.StreamInfo));
                 _frameCount = stream.nb_frames;
 
                 if (stream.start_time != long.MinValue)
@@ -138,7 +138,7 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
 
                     if (codecContext.codec_type == AvCodec.CodecType.CODEC_TYPE_AUDIO)
                     {
-                        _streamIndex = sx;
+                        _streamIndex = audioStreamIndex;
                         _channels = codecContext.channels;
                         _channelLayout = codecContext.channel_layout;
                         _sampleRate = codecContext.sample_rate;
@@ -223,7 +223,7 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
                             }
 
                             _codec = stream.codec;
-                            _videoStreamIndex = vx;
+                            _videoStreamIndex = videoStreamIndex;
 
                             // When no video stream is given, a video stream from the same program
                             // as the audio is preferred, and the first video stream in the file is

@@ -604,9 +604,9 @@ internal sealed partial class BrowserForm : Form
         return this.CurrentItem;
     }
 
-    protected void ShowItem(IFileSet ba)
+    protected void ShowItem(IFileSet fileSet)
     {
-        this.CurrentItem = ba;
+        this.CurrentItem = fileSet;
         if (this.CurrentItem == null)
         {
             return;

@@ -572,9 +572,9 @@ sealed internal class DataObjectWrapper : IFileSet, IDisposable {
         return result;
     }
 
-    static byte[] CopyBytes(IntPtr pbv, int iLen) {
+    static byte[] CopyBytes(IntPtr source, int iLen) {
         byte[] result = new byte[iLen];
-        System.Runtime.InteropServices.Marshal.Copy(pbv, result, 0, iLen);
+        System.Runtime.InteropServices.Marshal.Copy(source, result, 0, iLen);
         return result;
     }
 

@@ -377,17 +377,17 @@ internal sealed partial class MainForm : Form
 		return MessageBox.Show(this, message, caption, buttons, icon);
 	}
 
-	private void FinishTask(FileEventArgs trf)
+	private void FinishTask(FileEventArgs e)
 	{
 		try
 		{
-			if (!trf.ShouldContinue())
+			if (!e.ShouldContinue())
 			{
 				return;
 			}
-			if (!this.ConfirmSettingsPrompt(trf))
+			if (!this.ConfirmSettingsPrompt(e))
 			{
-				trf.SetContinue(false);
+				e.SetContinue(false);
 			}
 		}
 		catch(Exception ex)
@@ -396,11 +396,11 @@ internal sealed partial class MainForm : Form
 		}
 	}
 
-	private bool ConfirmOverwrite(FileEventArgs trf)
+	private bool ConfirmOverwrite(FileEventArgs e)
 	{
 		DialogResult dlgResult = DialogResult.OK;
-		string pathName = trf.GetFileName();
-		bool overwrite = trf.IsOverwrite();
+		string pathName = e.GetFileName();
+		bool overwrite = e.IsOverwrite();
 		while (true)
 		{
 			dlgResult = DialogResult.OK;
@@ -447,21 +447,21 @@ internal sealed partial class MainForm : Form
 			{
 			case DialogResult.OK:
 			case DialogResult.Yes:
-				return this.ConfirmSettingsPrompt(trf);
+				return this.ConfirmSettingsPrompt(e);
 			case DialogResult.Ignore:
 			case DialogResult.No:
 				return false;
 			case DialogResult.Cancel:
 			case DialogResult.Abort:
-				trf.Cancel = true;
+				e.Cancel = true;
 				return false;
 			}
 		}
 	}
 
-	private bool ConfirmSettingsPrompt(FileEventArgs trf)
+	private bool ConfirmSettingsPrompt(FileEventArgs e)
 	{
-		IDictionary settings = trf.GetOptions();
+		IDictionary settings = e.GetOptions();
 		if (settings == null)
 		{
 			return true;
@@ -478,7 +478,7 @@ internal sealed partial class MainForm : Form
 			return true;
 		case DialogResult.Cancel:
 		case DialogResult.Abort:
-			trf.Cancel = true;
+			e.Cancel = true;
 			return false;
 		default:
 			return false;

@@ -25,25 +25,25 @@ internal sealed class MediaStream : DataBlock
         header = ArrayCodec.ReadMainHeader(GetOwner().GetReader(), GetFlags());
     }
 
-    public override void Apply(IMediaInfoSink bag)
+    public override void Apply(IMediaInfoSink sink)
     {
-        bag.Report(StringTable.LookupString(-1936350553), header.MicroSecondsPerFrame, ZenviNex.MediaInfoType.Media, 0, -1);
+        sink.Report(StringTable.LookupString(-1936350553), header.MicroSecondsPerFrame, ZenviNex.MediaInfoType.Media, 0, -1);
         if (header.MaxBytesPerSecond > 0)
-            bag.Report(StringTable.LookupString(-1936508632), header.MaxBytesPerSecond, ZenviNex.MediaInfoType.Media, 0, -1);
-        bag.Report(StringTable.LookupString(-1936509387), new System.Drawing.Size(header.Width, header.Height), ZenviNex.MediaInfoType.Media, 0, -1);
-        bag.Report(StringTable.LookupString(-1936508468), header.Streams, ZenviNex.MediaInfoType.Media, 0, -1);
+            sink.Report(StringTable.LookupString(-1936508632), header.MaxBytesPerSecond, ZenviNex.MediaInfoType.Media, 0, -1);
+        sink.Report(StringTable.LookupString(-1936509387), new System.Drawing.Size(header.Width, header.Height), ZenviNex.MediaInfoType.Media, 0, -1);
+        sink.Report(StringTable.LookupString(-1936508468), header.Streams, ZenviNex.MediaInfoType.Media, 0, -1);
         if (header.Flags != 0)
         {
-            bag.Report(StringTable.LookupString(-1936508442), header.Flags, ZenviNex.MediaInfoType.Media, 0, -1);
+            sink.Report(StringTable.LookupString(-1936508442), header.Flags, ZenviNex.MediaInfoType.Media, 0, -1);
         }
         // Frame count and duration are reported only when the header gives a positive frame count,
         // since duration is derived from it.
         if (header.TotalFrames > 0)
         {
-            bag.Report(StringTable.LookupString(-1936509429), header.TotalFrames, ZenviNex.MediaInfoType.Media, 0, -1);
+            sink.Report(StringTable.LookupString(-1936509429), header.TotalFrames, ZenviNex.MediaInfoType.Media, 0, -1);
             // Each tick is 100 ns, so microseconds times ten gives ticks: 40000 us per frame times
             // 250 frames times 10 is 100000000 ticks, or 10 seconds.
-            bag.Report(StringTable.LookupString(-1936508432), TimeSpan.FromTicks((long)(header.MicroSecondsPerFrame * header.TotalFrames * 10)), ZenviNex.MediaInfoType.Media, 0, -1);
+            sink.Report(StringTable.LookupString(-1936508432), TimeSpan.FromTicks((long)(header.MicroSecondsPerFrame * header.TotalFrames * 10)), ZenviNex.MediaInfoType.Media, 0, -1);
         }
     }
 

@@ -33,16 +33,16 @@ internal sealed class MessageProcessor : IDisposable
 	private static extern TwReturnCode dsmSetup([In, Out] TwIdentity dsmId, [In] TwIdentity srcId, TwDataGroup dg, TwDataArgType dat, TwMessage msg, [In, Out] TwStatus refPtr);
 
 	[System.Runtime.InteropServices.DllImport("twain_32.dll", EntryPoint="DSM_Entry")]
-	private static extern TwReturnCode dsmSetup([In, Out] TwIdentity dsmId, [In] TwIdentity srcId, TwDataGroup dg, TwDataArgType dat, TwMessage msg, [In, Out] SharedVariant twty);
+	private static extern TwReturnCode dsmSetup([In, Out] TwIdentity dsmId, [In] TwIdentity srcId, TwDataGroup dg, TwDataArgType dat, TwMessage msg, [In, Out] SharedVariant capability);
 
 	[System.Runtime.InteropServices.DllImport("twain_32.dll", EntryPoint="DSM_Entry")]
-	private static extern TwReturnCode dsmSetup([In, Out] TwIdentity dsmId, [In] TwIdentity srcId, TwDataGroup dg, TwDataArgType dat, TwMessage msg, [In, Out] BitmapHeader pc);
+	private static extern TwReturnCode dsmSetup([In, Out] TwIdentity dsmId, [In] TwIdentity srcId, TwDataGroup dg, TwDataArgType dat, TwMessage msg, [In, Out] BitmapHeader imageInfo);
 
 	[System.Runtime.InteropServices.DllImport("twain_32.dll", EntryPoint="DSM_Entry")]
 	private static extern TwReturnCode dsmSetup([In, Out] TwIdentity dsmId, [In] TwIdentity srcId, TwDataGroup dg, TwDataArgType dat, TwMessage msg, [In, Out] TwImageNativeXfer info);
 
 	[System.Runtime.InteropServices.DllImport("twain_32.dll", EntryPoint="DSM_Entry")]
-	private static extern TwReturnCode dsmSetup([In, Out] TwIdentity dsmId, [In] TwIdentity srcId, TwDataGroup dg, TwDataArgType dat, TwMessage msg, [In, Out] TwImageFrame reg);
+	private static extern TwReturnCode dsmSetup([In, Out] TwIdentity dsmId, [In] TwIdentity srcId, TwDataGroup dg, TwDataArgType dat, TwMessage msg, [In, Out] TwImageFrame imageLayout);
 
 	[System.Runtime.InteropServices.DllImport("twain_32.dll", EntryPoint="DSM_Entry")]
 	private static extern TwReturnCode dsmSetup([In, Out] TwIdentity dsmId, [In] TwIdentity srcId, TwDataGroup dg, TwDataArgType dat, TwMessage msg, ref NativeDeviceRecord setup);

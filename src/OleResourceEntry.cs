@@ -22,8 +22,8 @@ internal sealed class OleResourceEntry : ImageTypes
 
     private readonly object resourceEntry;
 
-    public OleResourceEntry(string directoryname, string id, object resourcenameenum, ItemCallback idl, ProcessCallback pidc)
-		: base(id, idl,pidc)
+    public OleResourceEntry(string directoryname, string id, object resourcenameenum, ItemCallback itemCallback, ProcessCallback progressCallback)
+		: base(id, itemCallback,progressCallback)
 	{
 		this.directoryName = directoryname;
         this.resourceEntry = resourcenameenum;
@@ -31,8 +31,8 @@ internal sealed class OleResourceEntry : ImageTypes
         ValidateResourceSet();
 	}
 
-    public OleResourceEntry(IFileSet os, string directoryname, string resourcename, object resourcenameenum, ItemCallback idl, ProcessCallback pidc)
-		: base(os, resourcename, idl, pidc)
+    public OleResourceEntry(IFileSet parent, string directoryname, string resourcename, object resourcenameenum, ItemCallback itemCallback, ProcessCallback progressCallback)
+		: base(parent, resourcename, itemCallback, progressCallback)
 	{
 		this.directoryName = directoryname;
         this.resourceEntry = resourcenameenum;

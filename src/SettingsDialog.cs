@@ -1081,7 +1081,7 @@ internal sealed class SettingsDialog : Form
 		return false;
 	}
 
-	private void HelpButton_Click(object e, EventArgs x)
+	private void HelpButton_Click(object sender, EventArgs e)
 	{
 		try
 		{

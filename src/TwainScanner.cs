@@ -68,9 +68,9 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		this.sourceName = dataSource;
 	}
 
-	public TwainScanner(IFileSet api, IntPtr windowHandle, string appName, string organization, string productFamily, string strProductName, string strVersionInfo, string dataSource)
+	public TwainScanner(IFileSet parent, IntPtr windowHandle, string appName, string organization, string productFamily, string strProductName, string strVersionInfo, string dataSource)
 	{
-		this.parent = api;
+		this.parent = parent;
 		this.windowHandle = windowHandle;
 		this.appName = appName;
 		this.organization = organization;
@@ -174,23 +174,23 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		}
 	}
 
-	protected void HandleSessionFailure(object ba, PayloadEventArgs bb)
+	protected void HandleSessionFailure(object sender, PayloadEventArgs e)
 	{
 		// The filter is removed before listeners run so no further device messages arrive while
 		// the session is being closed.
 		this.RemoveMessageFilter();
-		bb.GetPayload().CloseSource();
+		e.GetPayload().CloseSource();
 		if (this.sessionClosedHandler != null)
 		{
-			this.sessionClosedHandler(this, bb);
+			this.sessionClosedHandler(this, e);
 		}
 	}
 
-	protected void HandleMessage(object ba, PayloadEventArgs bb)
+	protected void HandleMessage(object sender, PayloadEventArgs e)
 	{
 		if (this.messageHandler != null)
 		{
-			this.messageHandler(this, bb);
+			this.messageHandler(this, e);
 		}
 	}
 
@@ -264,7 +264,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		return false;
 	}
 
-	public ICollection GetMatching(string[] bl)
+	public ICollection GetMatching(string[] patterns)
 	{
 		string selected = this.GetSourceManager().GetSourceName();
 		if (selected != this.sourceName || selected == null)
@@ -274,10 +274,10 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 				return null;
 			}
 		}
-		return this.CollectFileItems(bl);
+		return this.CollectFileItems(patterns);
 	}
 
-	protected ICollection CollectFileItems(string[] bl)
+	protected ICollection CollectFileItems(string[] patterns)
 	{
 		IList fileItems = null;
 		string path = this.currentPath;
@@ -299,11 +299,11 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 				// of them; folders and other entries are always listed so navigation still works.
 				if ((fileItemType & FileItemType.Image) == FileItemType.Image)
 				{
-					if (bl == null)
+					if (patterns == null)
 					{
 						fileItems.Add(fileItemInfo);
 					}
-					else if (FileUtilities.ContainsPatternMatch(fileItemInfo.Name, bl))
+					else if (FileUtilities.ContainsPatternMatch(fileItemInfo.Name, patterns))
 					{
 						fileItems.Add(fileItemInfo);
 					}
@@ -318,9 +318,9 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		return fileItems;
 	}
 
-	public string GetPathOf(object ba)
+	public string GetPathOf(object item)
 	{
-		NameIndexPair fileItemInfo = ba as NameIndexPair;
+		NameIndexPair fileItemInfo = item as NameIndexPair;
 		if (fileItemInfo == null)
 		{
 			return null;
@@ -333,9 +333,9 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		return System.IO.Path.GetFileName(fileItemInfo.Name.TrimEnd('/'));
 	}
 
-	public string GetNameOf(object ba)
+	public string GetNameOf(object item)
 	{
-		NameIndexPair fileItemInfo = ba as NameIndexPair;
+		NameIndexPair fileItemInfo = item as NameIndexPair;
 		using (StringWriter stringWriter = new StringWriter())
 		{
 			if (this.sourceName != null)
@@ -354,9 +354,9 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		}
 	}
 
-	public int GetIndexOf(object ba)
+	public int GetIndexOf(object item)
 	{
-		NameIndexPair fileItemInfo = ba as NameIndexPair;
+		NameIndexPair fileItemInfo = item as NameIndexPair;
 		// Items that are not NameIndexPair get a fixed index.
 		if (fileItemInfo == null)
 		{
@@ -390,9 +390,9 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		}
 	}
 
-	public string GetKeyOf(object ba)
+	public string GetKeyOf(object item)
 	{
-		NameIndexPair fileItemInfo = ba as NameIndexPair;
+		NameIndexPair fileItemInfo = item as NameIndexPair;
 		if (fileItemInfo == null)
 		{
 			return null;
@@ -401,9 +401,9 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		return fileItemType.ToString();
 	}
 
-	public object Query(object ba, int bb, IImageLoader bc, ItemCallback bd, ProcessCallback be)
+	public object Query(object item, int index, IImageLoader loader, ItemCallback itemCallback, ProcessCallback progressCallback)
 	{
-		NameIndexPair fileItemInfo = ba as NameIndexPair;
+		NameIndexPair fileItemInfo = item as NameIndexPair;
 		return this.TryOpenItem(fileItemInfo);
 	}
 
@@ -417,9 +417,9 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		return this.currentPath;
 	}
 
-	public void SetCurrentPath(string ba)
+	public void SetCurrentPath(string path)
 	{
-		this.currentPath = ba;
+		this.currentPath = path;
 	}
 
 	public IFileSet GetSubset()
@@ -458,9 +458,9 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		return this.parent != null;
 	}
 
-	public IFileSet Filter(object ba, ItemCallback bb, ProcessCallback bc)
+	public IFileSet Filter(object filter, ItemCallback itemCallback, ProcessCallback progressCallback)
 	{
-		NameIndexPair fileItemInfo = ba as NameIndexPair;
+		NameIndexPair fileItemInfo = filter as NameIndexPair;
 		if (fileItemInfo == null)
 		{
 			return null;
@@ -481,7 +481,7 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		return result;
 	}
 
-	public bool TryApply(ICollection bl, string x, ItemCallback y, ProcessCallback bb)
+	public bool TryApply(ICollection items, string target, ItemCallback itemCallback, ProcessCallback progressCallback)
 	{
 		string selected = this.GetSourceManager().GetSourceName();
 		if (selected != this.sourceName || selected == null)
@@ -502,14 +502,14 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 		return TwainScanner.fileNames;
 	}
 
-	public IDictionary GetProperties(object ba)
+	public IDictionary GetProperties(object item)
 	{
-		if (ba == null)
+		if (item == null)
 		{
 			return null;
 		}
 		IDictionary properties = new Hashtable();
-		properties[StringTable.LookupString(-1936661973)] = this.GetKeyOf(ba);
+		properties[StringTable.LookupString(-1936661973)] = this.GetKeyOf(item);
 		return properties;
 	}
 
@@ -609,8 +609,8 @@ internal sealed class TwainScanner : IFileSet, IDisposable
 	/// Sets the transfer method used for image acquisition.
 	/// </summary>
 	/// <value>The transfer method.</value>
-	public void SetTransferMode(TwXfermechType r)
+	public void SetTransferMode(TwXfermechType mode)
 	{
-		this.transferMode = r;
+		this.transferMode = mode;
 	}
 }

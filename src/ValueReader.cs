@@ -717,9 +717,9 @@ internal sealed class ValueReader : StreamBufferBase, IDisposable
 			}
 		}
 	}
-	protected internal void SkipItems(bool v7)
+	protected internal void SkipItems(bool skipHeader)
 	{
-		if (v7)
+		if (skipHeader)
 		{
 			TFilerFlags Flags;
 			int Index = 0;

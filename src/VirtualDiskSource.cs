@@ -400,7 +400,7 @@ internal abstract class VirtualDiskSource : IFileSet, IDisposable
         }
     }
 
-    public bool TryApply(ICollection d, string p, ItemCallback opener, ProcessCallback n)
+    public bool TryApply(ICollection items, string target, ItemCallback opener, ProcessCallback progressCallback)
     {
         bool cancelled = false;
         DiscUtils.VirtualDisk disk = GetDisk();
@@ -409,13 +409,13 @@ internal abstract class VirtualDiskSource : IFileSet, IDisposable
             return false;
         }
 
-        foreach (PartitionEntry o in d)
+        foreach (PartitionEntry o in items)
         {
             bool goOn	   = true;
 			FileEventArgs  arguments = null;
             // Each partition is written to its own file in the target directory, named from its
             // label or index.
-            var dir	   = Path.Combine(p, GetPartitionFileName(o));
+            var dir	   = Path.Combine(target, GetPartitionFileName(o));
             if (opener != null)
             {
                 arguments = new FileEventArgs(dir);
@@ -427,7 +427,7 @@ internal abstract class VirtualDiskSource : IFileSet, IDisposable
             }
             // A failed extraction stops the batch and returns false; later partitions are not
             // written.
-            if (goOn && !ExtractPartition(disk.Partitions, o.Index, dir, n))
+            if (goOn && !ExtractPartition(disk.Partitions, o.Index, dir, progressCallback))
             {
                 return false;
             }
@@ -455,7 +455,7 @@ internal abstract class VirtualDiskSource : IFileSet, IDisposable
         return name;
     }
 
-    private static bool ExtractPartition(PartitionTable p, int index, string file, ProcessCallback notification)
+    private static bool ExtractPartition(PartitionTable partitions, int index, string file, ProcessCallback notification)
     {
         bool continueOp = true;
         bool goOn = true;
@@ -475,7 +475,7 @@ internal abstract class VirtualDiskSource : IFileSet, IDisposable
 				// Preset to cancelled so an exception or an aborted copy is reported as not
 				// finished.
 				arguments.SetCancelled(true);
-                var current = p[index];
+                var current = partitions[index];
                 using (Stream s = current.Open())
                 {
                     // Any existing file of that name is replaced.

@@ -148,16 +148,16 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
         this.LoadMachine();
     }
 
-    public XvaDiskContainer(IFileSet parent, string uuid, ItemCallback idl, ProcessCallback pidc)
+    public XvaDiskContainer(IFileSet parent, string uuid, ItemCallback itemCallback, ProcessCallback progressCallback)
     {
 
         this.parent = parent;
 
         this.filePath = uuid;
 
-        this.itemCallback = idl;
+        this.itemCallback = itemCallback;
 
-        this.processCallback = pidc;
+        this.processCallback = progressCallback;
 
         this.LoadMachine();
     }
@@ -185,7 +185,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
     }
 
     #region ResourceManager
-    private object FindDisk(string name, string typename, int language_id, IImageLoader resourceset, ItemCallback idl, ProcessCallback pidc)
+    private object FindDisk(string name, string typename, int language_id, IImageLoader resourceset, ItemCallback itemCallback, ProcessCallback progressCallback)
     {
 
         DiscUtils.Xva.VirtualMachine vdsk = this.GetMachine();
@@ -216,7 +216,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
         return GetDiskList(resourceTypes);
     }
 
-    private IList GetDiskList(string[] rt)
+    private IList GetDiskList(string[] patterns)
     {
 
         DiscUtils.Xva.VirtualMachine vdsk = this.GetMachine();
@@ -264,7 +264,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
         return sdi.uuid;
     }
 
-    public Object Query(object handleID, int language_id, IImageLoader resourceset, ItemCallback lle, ProcessCallback edc)
+    public Object Query(object handleID, int language_id, IImageLoader resourceset, ItemCallback itemCallback, ProcessCallback progressCallback)
     {
 
         if (handleID == null)
@@ -290,7 +290,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
 
         }
 
-        object handle = this.FindDisk(uuid, this.GetPathOf(handleID), language_id, resourceset, lle, edc);
+        object handle = this.FindDisk(uuid, this.GetPathOf(handleID), language_id, resourceset, itemCallback, progressCallback);
 
         if (this.sessionHandler != null)
         {
@@ -341,7 +341,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
     #endregion
 
     #region OtherIResourceWriter
-    public bool TryApply(System.Collections.ICollection resourceList, string destinationDirectory, ItemCallback idl, ProcessCallback pidc)
+    public bool TryApply(System.Collections.ICollection resourceList, string destinationDirectory, ItemCallback itemCallback, ProcessCallback progressCallback)
     {
         bool ok = false;
 
@@ -366,11 +366,11 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
                 string filePath = System.IO.Path.Combine(destinationDirectory, System.IO.Path.GetFileName(d.DisplayName + ".vhd"));
 
 
-                if (idl != null)
+                if (itemCallback != null)
                 {
                     FileEventArgs sp = new FileEventArgs(filePath);
 
-                    idl(sp);
+                    itemCallback(sp);
 
                     ok = sp.ShouldContinue();
 
@@ -381,7 +381,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
                 {
                     
 
-                    if (!XvaDiskContainer.ExportDisk(d, filePath, pidc))
+                    if (!XvaDiskContainer.ExportDisk(d, filePath, progressCallback))
                     {
 
                         return false;
@@ -624,7 +624,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
 
     #endregion
 
-    public IFileSet Filter(object relativeResourceHandle, ItemCallback pidl, ProcessCallback pidc)
+    public IFileSet Filter(object relativeResourceHandle, ItemCallback itemCallback, ProcessCallback progressCallback)
     {
         if (relativeResourceHandle == null)
         {
@@ -635,7 +635,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
         {
             return null;
         }
-        return new ChildDiskContainer(this, jdi.displayName, jdi.uuid, pidl, pidc);
+        return new ChildDiskContainer(this, jdi.displayName, jdi.uuid, itemCallback, progressCallback);
     }
 
     public object GetSource()
