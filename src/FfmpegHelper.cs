@@ -74,8 +74,8 @@ internal sealed class FfmpegHelper {
     /// <summary>このメソッドは、有理数に変換します。</summary>
     /// <param name="value">倍精度浮動小数点数。</param>
     public static SRational ToRational(double value) {
-        AvUtil.Rational vrt = AvUtil.av_d2q(value, 255);
-        return new SRational(vrt.num, vrt.den);
+        AvUtil.Rational rational = AvUtil.av_d2q(value, 255);
+        return new SRational(rational.num, rational.den);
     }
 
     /// <summary>このメソッドは、チャネル数からチャネルレイアウトを推定します。</summary>
@@ -88,9 +88,9 @@ internal sealed class FfmpegHelper {
     /// <param name="channelLayout">チャネルレイアウト。</param>
     /// <param name="channelNum">チャネルの数。</param>
     public static string GetChannelLayoutString(long channelLayout, int channelNum) {
-        System.Text.StringBuilder vrt = new System.Text.StringBuilder(256);
-        AvCodec.avcodec_get_channel_layout_string(vrt, vrt.Capacity, channelNum, channelLayout);
-        return vrt.ToString();
+        System.Text.StringBuilder text = new System.Text.StringBuilder(256);
+        AvCodec.avcodec_get_channel_layout_string(text, text.Capacity, channelNum, channelLayout);
+        return text.ToString();
     }
 
     /// <summary>このメソッドは、音声コーデックの制限に合わせて設定を調整します。</summary>
@@ -262,8 +262,8 @@ internal sealed class FfmpegHelper {
             return true;
         case AvCodec.CodecId.CODEC_ID_DVVIDEO:
             // DV size depends on the rate. An unknown rate is forced to 25 fps at 720x576.
-            int vrt = Convert.ToInt32(info.FrameRate * 1000);
-            switch (vrt) {
+            int rate = Convert.ToInt32(info.FrameRate * 1000);
+            switch (rate) {
             case 25000:
                 string pal = info.PixelFormatName;
                 if (pal != null) {
@@ -321,20 +321,20 @@ internal sealed class FfmpegHelper {
     /// <summary>このメソッドは、チャネルレイアウトの情報を作成します。</summary>
     /// <param name="channelLayout">チャネルレイアウト。</param>
     public static FfmpegHelper.ChannelLayoutInfo CreateChannelLayout(long channelLayout) {
-        FfmpegHelper.ChannelLayoutInfo vrt = new FfmpegHelper.ChannelLayoutInfo(channelLayout);
-        vrt.ChannelCount = AvCodec.avcodec_channel_layout_num_channels(channelLayout);
-        vrt.Description = GetChannelLayoutString(channelLayout, vrt.ChannelCount);
-        return vrt;
+        FfmpegHelper.ChannelLayoutInfo info = new FfmpegHelper.ChannelLayoutInfo(channelLayout);
+        info.ChannelCount = AvCodec.avcodec_channel_layout_num_channels(channelLayout);
+        info.Description = GetChannelLayoutString(channelLayout, info.ChannelCount);
+        return info;
     }
 
     /// <summary>このメソッドは、名前からチャネルレイアウトの情報を作成します。</summary>
     /// <param name="layoutName">チャネルレイアウト名。</param>
     public static FfmpegHelper.ChannelLayoutInfo CreateChannelLayoutByName(string layoutName) {
         long layout = GetChannelLayoutMask(layoutName);
-        FfmpegHelper.ChannelLayoutInfo vrt = new FfmpegHelper.ChannelLayoutInfo(layout);
-        vrt.ChannelCount = AvCodec.avcodec_channel_layout_num_channels(layout);
-        vrt.Description = layoutName;
-        return vrt;
+        FfmpegHelper.ChannelLayoutInfo info = new FfmpegHelper.ChannelLayoutInfo(layout);
+        info.ChannelCount = AvCodec.avcodec_channel_layout_num_channels(layout);
+        info.Description = layoutName;
+        return info;
     }
 
     /// <summary>このメソッドは、チャネルレイアウト名をレイアウト値に変換します。</summary>
@@ -352,63 +352,63 @@ internal sealed class FfmpegHelper {
     /// <summary>このメソッドは、ピクセルフォーマットの名前を取得します。</summary>
     /// <param name="id">ピクセルフォーマット指定子。</param>
     public static string GetPixelFormatName(int id) {
-        IntPtr vrt = AvCodec.avcodec_get_pix_fmt_name(id);
-        if (vrt == IntPtr.Zero) {
+        IntPtr namePointer = AvCodec.avcodec_get_pix_fmt_name(id);
+        if (namePointer == IntPtr.Zero) {
             return null;
         }
-        return Marshal.PtrToStringAnsi(vrt);
+        return Marshal.PtrToStringAnsi(namePointer);
     }
 
     /// <summary>このメソッドは、サンプルフォーマットの名前を取得します。</summary>
     /// <param name="id">サンプルフォーマットの識別子。</param>
     public static string GetSampleFormatName(int id) {
-        IntPtr vrt = AvCodec.avcodec_get_sample_fmt_name(id);
-        if (vrt == IntPtr.Zero) {
+        IntPtr namePointer = AvCodec.avcodec_get_sample_fmt_name(id);
+        if (namePointer == IntPtr.Zero) {
             return null;
         }
-        return Marshal.PtrToStringAnsi(vrt);
+        return Marshal.PtrToStringAnsi(namePointer);
     }
 
     /// <summary>このメソッドは、番号をビットマスクに変換します。</summary>
     /// <param name="id">番号。</param>
     public static int ChannelIndexToMask(int id) {
-        int vrt = 0;
+        int mask = 0;
         switch (id) {
         case 0:
-            vrt = 1;
+            mask = 1;
             break;
         case 1:
-            vrt = 2;
+            mask = 2;
             break;
         case 2:
-            vrt = 4;
+            mask = 4;
             break;
         case 3:
-            vrt = 8;
+            mask = 8;
             break;
         case 4:
-            vrt = 16;
+            mask = 16;
             break;
         case 5:
-            vrt = 32;
+            mask = 32;
             break;
         case 6:
-            vrt = 64;
+            mask = 64;
             break;
         case 7:
-            vrt = 128;
+            mask = 128;
             break;
         case 8:
-            vrt = 256;
+            mask = 256;
             break;
         case 9:
-            vrt = 512;
+            mask = 512;
             break;
         case 10:
-            vrt = 1024;
+            mask = 1024;
             break;
         }
-        return vrt;
+        return mask;
     }
 
     /// <summary>このメソッドは、ビットマスクの最下位ビットの番号を返します。</summary>
@@ -488,22 +488,22 @@ internal sealed class FfmpegHelper {
         }
         // Registration runs before every lookup so these methods work even when called first.
         RegisterFormats();
-        IntPtr vrt = AvFormat.guess_format(extension, null, null);
-        if (vrt == IntPtr.Zero) {
+        IntPtr outputFormat = AvFormat.guess_format(extension, null, null);
+        if (outputFormat == IntPtr.Zero) {
             return null;
         }
-        return ((AvFormat.AVOutputFormat)Marshal.PtrToStructure(vrt, typeof(AvFormat.AVOutputFormat))).iwi;
+        return ((AvFormat.AVOutputFormat)Marshal.PtrToStructure(outputFormat, typeof(AvFormat.AVOutputFormat))).iwi;
     }
 
     /// <summary>このメソッドは、出力フォーマットのMIMEタイプを取得します。</summary>
     /// <param name="extension">フォーマット名。</param>
     public static string GetFormatMimeType(string extension) {
         RegisterFormats();
-        IntPtr vrt = AvFormat.guess_format(extension, null, null);
-        if (vrt == IntPtr.Zero) {
+        IntPtr outputFormat = AvFormat.guess_format(extension, null, null);
+        if (outputFormat == IntPtr.Zero) {
             return null;
         }
-        return ((AvFormat.AVOutputFormat)Marshal.PtrToStructure(vrt, typeof(AvFormat.AVOutputFormat))).mime_type;
+        return ((AvFormat.AVOutputFormat)Marshal.PtrToStructure(outputFormat, typeof(AvFormat.AVOutputFormat))).mime_type;
     }
 
     /// <summary>このメソッドは、ビット数に対応するピクセルフォーマット名を取得します。</summary>
@@ -538,18 +538,18 @@ internal sealed class FfmpegHelper {
         if (formatName != null) {
             // The table is built on first use and cached in LookupTables. Later calls reuse it.
             if (LookupTables.ExtensionIds == null) {
-                System.Collections.Generic.Dictionary<string, int> vrt = new System.Collections.Generic.Dictionary<string, int>(10);
-                vrt.Add(StringTable.LookupString(-1936658489), 0);
-                vrt.Add(StringTable.LookupString(-1936658483), 1);
-                vrt.Add(StringTable.LookupString(-1936658659), 2);
-                vrt.Add(StringTable.LookupString(-1936658478), 3);
-                vrt.Add(StringTable.LookupString(-1936658472), 4);
-                vrt.Add(StringTable.LookupString(-1936658454), 5);
-                vrt.Add(StringTable.LookupString(-1936658447), 6);
-                vrt.Add(StringTable.LookupString(-1936658553), 7);
-                vrt.Add(StringTable.LookupString(-1936658547), 8);
-                vrt.Add(StringTable.LookupString(-1936658541), 9);
-                LookupTables.ExtensionIds = vrt;
+                System.Collections.Generic.Dictionary<string, int> ids = new System.Collections.Generic.Dictionary<string, int>(10);
+                ids.Add(StringTable.LookupString(-1936658489), 0);
+                ids.Add(StringTable.LookupString(-1936658483), 1);
+                ids.Add(StringTable.LookupString(-1936658659), 2);
+                ids.Add(StringTable.LookupString(-1936658478), 3);
+                ids.Add(StringTable.LookupString(-1936658472), 4);
+                ids.Add(StringTable.LookupString(-1936658454), 5);
+                ids.Add(StringTable.LookupString(-1936658447), 6);
+                ids.Add(StringTable.LookupString(-1936658553), 7);
+                ids.Add(StringTable.LookupString(-1936658547), 8);
+                ids.Add(StringTable.LookupString(-1936658541), 9);
+                LookupTables.ExtensionIds = ids;
             }
             int index;
             if (LookupTables.ExtensionIds.TryGetValue(formatName, out index)) {
@@ -647,36 +647,36 @@ internal sealed class FfmpegHelper {
         if ((AvCodec.CodecId)codecID != AvCodec.CodecId.CODEC_ID_RA_144) {
             return null;
         }
-        int[] vrt = new int[1];
-        vrt[0] = 1;
-        return vrt;
+        int[] counts = new int[1];
+        counts[0] = 1;
+        return counts;
     }
 
     /// <summary>このメソッドは、フォーマットとコーデックがサポートするチャネルレイアウトを取得します。</summary>
     /// <param name="formatID">フォーマット指定子。</param>
     /// <param name="codecID">コーデックの識別子。</param>
     public static long[] GetSupportedChannelLayouts(int formatID, int codecID) {
-        int[] vrt = null;
+        int[] counts = null;
         string formatName = GetChannelLayoutName(formatID);
         if (formatName == StringTable.LookupString(-1936658522) || formatName == StringTable.LookupString(-1936658516)) {
-            vrt = new int[]{1, 2};
+            counts = new int[]{1, 2};
         } else if (formatName == StringTable.LookupString(-1936658489)) {
             switch ((AvCodec.CodecId)codecID) {
             case AvCodec.CodecId.CODEC_ID_AAC:
-                vrt = new int[]{2};
+                counts = new int[]{2};
                 break;
             case AvCodec.CodecId.CODEC_ID_NELLYMOSER:
             case AvCodec.CodecId.CODEC_ID_SPEEX:
-                vrt = new int[]{1};
+                counts = new int[]{1};
                 break;
             default:
-                vrt = new int[]{1, 2};
+                counts = new int[]{1, 2};
                 break;
             }
         } else if (formatName == StringTable.LookupString(-1936658483)) {
-            vrt = new int[]{2};
+            counts = new int[]{2};
         } else if (formatName == StringTable.LookupString(-1936658659)) {
-            vrt = new int[]{1};
+            counts = new int[]{1};
         } else {
             switch ((AvCodec.CodecId)codecID) {
             case AvCodec.CodecId.CODEC_ID_ADPCM_IMA_QT:
@@ -692,7 +692,7 @@ internal sealed class FfmpegHelper {
             case AvCodec.CodecId.CODEC_ID_WMAV2:
             case AvCodec.CodecId.CODEC_ID_SONIC:
             case AvCodec.CodecId.CODEC_ID_SONIC_LS:
-                vrt = new int[]{1, 2};
+                counts = new int[]{1, 2};
                 break;
             case AvCodec.CodecId.CODEC_ID_ADPCM_G726:
             case AvCodec.CodecId.CODEC_ID_ADPCM_G722:
@@ -701,18 +701,18 @@ internal sealed class FfmpegHelper {
             case AvCodec.CodecId.CODEC_ID_RA_144:
             case AvCodec.CodecId.CODEC_ID_GSM:
             case AvCodec.CodecId.CODEC_ID_GSM_MS:
-                vrt = new int[]{1};
+                counts = new int[]{1};
                 break;
             case AvCodec.CodecId.CODEC_ID_VORBIS:
-                vrt = new int[]{2};
+                counts = new int[]{2};
                 break;
             }
         }
-        if (vrt != null) {
-            long[] layouts = new long[vrt.Length];
-            for (int i = 0; i < vrt.Length; i++) {
+        if (counts != null) {
+            long[] layouts = new long[counts.Length];
+            for (int i = 0; i < counts.Length; i++) {
                 // Channel counts become layouts through GuessChannelLayout.
-                layouts[i] = GuessChannelLayout(vrt[i]);
+                layouts[i] = GuessChannelLayout(counts[i]);
             }
             return layouts;
         }
@@ -769,92 +769,92 @@ internal sealed class FfmpegHelper {
             string text = ArrayCodec.GetCodecName(pixelFormat);
             if (text != null) {
                 if (LookupTables.MimeTypes == null) {
-                    System.Collections.Generic.Dictionary<string, int> vrt = new System.Collections.Generic.Dictionary<string, int>(84);
-                    vrt.Add(StringTable.LookupString(-1936659246), 0);
-                    vrt.Add(StringTable.LookupString(-1936659239), 1);
-                    vrt.Add(StringTable.LookupString(-1936659220), 2);
-                    vrt.Add(StringTable.LookupString(-1936659213), 3);
-                    vrt.Add(StringTable.LookupString(-1936659322), 4);
-                    vrt.Add(StringTable.LookupString(-1936659315), 5);
-                    vrt.Add(StringTable.LookupString(-1936659312), 6);
-                    vrt.Add(StringTable.LookupString(-1936659289), 7);
-                    vrt.Add(StringTable.LookupString(-1936659286), 8);
-                    vrt.Add(StringTable.LookupString(-1936659279), 9);
-                    vrt.Add(StringTable.LookupString(-1936659132), 10);
-                    vrt.Add(StringTable.LookupString(-1936659125), 11);
-                    vrt.Add(StringTable.LookupString(-1936659106), 12);
-                    vrt.Add(StringTable.LookupString(-1936659099), 13);
-                    vrt.Add(StringTable.LookupString(-1936659096), 14);
-                    vrt.Add(StringTable.LookupString(-1936659073), 15);
-                    vrt.Add(StringTable.LookupString(-1936659198), 16);
-                    vrt.Add(StringTable.LookupString(-1936659191), 17);
-                    vrt.Add(StringTable.LookupString(-1936659172), 18);
-                    vrt.Add(StringTable.LookupString(-1936659165), 19);
-                    vrt.Add(StringTable.LookupString(-1936659146), 20);
-                    vrt.Add(StringTable.LookupString(-1936659139), 21);
-                    vrt.Add(StringTable.LookupString(-1936659008), 22);
-                    vrt.Add(StringTable.LookupString(-1936658985), 23);
-                    vrt.Add(StringTable.LookupString(-1936658982), 24);
-                    vrt.Add(StringTable.LookupString(-1936658975), 25);
-                    vrt.Add(StringTable.LookupString(-1936658956), 26);
-                    vrt.Add(StringTable.LookupString(-1936658949), 27);
-                    vrt.Add(StringTable.LookupString(-1936659058), 28);
-                    vrt.Add(StringTable.LookupString(-1936659051), 29);
-                    vrt.Add(StringTable.LookupString(-1936659048), 30);
-                    vrt.Add(StringTable.LookupString(-1936659025), 31);
-                    vrt.Add(StringTable.LookupString(-1936659022), 32);
-                    vrt.Add(StringTable.LookupString(-1936659015), 33);
-                    vrt.Add(StringTable.LookupString(-1936659892), 34);
-                    vrt.Add(StringTable.LookupString(-1936659885), 35);
-                    vrt.Add(StringTable.LookupString(-1936659866), 36);
-                    vrt.Add(StringTable.LookupString(-1936659859), 37);
-                    vrt.Add(StringTable.LookupString(-1936659856), 38);
-                    vrt.Add(StringTable.LookupString(-1936659961), 39);
-                    vrt.Add(StringTable.LookupString(-1936659958), 40);
-                    vrt.Add(StringTable.LookupString(-1936659951), 41);
-                    vrt.Add(StringTable.LookupString(-1936659932), 42);
-                    vrt.Add(StringTable.LookupString(-1936659925), 43);
-                    vrt.Add(StringTable.LookupString(-1936659906), 44);
-                    vrt.Add(StringTable.LookupString(-1936659771), 45);
-                    vrt.Add(StringTable.LookupString(-1936659768), 46);
-                    vrt.Add(StringTable.LookupString(-1936659745), 47);
-                    vrt.Add(StringTable.LookupString(-1936659742), 48);
-                    vrt.Add(StringTable.LookupString(-1936659735), 49);
-                    vrt.Add(StringTable.LookupString(-1936659716), 50);
-                    vrt.Add(StringTable.LookupString(-1936659837), 51);
-                    vrt.Add(StringTable.LookupString(-1936659818), 52);
-                    vrt.Add(StringTable.LookupString(-1936659811), 53);
-                    vrt.Add(StringTable.LookupString(-1936659808), 54);
-                    vrt.Add(StringTable.LookupString(-1936659785), 55);
-                    vrt.Add(StringTable.LookupString(-1936659782), 56);
-                    vrt.Add(StringTable.LookupString(-1936659647), 57);
-                    vrt.Add(StringTable.LookupString(-1936659628), 58);
-                    vrt.Add(StringTable.LookupString(-1936659621), 59);
-                    vrt.Add(StringTable.LookupString(-1936659602), 60);
-                    vrt.Add(StringTable.LookupString(-1936659595), 61);
-                    vrt.Add(StringTable.LookupString(-1936659592), 62);
-                    vrt.Add(StringTable.LookupString(-1936659697), 63);
-                    vrt.Add(StringTable.LookupString(-1936659694), 64);
-                    vrt.Add(StringTable.LookupString(-1936659687), 65);
-                    vrt.Add(StringTable.LookupString(-1936659668), 66);
-                    vrt.Add(StringTable.LookupString(-1936659661), 67);
-                    vrt.Add(StringTable.LookupString(-1936659514), 68);
-                    vrt.Add(StringTable.LookupString(-1936659507), 69);
-                    vrt.Add(StringTable.LookupString(-1936659504), 70);
-                    vrt.Add(StringTable.LookupString(-1936659481), 71);
-                    vrt.Add(StringTable.LookupString(-1936659478), 72);
-                    vrt.Add(StringTable.LookupString(-1936659471), 73);
-                    vrt.Add(StringTable.LookupString(-1936659580), 74);
-                    vrt.Add(StringTable.LookupString(-1936659573), 75);
-                    vrt.Add(StringTable.LookupString(-1936659554), 76);
-                    vrt.Add(StringTable.LookupString(-1936659547), 77);
-                    vrt.Add(StringTable.LookupString(-1936659544), 78);
-                    vrt.Add(StringTable.LookupString(-1936659521), 79);
-                    vrt.Add(StringTable.LookupString(-1936660414), 80);
-                    vrt.Add(StringTable.LookupString(-1936660407), 81);
-                    vrt.Add(StringTable.LookupString(-1936660388), 82);
-                    vrt.Add(StringTable.LookupString(-1936660381), 83);
-                    LookupTables.MimeTypes = vrt;
+                    System.Collections.Generic.Dictionary<string, int> types = new System.Collections.Generic.Dictionary<string, int>(84);
+                    types.Add(StringTable.LookupString(-1936659246), 0);
+                    types.Add(StringTable.LookupString(-1936659239), 1);
+                    types.Add(StringTable.LookupString(-1936659220), 2);
+                    types.Add(StringTable.LookupString(-1936659213), 3);
+                    types.Add(StringTable.LookupString(-1936659322), 4);
+                    types.Add(StringTable.LookupString(-1936659315), 5);
+                    types.Add(StringTable.LookupString(-1936659312), 6);
+                    types.Add(StringTable.LookupString(-1936659289), 7);
+                    types.Add(StringTable.LookupString(-1936659286), 8);
+                    types.Add(StringTable.LookupString(-1936659279), 9);
+                    types.Add(StringTable.LookupString(-1936659132), 10);
+                    types.Add(StringTable.LookupString(-1936659125), 11);
+                    types.Add(StringTable.LookupString(-1936659106), 12);
+                    types.Add(StringTable.LookupString(-1936659099), 13);
+                    types.Add(StringTable.LookupString(-1936659096), 14);
+                    types.Add(StringTable.LookupString(-1936659073), 15);
+                    types.Add(StringTable.LookupString(-1936659198), 16);
+                    types.Add(StringTable.LookupString(-1936659191), 17);
+                    types.Add(StringTable.LookupString(-1936659172), 18);
+                    types.Add(StringTable.LookupString(-1936659165), 19);
+                    types.Add(StringTable.LookupString(-1936659146), 20);
+                    types.Add(StringTable.LookupString(-1936659139), 21);
+                    types.Add(StringTable.LookupString(-1936659008), 22);
+                    types.Add(StringTable.LookupString(-1936658985), 23);
+                    types.Add(StringTable.LookupString(-1936658982), 24);
+                    types.Add(StringTable.LookupString(-1936658975), 25);
+                    types.Add(StringTable.LookupString(-1936658956), 26);
+                    types.Add(StringTable.LookupString(-1936658949), 27);
+                    types.Add(StringTable.LookupString(-1936659058), 28);
+                    types.Add(StringTable.LookupString(-1936659051), 29);
+                    types.Add(StringTable.LookupString(-1936659048), 30);
+                    types.Add(StringTable.LookupString(-1936659025), 31);
+                    types.Add(StringTable.LookupString(-1936659022), 32);
+                    types.Add(StringTable.LookupString(-1936659015), 33);
+                    types.Add(StringTable.LookupString(-1936659892), 34);
+                    types.Add(StringTable.LookupString(-1936659885), 35);
+                    types.Add(StringTable.LookupString(-1936659866), 36);
+                    types.Add(StringTable.LookupString(-1936659859), 37);
+                    types.Add(StringTable.LookupString(-1936659856), 38);
+                    types.Add(StringTable.LookupString(-1936659961), 39);
+                    types.Add(StringTable.LookupString(-1936659958), 40);
+                    types.Add(StringTable.LookupString(-1936659951), 41);
+                    types.Add(StringTable.LookupString(-1936659932), 42);
+                    types.Add(StringTable.LookupString(-1936659925), 43);
+                    types.Add(StringTable.LookupString(-1936659906), 44);
+                    types.Add(StringTable.LookupString(-1936659771), 45);
+                    types.Add(StringTable.LookupString(-1936659768), 46);
+                    types.Add(StringTable.LookupString(-1936659745), 47);
+                    types.Add(StringTable.LookupString(-1936659742), 48);
+                    types.Add(StringTable.LookupString(-1936659735), 49);
+                    types.Add(StringTable.LookupString(-1936659716), 50);
+                    types.Add(StringTable.LookupString(-1936659837), 51);
+                    types.Add(StringTable.LookupString(-1936659818), 52);
+                    types.Add(StringTable.LookupString(-1936659811), 53);
+                    types.Add(StringTable.LookupString(-1936659808), 54);
+                    types.Add(StringTable.LookupString(-1936659785), 55);
+                    types.Add(StringTable.LookupString(-1936659782), 56);
+                    types.Add(StringTable.LookupString(-1936659647), 57);
+                    types.Add(StringTable.LookupString(-1936659628), 58);
+                    types.Add(StringTable.LookupString(-1936659621), 59);
+                    types.Add(StringTable.LookupString(-1936659602), 60);
+                    types.Add(StringTable.LookupString(-1936659595), 61);
+                    types.Add(StringTable.LookupString(-1936659592), 62);
+                    types.Add(StringTable.LookupString(-1936659697), 63);
+                    types.Add(StringTable.LookupString(-1936659694), 64);
+                    types.Add(StringTable.LookupString(-1936659687), 65);
+                    types.Add(StringTable.LookupString(-1936659668), 66);
+                    types.Add(StringTable.LookupString(-1936659661), 67);
+                    types.Add(StringTable.LookupString(-1936659514), 68);
+                    types.Add(StringTable.LookupString(-1936659507), 69);
+                    types.Add(StringTable.LookupString(-1936659504), 70);
+                    types.Add(StringTable.LookupString(-1936659481), 71);
+                    types.Add(StringTable.LookupString(-1936659478), 72);
+                    types.Add(StringTable.LookupString(-1936659471), 73);
+                    types.Add(StringTable.LookupString(-1936659580), 74);
+                    types.Add(StringTable.LookupString(-1936659573), 75);
+                    types.Add(StringTable.LookupString(-1936659554), 76);
+                    types.Add(StringTable.LookupString(-1936659547), 77);
+                    types.Add(StringTable.LookupString(-1936659544), 78);
+                    types.Add(StringTable.LookupString(-1936659521), 79);
+                    types.Add(StringTable.LookupString(-1936660414), 80);
+                    types.Add(StringTable.LookupString(-1936660407), 81);
+                    types.Add(StringTable.LookupString(-1936660388), 82);
+                    types.Add(StringTable.LookupString(-1936660381), 83);
+                    LookupTables.MimeTypes = types;
                 }
                 int index;
                 if (LookupTables.MimeTypes.TryGetValue(text, out index)) {
@@ -1033,31 +1033,31 @@ internal sealed class FfmpegHelper {
         if (outputFormat == IntPtr.Zero) {
             return null;
         }
-        FfmpegHelper.CodecInfo vrt = null;
+        FfmpegHelper.CodecInfo info = null;
         System.Collections.IList result = new System.Collections.ArrayList();
         AvFormat.AVOutputFormat format = (AvFormat.AVOutputFormat)Marshal.PtrToStructure(outputFormat, typeof(AvFormat.AVOutputFormat));
         // Without a tag table, the list is the format's default codecs plus a fixed list for known
         // names. Codecs with no encoder are skipped.
         if (format.codec_tag == IntPtr.Zero) {
             if ((int)format.video_codec != 0) {
-                vrt = CreateCodecInfo(formatName, (int)format.video_codec, 0);
-                if (vrt != null) {
-                    vrt.IsDefault = true;
-                    result.Add(vrt);
+                info = CreateCodecInfo(formatName, (int)format.video_codec, 0);
+                if (info != null) {
+                    info.IsDefault = true;
+                    result.Add(info);
                 }
             }
             if ((int)format.audio_codec != 0) {
-                vrt = CreateCodecInfo(formatName, (int)format.audio_codec, 0);
-                if (vrt != null) {
-                    vrt.IsDefault = true;
-                    result.Add(vrt);
+                info = CreateCodecInfo(formatName, (int)format.audio_codec, 0);
+                if (info != null) {
+                    info.IsDefault = true;
+                    result.Add(info);
                 }
             }
             if ((int)format.subtitle_codec != 0) {
-                vrt = CreateCodecInfo(formatName, (int)format.subtitle_codec, 0);
-                if (vrt != null) {
-                    vrt.IsDefault = true;
-                    result.Add(vrt);
+                info = CreateCodecInfo(formatName, (int)format.subtitle_codec, 0);
+                if (info != null) {
+                    info.IsDefault = true;
+                    result.Add(info);
                 }
             }
             AvCodec.CodecId[] codecs = null;
@@ -1114,9 +1114,9 @@ internal sealed class FfmpegHelper {
             }
             if (codecs != null) {
                 foreach (AvCodec.CodecId codec in codecs) {
-                    vrt = CreateCodecInfo(formatName, (int)codec, 0);
-                    if (vrt != null) {
-                        result.Add(vrt);
+                    info = CreateCodecInfo(formatName, (int)codec, 0);
+                    if (info != null) {
+                        result.Add(info);
                     }
                 }
             }
@@ -1131,28 +1131,28 @@ internal sealed class FfmpegHelper {
                 int id = Marshal.ReadInt32(tags, position);
                 int tag = Marshal.ReadInt32(tags, position = position + 4);
                 while (id != 0) {
-                    vrt = CreateCodecInfo(formatName, id, tag);
-                    if (vrt != null) {
-                        switch (vrt.MediaType) {
+                    info = CreateCodecInfo(formatName, id, tag);
+                    if (info != null) {
+                        switch (info.MediaType) {
                         case 0:
                             // Media type 0 is matched against iwl, 1 against iwk and 3 against iwt
                             // to mark the format's default codec.
                             if (id == (int)format.video_codec) {
-                                vrt.IsDefault = true;
+                                info.IsDefault = true;
                             }
                             break;
                         case 1:
                             if (id == (int)format.audio_codec) {
-                                vrt.IsDefault = true;
+                                info.IsDefault = true;
                             }
                             break;
                         case 3:
                             if (id == (int)format.subtitle_codec) {
-                                vrt.IsDefault = true;
+                                info.IsDefault = true;
                             }
                             break;
                         }
-                        result.Add(vrt);
+                        result.Add(info);
                     }
                     id = Marshal.ReadInt32(tags, position = position + 4);
                     tag = Marshal.ReadInt32(tags, position = position + 4);
@@ -1174,10 +1174,10 @@ internal sealed class FfmpegHelper {
             return null;
         }
         // The tag name lookup depends on the media type: 0, 1, or anything else.
-        FfmpegHelper.CodecInfo vrt = CreateCodecInfoFromPointer(formatName, encoder);
-        vrt.Tag = tag;
+        FfmpegHelper.CodecInfo info = CreateCodecInfoFromPointer(formatName, encoder);
+        info.Tag = tag;
         string tagName = null;
-        switch (vrt.MediaType) {
+        switch (info.MediaType) {
         case 0:
             tagName = ArrayCodec.FourCCToDisplayString(tag);
             break;
@@ -1188,18 +1188,18 @@ internal sealed class FfmpegHelper {
             tagName = ArrayCodec.FourCCToDisplayString(tag);
             break;
         }
-        vrt.TagName = tagName;
-        return vrt;
+        info.TagName = tagName;
+        return info;
     }
 
     /// <summary>このメソッドは、コーデック属性値の情報を名前から取得します。</summary>
     /// <param name="name">エンコーダ名。</param>
     public static FfmpegHelper.CodecInfo FindEncoderByName(string name) {
-        IntPtr vrt = AvCodec.avcodec_find_encoder_by_name(name);
-        if (vrt == IntPtr.Zero) {
+        IntPtr encoder = AvCodec.avcodec_find_encoder_by_name(name);
+        if (encoder == IntPtr.Zero) {
             return null;
         }
-        return CreateCodecInfoFromPointer(null, vrt);
+        return CreateCodecInfoFromPointer(null, encoder);
     }
 
     /// <summary>このメソッドは、エンコーダ構造体からコーデック属性値の情報を作成します。</summary>
@@ -1207,17 +1207,17 @@ internal sealed class FfmpegHelper {
     /// <param name="encoder">エンコーダ構造体のポインタ。</param>
     private static FfmpegHelper.CodecInfo CreateCodecInfoFromPointer(string formatName, IntPtr encoder) {
         AvCodec.AVCodec codec = (AvCodec.AVCodec)Marshal.PtrToStructure(encoder, typeof(AvCodec.AVCodec));
-        FfmpegHelper.CodecInfo vrt = new FfmpegHelper.CodecInfo((int)codec.id);
-        vrt.ShortName = codec.name;
-        vrt.LongName = codec.long_name;
-        vrt.MediaType = (int)codec.type;
+        FfmpegHelper.CodecInfo info = new FfmpegHelper.CodecInfo((int)codec.id);
+        info.ShortName = codec.name;
+        info.LongName = codec.long_name;
+        info.MediaType = (int)codec.type;
         if (codec.pix_fmts != IntPtr.Zero) {
-            vrt.PixelFormatNames = ReadPixelFormatNames(codec.pix_fmts);
+            info.PixelFormatNames = ReadPixelFormatNames(codec.pix_fmts);
         }
         if (codec.supported_framerates != IntPtr.Zero) {
             // These two formats always report 25 and 30000/1001 when the encoder lists rates.
             if (formatName != null && (formatName == StringTable.LookupString(-1936658478) || formatName == StringTable.LookupString(-1936658472))) {
-                vrt.FrameRates = new SRational[]{new SRational(25, 1), new SRational(30000, 1001)};
+                info.FrameRates = new SRational[]{new SRational(25, 1), new SRational(30000, 1001)};
             } else {
                 int offset = 0;
                 System.Collections.IList rates = new System.Collections.ArrayList();
@@ -1239,11 +1239,11 @@ internal sealed class FfmpegHelper {
                         den = Marshal.ReadInt32(codec.supported_framerates, offset = offset + 4);
                     }
                 }
-                vrt.FrameRates = new SRational[rates.Count];
-                rates.CopyTo(vrt.FrameRates, 0);
+                info.FrameRates = new SRational[rates.Count];
+                rates.CopyTo(info.FrameRates, 0);
                 // Frame rates, layouts, pixel formats and sample rates are all returned in
                 // ascending order.
-                Array.Sort<SRational>(vrt.FrameRates);
+                Array.Sort<SRational>(info.FrameRates);
             }
         }
         if (codec.supported_samplerates != IntPtr.Zero) {
@@ -1269,9 +1269,9 @@ internal sealed class FfmpegHelper {
             case 0:
             case 1:
                 if (codec.id == AvCodec.CodecId.CODEC_ID_MP3) {
-                    vrt.SampleRates = new int[]{11025, 22050, 44100};
+                    info.SampleRates = new int[]{11025, 22050, 44100};
                 } else {
-                    vrt.SampleRates = new int[]{5512, 11025, 22050, 44100};
+                    info.SampleRates = new int[]{5512, 11025, 22050, 44100};
                 }
                 break;
             case 2:
@@ -1280,53 +1280,53 @@ internal sealed class FfmpegHelper {
             case 5:
             case 6:
                 if (codec.id == AvCodec.CodecId.CODEC_ID_MP3) {
-                    vrt.SampleRates = new int[]{16000, 22050, 24000, 32000, 44100, 48000};
+                    info.SampleRates = new int[]{16000, 22050, 24000, 32000, 44100, 48000};
                 } else {
-                    vrt.SampleRates = ReadSampleRates(codec.supported_samplerates);
+                    info.SampleRates = ReadSampleRates(codec.supported_samplerates);
                 }
                 break;
             case 7:
                 switch (codec.id) {
                 case AvCodec.CodecId.CODEC_ID_AAC:
-                    vrt.SampleRates = new int[]{44100};
+                    info.SampleRates = new int[]{44100};
                     break;
                 case AvCodec.CodecId.CODEC_ID_SPEEX:
-                    vrt.SampleRates = new int[]{16000};
+                    info.SampleRates = new int[]{16000};
                     break;
                 case AvCodec.CodecId.CODEC_ID_MP3:
-                    vrt.SampleRates = new int[]{11025, 22050, 44100};
+                    info.SampleRates = new int[]{11025, 22050, 44100};
                     break;
                 case AvCodec.CodecId.CODEC_ID_NELLYMOSER:
-                    vrt.SampleRates = new int[]{8000, 11025, 16000, 22050, 44100};
+                    info.SampleRates = new int[]{8000, 11025, 16000, 22050, 44100};
                     break;
                 default:
-                    vrt.SampleRates = new int[]{5512, 11025, 22050, 44100};
+                    info.SampleRates = new int[]{5512, 11025, 22050, 44100};
                     break;
                 }
                 break;
             default:
-                vrt.SampleRates = ReadSampleRates(codec.supported_samplerates);
+                info.SampleRates = ReadSampleRates(codec.supported_samplerates);
                 break;
             }
         }
         if (codec.sample_fmts != IntPtr.Zero) {
-            vrt.PixelFormats = ReadPixelFormats(codec.sample_fmts);
+            info.PixelFormats = ReadPixelFormats(codec.sample_fmts);
         }
         if (codec.channel_layouts != IntPtr.Zero) {
-            vrt.ChannelLayouts = ReadChannelLayouts(codec.channel_layouts);
+            info.ChannelLayouts = ReadChannelLayouts(codec.channel_layouts);
         }
-        return vrt;
+        return info;
     }
 
     /// <summary>このメソッドは、サポートされているピクセルフォーマットの名前を取得します。</summary>
     /// <param name="pixelFormats">-1で終わるピクセルフォーマット配列。</param>
     private static string[] ReadPixelFormatNames(IntPtr pixelFormats) {
         int offset = 0;
-        int vrt = -1;
+        int format = -1;
         System.Collections.Specialized.StringCollection strings = new System.Collections.Specialized.StringCollection();
         // The array is Int32 entries ending in -1. Names of unknown ids come back as null entries.
-        while ((vrt = Marshal.ReadInt32(pixelFormats, offset)) != -1) {
-            strings.Add(GetPixelFormatName(vrt));
+        while ((format = Marshal.ReadInt32(pixelFormats, offset)) != -1) {
+            strings.Add(GetPixelFormatName(format));
             offset += 4;
         }
         string[] result = new string[strings.Count];
@@ -1338,11 +1338,11 @@ internal sealed class FfmpegHelper {
     /// <param name="channelLayout">0で終わるチャネルレイアウト配列。</param>
     private static long[] ReadChannelLayouts(IntPtr channelLayout) {
         int offset = 0;
-        long vrt = 0;
+        long layout = 0;
         System.Collections.IList list = new System.Collections.ArrayList();
         // The array is Int64 entries ending in 0.
-        while ((vrt = Marshal.ReadInt64(channelLayout, offset)) != 0) {
-            list.Add(vrt);
+        while ((layout = Marshal.ReadInt64(channelLayout, offset)) != 0) {
+            list.Add(layout);
             offset += 8;
         }
         long[] result = new long[list.Count];
@@ -1355,10 +1355,10 @@ internal sealed class FfmpegHelper {
     /// <param name="pixelFormats">-1で終わるピクセルフォーマット配列。</param>
     private static int[] ReadPixelFormats(IntPtr pixelFormats) {
         int offset = 0;
-        int vrt = 0;
+        int format = 0;
         System.Collections.IList list = new System.Collections.ArrayList();
-        while ((vrt = Marshal.ReadInt32(pixelFormats, offset)) != -1) {
-            list.Add(vrt);
+        while ((format = Marshal.ReadInt32(pixelFormats, offset)) != -1) {
+            list.Add(format);
             offset += 4;
         }
         int[] result = new int[list.Count];
@@ -1371,11 +1371,11 @@ internal sealed class FfmpegHelper {
     /// <param name="sampleRate">0で終わるサンプル・レート配列。</param>
     private static int[] ReadSampleRates(IntPtr sampleRate) {
         int offset = 0;
-        int vrt = 0;
+        int rate = 0;
         System.Collections.IList list = new System.Collections.ArrayList();
         // The array is Int32 entries ending in 0.
-        while ((vrt = Marshal.ReadInt32(sampleRate, offset)) != 0) {
-            list.Add(vrt);
+        while ((rate = Marshal.ReadInt32(sampleRate, offset)) != 0) {
+            list.Add(rate);
             offset += 4;
         }
         int[] result = new int[list.Count];
@@ -1391,9 +1391,9 @@ internal sealed class FfmpegHelper {
             return null;
         }
         AvCodec.CodecContext codecInfo = (AvCodec.CodecContext)Marshal.PtrToStructure(codec, typeof(AvCodec.CodecContext));
-        IntPtr vrt = AvCodec.avcodec_find_encoder(codecInfo.codec_id);
-        if (vrt != IntPtr.Zero) {
-            AvCodec.AVCodec encoder = (AvCodec.AVCodec)Marshal.PtrToStructure(vrt, typeof(AvCodec.AVCodec));
+        IntPtr codecPointer = AvCodec.avcodec_find_encoder(codecInfo.codec_id);
+        if (codecPointer != IntPtr.Zero) {
+            AvCodec.AVCodec encoder = (AvCodec.AVCodec)Marshal.PtrToStructure(codecPointer, typeof(AvCodec.AVCodec));
             if (encoder.name != null) {
                 return encoder.name;
             }
@@ -1408,9 +1408,9 @@ internal sealed class FfmpegHelper {
             return null;
         }
         AvCodec.CodecContext codecInfo = (AvCodec.CodecContext)Marshal.PtrToStructure(decoder, typeof(AvCodec.CodecContext));
-        IntPtr vrt = AvCodec.avcodec_find_decoder(codecInfo.codec_id);
-        if (vrt != IntPtr.Zero) {
-            AvCodec.AVCodec codec = (AvCodec.AVCodec)Marshal.PtrToStructure(vrt, typeof(AvCodec.AVCodec));
+        IntPtr codecPointer = AvCodec.avcodec_find_decoder(codecInfo.codec_id);
+        if (codecPointer != IntPtr.Zero) {
+            AvCodec.AVCodec codec = (AvCodec.AVCodec)Marshal.PtrToStructure(codecPointer, typeof(AvCodec.AVCodec));
             if (codec.name != null) {
                 return codec.name;
             }
@@ -1425,9 +1425,9 @@ internal sealed class FfmpegHelper {
             return null;
         }
         AvCodec.CodecContext codecInfo = (AvCodec.CodecContext)Marshal.PtrToStructure(decoder, typeof(AvCodec.CodecContext));
-        IntPtr vrt = AvCodec.avcodec_find_decoder(codecInfo.codec_id);
-        if (vrt != IntPtr.Zero) {
-            AvCodec.AVCodec codec = (AvCodec.AVCodec)Marshal.PtrToStructure(vrt, typeof(AvCodec.AVCodec));
+        IntPtr codecPointer = AvCodec.avcodec_find_decoder(codecInfo.codec_id);
+        if (codecPointer != IntPtr.Zero) {
+            AvCodec.AVCodec codec = (AvCodec.AVCodec)Marshal.PtrToStructure(codecPointer, typeof(AvCodec.AVCodec));
             if (codec.long_name != null) {
                 return codec.long_name;
             }
@@ -1452,70 +1452,70 @@ internal sealed class FfmpegHelper {
             return 0;
         }
         if (LookupTables.PixelFormats == null) {
-            System.Collections.Generic.Dictionary<string, int> vrt = new System.Collections.Generic.Dictionary<string, int>(62);
-            vrt.Add(StringTable.LookupString(-1936658781), 0);
-            vrt.Add(StringTable.LookupString(-1936658761), 1);
-            vrt.Add(StringTable.LookupString(-1936660205), 2);
-            vrt.Add(StringTable.LookupString(-1936660186), 3);
-            vrt.Add(StringTable.LookupString(-1936660179), 4);
-            vrt.Add(StringTable.LookupString(-1936660163), 5);
-            vrt.Add(StringTable.LookupString(-1936659347), 6);
-            vrt.Add(StringTable.LookupString(-1936658757), 7);
-            vrt.Add(StringTable.LookupString(-1936660103), 8);
-            vrt.Add(StringTable.LookupString(-1936660212), 9);
-            vrt.Add(StringTable.LookupString(-1936660761), 10);
-            vrt.Add(StringTable.LookupString(-1936658610), 11);
-            vrt.Add(StringTable.LookupString(-1936660456), 12);
-            vrt.Add(StringTable.LookupString(-1936660760), 13);
-            vrt.Add(StringTable.LookupString(-1936660474), 14);
-            vrt.Add(StringTable.LookupString(-1936660437), 15);
-            vrt.Add(StringTable.LookupString(-1936660739), 16);
-            vrt.Add(StringTable.LookupString(-1936658592), 17);
-            vrt.Add(StringTable.LookupString(-1936660422), 18);
-            vrt.Add(StringTable.LookupString(-1936660850), 19);
-            vrt.Add(StringTable.LookupString(-1936660471), 20);
-            vrt.Add(StringTable.LookupString(-1936660275), 21);
-            vrt.Add(StringTable.LookupString(-1936658607), 22);
-            vrt.Add(StringTable.LookupString(-1936660001), 23);
-            vrt.Add(StringTable.LookupString(-1936660289), 24);
-            vrt.Add(StringTable.LookupString(-1936658573), 25);
-            vrt.Add(StringTable.LookupString(-1936658681), 26);
-            vrt.Add(StringTable.LookupString(-1936660845), 27);
-            vrt.Add(StringTable.LookupString(-1936659354), 28);
-            vrt.Add(StringTable.LookupString(-1936660322), 29);
-            vrt.Add(StringTable.LookupString(-1936660312), 30);
-            vrt.Add(StringTable.LookupString(-1936660315), 31);
-            vrt.Add(StringTable.LookupString(-1936658677), 32);
-            vrt.Add(StringTable.LookupString(-1936660825), 33);
-            vrt.Add(StringTable.LookupString(-1936660019), 34);
-            vrt.Add(StringTable.LookupString(-1936660823), 35);
-            vrt.Add(StringTable.LookupString(-1936659344), 36);
-            vrt.Add(StringTable.LookupString(-1936659400), 37);
-            vrt.Add(StringTable.LookupString(-1936659249), 38);
-            vrt.Add(StringTable.LookupString(-1936616028), 39);
-            vrt.Add(StringTable.LookupString(-1936658653), 40);
-            vrt.Add(StringTable.LookupString(-1936659454), 41);
-            vrt.Add(StringTable.LookupString(-1936660362), 42);
-            vrt.Add(StringTable.LookupString(-1936660260), 43);
-            vrt.Add(StringTable.LookupString(-1936660887), 44);
-            vrt.Add(StringTable.LookupString(-1936660241), 45);
-            vrt.Add(StringTable.LookupString(-1936660872), 46);
-            vrt.Add(StringTable.LookupString(-1936659420), 47);
-            vrt.Add(StringTable.LookupString(-1936658635), 48);
-            vrt.Add(StringTable.LookupString(-1936659435), 49);
-            vrt.Add(StringTable.LookupString(-1936659402), 50);
-            vrt.Add(StringTable.LookupString(-1936660157), 51);
-            vrt.Add(StringTable.LookupString(-1936660139), 52);
-            vrt.Add(StringTable.LookupString(-1936660910), 53);
-            vrt.Add(StringTable.LookupString(-1936660124), 54);
-            vrt.Add(StringTable.LookupString(-1936660106), 55);
-            vrt.Add(StringTable.LookupString(-1936659986), 56);
-            vrt.Add(StringTable.LookupString(-1936659972), 57);
-            vrt.Add(StringTable.LookupString(-1936660086), 58);
-            vrt.Add(StringTable.LookupString(-1936660072), 59);
-            vrt.Add(StringTable.LookupString(-1936660042), 60);
-            vrt.Add(StringTable.LookupString(-1936660924), 61);
-            LookupTables.PixelFormats = vrt;
+            System.Collections.Generic.Dictionary<string, int> formats = new System.Collections.Generic.Dictionary<string, int>(62);
+            formats.Add(StringTable.LookupString(-1936658781), 0);
+            formats.Add(StringTable.LookupString(-1936658761), 1);
+            formats.Add(StringTable.LookupString(-1936660205), 2);
+            formats.Add(StringTable.LookupString(-1936660186), 3);
+            formats.Add(StringTable.LookupString(-1936660179), 4);
+            formats.Add(StringTable.LookupString(-1936660163), 5);
+            formats.Add(StringTable.LookupString(-1936659347), 6);
+            formats.Add(StringTable.LookupString(-1936658757), 7);
+            formats.Add(StringTable.LookupString(-1936660103), 8);
+            formats.Add(StringTable.LookupString(-1936660212), 9);
+            formats.Add(StringTable.LookupString(-1936660761), 10);
+            formats.Add(StringTable.LookupString(-1936658610), 11);
+            formats.Add(StringTable.LookupString(-1936660456), 12);
+            formats.Add(StringTable.LookupString(-1936660760), 13);
+            formats.Add(StringTable.LookupString(-1936660474), 14);
+            formats.Add(StringTable.LookupString(-1936660437), 15);
+            formats.Add(StringTable.LookupString(-1936660739), 16);
+            formats.Add(StringTable.LookupString(-1936658592), 17);
+            formats.Add(StringTable.LookupString(-1936660422), 18);
+            formats.Add(StringTable.LookupString(-1936660850), 19);
+            formats.Add(StringTable.LookupString(-1936660471), 20);
+            formats.Add(StringTable.LookupString(-1936660275), 21);
+            formats.Add(StringTable.LookupString(-1936658607), 22);
+            formats.Add(StringTable.LookupString(-1936660001), 23);
+            formats.Add(StringTable.LookupString(-1936660289), 24);
+            formats.Add(StringTable.LookupString(-1936658573), 25);
+            formats.Add(StringTable.LookupString(-1936658681), 26);
+            formats.Add(StringTable.LookupString(-1936660845), 27);
+            formats.Add(StringTable.LookupString(-1936659354), 28);
+            formats.Add(StringTable.LookupString(-1936660322), 29);
+            formats.Add(StringTable.LookupString(-1936660312), 30);
+            formats.Add(StringTable.LookupString(-1936660315), 31);
+            formats.Add(StringTable.LookupString(-1936658677), 32);
+            formats.Add(StringTable.LookupString(-1936660825), 33);
+            formats.Add(StringTable.LookupString(-1936660019), 34);
+            formats.Add(StringTable.LookupString(-1936660823), 35);
+            formats.Add(StringTable.LookupString(-1936659344), 36);
+            formats.Add(StringTable.LookupString(-1936659400), 37);
+            formats.Add(StringTable.LookupString(-1936659249), 38);
+            formats.Add(StringTable.LookupString(-1936616028), 39);
+            formats.Add(StringTable.LookupString(-1936658653), 40);
+            formats.Add(StringTable.LookupString(-1936659454), 41);
+            formats.Add(StringTable.LookupString(-1936660362), 42);
+            formats.Add(StringTable.LookupString(-1936660260), 43);
+            formats.Add(StringTable.LookupString(-1936660887), 44);
+            formats.Add(StringTable.LookupString(-1936660241), 45);
+            formats.Add(StringTable.LookupString(-1936660872), 46);
+            formats.Add(StringTable.LookupString(-1936659420), 47);
+            formats.Add(StringTable.LookupString(-1936658635), 48);
+            formats.Add(StringTable.LookupString(-1936659435), 49);
+            formats.Add(StringTable.LookupString(-1936659402), 50);
+            formats.Add(StringTable.LookupString(-1936660157), 51);
+            formats.Add(StringTable.LookupString(-1936660139), 52);
+            formats.Add(StringTable.LookupString(-1936660910), 53);
+            formats.Add(StringTable.LookupString(-1936660124), 54);
+            formats.Add(StringTable.LookupString(-1936660106), 55);
+            formats.Add(StringTable.LookupString(-1936659986), 56);
+            formats.Add(StringTable.LookupString(-1936659972), 57);
+            formats.Add(StringTable.LookupString(-1936660086), 58);
+            formats.Add(StringTable.LookupString(-1936660072), 59);
+            formats.Add(StringTable.LookupString(-1936660042), 60);
+            formats.Add(StringTable.LookupString(-1936660924), 61);
+            LookupTables.PixelFormats = formats;
         }
         int index;
         if (!LookupTables.PixelFormats.TryGetValue(sFormat, out index)) {
@@ -1611,8 +1611,8 @@ internal sealed class FfmpegHelper {
             if (formatContext.streams[i] != IntPtr.Zero) {
                 AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(formatContext.streams[i], typeof(AvFormat.StreamInfo));
                 if (streamInfo.codec != IntPtr.Zero) {
-                    AvCodec.CodecContext vrt = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
-                    if (vrt.codec_type == AvCodec.CodecType.CODEC_TYPE_VIDEO && vrt.pix_fmt != AvUtil.PixelFormat.PIX_FMT_NONE) {
+                    AvCodec.CodecContext codecContext = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
+                    if (codecContext.codec_type == AvCodec.CodecType.CODEC_TYPE_VIDEO && codecContext.pix_fmt != AvUtil.PixelFormat.PIX_FMT_NONE) {
                         return i;
                     }
                 }
@@ -1629,8 +1629,8 @@ internal sealed class FfmpegHelper {
             if (formatContext.streams[i] != IntPtr.Zero) {
                 AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(formatContext.streams[i], typeof(AvFormat.StreamInfo));
                 if (streamInfo.codec != IntPtr.Zero) {
-                    AvCodec.CodecContext vrt = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
-                    if (vrt.codec_type == AvCodec.CodecType.CODEC_TYPE_AUDIO && vrt.channels != 0) {
+                    AvCodec.CodecContext codecContext = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
+                    if (codecContext.codec_type == AvCodec.CodecType.CODEC_TYPE_AUDIO && codecContext.channels != 0) {
                         return i;
                     }
                 }
@@ -1644,12 +1644,12 @@ internal sealed class FfmpegHelper {
     /// <param name="formatContext">フォーマットコンテキスト。</param>
     /// <param name="program">プログラムの先頭ストリーム番号。</param>
     public static int FindProgramAudioStream(IntPtr formatContext, int program) {
-        AvFormat.FormatContext vrt = (AvFormat.FormatContext)Marshal.PtrToStructure(formatContext, typeof(AvFormat.FormatContext));
-        if (vrt.programs == IntPtr.Zero) {
+        AvFormat.FormatContext context = (AvFormat.FormatContext)Marshal.PtrToStructure(formatContext, typeof(AvFormat.FormatContext));
+        if (context.programs == IntPtr.Zero) {
             return -1;
         }
-        for (int i = 0; i < vrt.nb_programs; i++) {
-            IntPtr programPtr = Marshal.ReadIntPtr(vrt.programs, i * IntPtr.Size);
+        for (int i = 0; i < context.nb_programs; i++) {
+            IntPtr programPtr = Marshal.ReadIntPtr(context.programs, i * IntPtr.Size);
             if (programPtr != IntPtr.Zero) {
                 AvFormat.AVProgram programInfo = (AvFormat.AVProgram)Marshal.PtrToStructure(programPtr, typeof(AvFormat.AVProgram));
                 if (programInfo.stream_index != IntPtr.Zero) {
@@ -1661,8 +1661,8 @@ internal sealed class FfmpegHelper {
                     if (indexes.Length > 0 && program == indexes[0]) {
                         for (int j = 1; j < indexes.Length; j++) {
                             int index = indexes[j];
-                            if (vrt.streams[index] != IntPtr.Zero) {
-                                AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(vrt.streams[index], typeof(AvFormat.StreamInfo));
+                            if (context.streams[index] != IntPtr.Zero) {
+                                AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(context.streams[index], typeof(AvFormat.StreamInfo));
                                 if (streamInfo.codec != IntPtr.Zero) {
                                     AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
                                     if (codec.codec_type == AvCodec.CodecType.CODEC_TYPE_AUDIO && codec.channels != 0) {
@@ -1683,12 +1683,12 @@ internal sealed class FfmpegHelper {
     /// <param name="formatContext">フォーマットコンテキスト。</param>
     /// <param name="program">音声ストリームのインデックス。</param>
     public static int FindProgramVideoStream(IntPtr formatContext, int program) {
-        AvFormat.FormatContext vrt = (AvFormat.FormatContext)Marshal.PtrToStructure(formatContext, typeof(AvFormat.FormatContext));
-        if (vrt.programs == IntPtr.Zero) {
+        AvFormat.FormatContext context = (AvFormat.FormatContext)Marshal.PtrToStructure(formatContext, typeof(AvFormat.FormatContext));
+        if (context.programs == IntPtr.Zero) {
             return -1;
         }
-        for (int i = 0; i < vrt.nb_programs; i++) {
-            IntPtr programPtr = Marshal.ReadIntPtr(vrt.programs, i * IntPtr.Size);
+        for (int i = 0; i < context.nb_programs; i++) {
+            IntPtr programPtr = Marshal.ReadIntPtr(context.programs, i * IntPtr.Size);
             if (programPtr == IntPtr.Zero) {
                 continue;
             }
@@ -1701,8 +1701,8 @@ internal sealed class FfmpegHelper {
                     int videoIndex = -1;
                     for (int j = 0; j < indexes.Length; j++) {
                         int index = indexes[j];
-                        if (vrt.streams[index] != IntPtr.Zero) {
-                            AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(vrt.streams[index], typeof(AvFormat.StreamInfo));
+                        if (context.streams[index] != IntPtr.Zero) {
+                            AvFormat.StreamInfo streamInfo = (AvFormat.StreamInfo)Marshal.PtrToStructure(context.streams[index], typeof(AvFormat.StreamInfo));
                             if (streamInfo.codec != IntPtr.Zero) {
                                 AvCodec.CodecContext codec = (AvCodec.CodecContext)Marshal.PtrToStructure(streamInfo.codec, typeof(AvCodec.CodecContext));
                                 if (codec.codec_type == AvCodec.CodecType.CODEC_TYPE_AUDIO) {
@@ -1952,9 +1952,9 @@ internal sealed class FfmpegHelper {
                 if (codec.time_base.den != 0) {
                     // bcy is raised to at least bcx * hci / hcj. It is never lowered, and it is
                     // skipped when hcj is zero.
-                    int vrt = codec.bit_rate * codec.time_base.num / codec.time_base.den;
-                    if (vrt > codec.bit_rate_tolerance) {
-                        codec.bit_rate_tolerance = vrt;
+                    int tolerance = codec.bit_rate * codec.time_base.num / codec.time_base.den;
+                    if (tolerance > codec.bit_rate_tolerance) {
+                        codec.bit_rate_tolerance = tolerance;
                     }
                 }
             }
@@ -2053,8 +2053,8 @@ internal sealed class FfmpegHelper {
                 throw new System.NotImplementedException(ApplicationUtilities.FormatResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936658857), new object[] {
                     name}));
             }
-            int vrt = AvCodec.avcodec_open(streamInfo.codec, codecInfo);
-            if (vrt < 0) {
+            int status = AvCodec.avcodec_open(streamInfo.codec, codecInfo);
+            if (status < 0) {
                 throw new System.NotSupportedException(ApplicationUtilities.GetResourceString(FfmpegHelper.ResourceName, StringTable.LookupString(-1936658826)));
             }
             audioFifo = AvUtil.av_fifo_alloc(1024);
@@ -2795,8 +2795,8 @@ internal sealed class FfmpegHelper {
         /// <param name="feedback">進捗の通知先。</param>
         public bool WriteFrameCopy(IImageFrame frame, PageCallback feedback) {
             // A clone is written so that the caller's frame is not consumed.
-            IImageFrame vrt = frame.Clone() as IImageFrame;
-            return Write(vrt, false, feedback);
+            IImageFrame copy = frame.Clone() as IImageFrame;
+            return Write(copy, false, feedback);
         }
 
         /// <summary>フレームを、設定の余白で切り抜いてファイルに書き出します。</summary>
