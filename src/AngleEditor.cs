@@ -134,14 +134,14 @@ internal sealed class AngleEditor : UITypeEditor
 			g.FillEllipse(SystemBrushes.WindowText, x-1, y-1, 3, 3);
 			// With rotation 0 the labels read top 270, right 0, bottom 90 and left 180, matching
 			// the clockwise, y-down angle convention.
-			int da = (270-rotation)%360;
-			g.DrawString(da.ToString(), DefaultFont, SystemBrushes.ControlText, x-10, 10);
-			da = (da+90)%360;
-			g.DrawString(da.ToString(), DefaultFont, SystemBrushes.ControlText, w-18, y-6);
-			da = (da+90)%360;
-			g.DrawString(da.ToString(), DefaultFont, SystemBrushes.ControlText, x-6, h-18);
-			da = (da+90)%360;
-			g.DrawString(da.ToString(), DefaultFont, SystemBrushes.ControlText, 10, y-6);
+			int angle = (270-rotation)%360;
+			g.DrawString(angle.ToString(), DefaultFont, SystemBrushes.ControlText, x-10, 10);
+			angle = (angle+90)%360;
+			g.DrawString(angle.ToString(), DefaultFont, SystemBrushes.ControlText, w-18, y-6);
+			angle = (angle+90)%360;
+			g.DrawString(angle.ToString(), DefaultFont, SystemBrushes.ControlText, x-6, h-18);
+			angle = (angle+90)%360;
+			g.DrawString(angle.ToString(), DefaultFont, SystemBrushes.ControlText, 10, y-6);
 			// Adding 360 before the modulo keeps the value non-negative for angles down to -360.
 			double a = ((angle+rotation+360.0)%360.0)*Math.PI/180.0;
 			g.DrawLine(Pens.Red,x,y,x+(int)(x*Math.Cos(a)),y+(int)(y*Math.Sin(a)));

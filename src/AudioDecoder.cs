@@ -528,18 +528,18 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
     {
         var ret = new MediaSettings();
 
-        var ft = (AvFormat.FormatContext)Marshal.PtrToStructure(GetFormatContext(), typeof(AvFormat.FormatContext));
+        var format = (AvFormat.FormatContext)Marshal.PtrToStructure(GetFormatContext(), typeof(AvFormat.FormatContext));
 
-        int fx = _streamIndex;
+        int streamIndex = _streamIndex;
 
-        if (fx < 0)
+        if (streamIndex < 0)
         {
-            fx = FfmpegHelper.FindAudioStreamIndex(ref ft);
+            streamIndex = FfmpegHelper.FindAudioStreamIndex(ref format);
         }
 
-        if (fx >= 0 && ft.streams[fx] != IntPtr.Zero)
+        if (streamIndex >= 0 && format.streams[streamIndex] != IntPtr.Zero)
         {
-            var s = (AvFormat.StreamInfo)Marshal.PtrToStructure(ft.streams[fx], typeof(AvFormat.StreamInfo));
+            var s = (AvFormat.StreamInfo)Marshal.PtrToStructure(format.streams[streamIndex], typeof(AvFormat.StreamInfo));
             var c = (AvCodec.CodecContext)Marshal.PtrToStructure(s.codec, typeof(AvCodec.CodecContext));
 
             if (c.codec_id != AvCodec.CodecId.CODEC_ID_NONE)
@@ -562,16 +562,16 @@ internal sealed class AudioDecoder : ICloneable, IDisposable, ISheetCollection, 
             ret.Duration = c.channel_layout;
         }
 
-        fx = _videoStreamIndex;
+        streamIndex = _videoStreamIndex;
 
-        if (fx < 0)
+        if (streamIndex < 0)
         {
-            fx = FfmpegHelper.FindVideoStreamIndex(ref ft);
+            streamIndex = FfmpegHelper.FindVideoStreamIndex(ref format);
         }
 
-        if (fx >= 0 && ft.streams[fx] != IntPtr.Zero)
+        if (streamIndex >= 0 && format.streams[streamIndex] != IntPtr.Zero)
         {
-            var s = (AvFormat.StreamInfo)Marshal.PtrToStructure(ft.streams[fx], typeof(AvFormat.StreamInfo));
+            var s = (AvFormat.StreamInfo)Marshal.PtrToStructure(format.streams[streamIndex], typeof(AvFormat.StreamInfo));
             var c = (AvCodec.CodecContext)Marshal.PtrToStructure(s.codec, typeof(AvCodec.CodecContext));
 
             if (c.codec_id != AvCodec.CodecId.CODEC_ID_NONE)

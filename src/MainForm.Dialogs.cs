@@ -33,10 +33,10 @@ internal sealed partial class MainForm : Form
                 if (dialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                 {
                     fileSet = dict[StringTable.LookupString(-1936696718)] as IFileSet;
-                    bool csa = Convert.ToBoolean(dict[StringTable.LookupString(-1936579488)]);
+                    bool openInNewWindow = Convert.ToBoolean(dict[StringTable.LookupString(-1936579488)]);
                     var source = dict[StringTable.LookupString(-1936696747)] as ICollection;
 
-                    if (csa)
+                    if (openInNewWindow)
                     {
                         MainForm newWindow = new MainForm();
                         GetApplication().Forms.Add(newWindow);
@@ -79,10 +79,10 @@ internal sealed partial class MainForm : Form
                 if (dialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                 {
                     fileSet = dict[StringTable.LookupString(-1936696718)] as IFileSet;
-                    bool csa = Convert.ToBoolean(dict[StringTable.LookupString(-1936579488)]);
+                    bool openInNewWindow = Convert.ToBoolean(dict[StringTable.LookupString(-1936579488)]);
                     var source = dict[StringTable.LookupString(-1936696747)] as ICollection;
 
-                    if (csa)
+                    if (openInNewWindow)
                     {
                         MainForm newWindow = new MainForm();
                         GetApplication().Forms.Add(newWindow);

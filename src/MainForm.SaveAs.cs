@@ -142,9 +142,9 @@ internal sealed partial class MainForm : Form
             }
 
         }
-        catch (Exception pe)
+        catch (Exception ex)
         {
-            GetLogger().WriteException(this, pe);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -387,9 +387,9 @@ internal sealed partial class MainForm : Form
             }
 
         }
-        catch (Exception xe)
+        catch (Exception ex)
         {
-            GetLogger().WriteException(this, xe);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -507,9 +507,9 @@ internal sealed partial class MainForm : Form
             }
 
         }
-        catch (Exception ue)
+        catch (Exception ex)
         {
-            GetLogger().WriteException(this, ue);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -612,9 +612,9 @@ internal sealed partial class MainForm : Form
 
             ProcessDocument(handler, null, false);
         }
-        catch (Exception we)
+        catch (Exception ex)
         {
-            GetLogger().WriteException(this, we);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -627,9 +627,9 @@ internal sealed partial class MainForm : Form
         {
             AddDocumentTab(commandHandler);
         }
-        catch (Exception ae)
+        catch (Exception ex)
         {
-            GetLogger().WriteException(this, ae);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -692,9 +692,9 @@ internal sealed partial class MainForm : Form
 
             RunOnUiThread();
         }
-        catch (Exception pe)
+        catch (Exception ex)
         {
-            GetLogger().WriteException(this, pe);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -714,9 +714,9 @@ internal sealed partial class MainForm : Form
             PostStatusText(string.Format(GetRunningStatusFormat(), 
                 (sender as ContextBase).GetDisplayName()));
         }
-        catch (Exception fge)
+        catch (Exception ex)
         {
-            GetLogger().WriteException(this, fge);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -734,9 +734,9 @@ internal sealed partial class MainForm : Form
 
             this.UnwireCommand(sender as ContextBase);
         }
-        catch (Exception fge)
+        catch (Exception ex)
         {
-            GetLogger().WriteException(this, fge);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -812,9 +812,9 @@ internal sealed partial class MainForm : Form
                 runBar.SetContinue(false);
             }
         }
-        catch (Exception ce)
+        catch (Exception ex)
         {
-            GetLogger().WriteException(this, ce);
+            GetLogger().WriteException(this, ex);
         }
     }
 
@@ -847,10 +847,10 @@ internal sealed partial class MainForm : Form
         {
             RunOnUiThread();
         }
-        catch (Exception pe)
+        catch (Exception ex)
         {
             GetLogger().WriteException(
-                this, pe);
+                this, ex);
         }
     }
 

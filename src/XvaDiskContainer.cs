@@ -72,12 +72,12 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
         public bool Evaluate(object x)
         {
 
-            XvaDiskContainer.DiskInfo sdi = x as DiskInfo;
+            XvaDiskContainer.DiskInfo diskInfo = x as DiskInfo;
 
-            if (sdi != null)
+            if (diskInfo != null)
             {
 
-                if (this.compareInfo.Compare(this.uuid, sdi.uuid) == 0)
+                if (this.compareInfo.Compare(this.uuid, diskInfo.uuid) == 0)
                 {
 
                     return true;
@@ -188,15 +188,15 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
     private object FindDisk(string name, string typename, int language_id, IImageLoader resourceset, ItemCallback itemCallback, ProcessCallback progressCallback)
     {
 
-        DiscUtils.Xva.VirtualMachine vdsk = this.GetMachine();
+        DiscUtils.Xva.VirtualMachine machine = this.GetMachine();
 
-        if (vdsk == null)
+        if (machine == null)
         {
 
             return null;
         }
 
-        foreach (DiscUtils.Xva.Disk d in vdsk.Disks)
+        foreach (DiscUtils.Xva.Disk d in machine.Disks)
         {
 
             if (name == d.Uuid)
@@ -219,9 +219,9 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
     private IList GetDiskList(string[] patterns)
     {
 
-        DiscUtils.Xva.VirtualMachine vdsk = this.GetMachine();
+        DiscUtils.Xva.VirtualMachine machine = this.GetMachine();
 
-        if (vdsk == null)
+        if (machine == null)
         {
 
             return null;
@@ -231,7 +231,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
 
         IList list = new System.Collections.ArrayList();
 
-        foreach (DiscUtils.Xva.Disk d in vdsk.Disks)
+        foreach (DiscUtils.Xva.Disk d in machine.Disks)
         {
 
             list.Add(CreateDiskInfo(x++,d));
@@ -252,16 +252,16 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
     public String GetKeyOf(object handleID)
     {
 
-        XvaDiskContainer.DiskInfo sdi = handleID as DiskInfo;
+        XvaDiskContainer.DiskInfo diskInfo = handleID as DiskInfo;
 
-        if (sdi == null)
+        if (diskInfo == null)
         {
 
             return null;
 
         }
 
-        return sdi.uuid;
+        return diskInfo.uuid;
     }
 
     public Object Query(object handleID, int language_id, IImageLoader resourceset, ItemCallback itemCallback, ProcessCallback progressCallback)
@@ -368,13 +368,13 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
 
                 if (itemCallback != null)
                 {
-                    FileEventArgs sp = new FileEventArgs(filePath);
+                    FileEventArgs args = new FileEventArgs(filePath);
 
-                    itemCallback(sp);
+                    itemCallback(args);
 
-                    ok = sp.ShouldContinue();
+                    ok = args.ShouldContinue();
 
-                    cancelled = sp.Cancel;
+                    cancelled = args.Cancel;
                 }
 
                 if (ok)
@@ -404,23 +404,23 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
         return true;
     }
 
-    private static bool ExportDisk(VirtualDisk vdsk, string newfilepath, ProcessCallback progressIndicationCallback)
+    private static bool ExportDisk(VirtualDisk disk, string newfilepath, ProcessCallback progressIndicationCallback)
     {
 
         bool goOn = true;
 
         bool ok = true;
 
-        ExtractionProgress sp = new ExtractionProgress(newfilepath);
+        ExtractionProgress progress = new ExtractionProgress(newfilepath);
 
         if (progressIndicationCallback != null)
         {
 
-            progressIndicationCallback(sp);
+            progressIndicationCallback(progress);
 
-            ok = sp.ShouldContinue();
+            ok = progress.ShouldContinue();
 
-            goOn = !sp.Cancel;
+            goOn = !progress.Cancel;
         }
 
         if (ok)
@@ -429,15 +429,15 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
 			{
 			
 				
-                sp.SetCancelled(true);
+                progress.SetCancelled(true);
                 
-                using (System.IO.Stream stream = vdsk.Content)
+                using (System.IO.Stream stream = disk.Content)
                 {
 
                     FileUtilities.DeleteFileIfExists(newfilepath);
 
                     // create virtual disk file
-                    using (DiscUtils.VirtualDisk virtualDisk = DiscUtils.Vhd.Disk.InitializeDynamic(System.IO.File.Create(newfilepath), Ownership.Dispose, vdsk.Capacity, vdsk.Geometry))
+                    using (DiscUtils.VirtualDisk virtualDisk = DiscUtils.Vhd.Disk.InitializeDynamic(System.IO.File.Create(newfilepath), Ownership.Dispose, disk.Capacity, disk.Geometry))
                     {
 
                         using (System.IO.Stream virtualDiskContent = virtualDisk.Content)
@@ -446,7 +446,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
                             StreamCopier ss = new StreamCopier(stream);
                             //source=stream,destination=virtualDiskContent
 
-                            ok = ss.CopyTo(virtualDiskContent, sp, progressIndicationCallback);
+                            ok = ss.CopyTo(virtualDiskContent, progress, progressIndicationCallback);
 
                         }
                     }
@@ -457,9 +457,9 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
                 {
 
 
-                    sp.SetBytesDone(new FileInfo(newfilepath).Length);
+                    progress.SetBytesDone(new FileInfo(newfilepath).Length);
 
-                    sp.SetFinished(true);
+                    progress.SetFinished(true);
 
                 }
                 else
@@ -473,7 +473,7 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
 
 
                 
-				sp.SetError(ex);
+				progress.SetError(ex);
                 
 			}
 			finally
@@ -482,11 +482,11 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
                 if (progressIndicationCallback != null)
                 {
 
-                    progressIndicationCallback(sp);
+                    progressIndicationCallback(progress);
 
-                    ok = sp.ShouldContinue();
+                    ok = progress.ShouldContinue();
 
-                    goOn = !sp.Cancel ;
+                    goOn = !progress.Cancel ;
                 }
 
             }
@@ -630,12 +630,12 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
         {
             return null;
         }
-        DiskInfo jdi = relativeResourceHandle as DiskInfo;
-        if (jdi == null)
+        DiskInfo diskInfo = relativeResourceHandle as DiskInfo;
+        if (diskInfo == null)
         {
             return null;
         }
-        return new ChildDiskContainer(this, jdi.displayName, jdi.uuid, itemCallback, progressCallback);
+        return new ChildDiskContainer(this, diskInfo.displayName, diskInfo.uuid, itemCallback, progressCallback);
     }
 
     public object GetSource()
