@@ -236,8 +236,8 @@ internal sealed class ZipFileEntry : ArchiveBase
         dictionary[StringTable.LookupString(-1936662425)] = (object)entry.compressedSize.ToString(StringTable.LookupString(-1936661954));
         if (entry.dosTime != 0)
         {
-            // The stored header time is read as Unix seconds added to the local epoch. A zero time
-            // means it is unknown and is reported as null.
+            // The stored header time is read as Unix seconds from the epoch and shown in local time.
+            // A zero time means it is unknown and is reported as null.
             dictionary[StringTable.LookupString(-1936661817)] = (ArchiveBase.UnixEpoch + TimeSpan.FromSeconds(entry.dosTime)).ToLocalTime();
         }
         else
