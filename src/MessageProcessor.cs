@@ -430,22 +430,22 @@ internal sealed class MessageProcessor : IDisposable
 			// through vRect; an all-zero vRect sends no layout change.
 			if (vRect.Top != 0f)
 			{
-				frame.Frame.SecondPoint.SetFromValue(vRect.Top);
+				frame.Frame.Top.SetFromValue(vRect.Top);
 				modify = true;
 			}
 			if (vRect.Bottom != 0f)
 			{
-				frame.Frame.FourthPoint.SetFromValue(vRect.Bottom);
+				frame.Frame.Bottom.SetFromValue(vRect.Bottom);
 				modify = true;
 			}
 			if (vRect.Left != 0f)
 			{
-				frame.Frame.FirstPoint.SetFromValue(vRect.Left);
+				frame.Frame.Left.SetFromValue(vRect.Left);
 				modify = true;
 			}
 			if (vRect.Right != 0f)
 			{
-				frame.Frame.ThirdPoint.SetFromValue(vRect.Right);
+				frame.Frame.Right.SetFromValue(vRect.Right);
 				modify = true;
 			}
 			if (modify)

@@ -7,20 +7,20 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Pack = 2)]
 internal struct PointQuad
 {
-    public Point16 FirstPoint;
-    public Point16 SecondPoint;
-    public Point16 ThirdPoint;
-    public Point16 FourthPoint;
+    public Point16 Left;
+    public Point16 Top;
+    public Point16 Right;
+    public Point16 Bottom;
 
     /// <summary>
     /// Reads the four values from native memory at the offset.
     /// </summary>
     public void GetFromPtrAt(IntPtr ptr, short byteOffset)
     {
-        FirstPoint = ReadPoint(ptr, byteOffset);
-        SecondPoint = ReadPoint(ptr, byteOffset + 4);
-        ThirdPoint = ReadPoint(ptr, byteOffset + 8);
-        FourthPoint = ReadPoint(ptr, byteOffset + 12);
+        Left = ReadPoint(ptr, byteOffset);
+        Top = ReadPoint(ptr, byteOffset + 4);
+        Right = ReadPoint(ptr, byteOffset + 8);
+        Bottom = ReadPoint(ptr, byteOffset + 12);
     }
 
     /// <summary>
@@ -28,10 +28,10 @@ internal struct PointQuad
     /// </summary>
     public void SetInPtrAt(IntPtr ptr, short byteOffset)
     {
-        WritePoint(ptr, byteOffset, FirstPoint);
-        WritePoint(ptr, byteOffset + 4, SecondPoint);
-        WritePoint(ptr, byteOffset + 8, ThirdPoint);
-        WritePoint(ptr, byteOffset + 12, FourthPoint);
+        WritePoint(ptr, byteOffset, Left);
+        WritePoint(ptr, byteOffset + 4, Top);
+        WritePoint(ptr, byteOffset + 8, Right);
+        WritePoint(ptr, byteOffset + 12, Bottom);
     }
 
     public static bool operator ==(PointQuad left, PointQuad right)
@@ -51,13 +51,13 @@ internal struct PointQuad
             return false;
         }
         PointQuad other = (PointQuad)obj;
-        return SamePoint(FirstPoint, other.FirstPoint) && SamePoint(SecondPoint, other.SecondPoint)
-            && SamePoint(ThirdPoint, other.ThirdPoint) && SamePoint(FourthPoint, other.FourthPoint);
+        return SamePoint(Left, other.Left) && SamePoint(Top, other.Top)
+            && SamePoint(Right, other.Right) && SamePoint(Bottom, other.Bottom);
     }
 
     public override int GetHashCode()
     {
-        return FirstPoint.X ^ (SecondPoint.X << 8) ^ (ThirdPoint.X << 16) ^ (FourthPoint.X << 24);
+        return Left.X ^ (Top.X << 8) ^ (Right.X << 16) ^ (Bottom.X << 24);
     }
 
     private static bool SamePoint(Point16 left, Point16 right)

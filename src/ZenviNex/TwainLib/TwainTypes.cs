@@ -80,7 +80,7 @@ namespace ZenviNex.TwainLib
   }
 
   /// <summary>
-  /// TW_IMAGELAYOUT: the frame (left, top, right, bottom), then the document, page and frame numbers.
+  /// TW_IMAGELAYOUT: the frame, then the document, page and frame numbers.
   /// </summary>
   [StructLayout(LayoutKind.Sequential, Pack = 2)]
   internal sealed class TwImageFrame
