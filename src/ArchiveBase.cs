@@ -244,7 +244,7 @@ internal abstract class ArchiveBase : IDisposable, IDirectoryWalker
     /// that a sibling such as "out2" does not pass as lying inside "out". The comparison ignores
     /// case. An empty or null directory means the current directory.
     /// </summary>
-    private static bool IsInsideDirectory(string path, string directory) {
+    protected static bool IsInsideDirectory(string path, string directory) {
         string basePath = Path.GetFullPath(string.IsNullOrEmpty(directory) ? "." : directory)
             .TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
         return Path.GetFullPath(path).StartsWith(basePath, StringComparison.OrdinalIgnoreCase);

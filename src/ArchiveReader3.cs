@@ -293,8 +293,7 @@ internal sealed class ArchiveReader3 : ArchiveBase
     {
       // Create a path for the current file in the archive being extracted
       string absoluteDestFilepath = Path.Combine(outputFolder, filename.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar));
-      string outputRoot = Path.GetFullPath(outputFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-      if (!(Path.GetFullPath(absoluteDestFilepath) + Path.DirectorySeparatorChar).StartsWith(outputRoot, StringComparison.OrdinalIgnoreCase))
+      if (!IsInsideDirectory(absoluteDestFilepath, outputFolder))
         return true;
       
       if (entry.IsDirectory)

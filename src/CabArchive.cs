@@ -625,8 +625,7 @@ internal sealed class CabArchive: ArchiveBase
 		// Is that name relative?
 		if (cleanName.Length > 0) {
 			string targetPath = Path.Combine(destination, cleanName.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar));
-			string destinationRoot = Path.GetFullPath(destination).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-			if (!(Path.GetFullPath(targetPath) + Path.DirectorySeparatorChar).StartsWith(destinationRoot, StringComparison.OrdinalIgnoreCase))
+			if (!IsInsideDirectory(targetPath, destination))
 				return true;
 			
 			if (entry.IsDirectory) {

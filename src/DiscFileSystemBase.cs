@@ -464,8 +464,7 @@ internal abstract class DiscFileSystemBase : ArchiveBase
         if (relativePath.Length > 0)
         {
             var target = Path.Combine(targetFolder, relativePath.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar));
-            var fullRoot = Path.GetFullPath(targetFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            if (!(Path.GetFullPath(target) + Path.DirectorySeparatorChar).StartsWith(fullRoot, StringComparison.OrdinalIgnoreCase))
+            if (!IsInsideDirectory(target, targetFolder))
             {
                 return (true);
             }

@@ -356,8 +356,7 @@ internal sealed class ZipFileSystem : ArchiveBase
             if (name.Length > 0)
             {
                 string str = Path.Combine(targetDirectory, name.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar));
-                string targetRoot = Path.GetFullPath(targetDirectory).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-                if (!Path.GetFullPath(str).StartsWith(targetRoot, StringComparison.OrdinalIgnoreCase))
+                if (!IsInsideDirectory(str, targetDirectory))
                 {
                     return true;
                 }
