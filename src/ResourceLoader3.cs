@@ -114,12 +114,10 @@ internal sealed class ResourceLoader3 : BinaryDocumentBase
 			// The writer is handed the memory stream rewound to its start; it stays open
 			// so the writer can read it when the output is generated.
 			Stream tempStream = new MemoryStream();
-			{
-				StreamCopier copier = new StreamCopier(stream);
-				copier.CopyTo(tempStream, progress, null);
-				tempStream.Position = 0;
-				resourceWriter.AddResource(resName, (object)tempStream);
-			}
+			StreamCopier copier = new StreamCopier(stream);
+			copier.CopyTo(tempStream, progress, null);
+			tempStream.Position = 0;
+			resourceWriter.AddResource(resName, (object)tempStream);
 		}
 		else
 		{
