@@ -216,25 +216,22 @@ internal sealed class FrameSequence : FrameSequenceBase
     public override bool SeekFrame(int index)
     {
         DisposeCurrentFrame();
+        // Without an info block there is no enumerator, and no frame to seek to.
         if (frameEnumerator == null)
         {
             return false;
         }
         if (index < position)
         {
-            // With no info block a backward seek leaves the position unchanged.
-            if (infoBlock != null)
+            frameEnumerator = CreateEnumerator();
+            for (int num = 0; num <= index; num++)
             {
-                frameEnumerator = CreateEnumerator();
-                for (int num = 0; num <= index; num++)
+                if (!frameEnumerator.MoveNext())
                 {
-                    if (!frameEnumerator.MoveNext())
-                    {
-                        return false;
-                    }
+                    return false;
                 }
-                position = index;
             }
+            position = index;
         }
         else
         {
