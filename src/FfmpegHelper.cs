@@ -2578,7 +2578,6 @@ internal sealed class FfmpegHelper {
                     val = StringTable.LookupString(-1936658761);
                 }
                 break;
-            case System.Drawing.Imaging.PixelFormat.Format4bppIndexed:
             case System.Drawing.Imaging.PixelFormat.Format8bppIndexed:
                 val = StringTable.LookupString(-1936658757);
                 break;
