@@ -403,63 +403,66 @@ internal sealed class ArchiveReader : ArchiveBase
 						cancel = ie.Cancel;
 					}
 
-					try
+					if (okay)
 					{
-						// Marked cancelled before writing so that an exception part-way leaves it
-						// reported as cancelled rather than finished.
-						ie.SetCancelled(true);
-						string outDir = Path.GetDirectoryName(Path.GetFullPath(tempOutPath));
-						if (outDir != null && !Directory.Exists(outDir))
-							Directory.CreateDirectory(outDir);
-
-						using (Stream inpStream = _arFile.GetInputStream(entry))
+						try
 						{
-							// Any existing file is replaced, not appended to.
-							FileUtilities.DeleteFileIfExists(tempOutPath);
-							using (FileStream destStream = File.Create(tempOutPath))
-							{
-								StreamCopier copier = new StreamCopier(inpStream);
-								// CopyTo returns false when the progress callback stops the copy;
-								// the partial file is then deleted below.
-								okay = copier.CopyTo(destStream, ie, actionOnExtracted);
-							}
-						}
+							// Marked cancelled before writing so that an exception part-way leaves it
+							// reported as cancelled rather than finished.
+							ie.SetCancelled(true);
+							string outDir = Path.GetDirectoryName(Path.GetFullPath(tempOutPath));
+							if (outDir != null && !Directory.Exists(outDir))
+								Directory.CreateDirectory(outDir);
 
-						if (okay)
-						{
-							if (entry.Timestamp != 0)
+							using (Stream inpStream = _arFile.GetInputStream(entry))
 							{
-								DateTime dt = (UnixEpoch + 
-									new TimeSpan(0, 0, 0, entry.Timestamp, 0)).ToLocalTime();
-								DateTime last = Directory.GetLastWriteTime(tempOutPath);
-
-								// The write time is only changed when it differs, to avoid a
-								// needless write.
-								if (last != dt)
-									FileUtilities.TrySetLastWriteTime(tempOutPath, dt);
+								// Any existing file is replaced, not appended to.
+								FileUtilities.DeleteFileIfExists(tempOutPath);
+								using (FileStream destStream = File.Create(tempOutPath))
+								{
+									StreamCopier copier = new StreamCopier(inpStream);
+									// CopyTo returns false when the progress callback stops the copy;
+									// the partial file is then deleted below.
+									okay = copier.CopyTo(destStream, ie, actionOnExtracted);
+								}
 							}
 
-							ie.SetBytesDone(new FileInfo(tempOutPath).Length);
-						}
-						else
-							FileUtilities.DeleteFileIfExists(tempOutPath);
+							if (okay)
+							{
+								if (entry.Timestamp != 0)
+								{
+									DateTime dt = (UnixEpoch + 
+										new TimeSpan(0, 0, 0, entry.Timestamp, 0)).ToLocalTime();
+									DateTime last = Directory.GetLastWriteTime(tempOutPath);
 
-						ie.SetFinished(true);
-					}
-					catch (Exception ex)
-					{
-						ie.SetError(ex);
-					}
-					finally
-					{
-						// on extracted stuff
-						if (actionOnExtracted != null)
+									// The write time is only changed when it differs, to avoid a
+									// needless write.
+									if (last != dt)
+										FileUtilities.TrySetLastWriteTime(tempOutPath, dt);
+								}
+
+								ie.SetBytesDone(new FileInfo(tempOutPath).Length);
+							}
+							else
+								FileUtilities.DeleteFileIfExists(tempOutPath);
+
+							ie.SetFinished(true);
+						}
+						catch (Exception ex)
 						{
-							// Called again in finally so the callback always sees the final state,
-							// including errors.
-							actionOnExtracted(ie);
-							okay = ie.ShouldContinue();
-							cancel = ie.Cancel;
+							ie.SetError(ex);
+						}
+						finally
+						{
+							// on extracted stuff
+							if (actionOnExtracted != null)
+							{
+								// Called again in finally so the callback always sees the final state,
+								// including errors.
+								actionOnExtracted(ie);
+								okay = ie.ShouldContinue();
+								cancel = ie.Cancel;
+							}
 						}
 					}
 				}

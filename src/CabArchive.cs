@@ -694,59 +694,61 @@ internal sealed class CabArchive: ArchiveBase
 						cancel   = progress.Cancel;
 					}
 					
-					try {
-						// Start event
-						progress.SetCancelled(true);
+					if (proceed) {
+						try {
+							// Start event
+							progress.SetCancelled(true);
 						
-						// Create the directory if it does not exist yet
-						string dirName = Path.GetDirectoryName(Path.GetFullPath(targetPath));
-						if (dirName != null) {
-							if (!Directory.Exists(dirName)) {
-								Directory.CreateDirectory(dirName);
-							}
-						}
-						
-						// Extract file
-						FileUtilities.DeleteFileIfExists(targetPath); // Delete an existing file first
-						using (FileStream output = File.Create(targetPath)) {
-							StreamCopier source = new StreamSection(stream, entry.InflatedSize, entry.Offset - stream.Position);
-							proceed = source.CopyTo(output, progress, onProgress);
-						}
-						
-						if (proceed) {
-							// Check Timestamp and set it if required
-							if (entry.Timestamp != 0) {
-								DateTime stamp = CabEntry.DosToDateTime(entry.Timestamp);
-								DateTime dt = File.GetLastWriteTime(targetPath);
-								if (dt != stamp) {
-									File.SetLastWriteTime(targetPath, stamp);
+							// Create the directory if it does not exist yet
+							string dirName = Path.GetDirectoryName(Path.GetFullPath(targetPath));
+							if (dirName != null) {
+								if (!Directory.Exists(dirName)) {
+									Directory.CreateDirectory(dirName);
 								}
 							}
-							
-							// Check attributes and set them
-							if (entry.Attributes != -1) {
-								FileAttributes attributes = (FileAttributes)entry.Attributes;
-								attributes &=
-									(FileAttributes.ReadOnly |
-									 FileAttributes.Hidden |
-									 FileAttributes.System |
-									 FileAttributes.Archive);
-								File.SetAttributes(targetPath, attributes);
-							}
-							progress.SetBytesDone(new FileInfo(targetPath).Length); // Report the bytes written
-						} else {
-							FileUtilities.DeleteFileIfExists(targetPath); // Delete the incomplete file
-						}
 						
-						// Done event
-						progress.SetFinished(true);
-					} catch (Exception ex) {
-						progress.SetError(ex);
-					} finally {
-						if (onProgress != null) {
-							onProgress(progress);
-							proceed = progress.ShouldContinue();
-							cancel   = progress.Cancel;
+							// Extract file
+							FileUtilities.DeleteFileIfExists(targetPath); // Delete an existing file first
+							using (FileStream output = File.Create(targetPath)) {
+								StreamCopier source = new StreamSection(stream, entry.InflatedSize, entry.Offset - stream.Position);
+								proceed = source.CopyTo(output, progress, onProgress);
+							}
+						
+							if (proceed) {
+								// Check Timestamp and set it if required
+								if (entry.Timestamp != 0) {
+									DateTime stamp = CabEntry.DosToDateTime(entry.Timestamp);
+									DateTime dt = File.GetLastWriteTime(targetPath);
+									if (dt != stamp) {
+										File.SetLastWriteTime(targetPath, stamp);
+									}
+								}
+							
+								// Check attributes and set them
+								if (entry.Attributes != -1) {
+									FileAttributes attributes = (FileAttributes)entry.Attributes;
+									attributes &=
+										(FileAttributes.ReadOnly |
+										 FileAttributes.Hidden |
+										 FileAttributes.System |
+										 FileAttributes.Archive);
+									File.SetAttributes(targetPath, attributes);
+								}
+								progress.SetBytesDone(new FileInfo(targetPath).Length); // Report the bytes written
+							} else {
+								FileUtilities.DeleteFileIfExists(targetPath); // Delete the incomplete file
+							}
+						
+							// Done event
+							progress.SetFinished(true);
+						} catch (Exception ex) {
+							progress.SetError(ex);
+						} finally {
+							if (onProgress != null) {
+								onProgress(progress);
+								proceed = progress.ShouldContinue();
+								cancel   = progress.Cancel;
+							}
 						}
 					}
 				}
