@@ -320,12 +320,17 @@ sealed class SevenZipArchive : ArchiveBase
 						}
 						if (!ExtractEntryTo(folderStream, offset, info, path, onReporting, onCompleting))
 						{
+							folderStream.Dispose();
 							return false;
 						}
 					}
 					// The offset advances for every entry, selected or not, so it stays the
 					// entry's start within the decoded folder.
 					offset += info.Size;
+				}
+				if (folderStream != null)
+				{
+					folderStream.Dispose();
 				}
 				// block follows the folder's position in the list and is used as its folder index.
 				block++;
