@@ -678,7 +678,7 @@ internal sealed class WimArchive : ArchiveBase
 			// Convert.ToInt32 throws on text that is not a number.
 			int imageNumber = Convert.ToInt32(imageText);
 			WimEntry entry = wimFile.FindEntry(imageNumber, path, false);
-			IList entries = entry.Entries;
+			IList entries = entry == null ? null : entry.Entries;
 			if (entries != null)
 			{
 				foreach (WimEntry child in entries)
