@@ -109,8 +109,8 @@ namespace ZenviNex
             XmlNodeList nodeList = doc.GetElementsByTagName(@"Signature", @"http://www.w3.org/2000/09/xmldsig#");
             if (nodeList.Count > 0)
             {
-                // Placeholder values are put back exactly as SignElement did after signing the
-                // original content, so the digest is computed over the same text that was signed.
+                // The dictionary values are put in exactly as SignElement did before signing, so
+                // the digest is computed over the same text that was signed.
                 if (_elementDictionary != null)
                     foreach (DictionaryEntry de in _elementDictionary)
                     {
@@ -179,6 +179,20 @@ namespace ZenviNex
             if (signedElement == null)
                 throw new ArgumentNullException(@"signedElement");
 
+            // The dictionary values replace the keyed elements' content before the copy below is
+            // signed, so the stored element and the signature hold the same values.
+            if (_elementDictionary != null)
+                foreach (DictionaryEntry de in _elementDictionary)
+                {
+                    XmlNodeList nodes = signedElement.GetElementsByTagName((String)de.Key);
+                    if (nodes.Count > 0)
+                    {
+                        String s = (String)de.Value;
+                        foreach (XmlNode node in nodes)
+                            node.InnerXml = s;
+                    }
+                }
+
             // The element is signed in a document of its own, as VerifyElement checks it, so an
             // empty URI below covers this element and not the whole document it sits in.
             XmlDocument ownDocument = new XmlDocument();
@@ -236,21 +250,7 @@ namespace ZenviNex
                 signedXml.KeyInfo = keyInfo;
             }
 
-            // The signature is computed before dictionary replacement, so the stored element
-            // carries the substituted values while the signature covers the originals.
             signedXml.ComputeSignature();
-
-            if (_elementDictionary != null)
-                foreach (DictionaryEntry de in _elementDictionary)
-                {
-                    XmlNodeList nodes = signedElement.GetElementsByTagName((String)de.Key);
-                    if (nodes.Count > 0)
-                    {
-                        String s = (String)de.Value;
-                        foreach (XmlNode node in nodes)
-                            node.InnerXml = s;
-                    }
-                }
 
             XmlElement xmlDigitalSignature = signedXml.GetXml();
 

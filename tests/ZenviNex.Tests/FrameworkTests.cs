@@ -66,6 +66,12 @@ public class FrameworkTests
             string file = storage.GetPath("licence");
             File.WriteAllText(file, File.ReadAllText(file).Replace("first", "other"));
             Assert.Throws<DigitalSignatureException>(() => signed.ReadXmlDocument(typeof(XmlDocument), "licence"));
+
+            // The values of an element dictionary are signed as they are stored.
+            var replacing = new SignedXmlDocumentSettingsProvider(new XmlDocumentSettingsProvider(storage),
+                new RsaKeyXmlProvider(rsa.ToXmlString(true)), new System.Collections.Hashtable { { "Owner", "named" } }, null, false);
+            replacing.WriteXmlDocument("named", Document("first"));
+            Assert.Equal("named", replacing.ReadXmlDocument(typeof(XmlDocument), "named").SelectSingleNode("//Owner").InnerText);
         }
     }
 
