@@ -1637,8 +1637,7 @@ internal sealed class FreeImageHelper
     }
 
     /// <summary>
-    /// The list is built from FIFSupportsWriting, the same test CanSaveBitmap uses for write
-    /// support.
+    /// The list is built from FIFSupportsReading.
     /// </summary>
     public static IList GetReadableFormats()
     {
@@ -1646,7 +1645,7 @@ internal sealed class FreeImageHelper
         Array values = Enum.GetValues(typeof(FREE_IMAGE_FORMAT));
         foreach (FREE_IMAGE_FORMAT format in values)
         {
-            if (FreeImageNative.FIFSupportsWriting(format))
+            if (FreeImageNative.FIFSupportsReading(format))
             {
                 formats.Add(format);
             }
@@ -1655,7 +1654,8 @@ internal sealed class FreeImageHelper
     }
 
     /// <summary>
-    /// The list is built from FIFSupportsReading.
+    /// The list is built from FIFSupportsWriting, the same test CanSaveBitmap uses for write
+    /// support.
     /// </summary>
     public static IList GetWritableFormats()
     {
@@ -1663,7 +1663,7 @@ internal sealed class FreeImageHelper
         Array values = Enum.GetValues(typeof(FREE_IMAGE_FORMAT));
         foreach (FREE_IMAGE_FORMAT format in values)
         {
-            if (FreeImageNative.FIFSupportsReading(format))
+            if (FreeImageNative.FIFSupportsWriting(format))
             {
                 formats.Add(format);
             }
