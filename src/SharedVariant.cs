@@ -45,13 +45,14 @@ internal sealed class SharedVariant : IDisposable
     }
 
     /// <summary>
-    /// Handle stays nonzero after the free, so each instance must reach this method only once.
+    /// Handle is cleared after the free, so a second call frees nothing.
     /// </summary>
     protected void ReleaseMemory()
     {
         if (this.Handle != IntPtr.Zero)
         {
             NativeMethods.GlobalFree(this.Handle);
+            this.Handle = IntPtr.Zero;
         }
     }
 
@@ -425,8 +426,7 @@ internal sealed class SharedVariant : IDisposable
                                     for (int i = 0; i < NumItems; i++)
                                         if ((Double)GetFix32At(ptr, (Int16)(14 + i * 4)) == Convert.ToDouble(val))
                                         {
-                                            Marshal.WriteInt16(ptr, 2, fix32.X);
-                                            Marshal.WriteInt16(ptr, 4, (Int16)fix32.Y);
+                                            Marshal.WriteInt32(ptr, 6, (Int16)i);
                                             break;
                                         }
                                 }
@@ -436,7 +436,7 @@ internal sealed class SharedVariant : IDisposable
                                 {
                                     Marshal.WriteInt16(ptr, 0, 8);
                                     for (int i = 0; i < NumItems; i++)
-                                        if (GetFrameAt(ptr, (Int16)(14 + i * 4)) == (PointQuad)val)
+                                        if (GetFrameAt(ptr, (Int16)(14 + i * 16)) == (PointQuad)val)
                                         {
                                             Marshal.WriteInt32(ptr, 6, (Int16)i);
                                             break;
@@ -830,7 +830,7 @@ internal sealed class SharedVariant : IDisposable
                                 int NumItems = GetInt32At(ptrLocked, 2);
                                 object[] valDataArrayFrame = new object[NumItems];
                                 for (int i = 0; i < NumItems; i++)
-                                    valDataArrayFrame[i] = GetFrameAt(ptrLocked, (Int16)(6 + i * 2));
+                                    valDataArrayFrame[i] = GetFrameAt(ptrLocked, (Int16)(6 + i * 16));
                                 vardata = valDataArrayFrame;
                                 break;
                             }

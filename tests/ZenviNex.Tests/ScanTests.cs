@@ -93,6 +93,35 @@ public class ScanTests
             value.WriteValue(DataTypeCode.UInt16, 9);
             Assert.Equal(2, Marshal.ReadInt32(value.Handle, 6));
         }
+
+        // Fix32 items are 4 bytes apart and frames 16; the count stays as the source wrote it.
+        var resolutions = new SharedVariant(CapabilityCode.ICAP_XRESOLUTION, SelectionKind.Enum);
+        using (resolutions)
+        {
+            resolutions.Handle = Source(7, 2, 0, 0, 100, 200);
+            resolutions.WriteValue(DataTypeCode.Fix32, 200f);
+            Assert.Equal(2, Marshal.ReadInt32(resolutions.Handle, 2));
+            Assert.Equal(1, Marshal.ReadInt32(resolutions.Handle, 6));
+        }
+        // A disposed container holds no block, so a second Dispose frees nothing.
+        Assert.Equal(IntPtr.Zero, resolutions.Handle);
+        var frame = new PointQuad();
+        frame.Right.X = 8;
+        frame.Bottom.X = 11;
+        using (var frames = new SharedVariant(CapabilityCode.ICAP_FRAMES, SelectionKind.Enum))
+        {
+            frames.Handle = Source(8, 2, 0, 0);
+            frame.SetInPtrAt(frames.Handle, 30);
+            frames.WriteValue(DataTypeCode.Frame, frame);
+            Assert.Equal(1, Marshal.ReadInt32(frames.Handle, 6));
+        }
+        // TW_ARRAY: type, count, then the items from 6.
+        using (var frames = new SharedVariant(CapabilityCode.ICAP_FRAMES, SelectionKind.Array))
+        {
+            frames.Handle = Source(8, 2);
+            frame.SetInPtrAt(frames.Handle, 22);
+            Assert.Equal(new object[] { new PointQuad(), frame }, (object[])frames.ReadValue());
+        }
     }
 
     // A container block as a data source allocates it: the 16-bit type, then 32-bit fields.
