@@ -79,10 +79,10 @@ using System.Runtime.CompilerServices;
                     int mainSize = this.GetItemMainSize(panel);
                     // One pixel is added to each item's size so neighbours in a row keep a
                     // one-pixel gap after packing.
-                    row.InsertItem((RowItem)new RowItem(startOffset, panel, crossSize + 1));
+                    row.InsertItem((RowItem)new RowItem(startOffset, panel, mainSize + 1));
                     // A row is as thick as its thickest item plus one pixel.
-                    if ((row.extent - 1) < mainSize)
-                        row.extent = mainSize + 1;
+                    if ((row.extent - 1) < crossSize)
+                        row.extent = crossSize + 1;
                 }
             }
             int position = 0;
@@ -173,9 +173,9 @@ using System.Runtime.CompilerServices;
         {
             if (this.IsHorizontal())
             {
-                return panel.GetAnchorPoint().Y;
+                return panel.GetAnchorPoint().X;
             }
-            return panel.GetAnchorPoint().X;
+            return panel.GetAnchorPoint().Y;
         }
         
         protected int GetItemMainSize(AutoHidePanel panel)
