@@ -448,9 +448,8 @@ internal sealed class VertexCollectionEditor : System.ComponentModel.Design.Coll
     /// <inheritdoc />
     public override UITypeEditorEditStyle GetEditStyle(System.ComponentModel.ITypeDescriptorContext context)
     {
-        // No drop-down or modal button is offered from the property grid; the value is only
-        // painted.
-        return UITypeEditorEditStyle.None;
+        // The property grid offers a button that opens the collection form.
+        return UITypeEditorEditStyle.Modal;
     }
 
     /// <inheritdoc />

@@ -134,6 +134,8 @@ public class LayerTests
                 g.Clear(Color.White);
                 var editor = (System.Drawing.Design.UITypeEditor)TypeDescriptor.GetEditor(square, typeof(System.Drawing.Design.UITypeEditor));
                 editor.PaintValue(new System.Drawing.Design.PaintValueEventArgs(null, square, g, new Rectangle(40, 40, 20, 20)));
+                // The grid offers the button that opens the collection editor.
+                Assert.Equal(System.Drawing.Design.UITypeEditorEditStyle.Modal, editor.GetEditStyle(null));
             }
             Assert.NotEqual(Color.White.ToArgb(), picture.GetPixel(42, 50).ToArgb());
             Assert.Equal(Color.White.ToArgb(), picture.GetPixel(10, 10).ToArgb());
