@@ -780,10 +780,10 @@ internal sealed class MessageProcessor : IDisposable
 					}
 					string tempFile = Path.GetTempFileName();
 					fstr.Handle = System.Runtime.InteropServices.Marshal.AllocHGlobal(1024);
-					IntPtr iptrFFC = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(tempFile);
-					System.Runtime.InteropServices.Marshal.WriteIntPtr(fstr.Handle, iptrFFC);
-					System.Runtime.InteropServices.Marshal.FreeHGlobal(iptrFFC);
-					if (DataTypeCode.Str1024.Equals(fstr.Width))
+					// The name's characters go into the buffer, in the form its type names.
+					byte[] name = DataTypeCode.Str1024.Equals((DataTypeCode)fstr.Width) ? System.Text.Encoding.Default.GetBytes(tempFile + "\0") : System.Text.Encoding.Unicode.GetBytes(tempFile + "\0");
+					System.Runtime.InteropServices.Marshal.Copy(name, 0, fstr.Handle, name.Length);
+					if (DataTypeCode.Str1024.Equals((DataTypeCode)fstr.Width))
 					{
 						tempFile = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(fstr.Handle);
 					}
@@ -1725,11 +1725,12 @@ internal sealed class MessageProcessor : IDisposable
 					}
 
 					fstr.Handle = System.Runtime.InteropServices.Marshal.AllocHGlobal(1024);
-					IntPtr tmpFile = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Path.GetTempFileName());
-					System.Runtime.InteropServices.Marshal.WriteIntPtr(fstr.Handle, tmpFile);
-					System.Runtime.InteropServices.Marshal.FreeHGlobal(tmpFile);
+					// The name's characters go into the buffer, in the form its type names.
+					string tmpFile = Path.GetTempFileName();
+					byte[] name = DataTypeCode.Str1024.Equals((DataTypeCode)fstr.Width) ? System.Text.Encoding.Default.GetBytes(tmpFile + "\0") : System.Text.Encoding.Unicode.GetBytes(tmpFile + "\0");
+					System.Runtime.InteropServices.Marshal.Copy(name, 0, fstr.Handle, name.Length);
 					string file2 = null;
-					if(DataTypeCode.Str1024.Equals(fstr.Width))
+					if(DataTypeCode.Str1024.Equals((DataTypeCode)fstr.Width))
 					{
 						file2 = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(fstr.Handle);
 					}
