@@ -72,22 +72,16 @@ internal sealed class MediaSource : BinaryDocumentBase, IRecordCollection, IClon
 
     // Dispose(bool disposing) executes in two distinct scenarios.
     // If disposing equals true, the method has been called directly
-    // or indirectly by a user's code and the input context is closed.
+    // or indirectly by a user's code.
     // If disposing equals false, the method has been called by the
     // runtime from inside the finalizer.
+    // The native input context is closed in both.
     private void Dispose(bool disposing)
     {
         // Check to see if Dispose has already been called.
         if (!this.disposed)
         {
-            // If this is a call to dispose,
-            // close the input context.
-            if (disposing)
-            {
-                // Only an explicit Dispose closes the native context. The finalizer path leaves it
-                // alone.
-                CloseInput();
-            }
+            CloseInput();
         }
         this.disposed = true;
     }
