@@ -314,6 +314,7 @@ internal sealed partial class InflateStream : TransformStreamBase
 					if (code == 4)
 					{
 						bool failed = false;
+						distance = 0;
 						for (int i = 0; i < 4 && !failed; i++)
 						{
 							int value = this.ReadPpmByte();
@@ -540,10 +541,11 @@ internal sealed partial class InflateStream : TransformStreamBase
 					this.UpdateHeaderPosition(header);
 					if (header.atf != null && header.atf.Length > 64)
 					{
-						if (parentHeader.atf.Length < header.atf.Length)
+						if (parentHeader.atf == null || parentHeader.atf.Length < header.atf.Length)
 						{
 							byte[] buffer = new byte[header.atf.Length];
-							parentHeader.atf.CopyTo(buffer, 0);
+							if (parentHeader.atf != null)
+								parentHeader.atf.CopyTo(buffer, 0);
 							parentHeader.atf = buffer;
 						}
 						Buffer.BlockCopy(header.atf, 64, parentHeader.atf, 64, header.atf.Length - 64);
@@ -575,10 +577,11 @@ internal sealed partial class InflateStream : TransformStreamBase
 						this.UpdateHeaderPosition(nextHeader);
 						if (nextHeader.atf != null && nextHeader.atf.Length > 64)
 						{
-							if (parentHeader.atf.Length < nextHeader.atf.Length)
+							if (parentHeader.atf == null || parentHeader.atf.Length < nextHeader.atf.Length)
 							{
 								byte[] buffer = new byte[nextHeader.atf.Length];
-								parentHeader.atf.CopyTo(buffer, 0);
+								if (parentHeader.atf != null)
+									parentHeader.atf.CopyTo(buffer, 0);
 								parentHeader.atf = buffer;
 							}
 							Buffer.BlockCopy(nextHeader.atf, 64, parentHeader.atf, 64, nextHeader.atf.Length - 64);
