@@ -421,8 +421,6 @@ internal sealed class SharedVariant : IDisposable
                             case DataTypeCode.Fix32:
                                 {
                                     Marshal.WriteInt16(ptr, 0, 7);
-                                    Point16 fix32 = new Point16();
-                                    fix32.SetFromValue(Convert.ToSingle(val));
                                     for (int i = 0; i < NumItems; i++)
                                         if ((Double)GetFix32At(ptr, (Int16)(14 + i * 4)) == Convert.ToDouble(val))
                                         {
