@@ -379,7 +379,7 @@ internal sealed class SharedVariant : IDisposable
                                     // Int16 items are 2 bytes apart from offset 14; item 3 is at
                                     // 14 + 3*2 = 20.
                                     for (int i = 0; i < NumItems; i++)
-                                        if (GetInt16At(ptr, (Int16)(14 + i * 2)) == Convert.ToUInt16(val))
+                                        if (GetInt16At(ptr, (Int16)(14 + i * 2)) == (ItemType == DataTypeCode.Int16 ? Convert.ToInt16(val) : (Int16)Convert.ToUInt16(val)))
                                         {
                                             // The index is stored as 4 bytes even though it is
                                             // cast to Int16 first.
@@ -840,9 +840,29 @@ internal sealed class SharedVariant : IDisposable
                         case DataTypeCode.Str512:
                             {
                                 int NumItems = GetInt32At(ptrLocked, 2);
+                                // Each item takes its width plus padding, as in the enum lists.
+                                Int16 offsetInBytes = 1024 + 2;
+                                switch ((DataTypeCode)(UInt16)Marshal.ReadInt16(ptrLocked, 0))
+                                {
+                                    case DataTypeCode.Str32:
+                                        offsetInBytes = 32 + 2;
+                                        break;
+                                    case DataTypeCode.Str64:
+                                        offsetInBytes = 64 + 4;
+                                        break;
+                                    case DataTypeCode.Str128:
+                                        offsetInBytes = 128 + 2;
+                                        break;
+                                    case DataTypeCode.Str255:
+                                        offsetInBytes = 255 + 1;
+                                        break;
+                                    case DataTypeCode.Str512:
+                                        offsetInBytes = 512 + 2;
+                                        break;
+                                }
                                 String[] valDataArrayString = new string[NumItems];
                                 for (int i = 0; i < NumItems; i++)
-                                    valDataArrayString[i] = GetStringAt(ptrLocked, (Int16)(6 + i * 2));
+                                    valDataArrayString[i] = GetStringAt(ptrLocked, (Int16)(6 + i * offsetInBytes));
                                 vardata = valDataArrayString;
                                 break;
                             }

@@ -122,6 +122,22 @@ public class ScanTests
             frame.SetInPtrAt(frames.Handle, 22);
             Assert.Equal(new object[] { new PointQuad(), frame }, (object[])frames.ReadValue());
         }
+        // Strings are as far apart as their width (TW_STR32: 34 bytes).
+        using (var captions = new SharedVariant(CapabilityCode.CAP_CAPTION, SelectionKind.Array))
+        {
+            captions.Handle = Source(9, 2);
+            Marshal.Copy(System.Text.Encoding.ASCII.GetBytes("front"), 0, captions.Handle + 6, 5);
+            Marshal.Copy(System.Text.Encoding.ASCII.GetBytes("back"), 0, captions.Handle + 40, 4);
+            Assert.Equal(new[] { "front", "back" }, (string[])captions.ReadValue());
+        }
+        // TWTY_INT16 items are signed, so a negative one can be selected.
+        using (var levels = new SharedVariant(CapabilityCode.ICAP_BRIGHTNESS, SelectionKind.Enum))
+        {
+            levels.Handle = Source(1, 2, 0, 0);
+            Marshal.WriteInt16(levels.Handle, 16, -3);
+            levels.WriteValue(DataTypeCode.Int16, -3);
+            Assert.Equal(1, Marshal.ReadInt32(levels.Handle, 6));
+        }
     }
 
     // A container block as a data source allocates it: the 16-bit type, then 32-bit fields.
