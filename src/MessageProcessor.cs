@@ -1676,7 +1676,13 @@ internal sealed class MessageProcessor : IDisposable
 						CloseSource();
 						return result;
 					}
-					result.Add(new ImageWrapper(StreamHelper.BitmapFromHBitmap(hnaHandle, IntPtr.Zero, PixelFormat.Format32bppArgb)));
+					// The handle holds the sound as a file in memory; it is copied, then unlocked
+					// and freed here.
+					byte[] sound = new byte[NativeMethods.GlobalSize(hnaHandle)];
+					System.Runtime.InteropServices.Marshal.Copy(NativeMethods.GlobalLock(hnaHandle), sound, 0, sound.Length);
+					NativeMethods.GlobalUnlock(hnaHandle);
+					NativeMethods.GlobalFree(hnaHandle);
+					result.Add(loader.ConvertBytes(sound, null, new object[0]));
 					break;
 
 				case TwXfermechType.FILE:
