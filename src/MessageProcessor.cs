@@ -545,7 +545,7 @@ internal sealed class MessageProcessor : IDisposable
 		return result;
 	}
 
-	public TwXfermechType[] GetCurrentXferMechanisms()
+	public TwXfermechType[] GetAudioXferMechanisms()
 	{
 		if (appId.Id == 0)
 		{
@@ -1348,7 +1348,7 @@ internal sealed class MessageProcessor : IDisposable
 		return result;
 	}
 
-	public bool IsFeederEnabled()
+	public bool IsCameraPreviewUi()
 	{
 		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_CAMERAPREVIEWUI, SelectionKind.One))
 		{
@@ -1362,7 +1362,7 @@ internal sealed class MessageProcessor : IDisposable
 		return false;
 	}
 
-	public bool IsAutoScanEnabled()
+	public bool IsUiOnlyEnabled()
 	{
 		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_ENABLEDSUIONLY, SelectionKind.One))
 		{
@@ -1376,7 +1376,7 @@ internal sealed class MessageProcessor : IDisposable
 		return false;
 	}
 
-	public bool IsDuplexEnabled()
+	public bool IsUiControllable()
 	{
 		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_UICONTROLLABLE, SelectionKind.One))
 		{
@@ -1390,7 +1390,7 @@ internal sealed class MessageProcessor : IDisposable
 		return false;
 	}
 
-	public bool IsUiControllable()
+	public bool IsIndicatorsEnabled()
 	{
 		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_INDICATORS, SelectionKind.One))
 		{
@@ -1408,7 +1408,7 @@ internal sealed class MessageProcessor : IDisposable
 	/// The return code is not checked, so the caller gets no sign whether the source took the
 	/// value.
 	/// </summary>
-	public void SetUiControllable(bool enabled)
+	public void SetIndicatorsEnabled(bool enabled)
 	{
 		using (SharedVariant val = new SharedVariant(CapabilityCode.CAP_INDICATORS, SelectionKind.One))
 		{
@@ -1417,7 +1417,7 @@ internal sealed class MessageProcessor : IDisposable
 		}
 	}
 
-	public bool IsIndicatorsEnabled()
+	public bool IsDeviceOnline()
 	{
 		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_DEVICEONLINE, SelectionKind.One))
 		{
@@ -1459,7 +1459,7 @@ internal sealed class MessageProcessor : IDisposable
 		return 0f;
 	}
 
-	public float GetFrameTop()
+	public float GetXNativeResolution()
 	{
 		using (SharedVariant value = new SharedVariant(CapabilityCode.ICAP_XNATIVERESOLUTION, SelectionKind.One))
 		{
@@ -1473,7 +1473,7 @@ internal sealed class MessageProcessor : IDisposable
 		return 0f;
 	}
 
-	public float GetFrameRight()
+	public float GetYNativeResolution()
 	{
 		using (SharedVariant value = new SharedVariant(CapabilityCode.ICAP_YNATIVERESOLUTION, SelectionKind.One))
 		{
@@ -1487,7 +1487,7 @@ internal sealed class MessageProcessor : IDisposable
 		return 0f;
 	}
 
-	public float GetPhysicalHeight()
+	public float GetPhysicalWidth()
 	{
 		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_PHYSICALWIDTH, SelectionKind.One))
 		{
@@ -1501,7 +1501,7 @@ internal sealed class MessageProcessor : IDisposable
 		return 0f;
 	}
 
-	public float GetPhysicalWidth()
+	public float GetPhysicalHeight()
 	{
 		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_PHYSICALHEIGHT, SelectionKind.One))
 		{
@@ -1515,7 +1515,7 @@ internal sealed class MessageProcessor : IDisposable
 		return 0f;
 	}
 
-	public float GetBrightness()
+	public float GetGamma()
 	{
 		using (SharedVariant value = new SharedVariant(CapabilityCode.ICAP_GAMMA, SelectionKind.One))
 		{
@@ -1543,7 +1543,7 @@ internal sealed class MessageProcessor : IDisposable
 		return 0f;
 	}
 
-	public float GetFrameLeft()
+	public float GetShadow()
 	{
 		using (SharedVariant val = new SharedVariant(CapabilityCode.ICAP_SHADOW, SelectionKind.One))
 		{
@@ -1557,7 +1557,7 @@ internal sealed class MessageProcessor : IDisposable
 		return 0f;
 	}
 
-	public float GetFrameBottom()
+	public float GetBrightness()
 	{
 		using (SharedVariant value = new SharedVariant(CapabilityCode.ICAP_BRIGHTNESS, SelectionKind.One))
 		{
@@ -1585,7 +1585,7 @@ internal sealed class MessageProcessor : IDisposable
 		return 0f;
 	}
 
-	public string GetManufacturer()
+	public string GetAuthor()
 	{
 		using (SharedVariant val = new SharedVariant(CapabilityCode.CAP_AUTHOR, SelectionKind.One))
 		{
@@ -1599,7 +1599,7 @@ internal sealed class MessageProcessor : IDisposable
 		return null;
 	}
 
-	public string GetProductFamily()
+	public string GetCaption()
 	{
 		using (SharedVariant value = new SharedVariant(CapabilityCode.CAP_CAPTION, SelectionKind.One))
 		{
@@ -1613,7 +1613,7 @@ internal sealed class MessageProcessor : IDisposable
 		return null;
 	}
 
-	public string GetDeviceName()
+	public string GetSerialNumber()
 	{
 		using (SharedVariant val = new SharedVariant(CapabilityCode.CAP_SERIALNUMBER, SelectionKind.One))
 		{
