@@ -99,9 +99,9 @@ internal sealed class XvaDiskContainer : IFileSet, IDisposable
         
         string[] names = new string[2];
 
-        names[0] = "DriveName";
+        names[0] = "UniqueID";
 
-        names[1] = "UniqueID";
+        names[1] = "Capacity";
 
         
 
