@@ -172,6 +172,29 @@ internal sealed class SharedVariant : IDisposable
     }
 
     /// <summary>
+    /// The bytes a string item of a list takes: its width plus padding. 1026 is used when the type
+    /// is none of the narrower widths.
+    /// </summary>
+    private static Int16 GetStringItemSize(DataTypeCode lenByteOrWord)
+    {
+        switch (lenByteOrWord)
+        {
+            case DataTypeCode.Str32:
+                return 32 + 2;
+            case DataTypeCode.Str64:
+                return 64 + 4;
+            case DataTypeCode.Str128:
+                return 128 + 2;
+            case DataTypeCode.Str255:
+                return 255 + 1;
+            case DataTypeCode.Str512:
+                return 512 + 2;
+            default:
+                return 1024 + 2;
+        }
+    }
+
+    /// <summary>
     /// Writes exactly MaxLength + 1 bytes: the text is cut to MaxLength and padded with zero bytes.
     /// For example, "abc" with 32 writes 3 characters and 30 zeros, 33 bytes in total. Each char is
     /// cast to a byte, so only its low 8 bits are stored.
@@ -627,29 +650,7 @@ internal sealed class SharedVariant : IDisposable
                             case DataTypeCode.Str64:
                                 {
                                     ValueArray enumerationContainer = new ValueArray();
-                                    // 1026 is the stride used when the type is neither Str32 nor
-                                    // Str64.
-                                    Int16 offsetInBytes = 1024 + 2;
-                                    DataTypeCode lenByteOrWord = ItemType;
-
-                                    switch (lenByteOrWord)
-                                    {
-                                        case DataTypeCode.Str32:
-                                            offsetInBytes = 32 + 2;
-                                            break;
-                                        case DataTypeCode.Str64:
-                                            offsetInBytes = 64 + 4;
-                                            break;
-                                        case DataTypeCode.Str128:
-                                            offsetInBytes = 128 + 2;
-                                            break;
-                                        case DataTypeCode.Str255:
-                                            offsetInBytes = 255 + 1;
-                                            break;
-                                        case DataTypeCode.Str512:
-                                            offsetInBytes = 512 + 2;
-                                            break;
-                                    }
+                                    Int16 offsetInBytes = GetStringItemSize(ItemType);
 
                                     String[] valDataEnumString = new string[NumItems];
                                     for (int i = 0; i < NumItems; i++)
@@ -840,26 +841,7 @@ internal sealed class SharedVariant : IDisposable
                         case DataTypeCode.Str512:
                             {
                                 int NumItems = GetInt32At(ptrLocked, 2);
-                                // Each item takes its width plus padding, as in the enum lists.
-                                Int16 offsetInBytes = 1024 + 2;
-                                switch ((DataTypeCode)(UInt16)Marshal.ReadInt16(ptrLocked, 0))
-                                {
-                                    case DataTypeCode.Str32:
-                                        offsetInBytes = 32 + 2;
-                                        break;
-                                    case DataTypeCode.Str64:
-                                        offsetInBytes = 64 + 4;
-                                        break;
-                                    case DataTypeCode.Str128:
-                                        offsetInBytes = 128 + 2;
-                                        break;
-                                    case DataTypeCode.Str255:
-                                        offsetInBytes = 255 + 1;
-                                        break;
-                                    case DataTypeCode.Str512:
-                                        offsetInBytes = 512 + 2;
-                                        break;
-                                }
+                                Int16 offsetInBytes = GetStringItemSize((DataTypeCode)(UInt16)Marshal.ReadInt16(ptrLocked, 0));
                                 String[] valDataArrayString = new string[NumItems];
                                 for (int i = 0; i < NumItems; i++)
                                     valDataArrayString[i] = GetStringAt(ptrLocked, (Int16)(6 + i * offsetInBytes));
